@@ -1,0 +1,161 @@
+using System;
+
+namespace Seven.Front.Settings.Objects
+{
+    /// <summary>
+    /// A guest or company profile. With the parameterless constructor, the DateTime fields stay at
+    /// DateTime.MinValue and the strings stay null, so code reading a new instance must treat
+    /// MinValue as "no date".
+    /// </summary>
+    public class Perfil
+    {
+        #region Variables
+        
+        private int _id_cardex;
+        /// <summary>
+        /// es_empresa and empresa are separate flags. They are set independently, and nothing keeps
+        /// them in agreement.
+        /// </summary>
+        private bool _es_empresa;
+        private int _id_mone;
+        private int _id_cuenta;
+        private int _id_dcto;
+        private string _clave_cardex;
+        private string _direccion;
+        private DateTime _fecha_nac;
+        /// <summary>
+        /// precio_especial is a double. Any money arithmetic built on it carries binary
+        /// floating-point rounding.
+        /// </summary>
+        private double _precio_especial;
+        private bool _empresa;
+        private string _dni_cif;
+        private bool _vip;
+        private string _E_mail;
+        private string _localidad;
+        private string _ciudad;
+        private string _zip_code;
+        private string _provincia;
+        private string _observaciones;
+        private int _id_naci;
+        private int _id_idio;
+        private string _telefonos;
+        private string _fax;
+        private string _referencia;
+        private string _siglas;
+        private string _nombre_empresa;
+        private string _objeto_social;
+        private string _nombre_gerente;
+        private string _nombre;
+        private string _lugar_nacimiento;
+        private string _profesion;
+        /// <summary>
+        /// tipo_doc and sexo are bools, so each holds exactly two states. A third option would need
+        /// a type change in the constructor and the property.
+        /// </summary>
+        private bool _tipo_doc;
+        private bool _sexo;
+        private DateTime _venc_pas;
+        private string _tarj_cred;
+        private DateTime _venc_tarj;
+        /// <summary>
+        /// The backing field is capitalised, but the public property is the lowercase eliminado.
+        /// </summary>
+        private bool _Eliminado;
+        #endregion
+
+        #region Constructor
+        public Perfil()
+        {
+        }
+        /// <summary>
+        /// Positional constructor with 36 parameters. Several adjacent parameters share a type (for
+        /// example the run of strings), so swapping two of them compiles silently; check the order
+        /// against this signature when calling it.
+        /// </summary>
+        public Perfil(int id_cardex, bool es_empresa, int id_mone, int id_cuenta, int id_dcto, string clave_cardex, string direccion, DateTime fecha_nac, double precio_especial, bool empresa, string dni_cif, bool vip, string E_mail, string localidad, string ciudad, string zip_code, string provincia, string observaciones, int id_naci, int id_idio, string telefonos, string fax, string referencia, string siglas, string nombre_empresa, string objeto_social, string nombre_gerente, string nombre, string lugar_nacimiento, string profesion, bool tipo_doc, bool sexo, DateTime venc_pas, string tarj_cred, DateTime venc_tarj,bool Eliminado)
+        {
+        this.id_cardex = id_cardex;
+        this.es_empresa = es_empresa;
+        this.id_mone = id_mone;
+        this.id_cuenta = id_cuenta;
+        this.id_dcto = id_dcto;
+        this.clave_cardex = clave_cardex;
+        this.direccion = direccion;
+        this.fecha_nac = fecha_nac;
+        this.precio_especial = precio_especial;
+        this.empresa = empresa;
+        this.dni_cif = dni_cif;
+        this.vip = vip;
+        this.E_mail = E_mail;
+        this.localidad = localidad;
+        this.ciudad = ciudad;
+        this.zip_code = zip_code;
+        this.provincia = provincia;
+        this.observaciones = observaciones;
+        this.id_naci = id_naci;
+        this.id_idio = id_idio;
+        this.telefonos = telefonos;
+        this.fax = fax;
+        this.referencia = referencia;
+        this.siglas = siglas;
+        this.nombre_empresa = nombre_empresa;
+        this.objeto_social = objeto_social;
+        this.nombre_gerente = nombre_gerente;
+        this.nombre = nombre;
+        this.lugar_nacimiento = lugar_nacimiento;
+        this.profesion = profesion;
+        this.tipo_doc = tipo_doc;
+        this.sexo = sexo;
+        this.venc_pas = venc_pas;
+        this.tarj_cred = tarj_cred;
+        this.venc_tarj = venc_tarj;
+        // The parameter Eliminado feeds the property eliminado, which writes _Eliminado.
+        this.eliminado = Eliminado;
+        }
+        #endregion
+
+        #region Getters
+        public int id_cardex { get { return _id_cardex; } set { _id_cardex = value; } }
+        public bool es_empresa { get { return _es_empresa; } set { _es_empresa = value; } }
+        public int id_mone { get { return _id_mone; } set { _id_mone = value; } }
+        public int id_cuenta { get { return _id_cuenta; } set { _id_cuenta = value; } }
+        public int id_dcto { get { return _id_dcto; } set { _id_dcto = value; } }
+        public string clave_cardex { get { return _clave_cardex; } set { _clave_cardex = value; } }
+        public string direccion { get { return _direccion; } set { _direccion = value; } }
+        /// <summary>
+        /// fecha_nac, venc_pas and venc_tarj are non-nullable, so an unknown date has to be stored
+        /// as some sentinel value.
+        /// </summary>
+        public DateTime fecha_nac { get { return _fecha_nac; } set { _fecha_nac = value; } }
+        public double precio_especial { get { return _precio_especial; } set { _precio_especial = value; } }
+        public bool empresa { get { return _empresa; } set { _empresa = value; } }
+        public string dni_cif { get { return _dni_cif; } set { _dni_cif = value; } }
+        public bool vip { get { return _vip; } set { _vip = value; } }
+        public string E_mail { get { return _E_mail; } set { _E_mail = value; } }
+        public string localidad { get { return _localidad; } set { _localidad = value; } }
+        public string ciudad { get { return _ciudad; } set { _ciudad = value; } }
+        public string zip_code { get { return _zip_code; } set { _zip_code = value; } }
+        public string provincia { get { return _provincia; } set { _provincia = value; } }
+        public string observaciones { get { return _observaciones; } set { _observaciones = value; } }
+        public int id_naci { get { return _id_naci; } set { _id_naci = value; } }
+        public int id_idio { get { return _id_idio; } set { _id_idio = value; } }
+        public string telefonos { get { return _telefonos; } set { _telefonos = value; } }
+        public string fax { get { return _fax; } set { _fax = value; } }
+        public string referencia { get { return _referencia; } set { _referencia = value; } }
+        public string siglas { get { return _siglas; } set { _siglas = value; } }
+        public string nombre_empresa { get { return _nombre_empresa; } set { _nombre_empresa = value; } }
+        public string objeto_social { get { return _objeto_social; } set { _objeto_social = value; } }
+        public string nombre_gerente { get { return _nombre_gerente; } set { _nombre_gerente = value; } }
+        public string nombre { get { return _nombre; } set { _nombre = value; } }
+        public string lugar_nacimiento { get { return _lugar_nacimiento; } set { _lugar_nacimiento = value; } }
+        public string profesion { get { return _profesion; } set { _profesion = value; } }
+        public bool tipo_doc { get { return _tipo_doc; } set { _tipo_doc = value; } }
+        public bool sexo { get { return _sexo; } set { _sexo = value; } }
+        public DateTime venc_pas { get { return _venc_pas; } set { _venc_pas = value; } }
+        public string tarj_cred { get { return _tarj_cred; } set { _tarj_cred = value; } }
+        public DateTime venc_tarj { get { return _venc_tarj; } set { _venc_tarj = value; } }
+        public bool eliminado { get { return _Eliminado; } set { _Eliminado = value; } }
+        #endregion
+    }
+}
