@@ -20,7 +20,7 @@ namespace Maestro
         /// <param name="ancho">Optional. Ancho del DropDownList. Por el default el ancho es de 130.</param>
         /// <returns></returns>
         public static string Generar(DataTable datos, int idxPrimaria, bool mostrarPrimaria, string Nombre, string sellink,
-            long IdElegir, int ancho)
+            long IdElegir, int ancho = 130)
         {
             StringBuilder resultado = new StringBuilder();
 
@@ -101,7 +101,7 @@ namespace Maestro
         /// <param name="ancho">Optional. Ancho del DropDownList. Por el default el ancho es de 130.</param>
         /// <returns></returns>
         public static string GenerarOptions(DataTable datos, int idxPrimaria, bool mostrarPrimaria, string Nombre, string sellink, 
-            long IdElegir, int ancho)
+            long IdElegir, int ancho = 130)
         {
             string resultado = "";
 

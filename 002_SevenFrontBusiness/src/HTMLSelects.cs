@@ -2,7 +2,7 @@ using System;
 using System.Data;
 using Maestro;
 using Seven.Front.Data;
-using Seven.Front.Globals;
+using Seven.Front.Settings.Globals;
 using Seven.Front.Objects;
 
 namespace Seven.Front.Business

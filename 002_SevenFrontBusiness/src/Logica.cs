@@ -2,7 +2,7 @@ using System;
 using System.Data;
 
 using Seven.Front.Objects;
-using Seven.Front.Globals;
+using Seven.Front.Settings.Globals;
 using Seven.Front.Data;
 
 namespace Seven.Front.Business

@@ -1,7 +1,7 @@
 using System;
 using Seven.Front.Objects;
 using Seven.Front.Data;
-using Seven.Front.Globals;
+using Seven.Front.Settings.Globals;
 using System.Data.SqlClient;
 using System.Diagnostics;
 using System.Reflection;
@@ -77,6 +77,10 @@ namespace Seven.Front.Business
         public static bool AutorizarTerminal(string Terminal, string IP)
         {
             return AccesDatos.Seguridad.AutorizarTerminal(Terminal,IP);
+        }
+        public static string PassED(string Pass)
+        {
+            return AccesDatos.Seguridad.PassED(Pass);
         }
         public static int CargarConfiguracionManagement()
         {

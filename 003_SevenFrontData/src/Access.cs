@@ -1,12 +1,12 @@
 using System;
 using System.Data;
 using System.Data.SqlClient;
-using Seven.Front.Globals;
+using Seven.Front.Settings.Globals;
 using Seven.Front.Objects;
 
 namespace Seven.Front.Data
 {
-    public class Access
+    public partial class Access
     {
         /// <summary>
         /// Returns only the first result set, so a query that yields none makes Tables[0] throw

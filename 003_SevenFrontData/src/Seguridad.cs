@@ -3,7 +3,7 @@ using System.Data.SqlClient;
 using System.Data;
 using Microsoft.Win32;
 using Seven.Front.Objects;
-using Seven.Front.Globals;
+using Seven.Front.Settings.Globals;
 
 namespace Seven.Front.Data
 {
@@ -228,7 +228,7 @@ namespace Seven.Front.Data
             try
             {
                 SqlConnection Conexion = new SqlConnection(Configuracion.CONEXION_MAN());
-                SqlCommand Comando = new SqlCommand(@"UPDATE [" + Configuracion.SEVEN_MAN_DB + "].[dbo].[Operador] SET nombre = @Usuario + CHAR(12), password = @Pass WHERE id_oper = @IdUsuario");
+                SqlCommand Comando = new SqlCommand(@"UPDATE [" + Configuracion.SEVEN_MAN_DB + "].[dbo].[Operador] SET nombre = @Usuario, password = @Pass WHERE id_oper = @IdUsuario");
                 Comando.Parameters.Add("@Usuario", System.Data.SqlDbType.VarChar, 30).Value = Usuario;
                 Comando.Parameters.Add("@Pass", System.Data.SqlDbType.VarChar, 31).Value = PassED(Pass);
                 Comando.Parameters.Add("@IdUsuario", System.Data.SqlDbType.Int).Value = iden.U;

@@ -113,7 +113,7 @@ namespace Seven.Front.Settings.Business
         {
             // The cache is keyed by iden.U, so callers sharing the same U share the same
             // connection settings.
-            MainCache mc = MainCache.GetCache(iden.U);
+            Cache mc = MainCache.GetCache(iden.U);
             return mc.SEVEN_IPM_DB;
         }
         public static string GetSevenServer()
@@ -122,27 +122,27 @@ namespace Seven.Front.Settings.Business
         }
         public static string GetSevenIPMDBName(Identidad iden)
         {
-            MainCache mc = MainCache.GetCache(iden.U);
+            Cache mc = MainCache.GetCache(iden.U);
             // TrimEnd with only ' ' strips trailing spaces but keeps leading spaces, tabs and
             // other whitespace.
             return mc.SEVEN_IPM_DB.TrimEnd(new char[] { ' ' });
         }
         public static string GetSevenIPMDBUser(Identidad iden)
         {
-            MainCache mc = MainCache.GetCache(iden.U);
+            Cache mc = MainCache.GetCache(iden.U);
             // Same trailing-space trim as the database name; a null value in the cache would throw
             // NullReferenceException here.
             return mc.DB_USER_IPM.TrimEnd(new char[] { ' ' });
         }
         public static string GetSevenIPMDBPass(Identidad iden)
         {
-            MainCache mc = MainCache.GetCache(iden.U);
+            Cache mc = MainCache.GetCache(iden.U);
             // The stored password is returned as plain text after the same trailing-space trim.
             return mc.DB_PASS_IPM.TrimEnd(new char[] { ' ' });
         }
         public static string GetSevenIPMODBC(Identidad iden)
         {
-            MainCache mc = MainCache.GetCache(iden.U);
+            Cache mc = MainCache.GetCache(iden.U);
             return mc.ODBC_IPM.TrimEnd(new char[] { ' ' });
         }
         /// <summary>

@@ -217,6 +217,11 @@ namespace Seven.Front.Settings.Business
             return Data.Seguridad.AutorizarTerminal(Terminal, IP);
         }
 
+        static public string PassED(string Pass)
+        {
+            return Data.Seguridad.PassED(Pass);
+        }
+
         /// <summary>
         /// Returns 1 on success and -1 on failure. Errors are not rethrown, so callers must check
         /// the return value.

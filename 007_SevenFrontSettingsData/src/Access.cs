@@ -7,7 +7,7 @@ using Seven.Front.Settings.Objects;
 
 namespace Seven.Front.Settings.Data
 {
-    public class Access
+    public partial class Access
     {
         /// <summary>
         /// Runs arbitrary SQL text as given, with no parameters. Any value built into Consulta goes
