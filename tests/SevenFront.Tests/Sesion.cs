@@ -1,0 +1,97 @@
+using System;
+using System.IO;
+using Xunit;
+using Front = Seven.Front.Business;
+using Settings = Seven.Front.Settings.Business;
+
+// The tests share one MariaDB, started by database/start.sh, so they run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace SevenFront.Tests
+{
+    /// <summary>
+    /// Signs in on both sides as the seed operator, as a page does: the management settings
+    /// from the registry stand-in, the password, the data set, and the session cookies.
+    /// </summary>
+    public static class Sesion
+    {
+        public const string Usuario = "admin";
+        public const string Password = "admin";
+        public const int Datos = 1;
+        public const string IP = "127.0.0.1";
+
+        public static readonly string Raiz = BuscarRaiz();
+        private static readonly object Lock = new object();
+        private static Seven.Front.Objects.Identidad _front;
+        private static Seven.Front.Settings.Objects.Identidad _settings;
+
+        private static string BuscarRaiz()
+        {
+            string dir = AppContext.BaseDirectory;
+            while (!File.Exists(Path.Combine(dir, "SevenFront.sln")))
+                dir = Path.GetDirectoryName(dir);
+            return dir;
+        }
+
+        public static void CargarRegistro()
+        {
+            if (string.IsNullOrEmpty(Environment.GetEnvironmentVariable("SEVEN_REGISTRY")))
+                Environment.SetEnvironmentVariable("SEVEN_REGISTRY", Path.Combine(Raiz, "database", ".data", "registry.json"));
+        }
+
+        /// <summary>The Front side's identity of the seed operator, signed in.</summary>
+        public static Seven.Front.Objects.Identidad Front
+        {
+            get
+            {
+                lock (Lock)
+                {
+                    if (_front == null)
+                        _front = EntrarFront(Usuario, Password);
+                    return _front;
+                }
+            }
+        }
+
+        /// <summary>The Settings side's identity of the seed operator, signed in.</summary>
+        public static Seven.Front.Settings.Objects.Identidad Settings
+        {
+            get
+            {
+                lock (Lock)
+                {
+                    if (_settings == null)
+                        _settings = EntrarSettings(Usuario, Password);
+                    return _settings;
+                }
+            }
+        }
+
+        public static Seven.Front.Objects.Identidad EntrarFront(string usuario, string password)
+        {
+            CargarRegistro();
+            Assert.Equal(1, Front.Seguridad.CargarConfiguracionManagement());
+            int id = Front.Seguridad.AutenticarUsuario(usuario, password);
+            Assert.True(id > 0, "sign-in refused for " + usuario);
+            Assert.True(Front.Seguridad.AutorizarAccesoDatos(id, Datos));
+            Assert.True(Front.Seguridad.VerificarSesion(Cifrar(id), Cifrar(usuario), 1, Cifrar(Datos), Cifrar(IP)));
+            return new Seven.Front.Objects.Identidad(id, usuario, Datos, IP);
+        }
+
+        public static Seven.Front.Settings.Objects.Identidad EntrarSettings(string usuario, string password)
+        {
+            CargarRegistro();
+            Assert.Equal(1, Settings.Seguridad.CargarConfiguracionManagement());
+            int id = Settings.Seguridad.AutenticarUsuario(usuario, password);
+            Assert.True(id > 0, "sign-in refused for " + usuario);
+            Assert.True(Settings.Seguridad.AutorizarAccesoDatos(id, Datos));
+            Assert.True(Settings.Seguridad.VerificarSesion(Cifrar(id), Cifrar(usuario), 1, Cifrar(Datos), Cifrar(IP)));
+            return new Seven.Front.Settings.Objects.Identidad(id, usuario, Datos, IP);
+        }
+
+        public static string Cifrar(object valor)
+        {
+            return Seven.Front.Settings.Globals.Enigma.Encriptar(valor.ToString());
+        }
+    }
+}
