@@ -71,7 +71,7 @@ namespace Seven.Front.Settings.Globals
             CryptoStream cryptoStream = new CryptoStream(memoryStream, decryptor, CryptoStreamMode.Read);
             byte[] decryptedData = new byte[cipherBytes.Length];
 
-            int decryptedCount = cryptoStream.Read(decryptedData, 0, decryptedData.Length);
+            int decryptedCount = cryptoStream.ReadAtLeast(decryptedData, decryptedData.Length, false);
             memoryStream.Close();
             cryptoStream.Close();
 

@@ -1,8 +1,8 @@
 using System;
 using System.IO;
 using Xunit;
-using Front = Seven.Front.Business;
-using Settings = Seven.Front.Settings.Business;
+using FrontNegocio = Seven.Front.Business;
+using SettingsNegocio = Seven.Front.Settings.Business;
 
 // The tests share one MariaDB, started by database/start.sh, so they run one at a time.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -70,22 +70,22 @@ namespace SevenFront.Tests
         public static Seven.Front.Objects.Identidad EntrarFront(string usuario, string password)
         {
             CargarRegistro();
-            Assert.Equal(1, Front.Seguridad.CargarConfiguracionManagement());
-            int id = Front.Seguridad.AutenticarUsuario(usuario, password);
+            Assert.Equal(1, FrontNegocio.Seguridad.CargarConfiguracionManagement());
+            int id = FrontNegocio.Seguridad.AutenticarUsuario(usuario, password);
             Assert.True(id > 0, "sign-in refused for " + usuario);
-            Assert.True(Front.Seguridad.AutorizarAccesoDatos(id, Datos));
-            Assert.True(Front.Seguridad.VerificarSesion(Cifrar(id), Cifrar(usuario), 1, Cifrar(Datos), Cifrar(IP)));
+            Assert.True(FrontNegocio.Seguridad.AutorizarAccesoDatos(id, Datos));
+            Assert.True(FrontNegocio.Seguridad.VerificarSesion(Cifrar(id), Cifrar(usuario), 1, Cifrar(Datos), Cifrar(IP)));
             return new Seven.Front.Objects.Identidad(id, usuario, Datos, IP);
         }
 
         public static Seven.Front.Settings.Objects.Identidad EntrarSettings(string usuario, string password)
         {
             CargarRegistro();
-            Assert.Equal(1, Settings.Seguridad.CargarConfiguracionManagement());
-            int id = Settings.Seguridad.AutenticarUsuario(usuario, password);
+            Assert.Equal(1, SettingsNegocio.Seguridad.CargarConfiguracionManagement());
+            int id = SettingsNegocio.Seguridad.AutenticarUsuario(usuario, password);
             Assert.True(id > 0, "sign-in refused for " + usuario);
-            Assert.True(Settings.Seguridad.AutorizarAccesoDatos(id, Datos));
-            Assert.True(Settings.Seguridad.VerificarSesion(Cifrar(id), Cifrar(usuario), 1, Cifrar(Datos), Cifrar(IP)));
+            Assert.True(SettingsNegocio.Seguridad.AutorizarAccesoDatos(id, Datos));
+            Assert.True(SettingsNegocio.Seguridad.VerificarSesion(Cifrar(id), Cifrar(usuario), 1, Cifrar(Datos), Cifrar(IP)));
             return new Seven.Front.Settings.Objects.Identidad(id, usuario, Datos, IP);
         }
 
