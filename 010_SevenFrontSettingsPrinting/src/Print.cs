@@ -103,7 +103,7 @@ namespace Seven.Front.Settings.Printing
 
             if (!leafNode)
             {
-                strJSON += "<li><span class=\"expresion\" onclick=\"SetExpresionData(" + dr["id_expre"].ToString() + ", '" + JsText(dr["nombre_expr"]) + "', " + dr["ktegoria"].ToString() + ", " + dr["id_noex"].ToString() + ", " + dr["usauhab"].ToString() + ", " + dr["uhabnot"].ToString() + ", " + dr["usacont"].ToString() + ", " + dr["contnot"].ToString() + ", " + dr["usanaci"].ToString() + ", " + dr["nacinot"].ToString() + ", " + dr["usaralo"].ToString() + ", " + dr["ralonot"].ToString() + ", " + dr["usamone"].ToString() + ", " + dr["monenot"].ToString() + ");\">&nbsp;&nbsp;&nbsp;&nbsp;&nbsp;&nbsp;" + WebUtility.HtmlEncode(nombre_expr) + "</span></li>";
+                strJSON += "<li><span class=\"expresion\" onclick=\"SetExpresionData(" + id_expre + ", '" + JsText(nombre_expr) + "', " + dr["ktegoria"].ToString() + ", " + dr["id_noex"].ToString() + ", " + dr["usauhab"].ToString() + ", " + dr["uhabnot"].ToString() + ", " + dr["usacont"].ToString() + ", " + dr["contnot"].ToString() + ", " + dr["usanaci"].ToString() + ", " + dr["nacinot"].ToString() + ", " + dr["usaralo"].ToString() + ", " + dr["ralonot"].ToString() + ", " + dr["usamone"].ToString() + ", " + dr["monenot"].ToString() + ");\">&nbsp;&nbsp;&nbsp;&nbsp;&nbsp;&nbsp;" + WebUtility.HtmlEncode(nombre_expr) + "</span></li>";
             }
 
             return strJSON;
