@@ -31,6 +31,6 @@ class Program
         Console.WriteLine("Settings: permission 101022: " + SettingsNegocio.Seguridad.VerificarSesion(Enigma.Encriptar(id.ToString()), Enigma.Encriptar(usuario), 101022, Enigma.Encriptar(datos.ToString()), Enigma.Encriptar(ip)));
         var settings = new Seven.Front.Settings.Objects.Identidad(id, usuario, datos, ip);
         Console.WriteLine("Settings: hotel date " + SettingsNegocio.Logica.GetFechaHotelera(settings).ToString("yyyy-MM-dd"));
-        Console.WriteLine("Settings: " + SettingsNegocio.HTMLSelects.EXT_SevenManIdiomas("", 0, 130));
+        Console.WriteLine("Settings: " + SettingsNegocio.HTMLSelects.EXT_SevenManIdiomas("", 2, 180));
     }
 }

@@ -40,99 +40,209 @@ namespace Seven.Front.Data
             }
         }
 
+        /// <summary>
+        /// Runs one read on the management database, a connection per call.
+        /// </summary>
+        private static DataTable Consultar(SqlCommand cmd)
+        {
+            try
+            {
+                DataTable t = new DataTable();
+                SqlConnection SevenManLink = new SqlConnection(Configuracion.CONEXION_MAN());
+                SqlDataAdapter da = new SqlDataAdapter();
+                da.SelectCommand = cmd;
+                cmd.Connection = SevenManLink;
+                SevenManLink.Open();
+                da.Fill(t);
+                SevenManLink.Close();
+                return t;
+            }
+            catch
+            {
+                throw;
+            }
+        }
+
+        private static string Tabla(string nombre)
+        {
+            return "[" + Configuracion.SEVEN_MAN_DB + "].[dbo].[" + nombre + "]";
+        }
+
         public static DataTable GetSevenManMonedas()
         {
-            throw new NotImplementedException("M");
+            return Consultar(new SqlCommand("SELECT id_mone, cod_mone, desc_mone FROM " + Tabla("Monedas") + " ORDER BY cod_mone"));
         }
 
         public static DataTable GetSevenManMonedasXID(int IdMoneda)
         {
-            throw new NotImplementedException("M");
+            SqlCommand cmd = new SqlCommand("SELECT id_mone, cod_mone, desc_mone FROM " + Tabla("Monedas") + " WHERE id_mone = @IdMoneda");
+            cmd.Parameters.Add("@IdMoneda", SqlDbType.Int).Value = IdMoneda;
+            return Consultar(cmd);
         }
 
+        /// <summary>
+        /// The latest rate dated up to now; a currency without one makes Rows[0] throw.
+        /// </summary>
         public static float GetSevenManTasaMonedas(int IdMoneda)
         {
-            throw new NotImplementedException("M");
+            SqlCommand cmd = new SqlCommand("SELECT TOP 1 tasa FROM " + Tabla("Tasas_Monedas") + " WHERE id_mone = @IdMoneda AND fecha <= GETDATE() ORDER BY fecha DESC");
+            cmd.Parameters.Add("@IdMoneda", SqlDbType.Int).Value = IdMoneda;
+            return float.Parse(Consultar(cmd).Rows[0]["tasa"].ToString());
         }
 
+        /// <summary>
+        /// The calling operator's log rows from Inicio's day to Final's day, newest first, one page
+        /// of 20 (Pagina from 1); every row carries the page count in Total.
+        /// </summary>
         public static DataTable GetSevenManLogSheet(DateTime Inicio, DateTime Final, int Pagina, Identidad iden)
         {
-            throw new NotImplementedException("M");
+            SqlCommand cmd = new SqlCommand("SELECT l.Marca, o.desc_opc, l.observaciones, " +
+                                            " (SELECT (COUNT(*) + 19) DIV 20 FROM " + Tabla("Log_Sheet") + " WHERE id_oper = @IdUsuario AND Marca >= @Inicio AND Marca < @Final) AS Total " +
+                                            " FROM " + Tabla("Log_Sheet") + " l LEFT JOIN " + Tabla("Opciones") + " o ON o.id_opc = l.id_opc " +
+                                            " WHERE l.id_oper = @IdUsuario AND l.Marca >= @Inicio AND l.Marca < @Final " +
+                                            " ORDER BY l.Marca DESC, l.id_log DESC LIMIT 20 OFFSET @Desde");
+            cmd.Parameters.Add("@IdUsuario", SqlDbType.Int).Value = iden.U;
+            cmd.Parameters.Add("@Inicio", SqlDbType.DateTime).Value = Inicio.Date;
+            cmd.Parameters.Add("@Final", SqlDbType.DateTime).Value = Final.Date.AddDays(1);
+            cmd.Parameters.Add("@Desde", SqlDbType.Int).Value = (Pagina - 1) * 20;
+            return Consultar(cmd);
         }
 
         public static DataTable GetSevenManIdiomas()
         {
-            throw new NotImplementedException("M");
+            return Consultar(new SqlCommand("SELECT id_idio, codigo, descripcion FROM " + Tabla("Idiomas") + " ORDER BY id_idio"));
         }
 
         public static DataTable GetSevenManDatos(int IdJuego)
         {
-            throw new NotImplementedException("M");
+            SqlCommand cmd = new SqlCommand("SELECT id_datos, descripcion FROM " + Tabla("Datos") + " WHERE id_juego = @IdJuego ORDER BY descripcion");
+            cmd.Parameters.Add("@IdJuego", SqlDbType.Int).Value = IdJuego;
+            return Consultar(cmd);
         }
 
         public static DataTable GetSevenManJuegosDatos()
         {
-            throw new NotImplementedException("M");
+            return Consultar(new SqlCommand("SELECT id_juego, descripcion FROM " + Tabla("Juegos") + " ORDER BY descripcion"));
         }
 
         public static string GetSevenManNombreEntidad()
         {
-            throw new NotImplementedException("M");
+            return Consultar(new SqlCommand("SELECT TOP 1 nombre FROM " + Tabla("Entidad") + " ORDER BY id_entidad")).Rows[0]["nombre"].ToString();
         }
 
         public static DataTable GetOperadores()
         {
-            throw new NotImplementedException("M");
+            return Consultar(new SqlCommand("SELECT id_oper, nombre, descripcion FROM " + Tabla("Operador") + " ORDER BY nombre"));
         }
 
         public static DataTable GetModulos()
         {
-            throw new NotImplementedException("M");
+            return Consultar(new SqlCommand("SELECT id_modulo, desc_modulo FROM " + Tabla("Modulos") + " ORDER BY desc_modulo"));
         }
 
+        /// <summary>
+        /// id_modulo 0 ([Todos] in the select) gives every application; so do GetDatos and GetOpciones.
+        /// </summary>
         public static DataTable GetAplicaciones(int id_modulo)
         {
-            throw new NotImplementedException("M");
+            SqlCommand cmd = new SqlCommand("SELECT id_app, desc_app FROM " + Tabla("Aplicaciones") + " WHERE @IdModulo = 0 OR id_modulo = @IdModulo ORDER BY desc_app");
+            cmd.Parameters.Add("@IdModulo", SqlDbType.Int).Value = id_modulo;
+            return Consultar(cmd);
         }
 
         public static DataTable GetDatos(int id_modulo)
         {
-            throw new NotImplementedException("M");
+            SqlCommand cmd = new SqlCommand("SELECT id_datos, base_datos, descripcion, servidor FROM " + Tabla("Datos") + " WHERE @IdModulo = 0 OR id_modulo = @IdModulo ORDER BY base_datos");
+            cmd.Parameters.Add("@IdModulo", SqlDbType.Int).Value = id_modulo;
+            return Consultar(cmd);
         }
 
         public static DataTable GetOpciones(int id_app)
         {
-            throw new NotImplementedException("M");
+            SqlCommand cmd = new SqlCommand("SELECT id_opc, desc_opc FROM " + Tabla("Opciones") + " WHERE @IdApp = 0 OR id_app = @IdApp ORDER BY desc_opc");
+            cmd.Parameters.Add("@IdApp", SqlDbType.Int).Value = id_app;
+            return Consultar(cmd);
         }
 
+        /// <summary>
+        /// Log rows from fec_ini's day to fec_fin's day, newest first; each id left at 0 does not
+        /// filter, and filtro is looked for inside the observations.
+        /// </summary>
         public static DataSet GetBitacora(Bitacora elemento)
         {
-            throw new NotImplementedException("M");
+            try
+            {
+                DataSet ds = new DataSet();
+                SqlConnection SevenManLink = new SqlConnection(Configuracion.CONEXION_MAN());
+                SqlCommand cmd = new SqlCommand("SELECT l.Marca, op.nombre AS operador, t.nombre AS terminal, d.base_datos, o.desc_opc, l.observaciones " +
+                                                " FROM " + Tabla("Log_Sheet") + " l " +
+                                                " LEFT JOIN " + Tabla("Operador") + " op ON op.id_oper = l.id_oper " +
+                                                " LEFT JOIN " + Tabla("Terminales") + " t ON t.id_terminal = l.id_terminal " +
+                                                " LEFT JOIN " + Tabla("Datos") + " d ON d.id_datos = l.id_datos " +
+                                                " LEFT JOIN " + Tabla("Opciones") + " o ON o.id_opc = l.id_opc " +
+                                                " LEFT JOIN " + Tabla("Aplicaciones") + " a ON a.id_app = o.id_app " +
+                                                " WHERE l.Marca >= @Inicio AND l.Marca < @Final AND l.observaciones LIKE @Filtro " +
+                                                " AND (@IdOper = 0 OR l.id_oper = @IdOper) AND (@IdDatos = 0 OR l.id_datos = @IdDatos) " +
+                                                " AND (@IdOpc = 0 OR l.id_opc = @IdOpc) AND (@IdApp = 0 OR o.id_app = @IdApp) " +
+                                                " AND (@IdModulo = 0 OR a.id_modulo = @IdModulo) " +
+                                                " ORDER BY l.Marca DESC, l.id_log DESC");
+                cmd.Parameters.Add("@Inicio", SqlDbType.DateTime).Value = elemento.fec_ini.Date;
+                cmd.Parameters.Add("@Final", SqlDbType.DateTime).Value = elemento.fec_fin.Date.AddDays(1);
+                cmd.Parameters.Add("@Filtro", SqlDbType.VarChar, 257).Value = "%" + elemento.filtro + "%";
+                cmd.Parameters.Add("@IdOper", SqlDbType.Int).Value = elemento.id_oper;
+                cmd.Parameters.Add("@IdDatos", SqlDbType.Int).Value = elemento.id_datos;
+                cmd.Parameters.Add("@IdOpc", SqlDbType.Int).Value = elemento.id_opc;
+                cmd.Parameters.Add("@IdApp", SqlDbType.Int).Value = elemento.id_app;
+                cmd.Parameters.Add("@IdModulo", SqlDbType.Int).Value = elemento.id_modulo;
+                SqlDataAdapter da = new SqlDataAdapter();
+                da.SelectCommand = cmd;
+                cmd.Connection = SevenManLink;
+                SevenManLink.Open();
+                da.Fill(ds);
+                SevenManLink.Close();
+                return ds;
+            }
+            catch
+            {
+                throw;
+            }
         }
 
         public static DataTable GetManPapeles()
         {
-            throw new NotImplementedException("M");
+            return Consultar(new SqlCommand("SELECT id_papel, descripcion, ancho, largo FROM " + Tabla("Papeles") + " ORDER BY descripcion"));
         }
 
         public static DataTable GetNombreOperador(Identidad iden)
         {
-            throw new NotImplementedException("M");
+            SqlCommand cmd = new SqlCommand("SELECT id_oper, nombre, descripcion FROM " + Tabla("Operador") + " WHERE id_oper = @IdUsuario");
+            cmd.Parameters.Add("@IdUsuario", SqlDbType.Int).Value = iden.U;
+            return Consultar(cmd);
         }
 
+        /// <summary>
+        /// Active operators; the All variant adds the inactive ones.
+        /// </summary>
         public static DataTable GetOperadoresCombo(Identidad iden)
         {
-            throw new NotImplementedException("M");
+            return Consultar(new SqlCommand("SELECT id_oper, nombre, descripcion FROM " + Tabla("Operador") + " WHERE activo = 1 ORDER BY nombre"));
         }
 
         public static DataTable GetOperadoresComboAll(Identidad iden)
         {
-            throw new NotImplementedException("M");
+            return Consultar(new SqlCommand("SELECT id_oper, nombre, descripcion FROM " + Tabla("Operador") + " ORDER BY nombre"));
         }
 
+        /// <summary>
+        /// Active operators that may open the data set the caller works on.
+        /// </summary>
         public static DataTable GetUsuariosFront(Identidad iden)
         {
-            throw new NotImplementedException("M");
+            SqlCommand cmd = new SqlCommand("SELECT o.id_oper, o.nombre, o.descripcion FROM " + Tabla("Operador") + " o " +
+                                            " JOIN " + Tabla("Acceso") + " a ON a.id_oper = o.id_oper " +
+                                            " WHERE o.activo = 1 AND a.id_datos = @IdDatos ORDER BY o.nombre");
+            cmd.Parameters.Add("@IdDatos", SqlDbType.Int).Value = MainCache.GetCache(iden.U).IdDatosIPM;
+            return Consultar(cmd);
         }
     }
 }
