@@ -35,6 +35,11 @@ SELECT 1, id FROM (
     UNION ALL SELECT 109007 UNION ALL SELECT 109008 UNION ALL SELECT 109017
 ) opciones;
 
+-- F5 (003 Access.Folios.cs): folio billing, advance deposits, currency exchange, cashier's count,
+-- folio corrections, client accounts, general cashier, external folios, prepayments.
+INSERT INTO Acceso_Opc (id_oper, id_opc) VALUES
+    (1, 105001), (1, 105002), (1, 105003), (1, 105004), (1, 105005), (1, 105006), (1, 105007), (1, 105008), (1, 105009);
+
 INSERT INTO WebConfig (IdConfigWeb, Captcha) VALUES (1, FALSE);
 
 INSERT INTO Terminales (id_terminal, nombre, ip, descripcion) VALUES (1, 'localhost', '127.0.0.1', 'Este equipo');
