@@ -24,44 +24,6 @@
 
 -- Catalogs the lists point at (S1: regimes, currencies, room uses, nationalities; S3: contracts).
 -- Their owners' files load first and define them; these stand only when they are missing.
-CREATE TABLE IF NOT EXISTS HOTERALO (
-    id_ralo    INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
-    cod_ralo   VARCHAR(10) NOT NULL,
-    desc_ralo  VARCHAR(60) NOT NULL DEFAULT '',
-    eliminado  BOOLEAN NOT NULL DEFAULT FALSE
-);
-
-CREATE TABLE IF NOT EXISTS SICLAMON (
-    id_mone      INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
-    cod_mone     CHAR(3) NOT NULL,
-    desc_mone    VARCHAR(60) NOT NULL DEFAULT '',
-    tasa         DOUBLE NOT NULL DEFAULT 1,
-    comision     DOUBLE NOT NULL DEFAULT 0,
-    decimales    TINYINT NOT NULL DEFAULT 2,
-    fecha_ult    DATETIME NULL,
-    convertible  BOOLEAN NOT NULL DEFAULT FALSE,
-    facturable   BOOLEAN NOT NULL DEFAULT FALSE,
-    eliminado    BOOLEAN NOT NULL DEFAULT FALSE,
-    refer_mone   BOOLEAN NOT NULL DEFAULT FALSE
-);
-
-CREATE TABLE IF NOT EXISTS HOTEUHAB (
-    id_uhab       SMALLINT NOT NULL AUTO_INCREMENT PRIMARY KEY,
-    id_thab       INT NOT NULL DEFAULT 0,
-    uso_hab       VARCHAR(10) NOT NULL,
-    desc_uso_hab  VARCHAR(60) NOT NULL DEFAULT '',
-    max_adultos   SMALLINT NOT NULL DEFAULT 0,
-    max_ninos     SMALLINT NOT NULL DEFAULT 0,
-    eliminado     BOOLEAN NOT NULL DEFAULT FALSE
-);
-
-CREATE TABLE IF NOT EXISTS HOTENACI (
-    id_naci       INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
-    nacionalidad  VARCHAR(10) NOT NULL,
-    desc_nac      VARCHAR(60) NOT NULL DEFAULT '',
-    eliminado     BOOLEAN NOT NULL DEFAULT FALSE
-);
-
 CREATE TABLE IF NOT EXISTS HOTECONT (
     id_cont       INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
     contrato      VARCHAR(11) NOT NULL,

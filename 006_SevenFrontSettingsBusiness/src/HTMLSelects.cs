@@ -769,6 +769,7 @@ namespace Seven.Front.Settings.Business
             DataRow myrow = tblres.NewRow();
             myrow["id_csim"] = 0;
             myrow["desc_csim"] = "[LblGENNone]";
+            tblres.Rows.Add(myrow);
             foreach (DataRow filaDatos in tblDatos.Rows)
             {
                 myrow = tblres.NewRow();

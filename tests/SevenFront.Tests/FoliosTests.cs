@@ -359,7 +359,7 @@ namespace SevenFront.Tests
             Assert.Equal(3660, Num(m["importe_base"]));
         }
 
-        [Fact(Skip = "S2: PutTipoFolios")]
+        [Fact]
         public void CajaGeneral_CuentaCasaDetalleCargoYLiquidacion()
         {
             int tipo = Ajustes.PutTipoFolios(new AjustesObj.TipoFolio(0, 77, Unico("Casa "), true, 0, 0, false, 0, 0, 0, false), Sesion.Settings);
