@@ -1,0 +1,224 @@
+-- Hotel database (seven_hotel), area F3: the tables of other areas that F3's queries read (rooming
+-- lists, prices, histories, client search), created here only when their owner's file has not made
+-- them, each as its owner wrote it. Settings (hotel_1_*) and F2 load before this file, so their
+-- definitions win. F4 (stays) and F5 (folios, prepayments) load after it and create their tables
+-- without IF NOT EXISTS: their part below goes (or this whole file, once every owner is in) when
+-- their files are merged.
+
+-- S1: currencies, nationalities, regimes, room uses, rooms.
+
+-- S2: companies, billing services, agency services, prepayment links.
+
+-- S3: contracts, the periods of the seasons, a contract's night prices per room use and period,
+-- its release days per period.
+
+CREATE TABLE IF NOT EXISTS HOTECONT (
+    id_cont       INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    contrato      VARCHAR(11) NOT NULL,
+    desc_cont     VARCHAR(30) NOT NULL DEFAULT '',
+    id_naci       INT NOT NULL DEFAULT 0,
+    id_agen       INT NOT NULL DEFAULT 0,
+    id_merc       INT NOT NULL DEFAULT 0,
+    id_dcto       INT NOT NULL DEFAULT 0,
+    id_temp       INT NOT NULL DEFAULT 0,
+    id_mone       INT NOT NULL DEFAULT 0,
+    tasa_fija     DOUBLE NULL,
+    dega_oblig    BOOLEAN NOT NULL DEFAULT FALSE,
+    frec_sabana   TINYINT UNSIGNED NOT NULL DEFAULT 0,
+    id_cuenta     INT NOT NULL DEFAULT 0,
+    max_dias      TINYINT UNSIGNED NOT NULL DEFAULT 0,
+    max_saldo     DECIMAL(19,4) NOT NULL DEFAULT 0,
+    id_cardex     INT NOT NULL DEFAULT 0,
+    observ        TEXT NULL,
+    TipoContrato  BOOLEAN NOT NULL DEFAULT FALSE,
+    id_plnt       INT NOT NULL DEFAULT 0,
+    eliminado     BOOLEAN NOT NULL DEFAULT FALSE,
+    UNIQUE KEY ux_hotecont_contrato (contrato)
+);
+
+CREATE TABLE IF NOT EXISTS HOTEPERI (
+    id_peri      INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    id_temp      INT NOT NULL,
+    fecha_desde  DATETIME NOT NULL,
+    fecha_hasta  DATETIME NOT NULL,
+    id_ttem      INT NOT NULL DEFAULT 0,
+    id_plazoini  INT NOT NULL DEFAULT 0,
+    porc_ini     DECIMAL(9,4) NOT NULL DEFAULT 0,
+    KEY ix_hoteperi_temp (id_temp, fecha_desde)
+);
+
+CREATE TABLE IF NOT EXISTS HOTECONH (
+    id_conh  INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    id_cont  INT NOT NULL,
+    id_uhab  INT NOT NULL,
+    UNIQUE KEY ux_hoteconh (id_cont, id_uhab)
+);
+
+CREATE TABLE IF NOT EXISTS HOTECONH_DET (
+    id_conh     INT NOT NULL,
+    id_peri     INT NOT NULL,
+    cant_hab    SMALLINT NOT NULL DEFAULT 0,
+    precio_hab  DECIMAL(19,4) NOT NULL DEFAULT 0,
+    PRIMARY KEY (id_conh, id_peri)
+);
+
+CREATE TABLE IF NOT EXISTS HOTECREL (
+    id_crel    INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    id_cont    INT NOT NULL,
+    id_peri    INT NOT NULL,
+    `release`  SMALLINT NOT NULL DEFAULT 0,
+    UNIQUE KEY ux_hotecrel (id_cont, id_peri)
+);
+
+-- F2: reservations, their lines and payment terms, groups.
+
+CREATE TABLE IF NOT EXISTS HOTERESE (
+    id_rese        INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    nro_reserva    INT NOT NULL DEFAULT 0,
+    id_cardex      INT NOT NULL DEFAULT 0,
+    id_dega        INT NOT NULL DEFAULT 0,
+    id_cont        INT NOT NULL DEFAULT 0,
+    id_dcto        INT NOT NULL DEFAULT 0,
+    id_estado      SMALLINT NOT NULL DEFAULT 1,
+    id_vuelent     SMALLINT NOT NULL DEFAULT 0,
+    id_vuelsal     SMALLINT NOT NULL DEFAULT 0,
+    fecha_ent      DATETIME NOT NULL,
+    fecha_sal      DATETIME NOT NULL,
+    nombre         VARCHAR(50) NOT NULL DEFAULT '',
+    nomb_reserv    VARCHAR(50) NOT NULL DEFAULT '',
+    observaciones  VARCHAR(1000) NOT NULL DEFAULT '',
+    telef_reserv   VARCHAR(50) NOT NULL DEFAULT '',
+    fecha_reserv   DATETIME NOT NULL,
+    referencia     VARCHAR(40) NOT NULL DEFAULT '',
+    tar_cred       VARCHAR(30) NOT NULL DEFAULT '',
+    id_naci        INT NOT NULL DEFAULT 0,
+    vip            BOOLEAN NOT NULL DEFAULT FALSE,
+    fecha_anulada  DATETIME NOT NULL DEFAULT '1900-01-01',
+    oper_anulada   INT NOT NULL DEFAULT 0,
+    motivo         VARCHAR(255) NOT NULL DEFAULT '',
+    id_origen      SMALLINT NOT NULL DEFAULT 0,
+    email          VARCHAR(100) NOT NULL DEFAULT '',
+    fecha_expTC    DATETIME NOT NULL DEFAULT '1900-01-01',
+    id_venta       INT NOT NULL DEFAULT 0,
+    id_oper        INT NOT NULL DEFAULT 0,
+    Id_Cardex2     INT NOT NULL DEFAULT 0,
+    KActivo        BOOLEAN NOT NULL DEFAULT FALSE,
+    PerfilUso      SMALLINT NOT NULL DEFAULT 0,
+    id_room        INT NOT NULL DEFAULT 0,
+    eliminado      BOOLEAN NOT NULL DEFAULT FALSE,
+    KEY ix_hoterese_nro (nro_reserva),
+    KEY ix_hoterese_ent (fecha_ent)
+);
+
+CREATE TABLE IF NOT EXISTS HOTELRES (
+    id_lres     INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    id_rese     INT NOT NULL,
+    id_uhab     SMALLINT NOT NULL DEFAULT 0,
+    id_ralo     SMALLINT NOT NULL DEFAULT 0,
+    cant_habi   INT NOT NULL DEFAULT 1,
+    precio_hab  DECIMAL(19,4) NOT NULL DEFAULT 0,
+    id_habi     INT NOT NULL DEFAULT 0,
+    eliminado   BOOLEAN NOT NULL DEFAULT FALSE,
+    KEY ix_hotelres_rese (id_rese)
+);
+
+CREATE TABLE IF NOT EXISTS HOTEREGA (
+    id_rega      INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    id_rese      INT NOT NULL,
+    fecha_plazo  DATETIME NOT NULL,
+    importe      DECIMAL(19,4) NOT NULL DEFAULT 0,
+    eliminado    BOOLEAN NOT NULL DEFAULT FALSE,
+    KEY ix_hoterega_rese (id_rese)
+);
+
+CREATE TABLE IF NOT EXISTS HOTEGRUP (
+    id_grup    INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    desc_grup  VARCHAR(50) NOT NULL DEFAULT '',
+    eliminado  BOOLEAN NOT NULL DEFAULT FALSE
+);
+
+-- F4 (loads after this file): stays and their guests, origins, room changes.
+
+CREATE TABLE IF NOT EXISTS HOTEFACE (
+    id_face        INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    adosada_a      INT NOT NULL DEFAULT 0,
+    id_dega        INT NOT NULL DEFAULT 0,
+    id_mone        INT NOT NULL DEFAULT 0,
+    id_faca        INT NOT NULL DEFAULT 0,
+    id_grup        INT NOT NULL DEFAULT 0,
+    id_habi        INT NOT NULL DEFAULT 0,
+    id_dcto        INT NOT NULL DEFAULT 0,
+    id_cont        INT NOT NULL DEFAULT 0,
+    id_ralo        INT NOT NULL DEFAULT 0,
+    id_uhab        INT NOT NULL DEFAULT 0,
+    fecha_ent      DATETIME NOT NULL,
+    fecha_sal      DATETIME NOT NULL,
+    precio         DECIMAL(19,4) NOT NULL DEFAULT 0,
+    observaciones  VARCHAR(1000) NOT NULL DEFAULT '',
+    vip            BOOLEAN NOT NULL DEFAULT FALSE,
+    referencia     VARCHAR(40) NOT NULL DEFAULT '',
+    tar_cred       VARCHAR(30) NOT NULL DEFAULT '',
+    sin_equip      BOOLEAN NOT NULL DEFAULT FALSE,
+    credito        BOOLEAN NOT NULL DEFAULT FALSE,
+    id_room        INT NOT NULL DEFAULT 0,
+    id_rese        INT NOT NULL DEFAULT 0,
+    id_vuel        INT NOT NULL DEFAULT 0,
+    id_origen      SMALLINT NOT NULL DEFAULT 0,
+    id_venta       INT NOT NULL DEFAULT 0,
+    id_oper        INT NOT NULL DEFAULT 0,
+    CambiaPrecio   BOOLEAN NOT NULL DEFAULT FALSE,
+    check_out      BOOLEAN NOT NULL DEFAULT FALSE,
+    eliminado      BOOLEAN NOT NULL DEFAULT FALSE,
+    KEY ix_hoteface_habi (id_habi),
+    KEY ix_hoteface_rese (id_rese)
+);
+
+CREATE TABLE IF NOT EXISTS HOTEFACN (
+    id_facn      INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    id_face      INT NOT NULL,
+    nombre       VARCHAR(100) NOT NULL DEFAULT '',
+    id_naci      INT NOT NULL DEFAULT 0,
+    id_cardex    INT NOT NULL DEFAULT 0,
+    dni_cif      VARCHAR(30) NOT NULL DEFAULT '',
+    adulto       BOOLEAN NOT NULL DEFAULT TRUE,
+    sexo         BOOLEAN NOT NULL DEFAULT FALSE,
+    fecha_nac    DATETIME NULL,
+    localidad    VARCHAR(50) NOT NULL DEFAULT '',
+    ciudad       VARCHAR(50) NOT NULL DEFAULT '',
+    direccion    VARCHAR(255) NOT NULL DEFAULT '',
+    zip_code     VARCHAR(15) NOT NULL DEFAULT '',
+    provincia    VARCHAR(50) NOT NULL DEFAULT '',
+    tipo_doc     BOOLEAN NOT NULL DEFAULT FALSE,
+    venc_pas     DATETIME NULL,
+    fecha_ent    DATETIME NOT NULL,
+    fecha_sal    DATETIME NOT NULL,
+    eliminado    BOOLEAN NOT NULL DEFAULT FALSE,
+    KEY ix_hotefacn_face (id_face)
+);
+
+CREATE TABLE IF NOT EXISTS HOTEORIGEN (
+    id_origen    SMALLINT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    Desc_Origen  VARCHAR(30) NOT NULL DEFAULT '',
+    eliminado    BOOLEAN NOT NULL DEFAULT FALSE
+);
+
+CREATE TABLE IF NOT EXISTS HOTECAMB (
+    id_camb         INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    id_face         INT NOT NULL,
+    fecha_cambio    DATETIME NOT NULL,
+    id_habi_ori     INT NOT NULL DEFAULT 0,
+    id_habi_des     INT NOT NULL DEFAULT 0,
+    id_uhab_ori     INT NOT NULL DEFAULT 0,
+    id_uhab_des     INT NOT NULL DEFAULT 0,
+    precio_ori      DECIMAL(19,4) NOT NULL DEFAULT 0,
+    precio_des      DECIMAL(19,4) NOT NULL DEFAULT 0,
+    motivo          VARCHAR(255) NOT NULL DEFAULT '',
+    id_oper         INT NOT NULL DEFAULT 0,
+    fecha_hotelera  DATETIME NOT NULL,
+    KEY ix_hotecamb_face (id_face),
+    KEY ix_hotecamb_fecha (fecha_hotelera)
+);
+
+-- F5 (loads after this file): external folios, folios, folio lines, charges moved between folios,
+-- closed folios, prepayments.
+
