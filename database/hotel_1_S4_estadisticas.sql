@@ -24,29 +24,6 @@
 
 -- Catalogs the lists point at (S1: regimes, currencies, room uses, nationalities; S3: contracts).
 -- Their owners' files load first and define them; these stand only when they are missing.
-CREATE TABLE IF NOT EXISTS HOTECONT (
-    id_cont       INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
-    contrato      VARCHAR(11) NOT NULL,
-    desc_cont     VARCHAR(60) NOT NULL DEFAULT '',
-    id_naci       INT NOT NULL DEFAULT 0,
-    id_agen       INT NOT NULL DEFAULT 0,
-    id_merc       INT NOT NULL DEFAULT 0,
-    id_dcto       INT NOT NULL DEFAULT 0,
-    id_temp       INT NOT NULL DEFAULT 0,
-    id_mone       INT NOT NULL DEFAULT 0,
-    tasa_fija     DOUBLE NULL,
-    dega_oblig    BOOLEAN NOT NULL DEFAULT FALSE,
-    frec_sabana   SMALLINT NOT NULL DEFAULT 0,
-    id_cuenta     INT NOT NULL DEFAULT 0,
-    max_dias      SMALLINT NOT NULL DEFAULT 0,
-    max_saldo     DOUBLE NOT NULL DEFAULT 0,
-    id_cardex     INT NOT NULL DEFAULT 0,
-    observ        VARCHAR(255) NOT NULL DEFAULT '',
-    TipoContrato  BOOLEAN NOT NULL DEFAULT FALSE,
-    id_plnt       INT NOT NULL DEFAULT 0,
-    eliminado     BOOLEAN NOT NULL DEFAULT FALSE
-);
-
 CREATE TABLE ESTANOEX (
     id_noex     INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
     desc_noex   VARCHAR(40) NOT NULL DEFAULT '',

@@ -278,7 +278,7 @@ namespace SevenFront.Tests
         }
 
         // ---------------------------------------------------------------- contracts (S2 + S3)
-        [Fact(Skip = "waits on S3")]
+        [Fact]
         public void Tarifas_ComboBusquedaDeRoomingYTasaPorMoneda()
         {
             string c = Cod(6);

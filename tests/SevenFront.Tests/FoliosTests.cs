@@ -362,7 +362,7 @@ namespace SevenFront.Tests
         [Fact]
         public void CajaGeneral_CuentaCasaDetalleCargoYLiquidacion()
         {
-            int tipo = Ajustes.PutTipoFolios(new AjustesObj.TipoFolio(0, 77, Unico("Casa "), true, 0, 0, false, 0, 0, 0, false), Sesion.Settings);
+            int tipo = Ajustes.PutTipoFolios(new AjustesObj.TipoFolio(0, (short)new Random().Next(30001, 32767), Unico("Casa "), true, 0, 0, false, 0, 0, 0, false), Sesion.Settings);
             string nombre = Unico("Gerencia ");
             int id = NuevoFolioExterno(nombre, tipo);
             NuevoFolioExterno(Unico("No casa "));
