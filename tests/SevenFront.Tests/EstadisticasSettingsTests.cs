@@ -52,22 +52,14 @@ namespace SevenFront.Tests
             return IdExpresion(e.nombre_expr, iden);
         }
 
-        // The catalogs the lists point at belong to S1/S3 and have no Put in this area: rows are
-        // written as a page's data would be, through Logica.GetInfo.
-        private static int NuevoCatalogo(string tabla, string id, string columnaCodigo, string codigo, Identidad iden)
-        {
-            Logica.GetInfo("INSERT INTO " + tabla + " (" + columnaCodigo + ") VALUES ('" + codigo + "')", iden);
-            return Convert.ToInt32(Logica.GetInfo("SELECT " + id + " FROM " + tabla + " WHERE " + columnaCodigo + " = '" + codigo + "'", iden).Rows[0][0]);
-        }
-
         [Fact]
         public void Expresion_SimpleConListas_SeLeeEnComboListasYArbol()
         {
             var iden = Sesion.Settings;
             string cod = Unico("R").Substring(0, 8);
-            int r1 = NuevoCatalogo("HOTERALO", "id_ralo", "cod_ralo", cod + "A", iden);
-            int r2 = NuevoCatalogo("HOTERALO", "id_ralo", "cod_ralo", cod + "B", iden);
-            int n1 = NuevoCatalogo("HOTENACI", "id_naci", "nacionalidad", cod + "N", iden);
+            int r1 = Logica.PutRegimenesAlojamiento(new RegimenAlojamiento(0, cod + "A", "Regimen " + cod, false), iden);
+            int r2 = Logica.PutRegimenesAlojamiento(new RegimenAlojamiento(0, cod + "B", "Regimen " + cod, false), iden);
+            int n1 = Logica.PutNacionalidades(new Nacionalidad(0, cod + "N", "Nacion " + cod, false), iden);
             string nombre = Unico("Ocupadas ");
             var e = Simple(nombre, 3, 0);
             e.usaralo = true; e.sralo = r1 + ", " + r2 + ",999999";
@@ -119,7 +111,7 @@ namespace SevenFront.Tests
         {
             var iden = Sesion.Settings;
             string cod = Unico("R").Substring(0, 8);
-            int r1 = NuevoCatalogo("HOTERALO", "id_ralo", "cod_ralo", cod, iden);
+            int r1 = Logica.PutRegimenesAlojamiento(new RegimenAlojamiento(0, cod, "Regimen " + cod, false), iden);
             short k = (short)new Random().Next(100, 250);
             int anio = new Random().Next(1900, 1990);
             // What the night audit writes: category k, on three dates, for regime r1 and others.
