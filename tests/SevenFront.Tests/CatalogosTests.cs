@@ -307,7 +307,7 @@ namespace SevenFront.Tests
         }
 
         // ---------------------------------------------------------------- groups (F2), external folios (F5 + S2)
-        [Fact(Skip = "waits on F2")]
+        [Fact]
         public void Grupos_SalenEnSuComboMientrasNoSeEliminan()
         {
             string d = "Grupo " + Cod(8);
