@@ -9,14 +9,6 @@
 -- S2: billing services and their prices per currency, collection types, folio types, prepayment
 -- links, profiles.
 -- F4: the check-in (stay) that a room folio belongs to.
-CREATE TABLE IF NOT EXISTS HOTEFACE (
-    id_face    INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
-    id_habi    INT NOT NULL DEFAULT 0,
-    id_mone    INT NOT NULL DEFAULT 0,
-    id_dcto    INT NOT NULL DEFAULT 0,
-    eliminado  BOOLEAN NOT NULL DEFAULT FALSE
-);
-
 -- External folios (FolioExterno). A folio whose type (HOTETIPO) has cuenta_casa is a house account
 -- of the general cashier. num_tarj is the folio's number, shown as "tarjeta".
 CREATE TABLE HOTETARJ (
