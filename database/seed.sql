@@ -40,6 +40,9 @@ SELECT 1, id FROM (
 INSERT INTO Acceso_Opc (id_oper, id_opc) VALUES
     (1, 105001), (1, 105002), (1, 105003), (1, 105004), (1, 105005), (1, 105006), (1, 105007), (1, 105008), (1, 105009);
 
+-- F8 (003 Access.Estadisticas.cs): category statistics, composition statistics.
+INSERT INTO Acceso_Opc (id_oper, id_opc) VALUES (1, 108001), (1, 108002);
+
 INSERT INTO WebConfig (IdConfigWeb, Captcha) VALUES (1, FALSE);
 
 INSERT INTO Terminales (id_terminal, nombre, ip, descripcion) VALUES (1, 'localhost', '127.0.0.1', 'Este equipo');

@@ -1,0 +1,70 @@
+-- Hotel database (seven_hotel), area F8: the Front's statistics and listings (003 Access.Estadisticas.cs).
+-- Every listing is plain SQL text in the C#, computed from the rows the other areas store; this file
+-- holds the two statistics layouts the Front saves and the tables of other areas that the listings
+-- read and that their owners' files may not have made yet.
+--   ESTALIST  category statistics (EstadisticaCategoria): the category of ESTADIAR it sums (tipo)
+--             and, per dimension, whether it is used (usa...), negated (...not) and its grouping
+--             order (orden_..., 0 = not grouped). The flags are numbers: Logica reads them with
+--             int.Parse; eliminado is BOOLEAN (bool.Parse).
+--   ESTALIDE  the ids each used dimension keeps: lista 'UHAB' room uses, 'CONT' contracts, 'NACI'
+--             nationalities, 'RALO' regimes, 'MONE' currencies, 'MERC' markets, 'AGEN' companies,
+--             'PAIS' countries (the contract's country, HOTECONT.id_naci).
+--   ESTACLIS  composition statistics (EstadisticaComposicion): a titled report text that names the
+--             compositions (ESTACOMP.codigo) whose values EstadisticasComposicionesWrapper gives.
+-- Deleted rows stay with eliminado = TRUE.
+
+CREATE TABLE ESTALIST (
+    id_list     INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    titulo      VARCHAR(60) NOT NULL DEFAULT '',
+    tipo        INT NOT NULL DEFAULT 0,
+    usauhab     SMALLINT NOT NULL DEFAULT 0,
+    uhabnot     SMALLINT NOT NULL DEFAULT 0,
+    usacont     SMALLINT NOT NULL DEFAULT 0,
+    contnot     SMALLINT NOT NULL DEFAULT 0,
+    usanaci     SMALLINT NOT NULL DEFAULT 0,
+    nacinot     SMALLINT NOT NULL DEFAULT 0,
+    usaralo     SMALLINT NOT NULL DEFAULT 0,
+    ralonot     SMALLINT NOT NULL DEFAULT 0,
+    usamone     SMALLINT NOT NULL DEFAULT 0,
+    monenot     SMALLINT NOT NULL DEFAULT 0,
+    usamerc     SMALLINT NOT NULL DEFAULT 0,
+    usaagen     SMALLINT NOT NULL DEFAULT 0,
+    usapais     SMALLINT NOT NULL DEFAULT 0,
+    orden_uhab  SMALLINT NOT NULL DEFAULT 0,
+    orden_naci  SMALLINT NOT NULL DEFAULT 0,
+    orden_cont  SMALLINT NOT NULL DEFAULT 0,
+    orden_ralo  SMALLINT NOT NULL DEFAULT 0,
+    orden_mone  SMALLINT NOT NULL DEFAULT 0,
+    cierre      SMALLINT NOT NULL DEFAULT 0,
+    bmulti      SMALLINT NOT NULL DEFAULT 0,
+    eliminado   BOOLEAN NOT NULL DEFAULT FALSE
+);
+
+CREATE TABLE ESTALIDE (
+    id_list  INT NOT NULL,
+    lista    CHAR(4) NOT NULL,
+    id_elem  INT NOT NULL,
+    PRIMARY KEY (id_list, lista, id_elem)
+);
+
+CREATE TABLE ESTACLIS (
+    id_clist   INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    titulo     VARCHAR(60) NOT NULL DEFAULT '',
+    report     TEXT NULL,
+    cierre     BOOLEAN NOT NULL DEFAULT FALSE,
+    bmulti     BOOLEAN NOT NULL DEFAULT FALSE,
+    eliminado  BOOLEAN NOT NULL DEFAULT FALSE
+);
+
+-- Tables of other areas that the listings read, created here only when their owner's file has not
+-- made them (the owners' files load first, so their definitions win), as their owners wrote them.
+-- F1: flights.
+-- F2: guest messages, the direct and agency charges of a reservation line.
+-- F4: the automatic charges of a folio, room blocks (out of order, both dates included).
+-- F7: the night audits run, one per hotel date closed (as F4 stands it in; F7 has not written it).
+CREATE TABLE IF NOT EXISTS HOTEZEJE (
+    id_zeje         INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+    fecha_hotelera  DATETIME NOT NULL,
+    fecha           DATETIME NOT NULL,
+    id_oper         INT NOT NULL DEFAULT 0
+);
