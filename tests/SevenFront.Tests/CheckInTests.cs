@@ -12,7 +12,7 @@ namespace SevenFront.Tests
 {
     /// <summary>
     /// F4: check-in and the hotel operation, as the pages call them. Data comes from the other areas'
-    /// Put methods; reservations, groups (F2) and contract prices (S3), not in this tree, by GetInfo.
+    /// Put methods (catalogs and contracts through the Settings side, reservations and groups the Front's).
     /// </summary>
     public class CheckInTests
     {
@@ -27,13 +27,6 @@ namespace SevenFront.Tests
             char[] c = new char[n];
             for (int i = 0; i < n; i++) c[i] = letras[Azar.Next(letras.Length)];
             return new string(c);
-        }
-
-        static string D(DateTime d) { return "'" + d.ToString("yyyy-MM-dd") + "'"; }
-
-        static int Insertar(string sql)
-        {
-            return int.Parse(Logica.GetInfo(sql + "; SELECT LAST_INSERT_ID() AS Id", F).Rows[0]["Id"].ToString());
         }
 
         static DataRow Fila(DataTable dt, string col, object valor)
@@ -74,12 +67,13 @@ namespace SevenFront.Tests
             return Logica.PutOHCheckIn(e ?? Estancia(h), 0, false, Huespedes(nombre), F);
         }
 
-        static int Reserva(Hab h, int estado, DateTime ent, string nombre, out int nro)
+        // A reservation with one room line (room h assigned, at 95), saved as the reservation page does.
+        static int Reserva(Hab h, short estado, DateTime ent, string nombre, out int nro)
         {
-            nro = Azar.Next(100000, 999999999);
-            int id = Insertar("INSERT INTO HOTERESE (nro_reserva, id_estado, fecha_ent, fecha_sal, fecha_reserv, nombre) VALUES (" + nro + ", " + estado + ", " +
-                              D(ent) + ", " + D(ent.AddDays(2)) + ", NOW(), '" + nombre + "')");
-            Insertar("INSERT INTO HOTELRES (id_rese, id_uhab, cant_habi, precio_hab, id_habi) VALUES (" + id + ", " + h.id_uhab + ", 1, 95, " + h.id_habi + ")");
+            int id = Logica.PutReservas(new Reserva { id_estado = estado, fecha_ent = ent, fecha_sal = ent.AddDays(2), fecha_reserv = DateTime.Now, nombre = nombre },
+                                        "", null, true, true, true, true, true, false, F);
+            Logica.PutReservaDetalle(new ReservaDetalle(0, (short)h.id_uhab, id, 0, 1, 95, h.id_habi, false), true, F);
+            nro = Logica.GetReservas(id, false, F).nro_reserva;
             return id;
         }
 
@@ -192,7 +186,7 @@ namespace SevenFront.Tests
         public void CheckIn_BloqueDeUnGrupoDesdeRoomingEInmediato()
         {
             Hab h1 = NuevaHab(), h2 = NuevaHab();
-            int grup = Insertar("INSERT INTO HOTEGRUP (desc_grup) VALUES ('Grupo " + Cod(6) + "')");
+            int grup = Logica.PutGrupos(new Grupo(0, "Grupo " + Cod(6), false), F);
             string g1 = "Gue " + Cod(6), g2 = "Gue " + Cod(6);
             int[] l = Rooming(grup, 2, Hoy, new[] { h1, h2 }, new[] { g1, g2 });
             int l1 = l[0], l2 = l[1];
@@ -260,15 +254,18 @@ namespace SevenFront.Tests
         {
             Hab h = NuevaHab();
             string cod = Cod(8);
-            int agen = SL.PutEmpresas(new SO.Empresa(0, "Agencia " + cod, false, false, false), Sesion.Settings);
-            int temp = Azar.Next(100000, 999999999);
-            int cont = Insertar("INSERT INTO HOTECONT (contrato, id_agen, id_mone, id_naci, id_temp) VALUES ('" + cod + "', " + agen + ", 3, 4, " + temp + ")");
-            int peri = Insertar("INSERT INTO HOTEPERI (id_temp, fecha_desde, fecha_hasta) VALUES (" + temp + ", " + D(Hoy.AddDays(-5)) + ", " + D(Hoy.AddDays(1)) + ")");
-            int conh = Insertar("INSERT INTO HOTECONH (id_cont, id_uhab) VALUES (" + cont + ", " + h.id_uhab + ")");
-            Insertar("INSERT INTO HOTECONH_DET (id_conh, id_peri, precio_hab) VALUES (" + conh + ", " + peri + ", 100)");
-            int impu = SL.PutImpuestos(new SO.Impuesto(0, "IVA " + cod, 15f, false, false, 1, false), Sesion.Settings);
-            Insertar("INSERT INTO HOTECIMP (id_cont, id_impu, incluido) VALUES (" + cont + ", " + impu + ", 0)");
-            int con1 = SL.PutConcProd(new SO.ConProd(0, "Prod " + cod, false, true, 0), Sesion.Settings);
+            SO.Identidad s = Sesion.Settings;
+            int agen = SL.PutEmpresas(new SO.Empresa(0, "Agencia " + cod, false, false, false), s);
+            int temp = SL.PutTemporadas(new SO.Temporada(0, "Temporada " + cod, false), s);
+            int peri = SL.PutPeriodos(new SO.Periodo(0, temp, Hoy.AddDays(-5), Hoy.AddDays(1), 0, 0, 0), s);
+            int cont = SL.PutContratos(new SO.Contrato(0, cod, "Contrato " + cod, 4, agen, 0, 0, temp, 3, 0, false, 0, 0, 0, 0, 0, "", false, 0, false), s);
+            DataTable precios = new DataTable();
+            foreach (string c in new[] { "Id", "cant_hab", "precio_hab" }) precios.Columns.Add(c);
+            precios.Rows.Add(peri, 1, 100);
+            SL.PutContratoPreciosDirecto(new SO.ContratoPrecioDirecto(0, cont, (short)h.id_uhab), precios, s);
+            int impu = SL.PutImpuestos(new SO.Impuesto(0, "IVA " + cod, 15f, false, false, 1, false), s);
+            SL.PutContratoImpuestos(new SO.ContratoImpuesto(cont, impu, false), s);
+            int con1 = SL.PutConcProd(new SO.ConProd(0, "Prod " + cod, false, true, 0), s);
 
             Assert.Contains("id=\"HID_EmprXTari_" + cont + "\" value=\"Agencia " + cod + "\"", Hiddens.EmpresasXTarifa(cont, F));
             Assert.Contains("id=\"HID_UhabXThab_" + h.id_uhab + "\" value=\"" + h.id_thab + "\"", Hiddens.UsosHabXTipoHab(F));
