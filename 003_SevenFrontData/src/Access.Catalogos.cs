@@ -11,29 +11,9 @@ namespace Seven.Front.Data
         // Las listas de los combos: las variantes simples muestran las filas vivas (eliminado = 0),
         // las ...All también las eliminadas, y las ...Reverse las mismas filas en orden descendente
         // (el combo "hasta" de un rango, cb...Rev, al lado del "desde").
-        private static DataTable CatalogoConsultar(SqlCommand cmd, Identidad iden)
-        {
-            try
-            {
-                DataTable t = new DataTable();
-                SqlConnection MainLink = new SqlConnection(Configuracion.CONEXION_MAIN(iden.U));
-                SqlDataAdapter da = new SqlDataAdapter();
-                da.SelectCommand = cmd;
-                cmd.Connection = MainLink;
-                MainLink.Open();
-                da.Fill(t);
-                MainLink.Close();
-                return t;
-            }
-            catch
-            {
-                throw;
-            }
-        }
-
         private static DataTable CatalogoConsultar(string Consulta, Identidad iden)
         {
-            return CatalogoConsultar(new SqlCommand(Consulta), iden);
+            return FoliosBD.Consulta(new SqlCommand(Consulta), iden);
         }
 
         #region Vuelos
@@ -272,7 +252,7 @@ namespace Seven.Front.Data
                                                 "WHERE p.id_mone = @id_mone AND p.eliminado = 0 AND c.eliminado = 0 " +
                                                 "ORDER BY c.cod_con0");
                 cmd.Parameters.Add("@id_mone", SqlDbType.Int).Value = id_mone;
-                return CatalogoConsultar(cmd, iden);
+                return FoliosBD.Consulta(cmd, iden);
             }
             catch
             {
@@ -301,7 +281,7 @@ namespace Seven.Front.Data
                 }
                 SqlCommand cmd = new SqlCommand(codstr1 + codstr2 + " ORDER BY desc_tcob");
                 cmd.Parameters.Add("@id_mone", SqlDbType.Int).Value = id_mone;
-                return CatalogoConsultar(cmd, iden);
+                return FoliosBD.Consulta(cmd, iden);
             }
             catch
             {
@@ -328,7 +308,7 @@ namespace Seven.Front.Data
             {
                 SqlCommand cmd = new SqlCommand("SELECT * FROM HOTEENDG WHERE eliminado = 0 AND id_mone = @id_mone ORDER BY cod_endg");
                 cmd.Parameters.Add("@id_mone", SqlDbType.Int).Value = id_mone;
-                return CatalogoConsultar(cmd, iden);
+                return FoliosBD.Consulta(cmd, iden);
             }
             catch
             {
@@ -539,7 +519,7 @@ namespace Seven.Front.Data
             {
                 SqlCommand cmd = new SqlCommand("SELECT consulta FROM HOTECOMB WHERE id_combo = @id_combo");
                 cmd.Parameters.Add("@id_combo", SqlDbType.Int).Value = id_combo;
-                DataTable def = CatalogoConsultar(cmd, iden);
+                DataTable def = FoliosBD.Consulta(cmd, iden);
                 if (def.Rows.Count == 0)
                     return new DataTable();
                 return CatalogoConsultar(def.Rows[0]["consulta"].ToString(), iden);

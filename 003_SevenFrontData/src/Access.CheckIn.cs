@@ -30,11 +30,6 @@ namespace Seven.Front.Data
             "  WHERE l.id_habi <> 0 AND l.eliminado = 0 AND m.eliminado = 0 AND l.id_estado IN (1, 2, 3) " +
             "UNION ALL SELECT s.id_habi, DATE(s.fecha_ent), DATE(s.fecha_sal), 5 FROM HOTESEPA s WHERE s.eliminado = 0";
 
-        private static string CheckInOperadores()
-        {
-            return "[" + Configuracion.SEVEN_MAN_DB + "].[dbo].[Operador]";
-        }
-
         // -1 when another stay in the house (not id_face) holds room id_habi on some night from desde to
         // the night before hasta, -2 when another block (not id_ford) holds it on one of them, 0 when free.
         private static int CheckInHabitacionLibre(int id_habi, DateTime desde, DateTime hasta, int id_face, int id_ford, SqlConnection conn, SqlTransaction tran)
@@ -391,7 +386,7 @@ namespace Seven.Front.Data
                     " FROM HOTEFACE f LEFT JOIN HOTEHABI h ON h.id_habi = f.id_habi LEFT JOIN HOTERESE r ON r.id_rese = f.id_rese " +
                     " LEFT JOIN HOTEROOM m ON m.id_room = f.id_room LEFT JOIN HOTECONT c ON c.id_cont = f.id_cont LEFT JOIN HOTEAGEN a ON a.id_agen = c.id_agen " +
                     " LEFT JOIN SICLAMON mo ON mo.id_mone = f.id_mone LEFT JOIN HOTEGRUP g ON g.id_grup = f.id_grup " +
-                    " LEFT JOIN " + CheckInOperadores() + " op ON op.id_oper = f.id_oper " +
+                    " LEFT JOIN " + ReseOperadores() + " op ON op.id_oper = f.id_oper " +
                     " WHERE f.id_face = @id_face AND (@ModoEdicion <> 1 OR (" + CheckInEnCasa + "))");
                 cmd.Parameters.Add("@id_face", SqlDbType.Int).Value = elemento.id_face;
                 cmd.Parameters.Add("@ModoEdicion", SqlDbType.Int).Value = ModoEdicion;
@@ -818,7 +813,7 @@ namespace Seven.Front.Data
         {
             try
             {
-                return FoliosBD.Consulta(new SqlCommand("SELECT DISTINCT op.id_oper, op.nombre AS operador FROM HOTEFACE f INNER JOIN " + CheckInOperadores() +
+                return FoliosBD.Consulta(new SqlCommand("SELECT DISTINCT op.id_oper, op.nombre AS operador FROM HOTEFACE f INNER JOIN " + ReseOperadores() +
                     " op ON op.id_oper = f.id_oper WHERE " + CheckInEnCasa + " ORDER BY op.nombre"), iden);
             }
             catch
@@ -847,7 +842,7 @@ namespace Seven.Front.Data
                     " FROM HOTEFACE f LEFT JOIN HOTEHABI h ON h.id_habi = f.id_habi LEFT JOIN HOTETHAB t ON t.id_thab = h.id_thab LEFT JOIN HOTEUHAB u ON u.id_uhab = f.id_uhab " +
                     " LEFT JOIN HOTECONT c ON c.id_cont = f.id_cont LEFT JOIN SICLAMON mo ON mo.id_mone = f.id_mone LEFT JOIN HOTEGRUP g ON g.id_grup = f.id_grup " +
                     " LEFT JOIN HOTERESE r ON r.id_rese = f.id_rese LEFT JOIN HOTEROOM m ON m.id_room = f.id_room " +
-                    " LEFT JOIN " + CheckInOperadores() + " op ON op.id_oper = f.id_oper WHERE " + CheckInEnCasa;
+                    " LEFT JOIN " + ReseOperadores() + " op ON op.id_oper = f.id_oper WHERE " + CheckInEnCasa;
                 if (p.Fil_fecha_ent)
                     RoomingFecha(ref sql, cmd, "f.fecha_ent", p.Fil_fecha_ent_modo, p.vFil_fecha_ent, p.vFil_fecha_ent2, "@fecha_ent");
                 if (p.Fil_fecha_sal)
@@ -1577,7 +1572,7 @@ namespace Seven.Front.Data
                     " IFNULL(" + CheckInTitular + ", '') AS huesped " +
                     " FROM HOTECAMB c INNER JOIN HOTEFACE f ON f.id_face = c.id_face LEFT JOIN HOTEHABI ho ON ho.id_habi = c.id_habi_ori LEFT JOIN HOTEHABI hd ON hd.id_habi = c.id_habi_des " +
                     " LEFT JOIN HOTEUHAB uo ON uo.id_uhab = c.id_uhab_ori LEFT JOIN HOTEUHAB ud ON ud.id_uhab = c.id_uhab_des " +
-                    " LEFT JOIN " + CheckInOperadores() + " op ON op.id_oper = c.id_oper " +
+                    " LEFT JOIN " + ReseOperadores() + " op ON op.id_oper = c.id_oper " +
                     " WHERE DATE(c.fecha_hotelera) = " + fecha + " ORDER BY c.fecha_cambio, c.id_camb; " +
                     "SELECT " + fecha + " AS fecha_hotelera");
                 cmd.Parameters.Add("@id_zeje", SqlDbType.Int).Value = id_zeje;

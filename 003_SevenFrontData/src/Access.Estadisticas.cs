@@ -21,7 +21,7 @@ namespace Seven.Front.Data
     // (incluida) a fecha_sal (excluida). La lista de espera no ocupa habitación. Los precios de
     // reservas y rooming están en la moneda de su contrato; los de las estancias en la suya. Un
     // importe pasa a otra moneda por importe * tasa de su moneda / tasa de la otra (SICLAMON).
-    // Los filtros de fechas con modo siguen a FoliosBD.FiltroFecha (1 ese día, 2 desde, 3 hasta,
+    // Los filtros de fechas con modo siguen a FoliosBD.FiltroFecha (0 ese día, 1 desde, 2 hasta,
     // otro entre las dos fechas).
     public partial class Access
     {
@@ -1487,8 +1487,8 @@ namespace Seven.Front.Data
                 LFAFiltro p = elemento2;
                 SqlCommand cmd = new SqlCommand("");
                 string saldo = SaldoF8(cmd, p.Fil_saldo, p.Fil_saldo_modo, p.Fil_saldo_op, p.Fil_saldo_mone, p.vFil_saldo, SaldoEstanciaF8);
-                FoliosBD.FiltroFecha(cmd, "fecha_ent", p.Fil_fecha_ent, 0, p.vFil_fecha_ent, p.vFil_fecha_ent2);
-                FoliosBD.FiltroFecha(cmd, "fecha_sal", p.Fil_fecha_sal, 0, p.vFil_fecha_sal, p.vFil_fecha_sal2);
+                FoliosBD.FiltroFecha(cmd, "fecha_ent", p.Fil_fecha_ent, 3, p.vFil_fecha_ent, p.vFil_fecha_ent2);
+                FoliosBD.FiltroFecha(cmd, "fecha_sal", p.Fil_fecha_sal, 3, p.vFil_fecha_sal, p.vFil_fecha_sal2);
                 cmd.CommandText = "SELECT f.id_fact, f.orden_fact, f.nro_cheque, e.id_face, COALESCE(h.habitacion, '') AS habitacion, " + HuespedF8 + " AS nombre, " +
                     " e.fecha_ent, e.fecha_sal, COALESCE(c.contrato, '') AS contrato, COALESCE(g.desc_grup, '') AS grupo, e.credito, e.sin_equip, e.vip, e.check_out, " +
                     " COALESCE(m.cod_mone, '') AS cod_mone, COALESCE(s.cargos, 0) AS cargos, COALESCE(s.abonos, 0) AS abonos, COALESCE(s.saldo, 0) AS saldo " +
@@ -1544,9 +1544,9 @@ namespace Seven.Front.Data
             {
                 LFAGFiltro p = elemento2;
                 SqlCommand cmd = new SqlCommand("");
-                FoliosBD.FiltroFecha(cmd, "fecha_ent", p.Fil_fecha_ent, 0, p.vFil_fecha_ent, p.vFil_fecha_ent2);
-                FoliosBD.FiltroFecha(cmd, "fecha_sal", p.Fil_fecha_sal, 0, p.vFil_fecha_sal, p.vFil_fecha_sal2);
-                FoliosBD.FiltroFecha(cmd, "fecha_conf", p.Fil_fecha_conf, 0, p.vFil_fecha_conf, p.vFil_fecha_conf2);
+                FoliosBD.FiltroFecha(cmd, "fecha_ent", p.Fil_fecha_ent, 3, p.vFil_fecha_ent, p.vFil_fecha_ent2);
+                FoliosBD.FiltroFecha(cmd, "fecha_sal", p.Fil_fecha_sal, 3, p.vFil_fecha_sal, p.vFil_fecha_sal2);
+                FoliosBD.FiltroFecha(cmd, "fecha_conf", p.Fil_fecha_conf, 3, p.vFil_fecha_conf, p.vFil_fecha_conf2);
                 string conf = "COALESCE((SELECT r.fecha_reserv FROM HOTERESE r WHERE r.id_rese = e.id_rese AND e.id_rese <> 0), " +
                               "(SELECT o.fecha_rooming FROM HOTEROOM o WHERE o.id_room = e.id_room AND e.id_room <> 0))";
                 string det = "SELECT c.id_agen, COALESCE(a.agencia, '') AS agencia, f.id_fact, f.orden_fact, e.id_face, COALESCE(h.habitacion, '') AS habitacion, " + HuespedF8 + " AS nombre, " +
@@ -1591,7 +1591,7 @@ namespace Seven.Front.Data
                 string saldo = SaldoF8(cmd, p.Fil_saldo, p.Fil_saldo_modo, p.Fil_saldo_op, p.Fil_saldo_mone, p.vFil_saldo,
                     "(SELECT SUM(l2.importe * l2.tasa) FROM HOTELINE l2 JOIN HOTEFACT f2 ON f2.id_fact = l2.id_fact WHERE f2.folio_ext = 1 AND f2.id_face = t.id_tarj " +
                     " AND f2.eliminado = 0 AND l2.id_hfac = 0 AND l2.eliminado = 0)");
-                FoliosBD.FiltroFecha(cmd, "fecha_venc", p.Fil_fecha_venc, 0, p.vFil_fecha_venc, p.vFil_fecha_venc2);
+                FoliosBD.FiltroFecha(cmd, "fecha_venc", p.Fil_fecha_venc, 3, p.vFil_fecha_venc, p.vFil_fecha_venc2);
                 cmd.CommandText = "SELECT f.id_fact, f.orden_fact, f.nro_cheque, t.id_tarj, t.num_tarj, t.nombre_titular, COALESCE(tp.desc_tipo, '') AS desc_tipo, " +
                     " COALESCE(tp.cuenta_casa, 0) AS cuenta_casa, t.fecha_vencim, t.limite_cred, t.credito, COALESCE(m.cod_mone, '') AS cod_mone, " +
                     " COALESCE(s.cargos, 0) AS cargos, COALESCE(s.abonos, 0) AS abonos, COALESCE(s.saldo, 0) AS saldo " +
@@ -1701,8 +1701,8 @@ namespace Seven.Front.Data
                 MensajeFiltro p = elemento2;
                 string man = "[" + Configuracion.SEVEN_MAN_DB + "].[dbo].";
                 SqlCommand cmd = new SqlCommand("");
-                FoliosBD.FiltroFecha(cmd, "fecha_ent", p.Fil_fecha_ent, 0, p.vFil_fecha_ent, p.vFil_fecha_ent2);
-                FoliosBD.FiltroFecha(cmd, "fecha_sal", p.Fil_fecha_sal, 0, p.vFil_fecha_sal, p.vFil_fecha_sal2);
+                FoliosBD.FiltroFecha(cmd, "fecha_ent", p.Fil_fecha_ent, 3, p.vFil_fecha_ent, p.vFil_fecha_ent2);
+                FoliosBD.FiltroFecha(cmd, "fecha_sal", p.Fil_fecha_sal, 3, p.vFil_fecha_sal, p.vFil_fecha_sal2);
                 cmd.CommandText = "SELECT ms.id_mens, ms.id_face, COALESCE(h.habitacion, '') AS habitacion, " + HuespedF8 + " AS huesped, ms.de, ms.texto, ms.responder_a, " +
                     " ms.fecha_hora, e.fecha_ent, e.fecha_sal, e.check_out, COALESCE(o1.nombre, '') AS operador, COALESCE(o2.nombre, '') AS operador_mod, " +
                     " COALESCE(o3.nombre, '') AS operador_eli, ms.eliminado " +

@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
 using Seven.Front.Settings.Globals;
@@ -18,7 +17,7 @@ namespace Seven.Front.Data
         #region Facturacion de Empresas
         public static DataTable GetServSimplesAgenciasCombo(Identidad iden)
         {
-            return FacturacionBD.Consulta(new SqlCommand("SELECT id_csim, cod_csim, desc_csim, tipo_csim, csim_dp, Porcentual, Valor FROM HOTECSIM WHERE eliminado = 0 ORDER BY desc_csim"), iden);
+            return FoliosBD.Consulta(new SqlCommand("SELECT id_csim, cod_csim, desc_csim, tipo_csim, csim_dp, Porcentual, Valor FROM HOTECSIM WHERE eliminado = 0 ORDER BY desc_csim"), iden);
         }
 
         /// <summary>
@@ -26,7 +25,7 @@ namespace Seven.Front.Data
         /// </summary>
         public static DataTable GetServSimplesAgenciasComboNoDP(Identidad iden)
         {
-            return FacturacionBD.Consulta(new SqlCommand("SELECT id_csim, cod_csim, desc_csim, tipo_csim, csim_dp, Porcentual, Valor FROM HOTECSIM WHERE eliminado = 0 AND csim_dp = 0 ORDER BY desc_csim"), iden);
+            return FoliosBD.Consulta(new SqlCommand("SELECT id_csim, cod_csim, desc_csim, tipo_csim, csim_dp, Porcentual, Valor FROM HOTECSIM WHERE eliminado = 0 AND csim_dp = 0 ORDER BY desc_csim"), iden);
         }
 
         /// <summary>
@@ -38,12 +37,12 @@ namespace Seven.Front.Data
                                             "FROM HOTECFAG_CSIM x JOIN HOTECSIM s ON s.id_csim = x.id_csim " +
                                             "WHERE x.id_cfag = @id_cfag AND x.eliminado = 0 AND s.eliminado = 0 ORDER BY x.orden, s.desc_csim");
             cmd.Parameters.Add("@id_cfag", SqlDbType.Int).Value = id_cfag;
-            return FacturacionBD.Consulta(cmd, iden);
+            return FoliosBD.Consulta(cmd, iden);
         }
 
         public static DataTable GetServiciosAgenciasCombo(Identidad iden)
         {
-            return FacturacionBD.Consulta(new SqlCommand("SELECT id_cfag, cod_cfag, desc_cfag, tipo_cfag, id_uhab, id_ralo FROM HOTECFAG WHERE eliminado = 0 ORDER BY cod_cfag"), iden);
+            return FoliosBD.Consulta(new SqlCommand("SELECT id_cfag, cod_cfag, desc_cfag, tipo_cfag, id_uhab, id_ralo FROM HOTECFAG WHERE eliminado = 0 ORDER BY cod_cfag"), iden);
         }
 
         /// <summary>
@@ -51,7 +50,7 @@ namespace Seven.Front.Data
         /// </summary>
         public static DataTable GetServiciosAgenciasComboAll(Identidad iden)
         {
-            return FacturacionBD.Consulta(new SqlCommand("SELECT id_cfag, cod_cfag, desc_cfag, tipo_cfag, id_uhab, id_ralo, eliminado FROM HOTECFAG ORDER BY cod_cfag"), iden);
+            return FoliosBD.Consulta(new SqlCommand("SELECT id_cfag, cod_cfag, desc_cfag, tipo_cfag, id_uhab, id_ralo, eliminado FROM HOTECFAG ORDER BY cod_cfag"), iden);
         }
 
         /// <summary>
@@ -59,7 +58,7 @@ namespace Seven.Front.Data
         /// </summary>
         public static DataTable GetServiciosAgenciasNoUhabCombo(Identidad iden)
         {
-            return FacturacionBD.Consulta(new SqlCommand("SELECT id_cfag, cod_cfag, desc_cfag, tipo_cfag, id_uhab, id_ralo FROM HOTECFAG WHERE eliminado = 0 AND id_uhab = 0 ORDER BY cod_cfag"), iden);
+            return FoliosBD.Consulta(new SqlCommand("SELECT id_cfag, cod_cfag, desc_cfag, tipo_cfag, id_uhab, id_ralo FROM HOTECFAG WHERE eliminado = 0 AND id_uhab = 0 ORDER BY cod_cfag"), iden);
         }
 
         /// <summary>
@@ -67,7 +66,7 @@ namespace Seven.Front.Data
         /// </summary>
         public static DataTable GetServiciosAgenciasCompDifPrecioCombo(Identidad iden)
         {
-            return FacturacionBD.Consulta(new SqlCommand("SELECT id_csim, cod_csim, desc_csim FROM HOTECSIM WHERE eliminado = 0 AND csim_dp = 1 ORDER BY desc_csim"), iden);
+            return FoliosBD.Consulta(new SqlCommand("SELECT id_csim, cod_csim, desc_csim FROM HOTECSIM WHERE eliminado = 0 AND csim_dp = 1 ORDER BY desc_csim"), iden);
         }
 
         /// <summary>
@@ -76,7 +75,7 @@ namespace Seven.Front.Data
         /// </summary>
         public static DataTable GetServiciosAgenciasServiciosSimplesCombo(Identidad iden)
         {
-            return FacturacionBD.Consulta(new SqlCommand("SELECT id_csim, cod_csim, desc_csim FROM HOTECSIM WHERE eliminado = 0 AND csim_dp = 0 ORDER BY desc_csim"), iden);
+            return FoliosBD.Consulta(new SqlCommand("SELECT id_csim, cod_csim, desc_csim FROM HOTECSIM WHERE eliminado = 0 AND csim_dp = 0 ORDER BY desc_csim"), iden);
         }
 
         /// <summary>
@@ -84,7 +83,7 @@ namespace Seven.Front.Data
         /// </summary>
         public static DataTable GetOFHabitacionesFoliosExtCombo(Identidad iden)
         {
-            return FacturacionBD.Consulta(new SqlCommand(FacturacionBD.SqlEstancias + "WHERE e.eliminado = 0 AND e.check_out = 0 ORDER BY h.habitacion"), iden);
+            return FoliosBD.Consulta(new SqlCommand(FacturacionBD.SqlEstancias + "WHERE e.eliminado = 0 AND e.check_out = 0 ORDER BY h.habitacion"), iden);
         }
 
         /// <summary>
@@ -94,11 +93,11 @@ namespace Seven.Front.Data
         public static DataTable GetOFHabiFoliosExt(string id_face, Identidad iden)
         {
             SqlCommand cmd = new SqlCommand("");
-            string lista = FacturacionBD.Lista(id_face, "@f", cmd);
+            string lista = FoliosBD.Lista(id_face, "@f", cmd);
             if (lista == "")
                 lista = "0";
             cmd.CommandText = FacturacionBD.SqlEstancias + "WHERE e.id_face IN (" + lista + ") ORDER BY h.habitacion";
-            return FacturacionBD.Consulta(cmd, iden);
+            return FoliosBD.Consulta(cmd, iden);
         }
 
         /// <summary>
@@ -119,10 +118,10 @@ namespace Seven.Front.Data
                                             "ORDER BY l.fecha_cargo, l.id_line");
             cmd.Parameters.Add("@id_fact", SqlDbType.Int).Value = id_fact;
             cmd.Parameters.Add("@folio_ext", SqlDbType.Bit).Value = folio_ext;
-            FacturacionBD.FiltroFecha(cmd, "fecha", elemento2.Fil_Fecha, elemento2.Fil_Fecha_modo, elemento2.vFil_Fecha, elemento2.vFil_Fecha2);
+            FoliosBD.FiltroFecha(cmd, "fecha", elemento2.Fil_Fecha, elemento2.Fil_Fecha_modo, elemento2.vFil_Fecha, elemento2.vFil_Fecha2);
             cmd.Parameters.Add("@Fil_id_con0", SqlDbType.Bit).Value = elemento2.Fil_id_con0;
             cmd.Parameters.Add("@id_con0", SqlDbType.Int).Value = elemento2.vFil_id_con0;
-            return FacturacionBD.Consulta(cmd, iden);
+            return FoliosBD.Consulta(cmd, iden);
         }
         #endregion
 
@@ -151,9 +150,9 @@ namespace Seven.Front.Data
             cmd.Parameters.Add("@id_cont", SqlDbType.Int).Value = p1.vFil_id_cont;
             cmd.Parameters.Add("@Fil_referencia", SqlDbType.Bit).Value = p1.Fil_referencia;
             cmd.Parameters.Add("@referencia", SqlDbType.VarChar, 42).Value = "%" + (p1.vFil_referencia ?? "").Trim() + "%";
-            FacturacionBD.FiltroFecha(cmd, "ent", p1.Fil_fecha_ent, p1.Fil_fecha_ent_modo, p1.vFil_fecha_ent, p1.vFil_fecha_ent2);
-            FacturacionBD.FiltroFecha(cmd, "sal", p1.Fil_fecha_sal, p1.Fil_fecha_sal_modo, p1.vFil_fecha_sal, p1.vFil_fecha_sal2);
-            return FacturacionBD.Consulta(cmd, iden);
+            FoliosBD.FiltroFecha(cmd, "ent", p1.Fil_fecha_ent, p1.Fil_fecha_ent_modo, p1.vFil_fecha_ent, p1.vFil_fecha_ent2);
+            FoliosBD.FiltroFecha(cmd, "sal", p1.Fil_fecha_sal, p1.Fil_fecha_sal_modo, p1.vFil_fecha_sal, p1.vFil_fecha_sal2);
+            return FoliosBD.Consulta(cmd, iden);
         }
 
         /// <summary>
@@ -167,7 +166,7 @@ namespace Seven.Front.Data
                                             "ORDER BY a.fecha_desde, a.id_faca");
             cmd.Parameters.Add("@id_faca", SqlDbType.Int).Value = elemento.id_faca;
             cmd.Parameters.Add("@Eliminado", SqlDbType.Bit).Value = Eliminado;
-            return FacturacionBD.Consulta(cmd, iden);
+            return FoliosBD.Consulta(cmd, iden);
         }
 
         /// <summary>
@@ -182,7 +181,7 @@ namespace Seven.Front.Data
                     return -1;
                 int nro_cheque = elemento.nro_cheque;
                 if (elemento.id_faca == 0 && nro_cheque == 0)
-                    nro_cheque = FacturacionBD.Consecutivo("consec_cheque", MainLink, trans);
+                    nro_cheque = FoliosBD.Consecutivo("consec_cheque", MainLink, trans);
                 SqlCommand cmd = new SqlCommand(elemento.id_faca == 0
                     ? "INSERT INTO HOTEFACA (id_cardex, id_dcto, serv_entrada, id_dega, id_cont, fecha_desde, fecha_hasta, observaciones, referencia, " +
                       " fecha_faca, nro_cheque, tasa, fecha_cobro, modificada, id_oper, eliminado) VALUES (@id_cardex, @id_dcto, @serv_entrada, @id_dega, " +
@@ -209,7 +208,7 @@ namespace Seven.Front.Data
                 cmd.Parameters.Add("@fecha_cobro", SqlDbType.DateTime).Value = elemento.fecha_cobro;
                 cmd.Parameters.Add("@modificada", SqlDbType.Bit).Value = elemento.modificada;
                 cmd.Parameters.Add("@id_oper", SqlDbType.Int).Value = iden.U;
-                int ret = FacturacionBD.Id(cmd, MainLink, trans);
+                int ret = FoliosBD.Id(cmd, MainLink, trans);
 
                 External.PutSevenManLogSheet(FacturacionBD.OPCION, FacturacionBD.Accion(elemento.id_faca, elemento.eliminado) + " Factura de Empresa [" + ret + ": " + elemento.referencia + "]", MainLink, trans, iden);
                 return ret;
@@ -222,7 +221,7 @@ namespace Seven.Front.Data
         /// </summary>
         public static DataTable GetFAServiciosAgenciaCombo(int id_cont, DateTime FecIni, DateTime FecFin, Identidad iden)
         {
-            return FacturacionBD.Consulta(FacturacionBD.ComandoServiciosContrato(id_cont, FecIni, FecFin, "EXISTS"), iden);
+            return FoliosBD.Consulta(FacturacionBD.ComandoServiciosContrato(id_cont, FecIni, FecFin, "EXISTS"), iden);
         }
 
         /// <summary>
@@ -239,7 +238,7 @@ namespace Seven.Front.Data
             cmd.Parameters.Add("@id_faca", SqlDbType.Int).Value = id_faca;
             cmd.Parameters.Add("@FecIni", SqlDbType.DateTime).Value = FecIni.Date;
             cmd.Parameters.Add("@FecFin", SqlDbType.DateTime).Value = FecFin.Date;
-            return FacturacionBD.Consulta(cmd, iden);
+            return FoliosBD.Consulta(cmd, iden);
         }
 
         /// <summary>
@@ -248,7 +247,7 @@ namespace Seven.Front.Data
         /// </summary>
         public static DataTable GetFAServiciosAgenciaPorcCombo(int id_cont, DateTime FecIni, DateTime FecFin, Identidad iden)
         {
-            return FacturacionBD.Consulta(FacturacionBD.ComandoServiciosContrato(id_cont, FecIni, FecFin, "NOT EXISTS"), iden);
+            return FoliosBD.Consulta(FacturacionBD.ComandoServiciosContrato(id_cont, FecIni, FecFin, "NOT EXISTS"), iden);
         }
 
         /// <summary>
@@ -259,7 +258,7 @@ namespace Seven.Front.Data
         {
             SqlCommand cmd = new SqlCommand(FacturacionBD.SqlValidar);
             cmd.Parameters.Add("@id_faca", SqlDbType.Int).Value = id_faca;
-            return int.Parse(FacturacionBD.Consulta(cmd, iden).Rows[0]["Id"].ToString());
+            return int.Parse(FoliosBD.Consulta(cmd, iden).Rows[0]["Id"].ToString());
         }
         #endregion
 
@@ -271,7 +270,7 @@ namespace Seven.Front.Data
                                             "FROM HOTEFACP p LEFT JOIN HOTECCON cc ON cc.id_ccon = p.id_ccon LEFT JOIN HOTECFAG a ON a.id_cfag = cc.id_cfag " +
                                             "WHERE p.id_faca = @id AND p.eliminado = 0 ORDER BY p.fecha_desde, p.id_facp");
             cmd.Parameters.Add("@id", SqlDbType.Int).Value = id_faca;
-            return FacturacionBD.Consulta(cmd, iden);
+            return FoliosBD.Consulta(cmd, iden);
         }
 
         /// <summary>
@@ -301,7 +300,7 @@ namespace Seven.Front.Data
         {
             SqlCommand cmd = new SqlCommand("SELECT id_fapp, id_facp, fecha_1, fecha_2, precio, eliminado FROM HOTEFAPP WHERE id_facp = @id AND eliminado = 0 ORDER BY fecha_1, id_fapp");
             cmd.Parameters.Add("@id", SqlDbType.Int).Value = id_facp;
-            return FacturacionBD.Consulta(cmd, iden);
+            return FoliosBD.Consulta(cmd, iden);
         }
 
         public static int PutFAConceptoPrecio(FAConceptoPrecio elemento, Identidad iden)
@@ -324,7 +323,7 @@ namespace Seven.Front.Data
                                             "FROM HOTEFACS s LEFT JOIN HOTECCON cc ON cc.id_ccon = s.id_ccon LEFT JOIN HOTECFAG a ON a.id_cfag = cc.id_cfag " +
                                             "WHERE s.id_facp = @id AND s.eliminado = 0 ORDER BY s.id_facs");
             cmd.Parameters.Add("@id", SqlDbType.Int).Value = id_facp;
-            return FacturacionBD.Consulta(cmd, iden);
+            return FoliosBD.Consulta(cmd, iden);
         }
 
         public static int PutFAConceptosPorcentual(FAConceptoPorcentual elemento, Identidad iden)
@@ -343,7 +342,7 @@ namespace Seven.Front.Data
         {
             SqlCommand cmd = new SqlCommand("SELECT id_fasp, id_facs, fecha_1, fecha_2, porciento, eliminado FROM HOTEFASP WHERE id_facs = @id AND eliminado = 0 ORDER BY fecha_1, id_fasp");
             cmd.Parameters.Add("@id", SqlDbType.Int).Value = id_facs;
-            return FacturacionBD.Consulta(cmd, iden);
+            return FoliosBD.Consulta(cmd, iden);
         }
 
         public static int PutFAConceptosPorcentualPorc(FAConceptoPorcentualPorc elemento, Identidad iden)
@@ -375,7 +374,7 @@ namespace Seven.Front.Data
                                             "ORDER BY h.habitacion, e.id_face");
             cmd.Parameters.Add("@modo", SqlDbType.Int).Value = modo;
             cmd.Parameters.Add("@id_faca", SqlDbType.Int).Value = id_faca;
-            return FacturacionBD.Consulta(cmd, iden);
+            return FoliosBD.Consulta(cmd, iden);
         }
 
         /// <summary>
@@ -388,7 +387,7 @@ namespace Seven.Front.Data
                 SqlCommand cmd = new SqlCommand("UPDATE HOTEFACE SET id_faca = @id_faca WHERE id_face = @id_face; SELECT @id_face AS Id");
                 cmd.Parameters.Add("@id_faca", SqlDbType.Int).Value = elemento.eliminado ? 0 : id_faca;
                 cmd.Parameters.Add("@id_face", SqlDbType.Int).Value = elemento.id_face;
-                int ret = FacturacionBD.Id(cmd, MainLink, trans);
+                int ret = FoliosBD.Id(cmd, MainLink, trans);
 
                 External.PutSevenManLogSheet(FacturacionBD.OPCION, (elemento.eliminado ? "Quitar" : "Asignar") + " Habitación de Factura de Empresa [" + id_faca + ": " + elemento.habitacion + "]", MainLink, trans, iden);
                 return ret;
@@ -403,7 +402,7 @@ namespace Seven.Front.Data
                                             " (SELECT COUNT(*) FROM HOTEFAGN n WHERE n.id_fagh = g.id_fagh AND n.eliminado = 0) AS pax, g.eliminado " +
                                             "FROM HOTEFAGH g LEFT JOIN HOTERALO r ON r.id_ralo = g.id_ralo WHERE g.id_faca = @id AND g.eliminado = 0 ORDER BY g.fecha_ent, g.id_fagh");
             cmd.Parameters.Add("@id", SqlDbType.Int).Value = id_faca;
-            return FacturacionBD.Consulta(cmd, iden);
+            return FoliosBD.Consulta(cmd, iden);
         }
 
         public static int PutFANoAlojados(FANoAlojado elemento, Identidad iden)
@@ -423,7 +422,7 @@ namespace Seven.Front.Data
         {
             SqlCommand cmd = new SqlCommand("SELECT id_fagn, id_fagh, nombre, eliminado FROM HOTEFAGN WHERE id_fagh = @id AND eliminado = 0 ORDER BY id_fagn");
             cmd.Parameters.Add("@id", SqlDbType.Int).Value = id_fagh;
-            return FacturacionBD.Consulta(cmd, iden);
+            return FoliosBD.Consulta(cmd, iden);
         }
 
         public static int PutFANoAlojadosNombres(FANoAlojadoNombre elemento, Identidad iden)
@@ -451,7 +450,7 @@ namespace Seven.Front.Data
                                             " LEFT JOIN " + man + "[Terminales] te ON te.id_terminal = l.id_terminal " +
                                             "WHERE l.id_lina = @id_lina");
             cmd.Parameters.Add("@id_lina", SqlDbType.Int).Value = id_lina;
-            return FacturacionBD.ConsultaDS(cmd, iden);
+            return FoliosBD.ConsultaDS(cmd, iden);
         }
         #endregion
 
@@ -467,7 +466,7 @@ namespace Seven.Front.Data
             SqlCommand cmd = new SqlCommand("SELECT " + FacturacionBD.SqlPrecio + " AS precio");
             cmd.Parameters.Add("@id_faca", SqlDbType.Int).Value = id_faca;
             cmd.Parameters.Add("@id_cfag", SqlDbType.Int).Value = id_cfag;
-            return float.Parse(FacturacionBD.Consulta(cmd, iden).Rows[0]["precio"].ToString());
+            return float.Parse(FoliosBD.Consulta(cmd, iden).Rows[0]["precio"].ToString());
         }
 
         /// <summary>
@@ -478,7 +477,7 @@ namespace Seven.Front.Data
         public static float GetFACargosCompPrecio(int id_faca, int id_cfag, string simples, Identidad iden)
         {
             SqlCommand cmd = new SqlCommand("");
-            string lista = FacturacionBD.Lista(simples, "@s", cmd);
+            string lista = FoliosBD.Lista(simples, "@s", cmd);
             cmd.CommandText = lista == ""
                 ? "SELECT " + FacturacionBD.SqlPrecio + " AS precio"
                 : "SELECT ROUND(" + FacturacionBD.SqlPrecio + " * COALESCE(SUM(CASE WHEN s.Porcentual = 1 THEN s.Valor ELSE 0 END), 0) / 100 " +
@@ -486,7 +485,7 @@ namespace Seven.Front.Data
                   "FROM HOTECFAG_CSIM x JOIN HOTECSIM s ON s.id_csim = x.id_csim WHERE x.id_cfag = @id_cfag AND x.eliminado = 0 AND x.id_csim IN (" + lista + ")";
             cmd.Parameters.Add("@id_faca", SqlDbType.Int).Value = id_faca;
             cmd.Parameters.Add("@id_cfag", SqlDbType.Int).Value = id_cfag;
-            return float.Parse(FacturacionBD.Consulta(cmd, iden).Rows[0]["precio"].ToString());
+            return float.Parse(FoliosBD.Consulta(cmd, iden).Rows[0]["precio"].ToString());
         }
 
         /// <summary>
@@ -501,7 +500,7 @@ namespace Seven.Front.Data
                                             "FROM HOTELINA l JOIN HOTEFACA f ON f.id_faca = l.id_faca LEFT JOIN HOTECFAG a ON a.id_cfag = l.id_cfag " +
                                             "WHERE l.id_faca = @id AND l.eliminado = 0 ORDER BY l.fecha_cargo, l.id_lina");
             cmd.Parameters.Add("@id", SqlDbType.Int).Value = id_faca;
-            return FacturacionBD.Consulta(cmd, iden);
+            return FoliosBD.Consulta(cmd, iden);
         }
 
         /// <summary>
@@ -538,7 +537,7 @@ namespace Seven.Front.Data
                 cmd.Parameters.Add("@importe", SqlDbType.Money).Value = elemento.importe;
                 cmd.Parameters.Add("@motivo", SqlDbType.VarChar, 255).Value = elemento.motivo ?? "";
                 cmd.Parameters.Add("@id_oper", SqlDbType.Int).Value = elemento.id_oper;
-                int ret = FacturacionBD.Id(cmd, MainLink, trans);
+                int ret = FoliosBD.Id(cmd, MainLink, trans);
                 if (ret == -1)
                     return -1;
 
@@ -562,7 +561,7 @@ namespace Seven.Front.Data
             cmd.Parameters.Add("@id_dcto", SqlDbType.Int).Value = id_dcto;
             cmd.Parameters.Add("@id_tcob", SqlDbType.Int).Value = id_tcob;
             cmd.Parameters.Add("@entregado", SqlDbType.Float).Value = entregado_usr;
-            return FacturacionBD.Consulta(cmd, iden);
+            return FoliosBD.Consulta(cmd, iden);
         }
 
         /// <summary>
@@ -577,7 +576,7 @@ namespace Seven.Front.Data
             {
                 SqlCommand cmd = new SqlCommand(FacturacionBD.SqlValidar);
                 cmd.Parameters.Add("@id_faca", SqlDbType.Int).Value = elemento.id_faca;
-                int valida = FacturacionBD.Id(cmd, MainLink, trans);
+                int valida = FoliosBD.Id(cmd, MainLink, trans);
                 if (valida != 1)
                     return valida;
 
@@ -587,8 +586,8 @@ namespace Seven.Front.Data
                 cmd.Parameters.Add("@id_dcto", SqlDbType.Int).Value = elemento.id_dcto;
                 cmd.Parameters.Add("@id_tcob", SqlDbType.Int).Value = elemento.id_tcob;
                 cmd.Parameters.Add("@entregado", SqlDbType.Float).Value = elemento.Entregado;
-                DataRow tot = FacturacionBD.Tabla(cmd, MainLink, trans).Rows[0];
-                int nro_factura = FacturacionBD.Consecutivo("consec_fact", MainLink, trans);
+                DataRow tot = FoliosBD.Tabla(cmd, MainLink, trans).Rows[0];
+                int nro_factura = FoliosBD.Consecutivo("consec_fact", MainLink, trans);
 
                 cmd = new SqlCommand("INSERT INTO HOTEHFAC (nro_folio, factura, nro_factura, id_fact, id_face, folio_ext, nombre, id_cardex, id_mone, tasa, total, fecha, fecha_hotelera, id_oper, motivo) " +
                                      "SELECT COALESCE((SELECT MAX(n.nro_folio) FROM HOTEHFAC n), 0) + 1, 1, @nro_factura, 0, 0, 0, LEFT(COALESCE(NULLIF(k.nombre_empresa, ''), k.nombre, ''), 60), " +
@@ -600,7 +599,7 @@ namespace Seven.Front.Data
                 cmd.Parameters.Add("@id_mone", SqlDbType.Int).Value = int.Parse(tot["id_mone"].ToString());
                 cmd.Parameters.Add("@total", SqlDbType.Money).Value = decimal.Parse(tot["APagar"].ToString());
                 cmd.Parameters.Add("@id_oper", SqlDbType.Int).Value = elemento.id_oper;
-                DataRow folio = FacturacionBD.Tabla(cmd, MainLink, trans).Rows[0];
+                DataRow folio = FoliosBD.Tabla(cmd, MainLink, trans).Rows[0];
                 int id_hfac = int.Parse(folio["Id"].ToString());
                 int nro_folio = int.Parse(folio["nro_folio"].ToString());
 
@@ -638,7 +637,7 @@ namespace Seven.Front.Data
         /// </summary>
         public static DataTable GetFAProfAutRooming(Identidad iden)
         {
-            return FacturacionBD.Consulta(new SqlCommand(
+            return FoliosBD.Consulta(new SqlCommand(
                 "SELECT r.id_room, r.nro_rooming, r.referencia, r.fecha_rooming, r.id_cont, COALESCE(c.contrato, '') AS contrato, COALESCE(c.desc_cont, '') AS desc_cont, " +
                 " (SELECT COUNT(*) FROM HOTEROON n JOIN HOTEROOL l ON l.id_rool = n.id_rool WHERE l.id_room = r.id_room AND l.eliminado = 0 AND n.eliminado = 0) AS huespedes, " +
                 " (SELECT COUNT(*) FROM HOTEFAPR f WHERE f.id_room = r.id_room) AS autorizados " +
@@ -656,7 +655,7 @@ namespace Seven.Front.Data
                                             " LEFT JOIN HOTEFAPR f ON f.id_room = l.id_room AND f.id_roon = n.id_roon " +
                                             "WHERE l.id_room = @id_room AND l.eliminado = 0 AND n.eliminado = 0 ORDER BY n.nombre, n.id_roon");
             cmd.Parameters.Add("@id_room", SqlDbType.Int).Value = id_room;
-            return FacturacionBD.Consulta(cmd, iden);
+            return FoliosBD.Consulta(cmd, iden);
         }
 
         /// <summary>
@@ -668,14 +667,14 @@ namespace Seven.Front.Data
             return FacturacionBD.Escribir(iden, (MainLink, trans) =>
             {
                 SqlCommand cmd = new SqlCommand("");
-                string lista = FacturacionBD.Lista(elementos, "@n", cmd);
+                string lista = FoliosBD.Lista(elementos, "@n", cmd);
                 cmd.CommandText = "DELETE FROM HOTEFAPR WHERE id_room = @id_room; " +
                                   (lista == "" ? "" :
                                   "INSERT INTO HOTEFAPR (id_room, id_roon) SELECT DISTINCT l.id_room, n.id_roon FROM HOTEROON n JOIN HOTEROOL l ON l.id_rool = n.id_rool " +
                                   "WHERE l.id_room = @id_room AND n.id_roon IN (" + lista + "); ") +
                                   "SELECT COUNT(*) AS Id FROM HOTEFAPR WHERE id_room = @id_room";
                 cmd.Parameters.Add("@id_room", SqlDbType.Int).Value = id_room;
-                int ret = FacturacionBD.Id(cmd, MainLink, trans);
+                int ret = FoliosBD.Id(cmd, MainLink, trans);
 
                 External.PutSevenManLogSheet(FacturacionBD.OPCION, "Profesionales Autorizados [rooming " + id_room + ": " + ret + "]", MainLink, trans, iden);
                 return ret;
@@ -704,7 +703,7 @@ namespace Seven.Front.Data
             cmd.Parameters.Add("@nro_folio", SqlDbType.Int).Value = nro_folio;
             cmd.Parameters.Add("@reload", SqlDbType.Bit).Value = reload;
             cmd.Parameters.Add("@credito", SqlDbType.Bit).Value = credito;
-            return FacturacionBD.Consulta(cmd, iden);
+            return FoliosBD.Consulta(cmd, iden);
         }
 
         /// <summary>
@@ -720,7 +719,7 @@ namespace Seven.Front.Data
                 : "SELECT p.id_pre0, c.cod_con0, c.desc_con0, p.precio AS facturado, p.precio FROM HOTEPRE0 p JOIN HOTECON0 c ON c.id_con0 = p.id_con0 " +
                   "WHERE p.id_mone = (SELECT h.id_mone FROM HOTEHFAC h WHERE h.id_hfac = @id_hfac) AND p.eliminado = 0 AND c.eliminado = 0 ORDER BY c.desc_con0");
             cmd.Parameters.Add("@id_hfac", SqlDbType.Int).Value = id_hfac;
-            return FacturacionBD.Consulta(cmd, iden);
+            return FoliosBD.Consulta(cmd, iden);
         }
 
         /// <summary>
@@ -736,11 +735,11 @@ namespace Seven.Front.Data
                 SqlCommand cmd = new SqlCommand("SELECT COUNT(*) AS n, COALESCE(SUM(importe_nota), 0) AS total FROM HOTELNOT WHERE id_hfac = @id_hfac AND credito = @credito AND id_nota = 0 AND eliminado = 0");
                 cmd.Parameters.Add("@id_hfac", SqlDbType.Int).Value = elemento.id_hfac;
                 cmd.Parameters.Add("@credito", SqlDbType.Bit).Value = elemento.credito;
-                DataRow pend = FacturacionBD.Tabla(cmd, MainLink, trans).Rows[0];
+                DataRow pend = FoliosBD.Tabla(cmd, MainLink, trans).Rows[0];
                 if (int.Parse(pend["n"].ToString()) == 0)
                     return -1;
                 decimal total = decimal.Parse(pend["total"].ToString());
-                int nro = FacturacionBD.Consecutivo("consec_nota", MainLink, trans);
+                int nro = FoliosBD.Consecutivo("consec_nota", MainLink, trans);
 
                 cmd = new SqlCommand("INSERT INTO HOTENOTA (nro_nota, id_hfac, credito, automatica, motivo, total, tasa, fecha, fecha_hotelera, id_oper) " +
                                      "SELECT @nro, @id_hfac, @credito, 0, @motivo, @total, @tasa, GETDATE(), (SELECT TOP 1 fecha_hotelera FROM HOTETABL), @id_oper; " +
@@ -763,7 +762,7 @@ namespace Seven.Front.Data
                 cmd.Parameters.Add("@tarj_cred", SqlDbType.VarChar, 30).Value = elemento.tarj_cred ?? "";
                 cmd.Parameters.Add("@fec_venc", SqlDbType.DateTime).Value = FacturacionBD.Fecha(elemento.fec_venc);
                 cmd.Parameters.Add("@entregado", SqlDbType.Money).Value = elemento.entregado;
-                FacturacionBD.Id(cmd, MainLink, trans);
+                FoliosBD.Id(cmd, MainLink, trans);
 
                 External.PutSevenManLogSheet(FacturacionBD.OPCION, "Emitir Nota de " + (elemento.credito ? "Crédito" : "Débito") + " [" + nro + ": folio " + elemento.id_hfac + ", " + total + "]", MainLink, trans, iden);
                 return nro;
@@ -778,7 +777,7 @@ namespace Seven.Front.Data
                                             "WHERE d.id_hfac = @id_hfac AND d.credito = @credito AND d.id_nota = 0 AND d.eliminado = 0 ORDER BY d.id_lnot");
             cmd.Parameters.Add("@id_hfac", SqlDbType.Int).Value = id_hfac;
             cmd.Parameters.Add("@credito", SqlDbType.Bit).Value = credito;
-            return FacturacionBD.Consulta(cmd, iden);
+            return FoliosBD.Consulta(cmd, iden);
         }
 
         /// <summary>
@@ -809,7 +808,7 @@ namespace Seven.Front.Data
                     cmd.Parameters.Add("@id_hfac", SqlDbType.Int).Value = elemento.id_hfac;
                     cmd.Parameters.Add("@id_pre0", SqlDbType.Int).Value = elemento.id_pre0;
                     cmd.Parameters.Add("@id_lnot", SqlDbType.Int).Value = elemento.id_lnot;
-                    return (double)elemento.importe_nota <= double.Parse(FacturacionBD.Tabla(cmd, MainLink, trans).Rows[0]["Id"].ToString()) + 0.005;
+                    return (double)elemento.importe_nota <= double.Parse(FoliosBD.Tabla(cmd, MainLink, trans).Rows[0]["Id"].ToString()) + 0.005;
                 });
         }
 
@@ -819,7 +818,7 @@ namespace Seven.Front.Data
                                             " n.tarj_cred, n.fec_venc, n.entregado, n.tasa_monpag, n.comision, n.aplicado, n.credito, n.eliminado " +
                                             "FROM HOTENOCO n LEFT JOIN HOTETCOB t ON t.id_tcob = n.id_tcob WHERE n.id_hfac = @id_hfac AND n.id_nota = 0 AND n.eliminado = 0 ORDER BY n.id_noco");
             cmd.Parameters.Add("@id_hfac", SqlDbType.Int).Value = id_hfac;
-            return FacturacionBD.Consulta(cmd, iden);
+            return FoliosBD.Consulta(cmd, iden);
         }
 
         public static int PutNotaCobros(NotaCobro elemento, bool credito, Identidad iden)
@@ -875,7 +874,7 @@ namespace Seven.Front.Data
                 if (total <= 0)
                     return -1;
                 decimal total_folio = decimal.Parse(ds.Tables[1].Rows[0]["total"].ToString());
-                int nro = FacturacionBD.Consecutivo("consec_nota", MainLink, trans);
+                int nro = FoliosBD.Consecutivo("consec_nota", MainLink, trans);
 
                 cmd = new SqlCommand("DELETE FROM HOTELNOT WHERE id_hfac = @id_hfac AND id_nota = 0; DELETE FROM HOTENOCO WHERE id_hfac = @id_hfac AND id_nota = 0; " +
                                      "INSERT INTO HOTENOTA (nro_nota, id_hfac, credito, automatica, motivo, total, tasa, fecha, fecha_hotelera, id_oper) " +
@@ -891,7 +890,7 @@ namespace Seven.Front.Data
                 cmd.Parameters.Add("@tasa", SqlDbType.Float).Value = tasa;
                 cmd.Parameters.Add("@id_oper", SqlDbType.Int).Value = iden.U;
                 cmd.Parameters.Add("@proporcion", SqlDbType.Float).Value = total_folio == 0 ? 0 : (double)(total / total_folio);
-                int id_nota = FacturacionBD.Id(cmd, MainLink, trans);
+                int id_nota = FoliosBD.Id(cmd, MainLink, trans);
 
                 foreach (DataRow dr in lineas.Rows)
                 {
@@ -975,7 +974,7 @@ namespace Seven.Front.Data
                         : "UPDATE " + tabla + " SET " + string.Join(", ", Array.ConvertAll(columnas, c => c + " = @" + c)) + " WHERE " + clave + " = @Id; SELECT @Id AS Id");
                     cmd.Parameters.Add("@Id", SqlDbType.Int).Value = id;
                     parametros(cmd);
-                    int ret = Id(cmd, MainLink, trans);
+                    int ret = FoliosBD.Id(cmd, MainLink, trans);
                     if (id == 0 && alAlta != "")
                     {
                         cmd = new SqlCommand(alAlta);
@@ -996,84 +995,6 @@ namespace Seven.Front.Data
                 return id == 0 ? "Crear" : eliminado ? "Eliminar" : "Modificar";
             }
 
-            internal static DataTable Consulta(SqlCommand cmd, Identidad iden)
-            {
-                DataSet ds = ConsultaDS(cmd, iden);
-                return ds.Tables[ds.Tables.Count - 1];
-            }
-
-            internal static DataSet ConsultaDS(SqlCommand cmd, Identidad iden)
-            {
-                try
-                {
-                    DataSet ds = new DataSet();
-                    SqlConnection MainLink = new SqlConnection(Configuracion.CONEXION_MAIN(iden.U));
-                    SqlDataAdapter da = new SqlDataAdapter();
-                    da.SelectCommand = cmd;
-                    cmd.Connection = MainLink;
-                    MainLink.Open();
-                    da.Fill(ds);
-                    MainLink.Close();
-                    return ds;
-                }
-                catch
-                {
-                    throw;
-                }
-            }
-
-            internal static DataTable Tabla(SqlCommand cmd, SqlConnection MainLink, SqlTransaction trans)
-            {
-                DataTable t = new DataTable();
-                cmd.Connection = MainLink;
-                cmd.Transaction = trans;
-                SqlDataAdapter da = new SqlDataAdapter();
-                da.SelectCommand = cmd;
-                da.Fill(t);
-                return t;
-            }
-
-            internal static int Id(SqlCommand cmd, SqlConnection MainLink, SqlTransaction trans)
-            {
-                return int.Parse(Tabla(cmd, MainLink, trans).Rows[0]["Id"].ToString());
-            }
-
-            /// <summary>
-            /// Los enteros de una lista separada por comas como parámetros (prefijo0, prefijo1...)
-            /// del comando; devuelve sus nombres separados por comas, o "" si no hay ninguno.
-            /// </summary>
-            internal static string Lista(string valores, string prefijo, SqlCommand cmd)
-            {
-                List<string> nombres = new List<string>();
-                foreach (string v in (valores ?? "").Split(new char[] { ',', ';' }, StringSplitOptions.RemoveEmptyEntries))
-                {
-                    if (v.Trim() == "")
-                        continue;
-                    string nombre = prefijo + nombres.Count;
-                    cmd.Parameters.Add(nombre, SqlDbType.Int).Value = int.Parse(v.Trim());
-                    nombres.Add(nombre);
-                }
-                return string.Join(", ", nombres);
-            }
-
-            /// <summary>
-            /// Filtro de fechas @Fil_nombre con sus límites @d_nombre (incluido) y @h_nombre
-            /// (excluido). modo 1: ese día; 2: desde ese día; 3: hasta ese día; otro: entre f1 y f2.
-            /// </summary>
-            internal static void FiltroFecha(SqlCommand cmd, string nombre, bool activo, int modo, DateTime f1, DateTime f2)
-            {
-                DateTime desde = f1.Date, hasta = f2.Date.AddDays(1);
-                switch (modo)
-                {
-                    case 1: hasta = f1.Date.AddDays(1); break;
-                    case 2: hasta = new DateTime(9999, 12, 31); break;
-                    case 3: desde = new DateTime(1753, 1, 1); hasta = f1.Date.AddDays(1); break;
-                }
-                cmd.Parameters.Add("@Fil_" + nombre, SqlDbType.Bit).Value = activo;
-                cmd.Parameters.Add("@d_" + nombre, SqlDbType.DateTime).Value = desde;
-                cmd.Parameters.Add("@h_" + nombre, SqlDbType.DateTime).Value = hasta;
-            }
-
             /// <summary>
             /// Una fecha sin poner (DateTime.MinValue) se guarda como NULL.
             /// </summary>
@@ -1083,22 +1004,13 @@ namespace Seven.Front.Data
             }
 
             /// <summary>
-            /// Aumenta en uno el consecutivo de HOTETABL y devuelve el nuevo valor.
-            /// </summary>
-            internal static int Consecutivo(string columna, SqlConnection MainLink, SqlTransaction trans)
-            {
-                SqlCommand cmd = new SqlCommand("UPDATE HOTETABL SET " + columna + " = " + columna + " + 1; SELECT TOP 1 " + columna + " AS n FROM HOTETABL");
-                return int.Parse(Tabla(cmd, MainLink, trans).Rows[0]["n"].ToString());
-            }
-
-            /// <summary>
             /// La factura no está abierta: no existe, está eliminada o ya está cerrada.
             /// </summary>
             internal static bool Cerrada(int id_faca, SqlConnection MainLink, SqlTransaction trans)
             {
                 SqlCommand cmd = new SqlCommand("SELECT COUNT(*) AS Id FROM HOTEFACA WHERE id_faca = @id AND eliminado = 0 AND id_hfac = 0");
                 cmd.Parameters.Add("@id", SqlDbType.Int).Value = id_faca;
-                return Id(cmd, MainLink, trans) == 0;
+                return FoliosBD.Id(cmd, MainLink, trans) == 0;
             }
 
             /// <summary>

@@ -1243,16 +1243,16 @@ namespace Seven.Front.Data
 
             /// <summary>
             /// Filtro de fechas @Fil_nombre con sus límites @d_nombre (incluido) y @h_nombre
-            /// (excluido). modo 1: ese día; 2: desde ese día; 3: hasta ese día; otro: entre f1 y f2.
+            /// (excluido). modo 0: ese día; 1: desde ese día; 2: hasta ese día; otro: entre f1 y f2.
             /// </summary>
             internal static void FiltroFecha(SqlCommand cmd, string nombre, bool activo, int modo, DateTime f1, DateTime f2)
             {
                 DateTime desde = f1.Date, hasta = f2.Date.AddDays(1);
                 switch (modo)
                 {
-                    case 1: hasta = f1.Date.AddDays(1); break;
-                    case 2: hasta = new DateTime(9999, 12, 31); break;
-                    case 3: desde = new DateTime(1753, 1, 1); hasta = f1.Date.AddDays(1); break;
+                    case 0: hasta = f1.Date.AddDays(1); break;
+                    case 1: hasta = new DateTime(9999, 12, 31); break;
+                    case 2: desde = new DateTime(1753, 1, 1); hasta = f1.Date.AddDays(1); break;
                 }
                 cmd.Parameters.Add("@Fil_" + nombre, SqlDbType.Bit).Value = activo;
                 cmd.Parameters.Add("@d_" + nombre, SqlDbType.DateTime).Value = desde;

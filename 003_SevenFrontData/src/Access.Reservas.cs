@@ -16,28 +16,6 @@ namespace Seven.Front.Data
     public partial class Access
     {
         #region Utilidades de Reservas
-        // Runs a read inside the caller's connection (and transaction, when given).
-        private static DataTable ReseLeer(SqlCommand cmd, SqlConnection conn, SqlTransaction tran)
-        {
-            DataTable t = new DataTable();
-            cmd.Connection = conn;
-            if (tran != null)
-                cmd.Transaction = tran;
-            SqlDataAdapter da = new SqlDataAdapter();
-            da.SelectCommand = cmd;
-            da.Fill(t);
-            return t;
-        }
-
-        private static DataTable ReseConsultar(SqlCommand cmd, Identidad iden)
-        {
-            SqlConnection MainLink = new SqlConnection(Configuracion.CONEXION_MAIN(iden.U));
-            MainLink.Open();
-            DataTable t = ReseLeer(cmd, MainLink, null);
-            MainLink.Close();
-            return t;
-        }
-
         private static string ReseOperadores()
         {
             return "[" + Configuracion.SEVEN_MAN_DB + "].[dbo].[Operador]";
@@ -66,7 +44,7 @@ namespace Seven.Front.Data
         {
             SqlCommand cmd = new SqlCommand("SELECT nro_reserva FROM HOTERESE WHERE id_rese = @id_rese");
             cmd.Parameters.Add("@id_rese", SqlDbType.Int).Value = id_rese;
-            return int.Parse(ReseLeer(cmd, conn, tran).Rows[0]["nro_reserva"].ToString());
+            return int.Parse(FoliosBD.Tabla(cmd, conn, tran).Rows[0]["nro_reserva"].ToString());
         }
 
         // Rooms of a type that the live reservations (solicitadas and confirmadas) and rooming
@@ -100,7 +78,7 @@ namespace Seven.Front.Data
                 "  WHERE EXISTS (SELECT 1 FROM HOTERESE r WHERE r.id_rese = @id_rese AND r.eliminado = 0 AND r.id_estado IN (1, 2)) " +
                 ") x WHERE pedidas > habitaciones");
             cmd.Parameters.Add("@id_rese", SqlDbType.Int).Value = id_rese;
-            return ReseLeer(cmd, conn, tran);
+            return FoliosBD.Tabla(cmd, conn, tran);
         }
         #endregion
 
@@ -122,7 +100,7 @@ namespace Seven.Front.Data
                 cmd.Parameters.Add("@id_face", SqlDbType.Int).Value = id_face;
                 cmd.Parameters.Add("@id_mens", SqlDbType.Int).Value = id_mens;
                 cmd.Parameters.Add("@Eliminado", SqlDbType.Bit).Value = eliminado;
-                return ReseConsultar(cmd, iden);
+                return FoliosBD.Consulta(cmd, iden);
             }
             catch
             {
@@ -146,7 +124,7 @@ namespace Seven.Front.Data
                     "ORDER BY m.id_face, m.fecha_hora, m.id_mens");
                 cmd.Parameters.Add("@id_face", SqlDbType.Int).Value = elemento.id_face;
                 cmd.Parameters.Add("@Eliminado", SqlDbType.Bit).Value = Eliminado;
-                return ReseConsultar(cmd, iden);
+                return FoliosBD.Consulta(cmd, iden);
             }
             catch
             {
@@ -199,7 +177,7 @@ namespace Seven.Front.Data
                         cmd.Parameters.Add("@responder_a", SqlDbType.VarChar, 60).Value = elemento.responder_a ?? "";
                         cmd.Parameters.Add("@fecha_hora", SqlDbType.DateTime).Value = elemento.fecha_hora;
                         cmd.Parameters.Add("@id_oper", SqlDbType.Int).Value = iden.U;
-                        ret = int.Parse(ReseLeer(cmd, MainLink, trans).Rows[0]["Id"].ToString());
+                        ret = int.Parse(FoliosBD.Tabla(cmd, MainLink, trans).Rows[0]["Id"].ToString());
 
                         string AccAction = elemento.eliminado ? "Eliminar" : elemento.id_mens == 0 ? "Crear" : "Editar";
                         External.PutSevenManLogSheet(1010, AccAction + " Mensaje [" + elemento.de + "]", MainLink, trans, iden);
@@ -258,7 +236,7 @@ namespace Seven.Front.Data
                 cmd.CommandText = sql + " ORDER BY g.desc_grup";
                 cmd.Parameters.Add("@id_grup", SqlDbType.Int).Value = elemento.id_grup;
                 cmd.Parameters.Add("@Eliminado", SqlDbType.Bit).Value = Eliminado;
-                return ReseConsultar(cmd, iden);
+                return FoliosBD.Consulta(cmd, iden);
             }
             catch
             {
@@ -295,7 +273,7 @@ namespace Seven.Front.Data
                         cmd.Parameters.Add("@id_grup", SqlDbType.Int).Value = elemento.id_grup;
                         cmd.Parameters.Add("@desc_grup", SqlDbType.VarChar, 50).Value = elemento.desc_grup ?? "";
                         cmd.Parameters.Add("@eliminado", SqlDbType.Bit).Value = elemento.eliminado;
-                        ret = int.Parse(ReseLeer(cmd, MainLink, trans).Rows[0]["Id"].ToString());
+                        ret = int.Parse(FoliosBD.Tabla(cmd, MainLink, trans).Rows[0]["Id"].ToString());
 
                         string AccAction = elemento.eliminado ? "Eliminar" : elemento.id_grup == 0 ? "Crear" : "Editar";
                         External.PutSevenManLogSheet(1010, AccAction + " Grupo [" + elemento.desc_grup + "]", MainLink, trans, iden);
@@ -366,7 +344,7 @@ namespace Seven.Front.Data
             cmd.Parameters.Add("@id_uhab", SqlDbType.Int).Value = id_uhab;
             cmd.Parameters.Add("@fecha_ent", SqlDbType.DateTime).Value = fecha_ent.Date;
             cmd.Parameters.Add("@fecha_fin", SqlDbType.DateTime).Value = fecha_ent.Date.AddDays(noches);
-            return double.Parse(ReseLeer(cmd, conn, tran).Rows[0]["total"].ToString()) / noches;
+            return double.Parse(FoliosBD.Tabla(cmd, conn, tran).Rows[0]["total"].ToString()) / noches;
         }
 
         /// <summary>
@@ -527,7 +505,7 @@ namespace Seven.Front.Data
                 cmd.CommandText = sql + " ORDER BY r.fecha_ent, r.nro_reserva" + (Reporte ? ", l.id_lres" : "");
                 cmd.Parameters.Add("@id_rese", SqlDbType.Int).Value = elemento.id_rese;
                 cmd.Parameters.Add("@Eliminado", SqlDbType.Bit).Value = Eliminado;
-                return ReseConsultar(cmd, iden);
+                return FoliosBD.Consulta(cmd, iden);
             }
             catch
             {
@@ -559,7 +537,7 @@ namespace Seven.Front.Data
                     "WHERE (@Eliminado = 1 OR r.eliminado = 0) " +
                     "ORDER BY r.nro_reserva");
                 cmd.Parameters.Add("@Eliminado", SqlDbType.Bit).Value = Eliminado;
-                return ReseConsultar(cmd, iden);
+                return FoliosBD.Consulta(cmd, iden);
             }
             catch
             {
@@ -600,7 +578,7 @@ namespace Seven.Front.Data
                         {
                             cmd = new SqlCommand("UPDATE HOTETABL SET consec_reserva = consec_reserva + 1; " +
                                                  "SELECT consec_reserva FROM HOTETABL");
-                            nro_reserva = int.Parse(ReseLeer(cmd, MainLink, trans).Rows[0]["consec_reserva"].ToString());
+                            nro_reserva = int.Parse(FoliosBD.Tabla(cmd, MainLink, trans).Rows[0]["consec_reserva"].ToString());
 
                             cmd = new SqlCommand("INSERT INTO HOTERESE (nro_reserva, id_cardex, id_dega, id_cont, id_dcto, id_estado, id_vuelent, id_vuelsal, " +
                                 "  fecha_ent, fecha_sal, nombre, nomb_reserv, observaciones, telef_reserv, fecha_reserv, referencia, tar_cred, " +
@@ -618,7 +596,7 @@ namespace Seven.Front.Data
                             nro_reserva = ReseNumero(elemento.id_rese, MainLink, trans);
                             cmd = new SqlCommand("SELECT id_estado, eliminado FROM HOTERESE WHERE id_rese = @id_rese");
                             cmd.Parameters.Add("@id_rese", SqlDbType.Int).Value = elemento.id_rese;
-                            DataRow anterior = ReseLeer(cmd, MainLink, trans).Rows[0];
+                            DataRow anterior = FoliosBD.Tabla(cmd, MainLink, trans).Rows[0];
                             AccAction = elemento.eliminado ? "Eliminar" :
                                         (elemento.id_estado == 4 && anterior["id_estado"].ToString() != "4") ? "Anular" : "Editar";
 
@@ -666,7 +644,7 @@ namespace Seven.Front.Data
                         cmd.Parameters.Add("@KActivo", SqlDbType.Bit).Value = elemento.KActivo;
                         cmd.Parameters.Add("@PerfilUso", SqlDbType.SmallInt).Value = elemento.PerfilUso;
                         cmd.Parameters.Add("@eliminado", SqlDbType.Bit).Value = elemento.eliminado;
-                        ret = int.Parse(ReseLeer(cmd, MainLink, trans).Rows[0]["Id"].ToString());
+                        ret = int.Parse(FoliosBD.Tabla(cmd, MainLink, trans).Rows[0]["Id"].ToString());
 
                         if (detalle != null)
                         {
@@ -699,7 +677,7 @@ namespace Seven.Front.Data
                                                  "FROM HOTELRES l INNER JOIN HOTERESE r ON r.id_rese = l.id_rese " +
                                                  "WHERE l.id_rese = @id_rese AND l.eliminado = 0");
                             cmd.Parameters.Add("@id_rese", SqlDbType.Int).Value = ret;
-                            foreach (DataRow rw in ReseLeer(cmd, MainLink, trans).Rows)
+                            foreach (DataRow rw in FoliosBD.Tabla(cmd, MainLink, trans).Rows)
                             {
                                 double precio = ReservaPrecio(int.Parse(rw["id_cont"].ToString()), int.Parse(rw["id_uhab"].ToString()),
                                                               DateTime.Parse(rw["fecha_ent"].ToString()), DateTime.Parse(rw["fecha_sal"].ToString()),
@@ -771,7 +749,7 @@ namespace Seven.Front.Data
                     {
                         SqlCommand cmd = new SqlCommand("SELECT * FROM HOTERESE WHERE id_rese = @id_rese");
                         cmd.Parameters.Add("@id_rese", SqlDbType.Int).Value = id_rese;
-                        DataRow r = ReseLeer(cmd, MainLink, trans).Rows[0];
+                        DataRow r = FoliosBD.Tabla(cmd, MainLink, trans).Rows[0];
                         int estado = int.Parse(r["id_estado"].ToString());
                         if (bool.Parse(r["eliminado"].ToString()) || estado == 4 || estado == 5 || estado == 6)
                         {
@@ -782,7 +760,7 @@ namespace Seven.Front.Data
 
                         cmd = new SqlCommand("UPDATE HOTETABL SET consec_rooming = consec_rooming + 1; " +
                                              "SELECT consec_rooming FROM HOTETABL");
-                        int nro_rooming = int.Parse(ReseLeer(cmd, MainLink, trans).Rows[0]["consec_rooming"].ToString());
+                        int nro_rooming = int.Parse(FoliosBD.Tabla(cmd, MainLink, trans).Rows[0]["consec_rooming"].ToString());
 
                         cmd = new SqlCommand("INSERT INTO HOTEROOM (id_dega, id_grup, id_cont, id_origen, referencia, nro_rooming, fecha_rooming, " +
                                              "  id_venta, id_oper, Id_Cardex2, KActivo, eliminado) " +
@@ -792,12 +770,12 @@ namespace Seven.Front.Data
                         cmd.Parameters.Add("@id_rese", SqlDbType.Int).Value = id_rese;
                         cmd.Parameters.Add("@nro_rooming", SqlDbType.Int).Value = nro_rooming;
                         cmd.Parameters.Add("@id_oper", SqlDbType.Int).Value = iden.U;
-                        ret = int.Parse(ReseLeer(cmd, MainLink, trans).Rows[0]["Id"].ToString());
+                        ret = int.Parse(FoliosBD.Tabla(cmd, MainLink, trans).Rows[0]["Id"].ToString());
 
                         cmd = new SqlCommand("SELECT id_lres, cant_habi FROM HOTELRES WHERE id_rese = @id_rese AND eliminado = 0 ORDER BY id_lres");
                         cmd.Parameters.Add("@id_rese", SqlDbType.Int).Value = id_rese;
                         bool primera = true;
-                        foreach (DataRow l in ReseLeer(cmd, MainLink, trans).Rows)
+                        foreach (DataRow l in FoliosBD.Tabla(cmd, MainLink, trans).Rows)
                         {
                             int cant_habi = int.Parse(l["cant_habi"].ToString());
                             for (int i = 0; i < cant_habi; i++)
@@ -811,7 +789,7 @@ namespace Seven.Front.Data
                                 cmd.Parameters.Add("@id_room", SqlDbType.Int).Value = ret;
                                 cmd.Parameters.Add("@id_lres", SqlDbType.Int).Value = int.Parse(l["id_lres"].ToString());
                                 cmd.Parameters.Add("@primera_linea", SqlDbType.Bit).Value = i == 0;
-                                int id_rool = int.Parse(ReseLeer(cmd, MainLink, trans).Rows[0]["Id"].ToString());
+                                int id_rool = int.Parse(FoliosBD.Tabla(cmd, MainLink, trans).Rows[0]["Id"].ToString());
 
                                 string sql = "";
                                 if (primera)
@@ -886,7 +864,7 @@ namespace Seven.Front.Data
                     "WHERE l.id_rese = @id_rese AND l.eliminado = 0 " +
                     "ORDER BY l.id_lres");
                 cmd.Parameters.Add("@id_rese", SqlDbType.Int).Value = id_rese;
-                return ReseConsultar(cmd, iden);
+                return FoliosBD.Consulta(cmd, iden);
             }
             catch
             {
@@ -932,7 +910,7 @@ namespace Seven.Front.Data
                         cmd.Parameters.Add("@precio_hab", SqlDbType.Float).Value = elemento.precio_hab;
                         cmd.Parameters.Add("@id_habi", SqlDbType.Int).Value = elemento.id_habi;
                         cmd.Parameters.Add("@eliminado", SqlDbType.Bit).Value = elemento.eliminado;
-                        ret = int.Parse(ReseLeer(cmd, MainLink, trans).Rows[0]["Id"].ToString());
+                        ret = int.Parse(FoliosBD.Tabla(cmd, MainLink, trans).Rows[0]["Id"].ToString());
 
                         if (!forzar && !elemento.eliminado && ReseSobreventa(elemento.id_rese, MainLink, trans).Rows.Count > 0)
                         {
@@ -978,7 +956,7 @@ namespace Seven.Front.Data
                     "WHERE a.id_lres = @id_lres AND a.eliminado = 0 " +
                     "ORDER BY a.fecha_desde, a.id_reau");
                 cmd.Parameters.Add("@id_lres", SqlDbType.Int).Value = id_lres;
-                return ReseConsultar(cmd, iden);
+                return FoliosBD.Consulta(cmd, iden);
             }
             catch
             {
@@ -1007,7 +985,7 @@ namespace Seven.Front.Data
                     "WHERE a.id_lres = @id_lres AND a.eliminado = 0 " +
                     "ORDER BY a.fecha_desde, a.id_reag");
                 cmd.Parameters.Add("@id_lres", SqlDbType.Int).Value = id_lres;
-                return ReseConsultar(cmd, iden);
+                return FoliosBD.Consulta(cmd, iden);
             }
             catch
             {
@@ -1062,12 +1040,12 @@ namespace Seven.Front.Data
                         cmd.Parameters.Add("@precio", SqlDbType.Float).Value = (double)(decimal)precio;
                         cmd.Parameters.Add("@Id_Ralo", SqlDbType.Int).Value = Id_Ralo;
                         cmd.Parameters.Add("@eliminado", SqlDbType.Bit).Value = eliminado;
-                        ret = int.Parse(ReseLeer(cmd, MainLink, trans).Rows[0]["Id"].ToString());
+                        ret = int.Parse(FoliosBD.Tabla(cmd, MainLink, trans).Rows[0]["Id"].ToString());
 
                         cmd = new SqlCommand("SELECT r.nro_reserva FROM " + tabla + " a INNER JOIN HOTELRES l ON l.id_lres = a.id_lres " +
                                              "INNER JOIN HOTERESE r ON r.id_rese = l.id_rese WHERE a." + id + " = @id");
                         cmd.Parameters.Add("@id", SqlDbType.Int).Value = ret;
-                        string nro = ReseLeer(cmd, MainLink, trans).Rows[0]["nro_reserva"].ToString();
+                        string nro = FoliosBD.Tabla(cmd, MainLink, trans).Rows[0]["nro_reserva"].ToString();
 
                         string AccAction = eliminado ? "Eliminar" : valor_id == 0 ? "Crear" : "Editar";
                         External.PutSevenManLogSheet(1010, AccAction + " " + nombre + " de la Reserva [" + nro + "]", MainLink, trans, iden);
@@ -1102,7 +1080,7 @@ namespace Seven.Front.Data
                 SqlCommand cmd = new SqlCommand("SELECT id_rega, id_rese, fecha_plazo, importe, eliminado FROM HOTEREGA " +
                                                 "WHERE id_rese = @id_rese AND eliminado = 0 ORDER BY fecha_plazo, id_rega");
                 cmd.Parameters.Add("@id_rese", SqlDbType.Int).Value = id_rese;
-                return ReseConsultar(cmd, iden);
+                return FoliosBD.Consulta(cmd, iden);
             }
             catch
             {
@@ -1143,11 +1121,11 @@ namespace Seven.Front.Data
                         cmd.Parameters.Add("@fecha_plazo", SqlDbType.DateTime).Value = elemento.fecha_plazo;
                         cmd.Parameters.Add("@importe", SqlDbType.Float).Value = (double)(decimal)elemento.importe;
                         cmd.Parameters.Add("@eliminado", SqlDbType.Bit).Value = elemento.eliminado;
-                        ret = int.Parse(ReseLeer(cmd, MainLink, trans).Rows[0]["Id"].ToString());
+                        ret = int.Parse(FoliosBD.Tabla(cmd, MainLink, trans).Rows[0]["Id"].ToString());
 
                         cmd = new SqlCommand("SELECT r.nro_reserva FROM HOTEREGA g INNER JOIN HOTERESE r ON r.id_rese = g.id_rese WHERE g.id_rega = @id_rega");
                         cmd.Parameters.Add("@id_rega", SqlDbType.Int).Value = ret;
-                        string nro = ReseLeer(cmd, MainLink, trans).Rows[0]["nro_reserva"].ToString();
+                        string nro = FoliosBD.Tabla(cmd, MainLink, trans).Rows[0]["nro_reserva"].ToString();
 
                         string AccAction = elemento.eliminado ? "Eliminar" : elemento.id_rega == 0 ? "Crear" : "Editar";
                         External.PutSevenManLogSheet(1010, AccAction + " Plazo de la Reserva [" + nro + "] " + string.Format("{0:dd/MM/yyyy}", elemento.fecha_plazo), MainLink, trans, iden);
@@ -1209,7 +1187,7 @@ namespace Seven.Front.Data
                 cmd.Parameters.Add("@id_serv", SqlDbType.Int).Value = id_serv;
                 cmd.Parameters.Add("@fecha_desde", SqlDbType.DateTime).Value = fecha_desde.Date;
                 cmd.Parameters.Add("@fecha_hasta", SqlDbType.DateTime).Value = fecha_hasta.Date;
-                return float.Parse(ReseConsultar(cmd, iden).Rows[0]["precio"].ToString());
+                return float.Parse(FoliosBD.Consulta(cmd, iden).Rows[0]["precio"].ToString());
             }
             catch
             {
@@ -1281,7 +1259,7 @@ namespace Seven.Front.Data
                                 "  LEFT JOIN HOTEPERI p ON p.id_temp = c.id_temp AND DATE(x.fecha_ent) BETWEEN DATE(p.fecha_desde) AND DATE(p.fecha_hasta)");
                         }
                         cmd.Parameters.Add("@id", SqlDbType.Int).Value = id_elem;
-                        DataRow r = ReseLeer(cmd, MainLink, trans).Rows[0];
+                        DataRow r = FoliosBD.Tabla(cmd, MainLink, trans).Rows[0];
 
                         cmd = new SqlCommand("UPDATE " + tabla + " SET eliminado = 1 WHERE " + id + " = @id AND eliminado = 0");
                         cmd.Parameters.Add("@id", SqlDbType.Int).Value = id_elem;
@@ -1315,7 +1293,7 @@ namespace Seven.Front.Data
                             cmd.Parameters.Add("@fecha_ent", SqlDbType.DateTime).Value = fecha_ent;
                             cmd.Parameters.Add("@fecha_ini", SqlDbType.DateTime).Value =
                                 id_plazoini == 2 ? fecha_ent.AddDays(-1) : id_plazoini == 3 ? fecha_ent : fecha_rese;
-                            ret = int.Parse(ReseLeer(cmd, MainLink, trans).Rows[0]["Total"].ToString());
+                            ret = int.Parse(FoliosBD.Tabla(cmd, MainLink, trans).Rows[0]["Total"].ToString());
                         }
 
                         External.PutSevenManLogSheet(1010, "Generar Plazos " + (rese ? "de la Reserva [" : "del Rooming List [") + r["nro"].ToString() + "]", MainLink, trans, iden);
@@ -1371,7 +1349,7 @@ namespace Seven.Front.Data
                                                  "SELECT id_rese, id_uhab, id_ralo, cant_habi, precio_hab, 0, 0 FROM HOTELRES WHERE id_lres = @id_elem; " +
                                                  "SELECT LAST_INSERT_ID() AS Id");
                             cmd.Parameters.Add("@id_elem", SqlDbType.Int).Value = id_elem;
-                            ret = int.Parse(ReseLeer(cmd, MainLink, trans).Rows[0]["Id"].ToString());
+                            ret = int.Parse(FoliosBD.Tabla(cmd, MainLink, trans).Rows[0]["Id"].ToString());
 
                             cmd = new SqlCommand("INSERT INTO HOTEREAU (id_lres, id_con0, fecha_desde, fecha_hasta, cantidad, precio, Id_Ralo, eliminado) " +
                                                  "SELECT @id_nuevo, id_con0, fecha_desde, fecha_hasta, cantidad, precio, Id_Ralo, 0 FROM HOTEREAU WHERE id_lres = @id_elem AND eliminado = 0; " +
@@ -1388,7 +1366,7 @@ namespace Seven.Front.Data
                                                  "  id_vuelsal, observaciones, referencia, id_vuelent, 0, 0 FROM HOTEROOL WHERE id_rool = @id_elem; " +
                                                  "SELECT LAST_INSERT_ID() AS Id");
                             cmd.Parameters.Add("@id_elem", SqlDbType.Int).Value = id_elem;
-                            ret = int.Parse(ReseLeer(cmd, MainLink, trans).Rows[0]["Id"].ToString());
+                            ret = int.Parse(FoliosBD.Tabla(cmd, MainLink, trans).Rows[0]["Id"].ToString());
 
                             cmd = new SqlCommand("INSERT INTO HOTERLAU (id_rool, id_con0, fecha_desde, fecha_hasta, cantidad, precio, Id_Ralo, eliminado) " +
                                                  "SELECT @id_nuevo, id_con0, fecha_desde, fecha_hasta, cantidad, precio, Id_Ralo, 0 FROM HOTERLAU WHERE id_rool = @id_elem AND eliminado = 0; " +
@@ -1399,7 +1377,7 @@ namespace Seven.Front.Data
                         }
                         cmd.Parameters.Add("@id_elem", SqlDbType.Int).Value = id_elem;
                         cmd.Parameters.Add("@id_nuevo", SqlDbType.Int).Value = ret;
-                        string nro = ReseLeer(cmd, MainLink, trans).Rows[0]["nro"].ToString();
+                        string nro = FoliosBD.Tabla(cmd, MainLink, trans).Rows[0]["nro"].ToString();
 
                         External.PutSevenManLogSheet(1010, texto + nro + "]", MainLink, trans, iden);
 
@@ -1530,7 +1508,7 @@ namespace Seven.Front.Data
                 cmd.CommandText = sql + " ORDER BY s.fecha_ent, h.habitacion";
                 cmd.Parameters.Add("@id_sepa", SqlDbType.Int).Value = elemento.id_sepa;
                 cmd.Parameters.Add("@Eliminado", SqlDbType.Bit).Value = Eliminado;
-                return ReseConsultar(cmd, iden);
+                return FoliosBD.Consulta(cmd, iden);
             }
             catch
             {
@@ -1571,7 +1549,7 @@ namespace Seven.Front.Data
                             cmd.Parameters.Add("@fecha_ent", SqlDbType.DateTime).Value = elemento.fecha_ent;
                             cmd.Parameters.Add("@fecha_sal", SqlDbType.DateTime).Value = elemento.fecha_sal;
                             cmd.Parameters.Add("@id_oper", SqlDbType.Int).Value = iden.U;
-                            if (int.Parse(ReseLeer(cmd, MainLink, trans).Rows[0]["Total"].ToString()) > 0)
+                            if (int.Parse(FoliosBD.Tabla(cmd, MainLink, trans).Rows[0]["Total"].ToString()) > 0)
                             {
                                 trans.Rollback();
                                 MainLink.Close();
@@ -1593,11 +1571,11 @@ namespace Seven.Front.Data
                         cmd.Parameters.Add("@fecha_sal", SqlDbType.DateTime).Value = elemento.fecha_sal;
                         cmd.Parameters.Add("@nombre", SqlDbType.VarChar, 50).Value = elemento.nombre ?? "";
                         cmd.Parameters.Add("@eliminado", SqlDbType.Bit).Value = elemento.eliminado;
-                        ret = int.Parse(ReseLeer(cmd, MainLink, trans).Rows[0]["Id"].ToString());
+                        ret = int.Parse(FoliosBD.Tabla(cmd, MainLink, trans).Rows[0]["Id"].ToString());
 
                         cmd = new SqlCommand("SELECT IFNULL((SELECT habitacion FROM HOTEHABI WHERE id_habi = @id_habi), '') AS habitacion");
                         cmd.Parameters.Add("@id_habi", SqlDbType.Int).Value = elemento.id_habi;
-                        string habitacion = ReseLeer(cmd, MainLink, trans).Rows[0]["habitacion"].ToString();
+                        string habitacion = FoliosBD.Tabla(cmd, MainLink, trans).Rows[0]["habitacion"].ToString();
 
                         string AccAction = elemento.eliminado ? "Eliminar" : elemento.id_sepa == 0 ? "Crear" : "Editar";
                         External.PutSevenManLogSheet(1010, AccAction + " Pre-asignación de la Habitación [" + habitacion + "] " +
@@ -1640,7 +1618,7 @@ namespace Seven.Front.Data
                 SqlCommand cmd = new SqlCommand("SELECT r.*, IFNULL((SELECT NombreEmpresa FROM HOTEWCON WHERE IdConfiguracion = 1), '') AS NombreEmpresa " +
                                                 "FROM HOTERESE r WHERE r.id_rese = @id_rese");
                 cmd.Parameters.Add("@id_rese", SqlDbType.Int).Value = IdRese;
-                DataRow r = ReseConsultar(cmd, iden).Rows[0];
+                DataRow r = FoliosBD.Consulta(cmd, iden).Rows[0];
 
                 string s = "<html><body>\n";
                 s += "<h2>" + WebUtility.HtmlEncode(r["NombreEmpresa"].ToString()) + "</h2>\n";
@@ -1693,7 +1671,7 @@ namespace Seven.Front.Data
                                                 "       IFNULL((SELECT NombreEmpresa FROM HOTEWCON WHERE IdConfiguracion = 1), '') AS NombreEmpresa " +
                                                 "FROM HOTEROOM m LEFT JOIN HOTEGRUP g ON g.id_grup = m.id_grup WHERE m.id_room = @id_room");
                 cmd.Parameters.Add("@id_room", SqlDbType.Int).Value = IdRoom;
-                DataRow m = ReseConsultar(cmd, iden).Rows[0];
+                DataRow m = FoliosBD.Consulta(cmd, iden).Rows[0];
 
                 cmd = new SqlCommand("SELECT l.fecha_ent, l.fecha_sal, IFNULL(u.desc_uso_hab, '') AS desc_uso_hab, IFNULL(ra.desc_ralo, '') AS desc_ralo, " +
                                      "       IFNULL(h.habitacion, '') AS habitacion, " +
@@ -1705,7 +1683,7 @@ namespace Seven.Front.Data
                                      "     LEFT JOIN HOTEHABI h ON h.id_habi = l.id_habi " +
                                      "WHERE l.id_room = @id_room AND l.eliminado = 0 ORDER BY l.fecha_ent, l.id_rool");
                 cmd.Parameters.Add("@id_room", SqlDbType.Int).Value = IdRoom;
-                DataTable lineas = ReseConsultar(cmd, iden);
+                DataTable lineas = FoliosBD.Consulta(cmd, iden);
 
                 string s = "<html><body>\n";
                 s += "<h2>" + WebUtility.HtmlEncode(m["NombreEmpresa"].ToString()) + "</h2>\n";
@@ -1745,7 +1723,7 @@ namespace Seven.Front.Data
             {
                 SqlCommand cmd = new SqlCommand("SELECT nro_reserva, email FROM HOTERESE WHERE id_rese = @id");
                 cmd.Parameters.Add("@id", SqlDbType.Int).Value = id_rese;
-                DataRow r = ReseConsultar(cmd, iden).Rows[0];
+                DataRow r = FoliosBD.Consulta(cmd, iden).Rows[0];
                 return ReseEnviar(1, id_rese, r["email"].ToString(), "Reserva Nº " + r["nro_reserva"].ToString(), forzar, iden);
             }
             catch
@@ -1765,7 +1743,7 @@ namespace Seven.Front.Data
                 SqlCommand cmd = new SqlCommand("SELECT m.nro_rooming, IFNULL(k.E_mail, '') AS email FROM HOTEROOM m " +
                                                 "LEFT JOIN HOTECARDEX k ON k.id_cardex = m.Id_Cardex2 WHERE m.id_room = @id");
                 cmd.Parameters.Add("@id", SqlDbType.Int).Value = id_room;
-                DataRow r = ReseConsultar(cmd, iden).Rows[0];
+                DataRow r = FoliosBD.Consulta(cmd, iden).Rows[0];
                 return ReseEnviar(0, id_room, r["email"].ToString(), "Rooming List Nº " + r["nro_rooming"].ToString(), forzar, iden);
             }
             catch
@@ -1805,7 +1783,7 @@ namespace Seven.Front.Data
                     SqlCommand cmd = new SqlCommand("SELECT COUNT(*) AS Total FROM HOTEENVI WHERE tipo = @tipo AND id_elem = @id_elem");
                     cmd.Parameters.Add("@tipo", SqlDbType.Int).Value = tipo;
                     cmd.Parameters.Add("@id_elem", SqlDbType.Int).Value = id_elem;
-                    if (!forzar && int.Parse(ReseLeer(cmd, MainLink, trans).Rows[0]["Total"].ToString()) > 0)
+                    if (!forzar && int.Parse(FoliosBD.Tabla(cmd, MainLink, trans).Rows[0]["Total"].ToString()) > 0)
                     {
                         trans.Rollback();
                         MainLink.Close();
@@ -1818,7 +1796,7 @@ namespace Seven.Front.Data
                     cmd.Parameters.Add("@id_elem", SqlDbType.Int).Value = id_elem;
                     cmd.Parameters.Add("@email", SqlDbType.VarChar, 100).Value = email.Trim();
                     cmd.Parameters.Add("@id_oper", SqlDbType.Int).Value = iden.U;
-                    string hotel = ReseLeer(cmd, MainLink, trans).Rows[0]["NombreEmpresa"].ToString();
+                    string hotel = FoliosBD.Tabla(cmd, MainLink, trans).Rows[0]["NombreEmpresa"].ToString();
 
                     External.PutSevenManLogSheet(1010, "Enviar por Correo " + asunto + " [" + email.Trim() + "]", MainLink, trans, iden);
 
@@ -1887,7 +1865,7 @@ namespace Seven.Front.Data
                     ") x ORDER BY fecha_ent, tipo DESC, numero, id_elem");
                 cmd.Parameters.Add("@fec_ent_ini", SqlDbType.DateTime).Value = fec_ent_ini;
                 cmd.Parameters.Add("@fec_ent_fin", SqlDbType.DateTime).Value = fec_ent_fin;
-                return ReseConsultar(cmd, iden);
+                return FoliosBD.Consulta(cmd, iden);
             }
             catch
             {
@@ -1925,7 +1903,7 @@ namespace Seven.Front.Data
                             cmd = new SqlCommand("SELECT l.fecha_ent, l.fecha_sal, CONCAT('RL ', m.nro_rooming) AS numero " +
                                                  "FROM HOTEROOL l INNER JOIN HOTEROOM m ON m.id_room = l.id_room WHERE l.id_rool = @id_elem");
                         cmd.Parameters.Add("@id_elem", SqlDbType.Int).Value = elemento.id_elem;
-                        DataRow linea = ReseLeer(cmd, MainLink, trans).Rows[0];
+                        DataRow linea = FoliosBD.Tabla(cmd, MainLink, trans).Rows[0];
 
                         cmd = new SqlCommand("SELECT " +
                             " (SELECT COUNT(*) FROM HOTELRES l INNER JOIN HOTERESE r ON r.id_rese = l.id_rese " +
@@ -1940,7 +1918,7 @@ namespace Seven.Front.Data
                         cmd.Parameters.Add("@id_elem", SqlDbType.Int).Value = elemento.id_elem;
                         cmd.Parameters.Add("@fecha_ent", SqlDbType.DateTime).Value = DateTime.Parse(linea["fecha_ent"].ToString());
                         cmd.Parameters.Add("@fecha_sal", SqlDbType.DateTime).Value = DateTime.Parse(linea["fecha_sal"].ToString());
-                        DataRow ocupada = ReseLeer(cmd, MainLink, trans).Rows[0];
+                        DataRow ocupada = FoliosBD.Tabla(cmd, MainLink, trans).Rows[0];
                         if (elemento.id_habi != 0 && int.Parse(ocupada["Total"].ToString()) > 0)
                         {
                             trans.Rollback();

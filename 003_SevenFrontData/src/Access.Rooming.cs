@@ -17,7 +17,7 @@ namespace Seven.Front.Data
             try
             {
                 SqlCommand cmd = new SqlCommand("SELECT id_cardex, clave_cardex, nombre, es_empresa FROM HOTECARDEX WHERE eliminado = 0 ORDER BY clave_cardex");
-                return RoomingLlenar(cmd, iden);
+                return FoliosBD.Consulta(cmd, iden);
             }
             catch
             {
@@ -30,7 +30,7 @@ namespace Seven.Front.Data
             try
             {
                 SqlCommand cmd = new SqlCommand("SELECT id_cardex, clave_cardex, nombre_empresa FROM HOTECARDEX WHERE eliminado = 0 AND es_empresa = 1 ORDER BY clave_cardex");
-                return RoomingLlenar(cmd, iden);
+                return FoliosBD.Consulta(cmd, iden);
             }
             catch
             {
@@ -43,7 +43,7 @@ namespace Seven.Front.Data
             try
             {
                 SqlCommand cmd = new SqlCommand("SELECT id_cardex, clave_cardex, nombre FROM HOTECARDEX WHERE eliminado = 0 AND es_empresa = 0 ORDER BY clave_cardex");
-                return RoomingLlenar(cmd, iden);
+                return FoliosBD.Consulta(cmd, iden);
             }
             catch
             {
@@ -127,7 +127,7 @@ namespace Seven.Front.Data
                                   " precio_especial, empresa, dni_cif, vip, E_mail, localidad, ciudad, zip_code, provincia, observaciones, id_naci, id_idio, telefonos, fax, " +
                                   " referencia, siglas, nombre_empresa, objeto_social, nombre_gerente, nombre, lugar_nacimiento, profesion, tipo_doc, sexo, " +
                                   " ISNULL(venc_pas, CAST('1900-01-01' AS DATETIME)) AS venc_pas, tarj_cred, ISNULL(venc_tarj, CAST('1900-01-01' AS DATETIME)) AS venc_tarj, eliminado FROM HOTECARDEX" + w + " ORDER BY clave_cardex, id_cardex";
-                return RoomingLlenar(cmd, iden);
+                return FoliosBD.Consulta(cmd, iden);
             }
             catch
             {
@@ -277,7 +277,7 @@ namespace Seven.Front.Data
                                   " f.fecha_ent, f.fecha_sal, f.vip FROM HOTEFACN n INNER JOIN HOTEFACE f ON f.id_face = n.id_face " +
                                   " LEFT JOIN HOTEHABI hb ON hb.id_habi = f.id_habi LEFT JOIN HOTENACI na ON na.id_naci = n.id_naci" + w +
                                   " ORDER BY n.nombre, hb.habitacion";
-                return RoomingLlenar(cmd, iden);
+                return FoliosBD.Consulta(cmd, iden);
             }
             catch
             {
@@ -304,7 +304,7 @@ namespace Seven.Front.Data
                 cmd.Parameters.Add("@id_uhab", SqlDbType.Int).Value = id_uhab;
                 cmd.Parameters.Add("@fecha_ent", SqlDbType.DateTime).Value = fecha_ent.Date;
                 cmd.Parameters.Add("@fecha_sal", SqlDbType.DateTime).Value = fecha_ent.Date.AddDays(noches);
-                DataTable t = RoomingLlenar(cmd, iden);
+                DataTable t = FoliosBD.Consulta(cmd, iden);
                 for (int n = 0; n < noches; n++)
                     total += RoomingPrecioNoche(t, fecha_ent.Date.AddDays(n));
                 return (float)(total / noches);
@@ -426,7 +426,7 @@ namespace Seven.Front.Data
                         w += " AND EXISTS (SELECT 1 FROM HOTEROOL l WHERE l.id_room = r.id_room AND l.eliminado = 0" + l + ")";
                     cmd.CommandText = s + f + w + " ORDER BY r.nro_rooming";
                 }
-                return RoomingLlenar(cmd, iden);
+                return FoliosBD.Consulta(cmd, iden);
             }
             catch
             {
@@ -482,7 +482,7 @@ namespace Seven.Front.Data
                         {
                             cmd = new SqlCommand("UPDATE HOTETABL SET consec_rooming = consec_rooming + 1");
                             RoomingEjecutar(cmd, MainLink, trans);
-                            DataTable t = RoomingLlenar(new SqlCommand("SELECT TOP 1 consec_rooming FROM HOTETABL"), MainLink, trans);
+                            DataTable t = FoliosBD.Tabla(new SqlCommand("SELECT TOP 1 consec_rooming FROM HOTETABL"), MainLink, trans);
                             nro = int.Parse(t.Rows[0]["consec_rooming"].ToString());
                             id_oper = iden.U;
                             cmd = new SqlCommand("INSERT INTO HOTEROOM (id_dega, id_grup, id_cont, id_origen, referencia, nro_rooming, fecha_rooming, id_venta, id_oper, Id_Cardex2, KActivo, eliminado) " +
@@ -511,7 +511,7 @@ namespace Seven.Front.Data
                         {
                             RoomingEjecutar(cmd, MainLink, trans);
                             ret = elemento.id_room;
-                            nro = int.Parse(RoomingLlenar(RoomingComando("SELECT nro_rooming FROM HOTEROOM WHERE id_room = @id", ret), MainLink, trans).Rows[0]["nro_rooming"].ToString());
+                            nro = int.Parse(FoliosBD.Tabla(RoomingComando("SELECT nro_rooming FROM HOTEROOM WHERE id_room = @id", ret), MainLink, trans).Rows[0]["nro_rooming"].ToString());
                         }
 
                         if (detalle != null)
@@ -586,7 +586,7 @@ namespace Seven.Front.Data
                         cmd.Parameters.Add("@id_estado", SqlDbType.SmallInt).Value = id_estado;
                         ret = RoomingEjecutar(cmd, MainLink, trans);
 
-                        DataTable t = RoomingLlenar(RoomingComando("SELECT nro_rooming FROM HOTEROOM WHERE id_room = @id", id_room), MainLink, trans);
+                        DataTable t = FoliosBD.Tabla(RoomingComando("SELECT nro_rooming FROM HOTEROOM WHERE id_room = @id", id_room), MainLink, trans);
                         string nro = t.Rows.Count > 0 ? t.Rows[0]["nro_rooming"].ToString() : id_room.ToString();
                         External.PutSevenManLogSheet(1010, "Estado " + id_estado + " Rooming [" + nro + "] " + motivo, MainLink, trans, iden);
 
@@ -626,7 +626,7 @@ namespace Seven.Front.Data
                                                 " FROM HOTEROOL l LEFT JOIN HOTEUHAB u ON u.id_uhab = l.id_uhab " +
                                                 " LEFT JOIN HOTERALO a ON a.id_ralo = l.id_ralo LEFT JOIN HOTEHABI hb ON hb.id_habi = l.id_habi " +
                                                 " WHERE l.id_room = @id AND l.eliminado = 0 ORDER BY l.id_rool", id_room);
-                return RoomingLlenar(cmd, iden);
+                return FoliosBD.Consulta(cmd, iden);
             }
             catch
             {
@@ -654,7 +654,7 @@ namespace Seven.Front.Data
                     trans = MainLink.BeginTransaction();
                     try
                     {
-                        DataTable t = RoomingLlenar(RoomingComando("SELECT id_cont, nro_rooming FROM HOTEROOM WHERE id_room = @id", elemento.id_room), MainLink, trans);
+                        DataTable t = FoliosBD.Tabla(RoomingComando("SELECT id_cont, nro_rooming FROM HOTEROOM WHERE id_room = @id", elemento.id_room), MainLink, trans);
                         ret = RoomingGuardarLinea(elemento, int.Parse(t.Rows[0]["id_cont"].ToString()), forzar, forzar_release, false, MainLink, trans, iden);
                         if (ret < 0)
                         {
@@ -698,7 +698,7 @@ namespace Seven.Front.Data
             {
                 SqlCommand cmd = RoomingComando("SELECT h.*, c.clave_cardex, n.nacionalidad FROM HOTEROON h LEFT JOIN HOTECARDEX c ON c.id_cardex = h.id_cardex " +
                                                 " LEFT JOIN HOTENACI n ON n.id_naci = h.id_naci WHERE h.id_rool = @id AND h.eliminado = 0 ORDER BY h.id_roon", id_rool);
-                return RoomingLlenar(cmd, iden);
+                return FoliosBD.Consulta(cmd, iden);
             }
             catch
             {
@@ -738,7 +738,7 @@ namespace Seven.Front.Data
             {
                 SqlCommand cmd = RoomingComando("SELECT a.*, k.cod_con0, k.desc_con0, a.cantidad * a.precio * (DATEDIFF(a.fecha_hasta, a.fecha_desde) + 1) AS importe FROM HOTERLAU a " +
                                                 " LEFT JOIN HOTECON0 k ON k.id_con0 = a.id_con0 WHERE a.id_rool = @id AND a.eliminado = 0 ORDER BY a.fecha_desde, a.id_rlau", id_rool);
-                return RoomingLlenar(cmd, iden);
+                return FoliosBD.Consulta(cmd, iden);
             }
             catch
             {
@@ -772,7 +772,7 @@ namespace Seven.Front.Data
             {
                 SqlCommand cmd = RoomingComando("SELECT a.*, k.cod_cfag, k.desc_cfag, a.cantidad * a.precio * (DATEDIFF(a.fecha_hasta, a.fecha_desde) + 1) AS importe FROM HOTERLAG a " +
                                                 " LEFT JOIN HOTECFAG k ON k.id_cfag = a.id_cfag WHERE a.id_rool = @id AND a.eliminado = 0 ORDER BY a.fecha_desde, a.id_rlag", id_rool);
-                return RoomingLlenar(cmd, iden);
+                return FoliosBD.Consulta(cmd, iden);
             }
             catch
             {
@@ -800,7 +800,7 @@ namespace Seven.Front.Data
         {
             try
             {
-                return RoomingLlenar(RoomingComando("SELECT * FROM HOTEROGA WHERE id_room = @id AND eliminado = 0 ORDER BY fecha_plazo, id_roga", id_room), iden);
+                return FoliosBD.Consulta(RoomingComando("SELECT * FROM HOTEROGA WHERE id_room = @id AND eliminado = 0 ORDER BY fecha_plazo, id_roga", id_room), iden);
             }
             catch
             {
@@ -865,7 +865,7 @@ namespace Seven.Front.Data
                 cmd.CommandText = "SELECT p.*, p.total_plazos - p.pagado AS pendiente, t.contrato, t.id_agen, ag.agencia, t.id_merc FROM (" + u + ") p " +
                                   " LEFT JOIN HOTECONT t ON t.id_cont = p.id_cont LEFT JOIN HOTEAGEN ag ON ag.id_agen = t.id_agen" + w +
                                   " ORDER BY p.fecha_plazo, p.tipo, p.numero, p.id_plazo";
-                return RoomingDataSet(iden, cmd);
+                return FoliosBD.ConsultaDS(cmd, iden);
             }
             catch
             {
@@ -882,12 +882,12 @@ namespace Seven.Front.Data
             try
             {
                 if (Modo == 0)
-                    return RoomingDataSet(iden, RoomingComando("SELECT l.*, u.uso_hab, a.cod_ralo, hb.habitacion FROM HOTELRES l LEFT JOIN HOTEUHAB u ON u.id_uhab = l.id_uhab " +
+                    return FoliosBD.ConsultaDS(RoomingComando("SELECT l.*, u.uso_hab, a.cod_ralo, hb.habitacion FROM HOTELRES l LEFT JOIN HOTEUHAB u ON u.id_uhab = l.id_uhab " +
                                                                " LEFT JOIN HOTERALO a ON a.id_ralo = l.id_ralo LEFT JOIN HOTEHABI hb ON hb.id_habi = l.id_habi " +
-                                                               " WHERE l.id_rese = @id AND l.eliminado = 0 ORDER BY l.id_lres", id_elem));
+                                                               " WHERE l.id_rese = @id AND l.eliminado = 0 ORDER BY l.id_lres", id_elem), iden);
                 DataSet ds = new DataSet();
                 ds.Tables.Add(GetRoomingDetalle(id_elem, iden));
-                ds.Tables.Add(RoomingLlenar(RoomingComando("SELECT h.*, n.nacionalidad FROM HOTEROON h INNER JOIN HOTEROOL l ON l.id_rool = h.id_rool " +
+                ds.Tables.Add(FoliosBD.Consulta(RoomingComando("SELECT h.*, n.nacionalidad FROM HOTEROON h INNER JOIN HOTEROOL l ON l.id_rool = h.id_rool " +
                                                            " LEFT JOIN HOTENACI n ON n.id_naci = h.id_naci WHERE l.id_room = @id AND l.eliminado = 0 AND h.eliminado = 0 " +
                                                            " ORDER BY h.id_rool, h.id_roon", id_elem), iden));
                 return ds;
@@ -954,7 +954,7 @@ namespace Seven.Front.Data
                            " LEFT JOIN HOTECONT t ON t.id_cont = d.id_cont LEFT JOIN [" + Configuracion.SEVEN_MAN_DB + "].[dbo].[Operador] op ON op.id_oper = d.operador" + w;
                 cmd.CommandText = "SELECT d.*, m.cod_mone, e.cod_endg, t.contrato, op.nombre AS oper_nombre" + f + " ORDER BY d.nro_dega, d.id_dega; " +
                                   "SELECT d.id_mone, m.cod_mone, COUNT(*) AS cantidad, SUM(d.importe) AS importe" + f + " GROUP BY d.id_mone, m.cod_mone ORDER BY m.cod_mone";
-                return RoomingDataSet(iden, cmd);
+                return FoliosBD.ConsultaDS(cmd, iden);
             }
             catch
             {
@@ -1035,7 +1035,7 @@ namespace Seven.Front.Data
                       " l.id_rool, l.fecha_ent, l.fecha_sal, l.id_uhab, l.id_ralo, l.id_habi, l.precio, l.id_estado, l.observaciones, l.id_face, u.uso_hab, hb.habitacion," + s +
                       " FROM HOTEROOL l INNER JOIN HOTEROOM m ON m.id_room = l.id_room LEFT JOIN HOTEUHAB u ON u.id_uhab = l.id_uhab LEFT JOIN HOTEHABI hb ON hb.id_habi = l.id_habi" +
                       j + w + " ORDER BY m.nro_rooming, l.id_rool";
-                return RoomingDataSet(iden, cmd);
+                return FoliosBD.ConsultaDS(cmd, iden);
             }
             catch
             {
@@ -1067,7 +1067,7 @@ namespace Seven.Front.Data
                         ret = RoomingEjecutar(RoomingComando(tipo
                             ? "UPDATE HOTERESE SET id_estado = 2, fecha_anulada = '1900-01-01', oper_anulada = 0, motivo = '' WHERE id_rese = @id AND eliminado = 0 AND id_estado IN (4, 8)"
                             : "UPDATE HOTEROOL SET id_estado = 2 WHERE id_room = @id AND eliminado = 0 AND id_estado IN (4, 8)", id_elem), MainLink, trans);
-                        DataTable t = RoomingLlenar(RoomingComando(tipo ? "SELECT nro_reserva AS numero FROM HOTERESE WHERE id_rese = @id" : "SELECT nro_rooming AS numero FROM HOTEROOM WHERE id_room = @id", id_elem), MainLink, trans);
+                        DataTable t = FoliosBD.Tabla(RoomingComando(tipo ? "SELECT nro_reserva AS numero FROM HOTERESE WHERE id_rese = @id" : "SELECT nro_rooming AS numero FROM HOTEROOM WHERE id_room = @id", id_elem), MainLink, trans);
                         string nro = t.Rows.Count > 0 ? t.Rows[0]["numero"].ToString() : id_elem.ToString();
                         if (ret > 0)
                             External.PutSevenManLogSheet(1010, "Recuperar " + (tipo ? "Reserva" : "Rooming") + " [" + nro + "]", MainLink, trans, iden);
@@ -1168,7 +1168,7 @@ namespace Seven.Front.Data
                                   (Modo == 1 ? " ORDER BY f.fecha_ent, hb.habitacion, f.id_face" : " ORDER BY hb.habitacion, f.fecha_ent, f.id_face");
                 if (elemento.detallar_estancias)
                     cmd.CommandText += "; SELECT n.* FROM HOTEFACN n WHERE n.eliminado = 0 AND n.id_face IN (SELECT f.id_face" + f + ") ORDER BY n.id_face, n.id_facn";
-                return RoomingDataSet(iden, cmd);
+                return FoliosBD.ConsultaDS(cmd, iden);
             }
             catch
             {
@@ -1197,7 +1197,7 @@ namespace Seven.Front.Data
                                   " (SELECT COUNT(*) FROM HOTEHFAC h WHERE h.id_face = t.id_tarj AND h.folio_ext = 1 AND h.eliminado = 0) AS folios_cerrados, " +
                                   " ISNULL((SELECT SUM(h.total) FROM HOTEHFAC h WHERE h.id_face = t.id_tarj AND h.folio_ext = 1 AND h.eliminado = 0), 0) AS total_facturado " +
                                   " FROM HOTETARJ t" + w + " ORDER BY t.num_tarj, t.id_tarj";
-                return RoomingLlenar(cmd, iden);
+                return FoliosBD.Consulta(cmd, iden);
             }
             catch
             {
@@ -1236,7 +1236,7 @@ namespace Seven.Front.Data
                                   " LEFT JOIN HOTENACI na ON na.id_naci = n.id_naci LEFT JOIN HOTECONT t ON t.id_cont = f.id_cont " +
                                   " LEFT JOIN HOTECARDEX c ON c.id_cardex = n.id_cardex" + w +
                                   (Modo == 1 ? " ORDER BY n.fecha_ent, n.nombre, n.id_facn" : " ORDER BY n.nombre, n.fecha_ent, n.id_facn");
-                return RoomingDataSet(iden, cmd);
+                return FoliosBD.ConsultaDS(cmd, iden);
             }
             catch
             {
@@ -1280,7 +1280,7 @@ namespace Seven.Front.Data
                                   " FROM HOTEFACN n INNER JOIN HOTEFACE f ON f.id_face = n.id_face LEFT JOIN HOTECARDEX c ON c.id_cardex = n.id_cardex" + w +
                                   " GROUP BY " + k + " HAVING COUNT(DISTINCT f.id_face) >= @estancias" +
                                   (Modo == 1 ? " ORDER BY " + k : " ORDER BY estancias DESC, " + k);
-                return RoomingDataSet(iden, cmd);
+                return FoliosBD.ConsultaDS(cmd, iden);
             }
             catch
             {
@@ -1315,7 +1315,7 @@ namespace Seven.Front.Data
                                   " op.nombre AS operador" + f + " ORDER BY s.fecha_oper, s.id_tras";
                 if (Modo == 1)
                     cmd.CommandText += "; SELECT s.id_oper, op.nombre AS operador, COUNT(*) AS cantidad, SUM(l.importe) AS importe" + f + " GROUP BY s.id_oper, op.nombre ORDER BY op.nombre";
-                return RoomingDataSet(iden, cmd);
+                return FoliosBD.ConsultaDS(cmd, iden);
             }
             catch
             {
@@ -1365,7 +1365,7 @@ namespace Seven.Front.Data
                                   " LEFT JOIN HOTEHABI hd ON hd.id_habi = c.id_habi_des LEFT JOIN HOTECONT t ON t.id_cont = f.id_cont " +
                                   " LEFT JOIN [" + Configuracion.SEVEN_MAN_DB + "].[dbo].[Operador] op ON op.id_oper = c.id_oper" + w +
                                   " ORDER BY c.fecha_cambio, c.id_camb";
-                return RoomingDataSet(iden, cmd);
+                return FoliosBD.ConsultaDS(cmd, iden);
             }
             catch
             {
@@ -1405,7 +1405,7 @@ namespace Seven.Front.Data
                                   "SELECT n.id_facn, n.id_face, n.nombre, n.fecha_ent, n.fecha_sal, n.id_naci, n.dni_cif, f.id_habi, hb.habitacion FROM HOTEFACN n " +
                                   " INNER JOIN HOTEFACE f ON f.id_face = n.id_face LEFT JOIN HOTEHABI hb ON hb.id_habi = f.id_habi" + w[2] +
                                   " ORDER BY n.fecha_ent, n.nombre, n.id_facn";
-                return RoomingDataSet(iden, cmd);
+                return FoliosBD.ConsultaDS(cmd, iden);
             }
             catch
             {
@@ -1447,32 +1447,6 @@ namespace Seven.Front.Data
             return 0;
         }
 
-        private static DataTable RoomingLlenar(SqlCommand cmd, Identidad iden)
-        {
-            DataTable t = new DataTable();
-            SqlConnection MainLink = new SqlConnection(Configuracion.CONEXION_MAIN(iden.U));
-            SqlDataAdapter da = new SqlDataAdapter();
-            da.SelectCommand = cmd;
-            cmd.Connection = MainLink;
-            MainLink.Open();
-            da.Fill(t);
-            MainLink.Close();
-            return t;
-        }
-
-        private static DataSet RoomingDataSet(Identidad iden, SqlCommand cmd)
-        {
-            DataSet ds = new DataSet();
-            SqlConnection MainLink = new SqlConnection(Configuracion.CONEXION_MAIN(iden.U));
-            SqlDataAdapter da = new SqlDataAdapter();
-            da.SelectCommand = cmd;
-            cmd.Connection = MainLink;
-            MainLink.Open();
-            da.Fill(ds);
-            MainLink.Close();
-            return ds;
-        }
-
         // The stays of the histories: checked out, plus the cancelled ones (anuladas) and those leaving
         // on the hotel date (salidas) when asked.
         private static string RoomingEstancias(SqlCommand cmd, bool anuladas, bool salidas, Identidad iden)
@@ -1488,17 +1462,6 @@ namespace Seven.Front.Data
             return w + ")";
         }
 
-        private static DataTable RoomingLlenar(SqlCommand cmd, SqlConnection conn, SqlTransaction tran)
-        {
-            DataTable t = new DataTable();
-            cmd.Connection = conn;
-            cmd.Transaction = tran;
-            SqlDataAdapter da = new SqlDataAdapter();
-            da.SelectCommand = cmd;
-            da.Fill(t);
-            return t;
-        }
-
         private static int RoomingEjecutar(SqlCommand cmd, SqlConnection conn, SqlTransaction tran)
         {
             cmd.Connection = conn;
@@ -1510,7 +1473,7 @@ namespace Seven.Front.Data
         private static int RoomingInsertar(SqlCommand cmd, SqlConnection conn, SqlTransaction tran)
         {
             cmd.CommandText += "; SELECT LAST_INSERT_ID() AS Id";
-            return int.Parse(RoomingLlenar(cmd, conn, tran).Rows[0]["Id"].ToString());
+            return int.Parse(FoliosBD.Tabla(cmd, conn, tran).Rows[0]["Id"].ToString());
         }
 
         private static SqlCommand RoomingComando(string sql, int id)
@@ -1649,7 +1612,7 @@ namespace Seven.Front.Data
                 cmd.Parameters.Add("@id_rool", SqlDbType.Int).Value = d.id_rool;
                 cmd.Parameters.Add("@fecha_ent", SqlDbType.DateTime).Value = d.fecha_ent;
                 cmd.Parameters.Add("@fecha_sal", SqlDbType.DateTime).Value = d.fecha_sal;
-                if (int.Parse(RoomingLlenar(cmd, conn, tran).Rows[0]["Total"].ToString()) > 0)
+                if (int.Parse(FoliosBD.Tabla(cmd, conn, tran).Rows[0]["Total"].ToString()) > 0)
                     return -1;
             }
             if (!forzar && !d.eliminado && (d.id_estado == 1 || d.id_estado == 2) && d.id_uhab != 0)
@@ -1661,7 +1624,7 @@ namespace Seven.Front.Data
                     cmd.Parameters.Add("@id_rool", SqlDbType.Int).Value = d.id_rool;
                     cmd.Parameters.Add("@noche", SqlDbType.DateTime).Value = noche;
                     cmd.Parameters.Add("@noche_2", SqlDbType.DateTime).Value = noche.AddDays(1);
-                    DataTable t = RoomingLlenar(cmd, conn, tran);
+                    DataTable t = FoliosBD.Tabla(cmd, conn, tran);
                     if (t.Rows.Count > 0 && int.Parse(t.Rows[0]["pedidas"].ToString()) + 1 > int.Parse(t.Rows[0]["habitaciones"].ToString()))
                         return -1;
                 }
@@ -1671,7 +1634,7 @@ namespace Seven.Front.Data
                 SqlCommand cmd = new SqlCommand(RoomingReleaseSql);
                 cmd.Parameters.Add("@id_cont", SqlDbType.Int).Value = id_cont;
                 cmd.Parameters.Add("@fecha_ent", SqlDbType.DateTime).Value = d.fecha_ent.Date;
-                DataTable t = RoomingLlenar(cmd, conn, tran);
+                DataTable t = FoliosBD.Tabla(cmd, conn, tran);
                 if (t.Rows.Count > 0 && t.Rows[0]["dias"] != DBNull.Value && (d.fecha_ent.Date - DateTime.Parse(t.Rows[0]["fecha_hotelera"].ToString()).Date).Days < int.Parse(t.Rows[0]["dias"].ToString()))
                     return -2;
             }

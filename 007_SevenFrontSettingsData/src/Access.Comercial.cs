@@ -2539,8 +2539,8 @@ namespace Seven.Front.Settings.Data
         /// <summary>
         /// Profiles: elemento.id_cardex alone, or every one when it is 0; Modo 1 keeps companies
         /// (es_empresa), Modo 2 clients, any other both. Each Fil_ flag of elemento2 turns its
-        /// criterion on: text ones match a part of the field; Fil_fecha_nac_modo 1 is before,
-        /// 2 after, 3 between the two dates, any other the same day; the birthday one compares
+        /// criterion on: text ones match a part of the field; Fil_fecha_nac_modo 0 is that day,
+        /// 1 from it, 2 until it, any other between the two dates; the birthday one compares
         /// month and day between its two dates. One table.
         /// </summary>
         public static DataSet GetPerfiles(int Modo, Perfil elemento, PerfilFiltro elemento2, bool Eliminado, Identidad iden)
@@ -2604,10 +2604,10 @@ namespace Seven.Front.Settings.Data
                 + " AND (@Fil_zip_code = 0 OR p.zip_code LIKE CONCAT('%', @vFil_zip_code, '%'))"
                 + " AND (@Fil_id_naci = 0 OR p.id_naci = @vFil_id_naci)"
                 + " AND (@Fil_fecha_nac = 0"
-                + "   OR (@Fil_fecha_nac_modo = 1 AND DATE(p.fecha_nac) < DATE(@vFil_fecha_nac))"
-                + "   OR (@Fil_fecha_nac_modo = 2 AND DATE(p.fecha_nac) > DATE(@vFil_fecha_nac))"
-                + "   OR (@Fil_fecha_nac_modo = 3 AND DATE(p.fecha_nac) BETWEEN DATE(@vFil_fecha_nac) AND DATE(@vFil_fecha_nac2))"
-                + "   OR (@Fil_fecha_nac_modo NOT IN (1, 2, 3) AND DATE(p.fecha_nac) = DATE(@vFil_fecha_nac)))"
+                + "   OR (@Fil_fecha_nac_modo = 0 AND DATE(p.fecha_nac) = DATE(@vFil_fecha_nac))"
+                + "   OR (@Fil_fecha_nac_modo = 1 AND DATE(p.fecha_nac) >= DATE(@vFil_fecha_nac))"
+                + "   OR (@Fil_fecha_nac_modo = 2 AND DATE(p.fecha_nac) <= DATE(@vFil_fecha_nac))"
+                + "   OR (@Fil_fecha_nac_modo NOT IN (0, 1, 2) AND DATE(p.fecha_nac) BETWEEN DATE(@vFil_fecha_nac) AND DATE(@vFil_fecha_nac2)))"
                 + " AND (@Fil_vip = 0 OR p.vip = @vFil_vip)"
                 + " AND (@Fil_sexo = 0 OR p.sexo = @vFil_sexo)"
                 + " AND (@Fil_cumpleanos = 0 OR DATE_FORMAT(p.fecha_nac, '%m%d') BETWEEN DATE_FORMAT(@vFil_cumpleanos, '%m%d') AND DATE_FORMAT(@vFil_cumpleanos2, '%m%d'))"

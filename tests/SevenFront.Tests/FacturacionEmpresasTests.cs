@@ -96,7 +96,7 @@ namespace SevenFront.Tests
             Assert.NotNull(Fila(Logica.RepFacturaEmpresas(new FacturaEmpresa(), false, F), "id_faca", id));
 
             FacturaEmpresaFiltro porFecha = PorReferencia(referencia);
-            porFecha.Fil_fecha_sal = true; porFecha.Fil_fecha_sal_modo = 1; porFecha.vFil_fecha_sal = Hoy.AddDays(2);
+            porFecha.Fil_fecha_sal = true; porFecha.Fil_fecha_sal_modo = 0; porFecha.vFil_fecha_sal = Hoy.AddDays(2);
             Assert.Empty(Logica.GetFacturaEmpresas(new FacturaEmpresa(), porFecha, false, F).Rows);
 
             fa.id_faca = id; fa.observaciones = "cambiada";
@@ -276,9 +276,9 @@ namespace SevenFront.Tests
             int line = Logica.PutOFFacturaCargos(new OFFacturaCargos(tarj, 1, 0, pre0, 0, 100f, "", true, 0, F.U, true), false, F);
             int fact = (int)Num(Logica.GetOFCargoDetalle(line, true, F).Tables[0].Rows[0]["id_fact"]);
 
-            DataTable lineas = Logica.GetOFFacturaDetalle(fact, true, new OFFacturaDetFiltro(true, 1, DateTime.Now, DateTime.Now, false, 0), F);
+            DataTable lineas = Logica.GetOFFacturaDetalle(fact, true, new OFFacturaDetFiltro(true, 0, DateTime.Now, DateTime.Now, false, 0), F);
             Assert.Equal("100.00", Fila(lineas, "id_line", line)["importe"]);
-            Assert.Empty(Logica.GetOFFacturaDetalle(fact, true, new OFFacturaDetFiltro(true, 1, DateTime.Now.AddDays(-9), DateTime.Now, false, 0), F).Rows);
+            Assert.Empty(Logica.GetOFFacturaDetalle(fact, true, new OFFacturaDetFiltro(true, 0, DateTime.Now.AddDays(-9), DateTime.Now, false, 0), F).Rows);
             Assert.Empty(Logica.GetOFFacturaDetalle(fact, false, new OFFacturaDetFiltro(), F).Rows);
 
             int nro = Logica.PutOFCierreFactura(new OFCierreFactura(fact, false, true, true, F.U), F);

@@ -204,7 +204,7 @@ namespace SevenFront.Tests
             int numero = Logica.PutOFDepositoAdelantado(dep, Iden);
             Assert.Equal(-50, Saldo(id));
 
-            var filtro = new HISTDAFiltro(true, numero, false, "", false, 0, false, 0, true, 1, DateTime.Today, DateTime.Today);
+            var filtro = new HISTDAFiltro(true, numero, false, "", false, 0, false, 0, true, 0, DateTime.Today, DateTime.Today);
             DataSet hist = Logica.GetHistoricoDepositosAdelantados(filtro, true, Iden);
             DataRow d = Una(hist.Tables[0]);
             Assert.Equal("False", d["anulado"].ToString());
@@ -347,7 +347,7 @@ namespace SevenFront.Tests
             string huesped = Unico("Huesped ");
             int id_cdiv = Logica.PutOFCanjeDivisa(new OFCanjeDivisa(0, "101", huesped, "P123", usd, eur, 100, 2, Iden.U), Iden);
             Assert.True(id_cdiv > 0);
-            var filtro = new HISTCDFiltro(false, 0, true, huesped, false, 0, true, usd, 0, true, 1, DateTime.Today, DateTime.Today);
+            var filtro = new HISTCDFiltro(false, 0, true, huesped, false, 0, true, usd, 0, true, 0, DateTime.Today, DateTime.Today);
             DataSet h = Logica.GetHistoricoCanjesDivisas(filtro, true, Iden);
             Assert.Equal(89.67, Num(Una(h.Tables[0])["importe_des"]), 2);
             Assert.Single(h.Tables[1].Rows);
