@@ -190,8 +190,6 @@ CREATE TABLE HOTEPONH_DET (
     PRIMARY KEY (id_ponh, id_peri)
 );
 
--- Catalogs of S1 (currencies, taxes, room uses) and S2 (companies, agency services) that the procedures
--- below read; the owners' files load first, so their definitions win. Columns from the 009 objects.
 DELIMITER //
 
 -- ---------------------------------------------------------------------------------------------------------

@@ -22,8 +22,6 @@
 -- eliminado = TRUE is the delete / restore action (it flips the row's flag), FALSE saves the fields
 -- and leaves the row live.
 
--- Catalogs the lists point at (S1: regimes, currencies, room uses, nationalities; S3: contracts).
--- Their owners' files load first and define them; these stand only when they are missing.
 CREATE TABLE ESTANOEX (
     id_noex     INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
     desc_noex   VARCHAR(40) NOT NULL DEFAULT '',

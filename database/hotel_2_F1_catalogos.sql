@@ -6,10 +6,6 @@
 --              whose first column is the option's value and the others its text.
 -- The combos read the Settings areas' catalogs; the Front writes none of them.
 
--- Catalogs that S2 (companies, markets, sales agents, discounts, billing services and their prices,
--- collection and folio types, prepayment links) and S3 (contracts) own, created here only when their
--- owner's file has not made them (Settings files load first, so the owner's definition wins).
--- HOTEGRUP (F2) and HOTETARJ (F5) load after this file and are not stood in for here.
 -- Flights ---------------------------------------------------------------------------------------
 CREATE TABLE HOTEVUEL (
     id_vuel     SMALLINT NOT NULL AUTO_INCREMENT PRIMARY KEY,

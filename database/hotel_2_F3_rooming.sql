@@ -1,8 +1,4 @@
 -- Hotel database (seven_hotel), area F3: guest and company profiles (cardex), rooming lists.
---   HOTECARDEX  profiles (Perfil): guests and companies in one table, es_empresa tells them apart.
---               The table is S2's (Settings edits the same profiles): S2's definition, created here
---               only if S2's file has not made it. Its dates may be NULL; the Front reads them as
---               1900-01-01.
 --   HOTEROOM    rooming list header (Rooming); nro_rooming comes from HOTETABL.consec_rooming.
 --   HOTEROOL    rooming list lines, one room each (RoomingDetalle). id_estado, shared with the
 --               reservations: 1 solicitada, 2 confirmada, 3 lista de espera, 4 anulada, 5 check-in,

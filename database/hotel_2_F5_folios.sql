@@ -3,12 +3,6 @@
 -- (003 Access.Folios.cs). Amounts are DECIMAL(19,4), rates DECIMAL(19,6); a currency's amount in
 -- the base currency is importe * tasa (SICLAMON.tasa, the base currency has tasa 1).
 
--- Catalogs that other areas own, created here only when their owner's file has not made them
--- (Settings files load first, so the owner's definition wins): the columns these queries read.
--- S1: currencies, rooms.
--- S2: billing services and their prices per currency, collection types, folio types, prepayment
--- links, profiles.
--- F4: the check-in (stay) that a room folio belongs to.
 -- External folios (FolioExterno). A folio whose type (HOTETIPO) has cuenta_casa is a house account
 -- of the general cashier. num_tarj is the folio's number, shown as "tarjeta".
 CREATE TABLE HOTETARJ (

@@ -1,7 +1,6 @@
 -- Hotel database (seven_hotel), area F8: the Front's statistics and listings (003 Access.Estadisticas.cs).
 -- Every listing is plain SQL text in the C#, computed from the rows the other areas store; this file
--- holds the two statistics layouts the Front saves and the tables of other areas that the listings
--- read and that their owners' files may not have made yet.
+-- holds the two statistics layouts the Front saves.
 --   ESTALIST  category statistics (EstadisticaCategoria): the category of ESTADIAR it sums (tipo)
 --             and, per dimension, whether it is used (usa...), negated (...not) and its grouping
 --             order (orden_..., 0 = not grouped). The flags are numbers: Logica reads them with
@@ -54,17 +53,4 @@ CREATE TABLE ESTACLIS (
     cierre     BOOLEAN NOT NULL DEFAULT FALSE,
     bmulti     BOOLEAN NOT NULL DEFAULT FALSE,
     eliminado  BOOLEAN NOT NULL DEFAULT FALSE
-);
-
--- Tables of other areas that the listings read, created here only when their owner's file has not
--- made them (the owners' files load first, so their definitions win), as their owners wrote them.
--- F1: flights.
--- F2: guest messages, the direct and agency charges of a reservation line.
--- F4: the automatic charges of a folio, room blocks (out of order, both dates included).
--- F7: the night audits run, one per hotel date closed (as F4 stands it in; F7 has not written it).
-CREATE TABLE IF NOT EXISTS HOTEZEJE (
-    id_zeje         INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
-    fecha_hotelera  DATETIME NOT NULL,
-    fecha           DATETIME NOT NULL,
-    id_oper         INT NOT NULL DEFAULT 0
 );

@@ -40,6 +40,8 @@ SELECT 1, id FROM (
 INSERT INTO Acceso_Opc (id_oper, id_opc) VALUES
     (1, 105001), (1, 105002), (1, 105003), (1, 105004), (1, 105005), (1, 105006), (1, 105007), (1, 105008), (1, 105009);
 
+-- F7 (003 Access.Auditoria.cs): night audit, pre-audit, room status, discrepancies, maids' distribution.
+INSERT INTO Acceso_Opc (id_oper, id_opc) VALUES (1, 107001), (1, 107002), (1, 107003), (1, 107004), (1, 107005);
 -- F8 (003 Access.Estadisticas.cs): category statistics, composition statistics.
 INSERT INTO Acceso_Opc (id_oper, id_opc) VALUES (1, 108001), (1, 108002);
 
