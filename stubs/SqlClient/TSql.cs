@@ -222,7 +222,7 @@ namespace System.Data.SqlClient
                     i = left[0];
                 }
                 else
-                    i = chainEnd - 1;
+                    i = Math.Max(i, chainEnd - 1);
             }
         }
 
