@@ -11,10 +11,8 @@ namespace SevenFront.Tests
 {
     /// <summary>
     /// F7: room status, discrepancies, maids' distribution, pre-audit, night audit and its history,
-    /// reservations that do not match. Catalogs come from the Settings side's Put methods. Stays,
-    /// reservations, contracts, profiles and services belong to F4, F2, S3 and S2, whose Puts are
-    /// not in this tree: their rows are written as those areas store them, through Logica.GetInfo.
-    /// The closing tests put the hotel date back when they end.
+    /// reservations that do not match. Data comes from the Settings and Front Puts; no Put writes a
+    /// check-out, so Salir marks it through Logica.GetInfo. The closing tests put the hotel date back.
     /// </summary>
     public class AuditoriaTests
     {
@@ -22,15 +20,14 @@ namespace SevenFront.Tests
         static Identidad F { get { return Sesion.Front; } }
         static AjustesObj.Identidad S { get { return Sesion.Settings; } }
         static string Unico(string p) { return p + Guid.NewGuid().ToString("N").Substring(0, 7).ToUpper(); }
-        static string Sql(DateTime d) { return "'" + d.ToString("yyyy-MM-dd") + "'"; }
         static DateTime Hoy { get { return Logica.GetFechaHotelera(F).Date; } }
+        static int Reserva(Reserva r) { return Logica.PutReservas(r, "", null, true, true, true, true, true, false, F); }
+        static void Salir(params int[] e) { Logica.GetInfo("UPDATE HOTEFACE SET check_out = 1 WHERE id_face IN (" + string.Join(",", e) + "); SELECT 1", F); }
 
         static DataRow Fila(DataTable dt, string col, object valor)
         {
             return dt.Rows.Cast<DataRow>().FirstOrDefault(r => r[col].ToString().TrimEnd() == valor.ToString());
         }
-
-        static int Id(string sql) { return Convert.ToInt32(Logica.GetInfo(sql + "; SELECT LAST_INSERT_ID() AS id", F).Rows[0][0]); }
 
         static string UltimoLog(int opc)
         {
@@ -45,17 +42,21 @@ namespace SevenFront.Tests
             return Ajustes.PutHabitaciones(new AjustesObj.Habitacion(0, id_thab == 0 ? NuevoTipo() : id_thab, Unico("H"), true, "9", false, 0), new AjustesObj.Habitacion(), S);
         }
 
-        // A check-in (F4's HOTEFACE) with one adult guest, in the house.
-        static int Estancia(int id_habi, double precio, DateTime ent, DateTime sal, int id_ralo = 0)
+        static int Moneda()
         {
-            int id = Id("INSERT INTO HOTEFACE (id_habi, id_ralo, fecha_ent, fecha_sal, precio) VALUES (" + id_habi + ", " + id_ralo + ", " + Sql(ent) + ", " + Sql(sal) + ", " + precio + ")");
-            Logica.GetInfo("INSERT INTO HOTEFACN (id_face, nombre, adulto, fecha_ent, fecha_sal) VALUES (" + id + ", 'Huésped " + id + "', 1, " + Sql(ent) + ", " + Sql(sal) + "); SELECT 1", F);
-            return id;
+            string cod;
+            do cod = Unico("").Substring(0, 3); while (Fila(Logica.GetMonedasComboAll(F), "cod_mone", cod) != null);
+            return Ajustes.PutMonedas(new AjustesObj.Moneda(0, cod, "Moneda " + cod, 1f, 0f, 2, DateTime.Now, true, true, false, false), "", 0, 0, S);
         }
 
-        static void Salir(params int[] estancias)
+        // A check-in with one adult guest, "Huésped <id_habi>", in the house.
+        static int Estancia(int id_habi, double precio, DateTime ent, DateTime sal, int id_ralo = 0)
         {
-            Logica.GetInfo("UPDATE HOTEFACE SET check_out = 1 WHERE id_face IN (" + string.Join(",", estancias) + "); SELECT 1", F);
+            DataTable n = new DataTable();
+            n.Columns.Add("nombre"); n.Columns.Add("adulto"); n.Rows.Add("Huésped " + id_habi, "True");
+            int id = Logica.PutOHCheckIn(new OHCheckIn { id_habi = id_habi, id_ralo = id_ralo, fecha_ent = ent, fecha_sal = sal, precio = precio }, 0, false, n, F);
+            Assert.True(id > 0);
+            return id;
         }
 
         static void Restaurar(DateTime fecha)
@@ -79,7 +80,7 @@ namespace SevenFront.Tests
             Assert.Null(Fila(Logica.GetEstadoHabitaciones(2, 0, false, F), "id_habi", habi));
             r = Fila(Logica.GetEstadoHabitaciones(1, 2, false, F), "id_habi", habi);
             Assert.Equal("4", r["estado"].ToString());
-            Assert.Equal("Huésped " + e, r["huesped"]);
+            Assert.Equal("Huésped " + habi, r["huesped"]);
 
             Assert.True(Logica.EstadoHabitacionesClean(F) >= 1);
             Assert.Null(Fila(Logica.GetEstadoHabitaciones(0, 2, false, F), "id_habi", habi));
@@ -138,7 +139,7 @@ namespace SevenFront.Tests
             DateTime antes = DateTime.Now.AddSeconds(-1);
             int h1 = NuevaHabitacion(), h2 = NuevaHabitacion();
             int sale = Estancia(h1, 70, Hoy.AddDays(-2), Hoy), sigue = Estancia(h2, 60, Hoy, Hoy.AddDays(3));
-            Id("INSERT INTO HOTEFORD (id_habi, fecha_desde, fecha_hasta, observaciones) VALUES (" + h2 + ", " + Sql(Hoy) + ", " + Sql(Hoy) + ", 'Pintura')");
+            Assert.True(Logica.PutBloqueoHabitaciones(new BloqueoHabitacion(0, h1, Hoy, Hoy, "Pintura", false), F) > 0);
 
             DataSet ds = Logica.PreauditoriaNocturna(new Preauditoria(false, true, true, true, false, false, 1, F.U), F);
             Assert.Equal(7, ds.Tables.Count);
@@ -146,7 +147,7 @@ namespace SevenFront.Tests
             Assert.NotNull(Fila(ds.Tables[1], "id_face", sigue));
             Assert.NotNull(Fila(ds.Tables[2], "id_face", sale));
             Assert.Null(Fila(ds.Tables[2], "id_face", sigue));
-            Assert.Equal("1", Fila(ds.Tables[3], "habitacion", Fila(ds.Tables[1], "id_face", sigue)["habitacion"])["ocupada"].ToString());
+            Assert.Equal("1", Fila(ds.Tables[3], "habitacion", Fila(ds.Tables[1], "id_face", sale)["habitacion"])["ocupada"].ToString());
             Assert.Empty(ds.Tables[0].Rows);
             Assert.Empty(ds.Tables[5].Rows);
             DataRow corrida = ds.Tables[6].Rows[0];
@@ -165,22 +166,22 @@ namespace SevenFront.Tests
         {
             DateTime D = Hoy;
             string cod = Unico("A");
-            int abono = Id("INSERT INTO HOTECON0 (cod_con0, desc_con0, cargo) VALUES ('" + cod + "', 'Descuento', 0)");
+            int abono = Ajustes.PutServFact(new AjustesObj.ServFact(0, 0, cod, "Descuento", false, false), S);
             Assert.Contains(cod + " - Descuento", HTMLSelects.AbonosCombo("", 0, 100, F));
             int ralo = Ajustes.PutRegimenesAlojamiento(new AjustesObj.RegimenAlojamiento(0, cod, "Régimen " + cod, false), S);
             int ha = NuevaHabitacion(), hb = NuevaHabitacion();
             int a = Estancia(ha, 100, D, D.AddDays(3), ralo), b = Estancia(hb, 80, D.AddDays(-1), D.AddDays(1), ralo);
-            int folio = Id("INSERT INTO HOTEFACT (id_face, orden_fact) VALUES (" + a + ", 1)");
-            Id("INSERT INTO HOTELINC (id_fact, fecha_desde, fecha_hasta, cantidad_linc, precio_linc) VALUES (" + folio + ", " + Sql(D) + ", " + Sql(D.AddDays(1)) + ", 2, 5)");
-            int rese = Id("INSERT INTO HOTERESE (nombre, id_estado, fecha_ent, fecha_sal, fecha_reserv) VALUES ('No llega', 2, " + Sql(D) + ", " + Sql(D.AddDays(2)) + ", " + Sql(D) + ")");
+            Assert.True(Logica.PutOHCargosAutomaticos(new OHCargoAutomatico(0, 0, 0, D, D.AddDays(1), 2, 0, 5, false), 1, a, false, 0, F) > 0);
+            int rese = Reserva(new Reserva { nombre = "No llega", id_estado = 2, fecha_ent = D, fecha_sal = D.AddDays(2), fecha_reserv = D });
             string proc = Unico("P");
-            Ajustes.PutConfigAuditoria(new AjustesObj.ConfigAuditoria(0, true, proc, 900, false, false, true, proc, true, 1, 0, "cols=3", ""), S);
+            int orden = 1 + Ajustes.GetConfigAuditoria(new AjustesObj.ConfigAuditoria(), false, S).Rows.Cast<DataRow>().Select(r => (int)r["orden_ejec"]).DefaultIfEmpty(900).Max();
+            Ajustes.PutConfigAuditoria(new AjustesObj.ConfigAuditoria(0, true, proc, orden, false, false, true, proc, true, 1, 0, "cols=3", ""), S);
             string desc = Unico("Ocupación ");
             Assert.Equal(1, Ajustes.PutValoresEstadisticosExternos(new AjustesObj.ValorEstadisticoExterno(0, desc, false, 0, false), S));
             int noex = int.Parse(Fila(Logica.GetCIEREstadisticasManuales(F), "desc_noex", desc)["id_noex"].ToString());
             Assert.Equal(1, Logica.PutCIEREstadisticasManuales(noex, 42, F));
             Assert.Equal("42", Fila(Logica.GetCIEREstadisticasManuales(F), "id_noex", noex)["valor_fijo"].ToString());
-            Assert.Equal("cols=3", Logica.GetCIERConfiguracionReporte(900, F));
+            Assert.Equal("cols=3", Logica.GetCIERConfiguracionReporte(orden, F));
             Assert.NotNull(Fila(Logica.GetCIEROpcionesCierre(F), "desc_opc", proc));
             Assert.NotNull(Fila(Logica.GetCIERDescuentoHabitaciones(F), "id_face", a));
             Assert.Equal((DateTime.Today - D).Days, Logica.GetCIERVerificarSeguidos(F));
@@ -189,24 +190,23 @@ namespace SevenFront.Tests
                 Assert.Equal(D.AddDays(1), Logica.CIERAuditoriaNocturna(new Cierre(F.U, 1, false, ha.ToString(), abono, 0, 10, false), 1, "", F));
                 Assert.Equal(D.AddDays(1), Hoy);
                 Assert.Contains("Auditoría Nocturna [", UltimoLog(107001));
-                Assert.Equal("8", Logica.GetInfo("SELECT id_estado FROM HOTERESE WHERE id_rese = " + rese, F).Rows[0][0].ToString());
+                Assert.Equal(8, (int)Logica.GetReservas(rese, false, F).id_estado);
 
                 int zeje = Logica.GetZejePorFechaHotelera(D, F);
                 Assert.NotNull(Fila(Logica.GetHCIERAuditoriasAnteriores(D, F), "id_zeje", zeje));
-                Assert.Equal("cols=3", Fila(Logica.GetHCIERAuditoriasAnterioresDet(zeje, F), "orden_ejec", 900)["configuracion"]);
-                DataSet rep = Logica.GetHCIERReportes(zeje, 900, 0, F);
+                Assert.Equal("cols=3", Fila(Logica.GetHCIERAuditoriasAnterioresDet(zeje, F), "orden_ejec", orden)["configuracion"]);
+                DataSet rep = Logica.GetHCIERReportes(zeje, orden, 0, F);
                 Assert.Equal(proc, rep.Tables[0].Rows[0]["desc_opc"].ToString().TrimEnd());
-                var cargos = rep.Tables[1].Rows.Cast<DataRow>().Where(r => r["habitacion"].ToString() == Fila(rep.Tables[2], "id_face", a)["habitacion"].ToString())
-                                .Select(r => double.Parse(r["importe"].ToString())).OrderBy(x => x).ToArray();
-                Assert.Equal(new double[] { -10, 10, 100 }, cargos);
-                Assert.Equal(cod, Fila(rep.Tables[1], "importe", "-10.0000")["cod_con0"]);
+                var cargos = rep.Tables[1].Rows.Cast<DataRow>().Where(r => r["habitacion"].ToString() == Fila(rep.Tables[2], "id_face", a)["habitacion"].ToString()).OrderBy(r => (decimal)r["importe"]).ToArray();
+                Assert.Equal(new[] { "-10.0000", "10.0000", "100.0000" }, cargos.Select(r => r["importe"].ToString()));
+                Assert.Equal(cod, cargos[0]["cod_con0"]);
                 Assert.NotNull(Fila(rep.Tables[2], "id_face", b));
                 Func<int, string> cifra = k => rep.Tables[3].Rows.Cast<DataRow>().Single(r => r["cod_ralo"].ToString() == cod && r["ktegoria"].ToString() == k.ToString())["valor"].ToString();
                 Assert.Equal("2.0000", cifra(1));
                 Assert.Equal("2.0000", cifra(2));
                 Assert.Equal("180.0000", cifra(4));
                 Assert.Equal("1.0000", cifra(5));
-                Assert.Empty(Logica.GetHCIERReportes(zeje, 900, 2, F).Tables[1].Rows);
+                Assert.Empty(Logica.GetHCIERReportes(zeje, orden, 2, F).Tables[1].Rows);
             }
             finally
             {
@@ -273,11 +273,11 @@ namespace SevenFront.Tests
             int t1 = NuevoTipo(), t2 = NuevoTipo();
             int uso = Ajustes.PutUsoHabitaciones(new AjustesObj.UsoHabitacion(0, t1, Unico("U"), "Uso", 2, 0, false), S);
             int bien = NuevaHabitacion(t1), mal = NuevaHabitacion(t2);
-            int mone = Id("INSERT INTO SICLAMON (cod_mone, desc_mone) VALUES ('" + Unico("").Substring(0, 3) + "', 'M')");
-            int cont = Id("INSERT INTO HOTECONT (contrato, id_mone) VALUES ('" + Unico("C") + "', " + mone + ")");
-            int perfil = Id("INSERT INTO HOTECARDEX (nombre, id_mone) VALUES ('Empresa', " + (mone + 1000) + ")");
-            int rese = Id("INSERT INTO HOTERESE (nombre, id_estado, id_cont, id_cardex, fecha_ent, fecha_sal, fecha_reserv) VALUES ('Grupo', 1, " + cont + ", " + perfil + ", " + Sql(ent) + ", " + Sql(ent.AddDays(4)) + ", " + Sql(ent) + ")");
-            Func<int, int> linea = h => Id("INSERT INTO HOTELRES (id_rese, id_uhab, id_habi) VALUES (" + rese + ", " + uso + ", " + h + ")");
+            int mone = Moneda(), otra = Moneda();
+            int cont = Ajustes.PutContratos(new AjustesObj.Contrato(0, Unico("C"), "Contrato", 0, 0, 0, 0, 0, mone, 0f, false, 0, 0, 0, 0, 0, "", false, 0, false), S);
+            int perfil = Ajustes.PutPerfiles(new AjustesObj.Perfil(0, true, otra, 0, 0, Unico("K"), "", ent, 0, true, "", false, "", "", "", "", "", "", 0, 0, "", "", "", "", "Empresa", "", "", "Empresa", "", "", false, false, ent, "", ent, false), S);
+            int rese = Reserva(new Reserva { nombre = "Grupo", id_estado = 1, id_cont = cont, id_cardex = perfil, fecha_ent = ent, fecha_sal = ent.AddDays(4), fecha_reserv = ent });
+            Func<int, int> linea = h => Logica.PutReservaDetalle(new ReservaDetalle(0, (short)uso, rese, 0, 1, 0, h, false), true, F);
             int lsin = linea(0), lbien = linea(bien), lmal = linea(mal);
 
             var filtro = new ReseHabiIncoFiltro(false, true, ent, ent, false, ent, ent);

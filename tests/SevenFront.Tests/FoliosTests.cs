@@ -17,39 +17,17 @@ namespace SevenFront.Tests
     public class FoliosTests
     {
         static Identidad Iden { get { return Sesion.Front; } }
-        static readonly FolioExternoFiltro SinFiltro = new FolioExternoFiltro();
         static string Unico(string p) { return p + Guid.NewGuid().ToString("N").Substring(0, 10); }
-
-        static int NuevoFolioExterno(string nombre, int id_tipo = 0)
-        {
-            return Logica.PutFoliosExternos(new FolioExterno(0, 0, 0, 0, 0, id_tipo, nombre, DateTime.Today.AddYears(1), DateTime.Today, 1000, 0, 0, false, 0, true), Iden);
-        }
-
-        static int Cargo(int id_tarj, double importe, bool cargo = true, int corrige = 0, string motivo = "")
-        {
-            return Logica.PutOFFacturaCargos(new OFFacturaCargos(id_tarj, 1, 0, 0, 0, (float)importe, motivo, cargo, corrige, Iden.U, true), false, Iden);
-        }
-
-        static DataRow Folio(int id_tarj)
-        {
-            return Logica.GetFoliosExternos(new FolioExterno { id_tarj = id_tarj }, SinFiltro, false, Iden).Rows[0];
-        }
-
+        static int NuevoFolioExterno(string nombre, int id_tipo = 0) { return Logica.PutFoliosExternos(new FolioExterno(0, 0, 0, 0, 0, id_tipo, nombre, DateTime.Today.AddYears(1), DateTime.Today, 1000, 0, 0, false, 0, true), Iden); }
+        static int Cargo(int id_tarj, double importe, bool cargo = true, int corrige = 0, string motivo = "") { return Logica.PutOFFacturaCargos(new OFFacturaCargos(id_tarj, 1, 0, 0, 0, (float)importe, motivo, cargo, corrige, Iden.U, true), false, Iden); }
+        static DataRow Folio(int id_tarj) { return Logica.GetFoliosExternos(new FolioExterno { id_tarj = id_tarj }, new FolioExternoFiltro(), false, Iden).Rows[0]; }
         static double Num(object v) { return double.Parse(v.ToString()); }
         static double Saldo(int id_tarj) { return Num(Folio(id_tarj)["total"]); }
         static DataRow Linea(int id_line) { return Logica.GetOFCargoDetalle(id_line, true, Iden).Tables[0].Rows[0]; }
         static int IdFact(int id_line) { return (int)Num(Linea(id_line)["id_fact"]); }
         static DataRow Una(DataTable t) { return t.Rows.Cast<DataRow>().Single(); }
-
-        static int Cobro(int id_fact, double aplicado, int id_fcob = 0, bool eliminado = false, bool incluir_dega = false)
-        {
-            return Logica.PutOFFacturaCobros(new OFFacturaCobro(id_fcob, 0, 0, id_fact, "", 0, 0, aplicado, 0, 0, aplicado, 0, 1, eliminado), incluir_dega, Iden);
-        }
-
-        static int Cerrar(int id_fact, bool factura, bool incluir_dega = false)
-        {
-            return Logica.PutOFCierreFactura(new OFCierreFactura(id_fact, incluir_dega, true, factura, Iden.U), Iden);
-        }
+        static int Cobro(int id_fact, double aplicado, int id_fcob = 0, bool eliminado = false, bool incluir_dega = false) { return Logica.PutOFFacturaCobros(new OFFacturaCobro(id_fcob, 0, 0, id_fact, "", 0, 0, aplicado, 0, 0, aplicado, 0, 1, eliminado), incluir_dega, Iden); }
+        static int Cerrar(int id_fact, bool factura, bool incluir_dega = false) { return Logica.PutOFCierreFactura(new OFCierreFactura(id_fact, incluir_dega, true, factura, Iden.U), Iden); }
 
         static int NuevoPrepago(string nombre, double importe, int id_mone = 0)
         {
@@ -59,7 +37,7 @@ namespace SevenFront.Tests
 
         static int NuevaMoneda(double tasa, float comision)
         {
-            string cod = "Z" + Guid.NewGuid().ToString("N").Substring(0, 2).ToUpper();
+            string cod; do cod = Unico("").Substring(0, 3).ToUpper(); while (Logica.GetMonedasComboAll(Iden).Select("cod_mone = '" + cod + "'").Length > 0);
             return Ajustes.PutMonedas(new AjustesObj.Moneda(0, cod, "Moneda " + cod, (float)tasa, comision, 2, DateTime.Now, true, true, false, false), "", 0, 0, Sesion.Settings);
         }
 
@@ -253,7 +231,7 @@ namespace SevenFront.Tests
         [Fact]
         public void LiquidacionCajero_ConteoYDiferenciaConLoRegistrado()
         {
-            int mone = new Random().Next(800000, 900000);
+            int mone = NuevaMoneda(1, 0);
             Logica.PutOFLiquidacionCajero(new OFLiquidacionCajero(0, Iden.U, mone, 100, 3, false), Iden);
             int veinte = Logica.PutOFLiquidacionCajero(new OFLiquidacionCajero(0, Iden.U, mone, 20, 5, false), Iden);
             int cinco = Logica.PutOFLiquidacionCajero(new OFLiquidacionCajero(0, Iden.U, mone, 5, 1, false), Iden);
@@ -362,7 +340,8 @@ namespace SevenFront.Tests
         [Fact]
         public void CajaGeneral_CuentaCasaDetalleCargoYLiquidacion()
         {
-            int tipo = Ajustes.PutTipoFolios(new AjustesObj.TipoFolio(0, (short)new Random().Next(30001, 32767), Unico("Casa "), true, 0, 0, false, 0, 0, 0, false), Sesion.Settings);
+            short cod; do cod = (short)new Random().Next(30001, 32767); while (Ajustes.GetTipoFolios(new AjustesObj.TipoFolio(), true, Sesion.Settings).Select("cod_tipo = " + cod).Length > 0);
+            int tipo = Ajustes.PutTipoFolios(new AjustesObj.TipoFolio(0, cod, Unico("Casa "), true, 0, 0, false, 0, 0, 0, false), Sesion.Settings);
             string nombre = Unico("Gerencia ");
             int id = NuevoFolioExterno(nombre, tipo);
             NuevoFolioExterno(Unico("No casa "));
