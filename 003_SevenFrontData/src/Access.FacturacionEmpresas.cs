@@ -921,38 +921,10 @@ namespace Seven.Front.Data
             /// </summary>
             internal static int Escribir(Identidad iden, Func<SqlConnection, SqlTransaction, int> trabajo)
             {
-                try
-                {
-                    int Release = Seguridad.VerficarPermiso(iden.U, OPCION);
-                    int ret = -2147483647;
-                    if (Release == 1)
-                    {
-                        SqlConnection MainLink = new SqlConnection(Configuracion.CONEXION_MAIN(iden.U));
-                        MainLink.Open();
-                        SqlTransaction trans = MainLink.BeginTransaction();
-                        try
-                        {
-                            ret = trabajo(MainLink, trans);
-                            trans.Commit();
-                            MainLink.Close();
-                        }
-                        catch
-                        {
-                            trans.Rollback();
-                            MainLink.Close();
-                            throw;
-                        }
-                    }
-                    else if (Release == 0)
-                    {
-                        Memoria.Error = "Usuario no autorizado para realizar la acción";
-                    }
-                    return ret;
-                }
-                catch
-                {
-                    throw;
-                }
+                int ret = FoliosBD.Escribir(OPCION, iden, trabajo);
+                if (ret == -2147483647)
+                    Memoria.Error = "Usuario no autorizado para realizar la acción";
+                return ret;
             }
 
             /// <summary>

@@ -21,25 +21,6 @@ namespace Seven.Front.Data
             return "[" + Configuracion.SEVEN_MAN_DB + "].[dbo].[Operador]";
         }
 
-        // Date criteria by day, as the rooming lists read them: modo 0 that day, 1 from the date,
-        // 2 until the date, 3 (or any other) from the first date to the second, both included.
-        private static string ReseFiltroFecha(SqlCommand cmd, string columna, string nombre, int modo, DateTime fecha, DateTime fecha2)
-        {
-            cmd.Parameters.Add("@" + nombre, SqlDbType.DateTime).Value = fecha.Date;
-            cmd.Parameters.Add("@" + nombre + "2", SqlDbType.DateTime).Value = fecha2.Date;
-            switch (modo)
-            {
-                case 1:
-                    return " AND DATE(" + columna + ") >= @" + nombre + " ";
-                case 2:
-                    return " AND DATE(" + columna + ") <= @" + nombre + " ";
-                case 0:
-                    return " AND DATE(" + columna + ") = @" + nombre + " ";
-                default:
-                    return " AND DATE(" + columna + ") BETWEEN @" + nombre + " AND @" + nombre + "2 ";
-            }
-        }
-
         private static int ReseNumero(int id_rese, SqlConnection conn, SqlTransaction tran)
         {
             SqlCommand cmd = new SqlCommand("SELECT nro_reserva FROM HOTERESE WHERE id_rese = @id_rese");
@@ -404,9 +385,9 @@ namespace Seven.Front.Data
                     cmd.Parameters.Add("@nomb_reserv", SqlDbType.VarChar, 50).Value = elemento2.vFil_nomb_reserv ?? "";
                 }
                 if (elemento2.Fil_fecha_ent)
-                    sql += ReseFiltroFecha(cmd, "r.fecha_ent", "fecha_ent", elemento2.Fil_fecha_ent_modo, elemento2.vFil_fecha_ent, elemento2.vFil_fecha_ent2);
+                    RoomingFecha(ref sql, cmd, "r.fecha_ent", elemento2.Fil_fecha_ent_modo, elemento2.vFil_fecha_ent, elemento2.vFil_fecha_ent2, "@fecha_ent");
                 if (elemento2.Fil_fecha_sal)
-                    sql += ReseFiltroFecha(cmd, "r.fecha_sal", "fecha_sal", elemento2.Fil_fecha_sal_modo, elemento2.vFil_fecha_sal, elemento2.vFil_fecha_sal2);
+                    RoomingFecha(ref sql, cmd, "r.fecha_sal", elemento2.Fil_fecha_sal_modo, elemento2.vFil_fecha_sal, elemento2.vFil_fecha_sal2, "@fecha_sal");
                 if (elemento2.Fil_estancia)
                 {
                     // In the hotel that night: arrived on or before it and leaving after it.
@@ -414,9 +395,9 @@ namespace Seven.Front.Data
                     cmd.Parameters.Add("@estancia", SqlDbType.DateTime).Value = elemento2.vFil_estancia.Date;
                 }
                 if (elemento2.Fil_fecha_reserv)
-                    sql += ReseFiltroFecha(cmd, "r.fecha_reserv", "fecha_reserv", elemento2.Fil_fecha_reserv_modo, elemento2.vFil_fecha_reserv, elemento2.vFil_fecha_reserv2);
+                    RoomingFecha(ref sql, cmd, "r.fecha_reserv", elemento2.Fil_fecha_reserv_modo, elemento2.vFil_fecha_reserv, elemento2.vFil_fecha_reserv2, "@fecha_reserv");
                 if (elemento2.Fil_fecha_anulada)
-                    sql += ReseFiltroFecha(cmd, "r.fecha_anulada", "fecha_anulada", elemento2.Fil_fecha_anulada_modo, elemento2.vFil_fecha_anulada, elemento2.vFil_fecha_anulada2);
+                    RoomingFecha(ref sql, cmd, "r.fecha_anulada", elemento2.Fil_fecha_anulada_modo, elemento2.vFil_fecha_anulada, elemento2.vFil_fecha_anulada2, "@fecha_anulada");
                 if (elemento2.Fil_id_thab)
                 {
                     sql += " AND EXISTS (SELECT 1 FROM HOTELRES y INNER JOIN HOTEUHAB yu ON yu.id_uhab = y.id_uhab " +
@@ -1497,9 +1478,9 @@ namespace Seven.Front.Data
                     cmd.Parameters.Add("@piso", SqlDbType.VarChar, 9).Value = elemento2.vFil_piso ?? "";
                 }
                 if (elemento2.Fil_fecha_desde)
-                    sql += ReseFiltroFecha(cmd, "s.fecha_ent", "fecha_desde", elemento2.Fil_fecha_desde_modo, elemento2.vFil_fecha_desde, elemento2.vFil_fecha_desde2);
+                    RoomingFecha(ref sql, cmd, "s.fecha_ent", elemento2.Fil_fecha_desde_modo, elemento2.vFil_fecha_desde, elemento2.vFil_fecha_desde2, "@fecha_desde");
                 if (elemento2.Fil_fecha_hasta)
-                    sql += ReseFiltroFecha(cmd, "s.fecha_sal", "fecha_hasta", elemento2.Fil_fecha_hasta_modo, elemento2.vFil_fecha_hasta, elemento2.vFil_fecha_hasta2);
+                    RoomingFecha(ref sql, cmd, "s.fecha_sal", elemento2.Fil_fecha_hasta_modo, elemento2.vFil_fecha_hasta, elemento2.vFil_fecha_hasta2, "@fecha_hasta");
                 if (elemento2.Fil_observaciones)
                 {
                     sql += " AND s.nombre LIKE CONCAT('%', @observaciones, '%') ";

@@ -1531,43 +1531,20 @@ namespace Seven.Front.Data
         // 0 (returns the new id), else an UPDATE (returns id); -2147483647 when refused.
         private static int RoomingGuardar(SqlCommand cmd, int id, bool eliminado, string texto, Identidad iden)
         {
-            int Release = Seguridad.VerficarPermiso(iden.U, 1010);
-            int ret = -2147483647;
-
-            if (Release == 1)
+            int ret = FoliosBD.Escribir(1010, iden, (MainLink, trans) =>
             {
-                SqlTransaction trans;
-                SqlConnection MainLink = new SqlConnection(Configuracion.CONEXION_MAIN(iden.U));
-                MainLink.Open();
-                trans = MainLink.BeginTransaction();
-                try
-                {
-                    if (id == 0)
-                        ret = RoomingInsertar(cmd, MainLink, trans);
-                    else
-                    {
-                        RoomingEjecutar(cmd, MainLink, trans);
-                        ret = id;
-                    }
+                int nuevo = id;
+                if (id == 0)
+                    nuevo = RoomingInsertar(cmd, MainLink, trans);
+                else
+                    RoomingEjecutar(cmd, MainLink, trans);
 
-                    string AccAction = eliminado ? "Eliminar" : id == 0 ? "Crear" : "Editar";
-                    External.PutSevenManLogSheet(1010, AccAction + " " + texto, MainLink, trans, iden);
-
-                    trans.Commit();
-                    MainLink.Close();
-                }
-                catch
-                {
-                    trans.Rollback();
-                    MainLink.Close();
-                    throw;
-                }
-            }
-            else if (Release == 0)
-            {
+                string AccAction = eliminado ? "Eliminar" : id == 0 ? "Crear" : "Editar";
+                External.PutSevenManLogSheet(1010, AccAction + " " + texto, MainLink, trans, iden);
+                return nuevo;
+            });
+            if (ret == -2147483647)
                 Memoria.Error = Parametros.USR_NO_AUTORIZADO_IMEC;
-            }
-
             return ret;
         }
 
