@@ -1473,8 +1473,8 @@ namespace Seven.Front.Data
                 }
                 if (elemento2.Fil_piso)
                 {
-                    // The floor is the start of the room number (floor 1: 101, 102...).
-                    sql += " AND h.habitacion LIKE CONCAT(@piso, '%') ";
+                    // The floor is the room's grupo, the value the floors combo lists.
+                    sql += " AND h.grupo = @piso ";
                     cmd.Parameters.Add("@piso", SqlDbType.VarChar, 9).Value = elemento2.vFil_piso ?? "";
                 }
                 if (elemento2.Fil_fecha_desde)

@@ -321,6 +321,14 @@ namespace SevenFront.Tests
             Logica.PutPreasignacionHabitaciones(new PreasignacionHabitacion(id, habis[0], Dia(120), Dia(123), nombre, true), F);
             Assert.Equal(2, cuantas(false));
             Assert.Equal(3, cuantas(true));
+
+            // The floor is the room's grupo, as the floors combo lists it.
+            string piso = Cod(2);
+            int conPiso = SL.PutHabitaciones(new SO.Habitacion(0, thab, Cod(7), true, piso, false, 0), new SO.Habitacion(), S);
+            Logica.PutPreasignacionHabitaciones(new PreasignacionHabitacion(0, conPiso, Dia(120), Dia(121), nombre, false), F);
+            f = new PreasignacionHabitacionFiltro { Fil_piso = true, vFil_piso = piso, Fil_observaciones = true, vFil_observaciones = nombre };
+            Assert.Equal(conPiso, (int)Logica.GetPreasignacionHabitaciones(new PreasignacionHabitacion(), f, false, F).Rows.Cast<DataRow>().Single()["id_habi"]);
+            Assert.Contains("value=\"" + piso + "\"", HTMLSelects.PisosCombo("", 0, 100, F));
         }
 
         [Fact]
