@@ -16,7 +16,8 @@ namespace Seven.Front.Settings.Data
     public partial class Access
     {
         /// <summary>
-        /// The id the last INSERT of this connection gave.
+        /// The id the last INSERT of this connection gave (the Puts of Access.Alojamiento and
+        /// Access.Comercial read a new row's id through it).
         /// </summary>
         private static int IdInsertado(SqlConnection SqlConexion, SqlTransaction Transaccion)
         {
@@ -149,22 +150,14 @@ namespace Seven.Front.Settings.Data
         #endregion
 
         #region UsoHabitacion
+        /// <summary>
+        /// The live lodging regimes: the same list as GetRegimenesAlojamientoCombo.
+        /// </summary>
         public static DataTable GetRegAlojCombo(Identidad iden)
         {
             try
             {
-                DataTable dt = new DataTable();
-                SqlConnection SqlConexion = new SqlConnection(Configuracion.CONEXION_MAIN(iden.U));
-                SqlCommand SqlComando = new SqlCommand("SELECT * FROM HOTERALO WHERE eliminado = 0 ORDER BY cod_ralo");
-
-                SqlDataAdapter SqlAdaptador = new SqlDataAdapter();
-                SqlAdaptador.SelectCommand = SqlComando;
-                SqlComando.Connection = SqlConexion;
-                SqlConexion.Open();
-                SqlAdaptador.Fill(dt);
-                SqlConexion.Close();
-
-                return dt;
+                return GetRegimenesAlojamientoCombo(iden);
             }
             catch
             {

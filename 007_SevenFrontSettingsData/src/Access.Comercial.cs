@@ -113,12 +113,11 @@ namespace Seven.Front.Settings.Data
                     SqlTransaction Transaccion = Db.BeginTransaction();
                     try
                     {
-                        DataTable Datos = new DataTable();
                         SqlCommand Q = new SqlCommand(elemento.id_con1 == 0
-                            ? "INSERT INTO HOTECON1 (desc_con1, produccion, id_cagr, eliminado) VALUES (@desc_con1, @produccion, @id_cagr, @eliminado); SELECT LAST_INSERT_ID() AS Id"
+                            ? "INSERT INTO HOTECON1 (desc_con1, produccion, id_cagr, eliminado) VALUES (@desc_con1, @produccion, @id_cagr, @eliminado)"
                             : elemento.eliminado
-                            ? "UPDATE HOTECON1 SET eliminado = NOT eliminado WHERE id_con1 = @id_con1; SELECT @id_con1 AS Id"
-                            : "UPDATE HOTECON1 SET desc_con1 = @desc_con1, produccion = @produccion, id_cagr = @id_cagr, eliminado = 0 WHERE id_con1 = @id_con1; SELECT @id_con1 AS Id");
+                            ? "UPDATE HOTECON1 SET eliminado = NOT eliminado WHERE id_con1 = @id_con1"
+                            : "UPDATE HOTECON1 SET desc_con1 = @desc_con1, produccion = @produccion, id_cagr = @id_cagr, eliminado = 0 WHERE id_con1 = @id_con1");
                         Q.Parameters.Add("@id_con1", SqlDbType.Int).Value = elemento.id_con1;
                         Q.Parameters.Add("@desc_con1", SqlDbType.VarChar, 40).Value = elemento.desc_con1;
                         Q.Parameters.Add("@produccion", SqlDbType.Bit).Value = elemento.produccion;
@@ -126,10 +125,8 @@ namespace Seven.Front.Settings.Data
                         Q.Parameters.Add("@eliminado", SqlDbType.Bit).Value = elemento.eliminado;
                         Q.Connection = Db;
                         Q.Transaction = Transaccion;
-                        SqlDataAdapter Da = new SqlDataAdapter();
-                        Da.SelectCommand = Q;
-                        Da.Fill(Datos);
-                        Id = int.Parse(Datos.Rows[0]["Id"].ToString());
+                        Q.ExecuteNonQuery();
+                        Id = elemento.id_con1 == 0 ? IdInsertado(Db, Transaccion) : elemento.id_con1;
 
                         string Accion = elemento.eliminado ? "Eliminar / Recuperar" : elemento.id_con1 == 0 ? "Crear" : "Editar";
                         External.PutSevenManLogSheet(101013, Accion + " Conceptos de Producción [" + Id + " - " + elemento.desc_con1 + "]", Db, Transaccion, iden);
@@ -313,21 +310,18 @@ namespace Seven.Front.Settings.Data
                     SqlTransaction Transaccion = Db.BeginTransaction();
                     try
                     {
-                        DataTable Datos = new DataTable();
                         SqlCommand Q = new SqlCommand(elemento.id_cagr == 0
-                            ? "INSERT INTO HOTECAGR (descrip_cagr, eliminado) VALUES (@descrip_cagr, @eliminado); SELECT LAST_INSERT_ID() AS Id"
+                            ? "INSERT INTO HOTECAGR (descrip_cagr, eliminado) VALUES (@descrip_cagr, @eliminado)"
                             : elemento.eliminado
-                            ? "UPDATE HOTECAGR SET eliminado = NOT eliminado WHERE id_cagr = @id_cagr; SELECT @id_cagr AS Id"
-                            : "UPDATE HOTECAGR SET descrip_cagr = @descrip_cagr, eliminado = 0 WHERE id_cagr = @id_cagr; SELECT @id_cagr AS Id");
+                            ? "UPDATE HOTECAGR SET eliminado = NOT eliminado WHERE id_cagr = @id_cagr"
+                            : "UPDATE HOTECAGR SET descrip_cagr = @descrip_cagr, eliminado = 0 WHERE id_cagr = @id_cagr");
                         Q.Parameters.Add("@id_cagr", SqlDbType.Int).Value = elemento.id_cagr;
                         Q.Parameters.Add("@descrip_cagr", SqlDbType.VarChar, 40).Value = elemento.descrip_cagr;
                         Q.Parameters.Add("@eliminado", SqlDbType.Bit).Value = elemento.eliminado;
                         Q.Connection = Db;
                         Q.Transaction = Transaccion;
-                        SqlDataAdapter Da = new SqlDataAdapter();
-                        Da.SelectCommand = Q;
-                        Da.Fill(Datos);
-                        Id = int.Parse(Datos.Rows[0]["Id"].ToString());
+                        Q.ExecuteNonQuery();
+                        Id = elemento.id_cagr == 0 ? IdInsertado(Db, Transaccion) : elemento.id_cagr;
 
                         string Accion = elemento.eliminado ? "Eliminar / Recuperar" : elemento.id_cagr == 0 ? "Crear" : "Editar";
                         External.PutSevenManLogSheet(101044, Accion + " Grupos de Producción [" + Id + " - " + elemento.descrip_cagr + "]", Db, Transaccion, iden);
@@ -418,12 +412,11 @@ namespace Seven.Front.Settings.Data
                     SqlTransaction Transaccion = Db.BeginTransaction();
                     try
                     {
-                        DataTable Datos = new DataTable();
                         SqlCommand Q = new SqlCommand(elemento.id_agen == 0
-                            ? "INSERT INTO HOTEAGEN (agencia, directo, comparte_cupos, eliminado) VALUES (@agencia, @directo, @comparte_cupos, @eliminado); SELECT LAST_INSERT_ID() AS Id"
+                            ? "INSERT INTO HOTEAGEN (agencia, directo, comparte_cupos, eliminado) VALUES (@agencia, @directo, @comparte_cupos, @eliminado)"
                             : elemento.eliminado
-                            ? "UPDATE HOTEAGEN SET eliminado = NOT eliminado WHERE id_agen = @id_agen; SELECT @id_agen AS Id"
-                            : "UPDATE HOTEAGEN SET agencia = @agencia, directo = @directo, comparte_cupos = @comparte_cupos, eliminado = 0 WHERE id_agen = @id_agen; SELECT @id_agen AS Id");
+                            ? "UPDATE HOTEAGEN SET eliminado = NOT eliminado WHERE id_agen = @id_agen"
+                            : "UPDATE HOTEAGEN SET agencia = @agencia, directo = @directo, comparte_cupos = @comparte_cupos, eliminado = 0 WHERE id_agen = @id_agen");
                         Q.Parameters.Add("@id_agen", SqlDbType.Int).Value = elemento.id_agen;
                         Q.Parameters.Add("@agencia", SqlDbType.VarChar, 60).Value = elemento.agencia;
                         Q.Parameters.Add("@directo", SqlDbType.Bit).Value = elemento.directo;
@@ -431,10 +424,8 @@ namespace Seven.Front.Settings.Data
                         Q.Parameters.Add("@eliminado", SqlDbType.Bit).Value = elemento.eliminado;
                         Q.Connection = Db;
                         Q.Transaction = Transaccion;
-                        SqlDataAdapter Da = new SqlDataAdapter();
-                        Da.SelectCommand = Q;
-                        Da.Fill(Datos);
-                        Id = int.Parse(Datos.Rows[0]["Id"].ToString());
+                        Q.ExecuteNonQuery();
+                        Id = elemento.id_agen == 0 ? IdInsertado(Db, Transaccion) : elemento.id_agen;
 
                         string Accion = elemento.eliminado ? "Eliminar / Recuperar" : elemento.id_agen == 0 ? "Crear" : "Editar";
                         External.PutSevenManLogSheet(101022, Accion + " Empresas [" + Id + " - " + elemento.agencia + "]", Db, Transaccion, iden);
@@ -528,21 +519,18 @@ namespace Seven.Front.Settings.Data
                     SqlTransaction Transaccion = Db.BeginTransaction();
                     try
                     {
-                        DataTable Datos = new DataTable();
                         SqlCommand Q = new SqlCommand(elemento.id_merc == 0
-                            ? "INSERT INTO HOTEMERC (desc_merc, eliminado) VALUES (@desc_merc, @eliminado); SELECT LAST_INSERT_ID() AS Id"
+                            ? "INSERT INTO HOTEMERC (desc_merc, eliminado) VALUES (@desc_merc, @eliminado)"
                             : elemento.eliminado
-                            ? "UPDATE HOTEMERC SET eliminado = NOT eliminado WHERE id_merc = @id_merc; SELECT @id_merc AS Id"
-                            : "UPDATE HOTEMERC SET desc_merc = @desc_merc, eliminado = 0 WHERE id_merc = @id_merc; SELECT @id_merc AS Id");
+                            ? "UPDATE HOTEMERC SET eliminado = NOT eliminado WHERE id_merc = @id_merc"
+                            : "UPDATE HOTEMERC SET desc_merc = @desc_merc, eliminado = 0 WHERE id_merc = @id_merc");
                         Q.Parameters.Add("@id_merc", SqlDbType.Int).Value = elemento.id_merc;
                         Q.Parameters.Add("@desc_merc", SqlDbType.VarChar, 40).Value = elemento.desc_merc;
                         Q.Parameters.Add("@eliminado", SqlDbType.Bit).Value = elemento.eliminado;
                         Q.Connection = Db;
                         Q.Transaction = Transaccion;
-                        SqlDataAdapter Da = new SqlDataAdapter();
-                        Da.SelectCommand = Q;
-                        Da.Fill(Datos);
-                        Id = int.Parse(Datos.Rows[0]["Id"].ToString());
+                        Q.ExecuteNonQuery();
+                        Id = elemento.id_merc == 0 ? IdInsertado(Db, Transaccion) : elemento.id_merc;
 
                         string Accion = elemento.eliminado ? "Eliminar / Recuperar" : elemento.id_merc == 0 ? "Crear" : "Editar";
                         External.PutSevenManLogSheet(101024, Accion + " Mercados [" + Id + " - " + elemento.desc_merc + "]", Db, Transaccion, iden);
@@ -750,12 +738,11 @@ namespace Seven.Front.Settings.Data
                     SqlTransaction Transaccion = Db.BeginTransaction();
                     try
                     {
-                        DataTable Datos = new DataTable();
                         SqlCommand Q = new SqlCommand(elemento.id_dcto == 0
-                            ? "INSERT INTO HOTEDESC (desc_dcto, activo, password, tipo_dcto, porc_dcto, eliminado) VALUES (@desc_dcto, @activo, @password, @tipo_dcto, @porc_dcto, @eliminado); SELECT LAST_INSERT_ID() AS Id"
+                            ? "INSERT INTO HOTEDESC (desc_dcto, activo, password, tipo_dcto, porc_dcto, eliminado) VALUES (@desc_dcto, @activo, @password, @tipo_dcto, @porc_dcto, @eliminado)"
                             : elemento.eliminado
-                            ? "UPDATE HOTEDESC SET eliminado = NOT eliminado WHERE id_dcto = @id_dcto; SELECT @id_dcto AS Id"
-                            : "UPDATE HOTEDESC SET desc_dcto = @desc_dcto, activo = @activo, password = @password, tipo_dcto = @tipo_dcto, porc_dcto = @porc_dcto, eliminado = 0 WHERE id_dcto = @id_dcto; SELECT @id_dcto AS Id");
+                            ? "UPDATE HOTEDESC SET eliminado = NOT eliminado WHERE id_dcto = @id_dcto"
+                            : "UPDATE HOTEDESC SET desc_dcto = @desc_dcto, activo = @activo, password = @password, tipo_dcto = @tipo_dcto, porc_dcto = @porc_dcto, eliminado = 0 WHERE id_dcto = @id_dcto");
                         Q.Parameters.Add("@id_dcto", SqlDbType.Int).Value = elemento.id_dcto;
                         Q.Parameters.Add("@desc_dcto", SqlDbType.VarChar, 40).Value = elemento.desc_dcto;
                         Q.Parameters.Add("@activo", SqlDbType.Bit).Value = elemento.activo;
@@ -765,10 +752,8 @@ namespace Seven.Front.Settings.Data
                         Q.Parameters.Add("@eliminado", SqlDbType.Bit).Value = elemento.eliminado;
                         Q.Connection = Db;
                         Q.Transaction = Transaccion;
-                        SqlDataAdapter Da = new SqlDataAdapter();
-                        Da.SelectCommand = Q;
-                        Da.Fill(Datos);
-                        Id = int.Parse(Datos.Rows[0]["Id"].ToString());
+                        Q.ExecuteNonQuery();
+                        Id = elemento.id_dcto == 0 ? IdInsertado(Db, Transaccion) : elemento.id_dcto;
 
                         string Accion = elemento.eliminado ? "Eliminar / Recuperar" : elemento.id_dcto == 0 ? "Crear" : "Editar";
                         External.PutSevenManLogSheet(101003, Accion + " Descuentos [" + Id + " - " + elemento.desc_dcto + " - " + elemento.porc_dcto + "%]", Db, Transaccion, iden);
@@ -982,12 +967,11 @@ namespace Seven.Front.Settings.Data
                     SqlTransaction Transaccion = Db.BeginTransaction();
                     try
                     {
-                        DataTable Datos = new DataTable();
                         SqlCommand Q = new SqlCommand(elemento.id_venta == 0
-                            ? "INSERT INTO HOTEVENTA (Nombre, telefono, celular, email, eliminado) VALUES (@Nombre, @telefono, @celular, @email, @eliminado); SELECT LAST_INSERT_ID() AS Id"
+                            ? "INSERT INTO HOTEVENTA (Nombre, telefono, celular, email, eliminado) VALUES (@Nombre, @telefono, @celular, @email, @eliminado)"
                             : elemento.eliminado
-                            ? "UPDATE HOTEVENTA SET eliminado = NOT eliminado WHERE id_venta = @id_venta; SELECT @id_venta AS Id"
-                            : "UPDATE HOTEVENTA SET Nombre = @Nombre, telefono = @telefono, celular = @celular, email = @email, eliminado = 0 WHERE id_venta = @id_venta; SELECT @id_venta AS Id");
+                            ? "UPDATE HOTEVENTA SET eliminado = NOT eliminado WHERE id_venta = @id_venta"
+                            : "UPDATE HOTEVENTA SET Nombre = @Nombre, telefono = @telefono, celular = @celular, email = @email, eliminado = 0 WHERE id_venta = @id_venta");
                         Q.Parameters.Add("@id_venta", SqlDbType.Int).Value = elemento.id_venta;
                         Q.Parameters.Add("@Nombre", SqlDbType.VarChar, 60).Value = elemento.Nombre;
                         Q.Parameters.Add("@telefono", SqlDbType.VarChar, 30).Value = elemento.telefono;
@@ -996,10 +980,8 @@ namespace Seven.Front.Settings.Data
                         Q.Parameters.Add("@eliminado", SqlDbType.Bit).Value = elemento.eliminado;
                         Q.Connection = Db;
                         Q.Transaction = Transaccion;
-                        SqlDataAdapter Da = new SqlDataAdapter();
-                        Da.SelectCommand = Q;
-                        Da.Fill(Datos);
-                        Id = int.Parse(Datos.Rows[0]["Id"].ToString());
+                        Q.ExecuteNonQuery();
+                        Id = elemento.id_venta == 0 ? IdInsertado(Db, Transaccion) : elemento.id_venta;
 
                         string Accion = elemento.eliminado ? "Eliminar / Recuperar" : elemento.id_venta == 0 ? "Crear" : "Editar";
                         External.PutSevenManLogSheet(101043, Accion + " Agentes de Ventas [" + Id + " - " + elemento.Nombre + "]", Db, Transaccion, iden);
@@ -1091,14 +1073,13 @@ namespace Seven.Front.Settings.Data
                     SqlTransaction Transaccion = Db.BeginTransaction();
                     try
                     {
-                        DataTable Datos = new DataTable();
                         SqlCommand Q = new SqlCommand(elemento.id_csim == 0
                             ? "INSERT INTO HOTECSIM (cod_csim, desc_csim, tipo_csim, id_con1, csim_dp, eliminado, Porcentual, Valor) "
-                              + "VALUES (@cod_csim, @desc_csim, @tipo_csim, @id_con1, @csim_dp, @eliminado, @Porcentual, @Valor); SELECT LAST_INSERT_ID() AS Id"
+                              + "VALUES (@cod_csim, @desc_csim, @tipo_csim, @id_con1, @csim_dp, @eliminado, @Porcentual, @Valor)"
                             : elemento.eliminado
-                            ? "UPDATE HOTECSIM SET eliminado = NOT eliminado WHERE id_csim = @id_csim; SELECT @id_csim AS Id"
+                            ? "UPDATE HOTECSIM SET eliminado = NOT eliminado WHERE id_csim = @id_csim"
                             : "UPDATE HOTECSIM SET cod_csim = @cod_csim, desc_csim = @desc_csim, tipo_csim = @tipo_csim, id_con1 = @id_con1, csim_dp = @csim_dp, "
-                              + "eliminado = 0, Porcentual = @Porcentual, Valor = @Valor WHERE id_csim = @id_csim; SELECT @id_csim AS Id");
+                              + "eliminado = 0, Porcentual = @Porcentual, Valor = @Valor WHERE id_csim = @id_csim");
                         Q.Parameters.Add("@id_csim", SqlDbType.Int).Value = elemento.id_csim;
                         Q.Parameters.Add("@cod_csim", SqlDbType.VarChar, 12).Value = elemento.cod_csim;
                         Q.Parameters.Add("@desc_csim", SqlDbType.VarChar, 40).Value = elemento.desc_csim;
@@ -1110,10 +1091,8 @@ namespace Seven.Front.Settings.Data
                         Q.Parameters.Add("@Valor", SqlDbType.Float).Value = elemento.Valor;
                         Q.Connection = Db;
                         Q.Transaction = Transaccion;
-                        SqlDataAdapter Da = new SqlDataAdapter();
-                        Da.SelectCommand = Q;
-                        Da.Fill(Datos);
-                        Id = int.Parse(Datos.Rows[0]["Id"].ToString());
+                        Q.ExecuteNonQuery();
+                        Id = elemento.id_csim == 0 ? IdInsertado(Db, Transaccion) : elemento.id_csim;
 
                         string Accion = elemento.eliminado ? "Eliminar / Recuperar" : elemento.id_csim == 0 ? "Crear" : "Editar";
                         External.PutSevenManLogSheet(101014, Accion + " Servicios Simples de Agencias [" + elemento.cod_csim + " - " + elemento.desc_csim + "]", Db, Transaccion, iden);
@@ -1206,14 +1185,13 @@ namespace Seven.Front.Settings.Data
                     SqlTransaction Transaccion = Db.BeginTransaction();
                     try
                     {
-                        DataTable Datos = new DataTable();
                         SqlCommand Q = new SqlCommand(elemento.id_cfag == 0
                             ? "INSERT INTO HOTECFAG (cod_cfag, desc_cfag, tipo_cfag, id_uhab, id_ralo, cantidad, id_con1, fecha_fija, id_csim, eliminado) "
-                              + "VALUES (@cod_cfag, @desc_cfag, @tipo_cfag, @id_uhab, @id_ralo, @cantidad, @id_con1, @fecha_fija, @id_csim, @eliminado); SELECT LAST_INSERT_ID() AS Id"
+                              + "VALUES (@cod_cfag, @desc_cfag, @tipo_cfag, @id_uhab, @id_ralo, @cantidad, @id_con1, @fecha_fija, @id_csim, @eliminado)"
                             : elemento.eliminado
-                            ? "UPDATE HOTECFAG SET eliminado = NOT eliminado WHERE id_cfag = @id_cfag; SELECT @id_cfag AS Id"
+                            ? "UPDATE HOTECFAG SET eliminado = NOT eliminado WHERE id_cfag = @id_cfag"
                             : "UPDATE HOTECFAG SET cod_cfag = @cod_cfag, desc_cfag = @desc_cfag, tipo_cfag = @tipo_cfag, id_uhab = @id_uhab, id_ralo = @id_ralo, cantidad = @cantidad, "
-                              + "id_con1 = @id_con1, fecha_fija = @fecha_fija, id_csim = @id_csim, eliminado = 0 WHERE id_cfag = @id_cfag; SELECT @id_cfag AS Id");
+                              + "id_con1 = @id_con1, fecha_fija = @fecha_fija, id_csim = @id_csim, eliminado = 0 WHERE id_cfag = @id_cfag");
                         Q.Parameters.Add("@id_cfag", SqlDbType.Int).Value = elemento.id_cfag;
                         Q.Parameters.Add("@cod_cfag", SqlDbType.VarChar, 12).Value = elemento.cod_cfag;
                         Q.Parameters.Add("@desc_cfag", SqlDbType.VarChar, 40).Value = elemento.desc_cfag;
@@ -1227,10 +1205,8 @@ namespace Seven.Front.Settings.Data
                         Q.Parameters.Add("@eliminado", SqlDbType.Bit).Value = elemento.eliminado;
                         Q.Connection = Db;
                         Q.Transaction = Transaccion;
-                        SqlDataAdapter Da = new SqlDataAdapter();
-                        Da.SelectCommand = Q;
-                        Da.Fill(Datos);
-                        Id = int.Parse(Datos.Rows[0]["Id"].ToString());
+                        Q.ExecuteNonQuery();
+                        Id = elemento.id_cfag == 0 ? IdInsertado(Db, Transaccion) : elemento.id_cfag;
 
                         string Accion = elemento.eliminado ? "Eliminar / Recuperar" : elemento.id_cfag == 0 ? "Crear" : "Editar";
                         External.PutSevenManLogSheet(101015, Accion + " Servicios de Agencias [" + elemento.cod_cfag + " - " + elemento.desc_cfag + "]", Db, Transaccion, iden);
@@ -1643,14 +1619,13 @@ namespace Seven.Front.Settings.Data
                     SqlTransaction Transaccion = Db.BeginTransaction();
                     try
                     {
-                        DataTable Datos = new DataTable();
                         SqlCommand Q = new SqlCommand(elemento.id_endg == 0
                             ? "INSERT INTO HOTEENDG (cod_endg, id_mone, tipo, id_cuenta, id_cuenta_ofic, id_cuenta_cc, id_cuenta_dev, id_termid, eliminado) "
-                              + "VALUES (@cod_endg, @id_mone, @tipo, @id_cuenta, @id_cuenta_ofic, @id_cuenta_cc, @id_cuenta_dev, @id_termid, @eliminado); SELECT LAST_INSERT_ID() AS Id"
+                              + "VALUES (@cod_endg, @id_mone, @tipo, @id_cuenta, @id_cuenta_ofic, @id_cuenta_cc, @id_cuenta_dev, @id_termid, @eliminado)"
                             : elemento.eliminado
-                            ? "UPDATE HOTEENDG SET eliminado = NOT eliminado WHERE id_endg = @id_endg; SELECT @id_endg AS Id"
+                            ? "UPDATE HOTEENDG SET eliminado = NOT eliminado WHERE id_endg = @id_endg"
                             : "UPDATE HOTEENDG SET cod_endg = @cod_endg, id_mone = @id_mone, tipo = @tipo, id_cuenta = @id_cuenta, id_cuenta_ofic = @id_cuenta_ofic, "
-                              + "id_cuenta_cc = @id_cuenta_cc, id_cuenta_dev = @id_cuenta_dev, id_termid = @id_termid, eliminado = 0 WHERE id_endg = @id_endg; SELECT @id_endg AS Id");
+                              + "id_cuenta_cc = @id_cuenta_cc, id_cuenta_dev = @id_cuenta_dev, id_termid = @id_termid, eliminado = 0 WHERE id_endg = @id_endg");
                         Q.Parameters.Add("@id_endg", SqlDbType.Int).Value = elemento.id_endg;
                         Q.Parameters.Add("@cod_endg", SqlDbType.VarChar, 12).Value = elemento.cod_endg;
                         Q.Parameters.Add("@id_mone", SqlDbType.Int).Value = elemento.id_mone;
@@ -1663,10 +1638,8 @@ namespace Seven.Front.Settings.Data
                         Q.Parameters.Add("@eliminado", SqlDbType.Bit).Value = elemento.eliminado;
                         Q.Connection = Db;
                         Q.Transaction = Transaccion;
-                        SqlDataAdapter Da = new SqlDataAdapter();
-                        Da.SelectCommand = Q;
-                        Da.Fill(Datos);
-                        Id = int.Parse(Datos.Rows[0]["Id"].ToString());
+                        Q.ExecuteNonQuery();
+                        Id = elemento.id_endg == 0 ? IdInsertado(Db, Transaccion) : elemento.id_endg;
 
                         string Accion = elemento.eliminado ? "Eliminar / Recuperar" : elemento.id_endg == 0 ? "Crear" : "Editar";
                         External.PutSevenManLogSheet(101016, Accion + " Enlaces de Prepagos [" + Id + " - " + elemento.cod_endg + "]", Db, Transaccion, iden);
@@ -1786,14 +1759,12 @@ namespace Seven.Front.Settings.Data
                     SqlTransaction Transaccion = Db.BeginTransaction();
                     try
                     {
-                        DataTable Datos = new DataTable();
                         SqlCommand Q = new SqlCommand(elemento.IdEmpresa == 0
                             ? "INSERT INTO HOTEWEMP (Empresa, CodEmpresa, Nombre_Hotel, Razon_Soc, Ced_Jud, Telefono, Email, Direccion, Logo, NFactura, PrefijoFactura, NRecibo, NNotas, PrefijoRecibo, SitioWeb) "
-                              + "VALUES (@Empresa, @CodEmpresa, @Nombre_Hotel, @Razon_Soc, @Ced_Jud, @Telefono, @Email, @Direccion, @Logo, @NFactura, @PrefijoFactura, @NRecibo, @NNotas, @PrefijoRecibo, @SitioWeb); "
-                              + "SELECT LAST_INSERT_ID() AS Id"
+                              + "VALUES (@Empresa, @CodEmpresa, @Nombre_Hotel, @Razon_Soc, @Ced_Jud, @Telefono, @Email, @Direccion, @Logo, @NFactura, @PrefijoFactura, @NRecibo, @NNotas, @PrefijoRecibo, @SitioWeb)"
                             : "UPDATE HOTEWEMP SET Empresa = @Empresa, CodEmpresa = @CodEmpresa, Nombre_Hotel = @Nombre_Hotel, Razon_Soc = @Razon_Soc, Ced_Jud = @Ced_Jud, Telefono = @Telefono, "
                               + "Email = @Email, Direccion = @Direccion, Logo = @Logo, NFactura = @NFactura, PrefijoFactura = @PrefijoFactura, NRecibo = @NRecibo, NNotas = @NNotas, "
-                              + "PrefijoRecibo = @PrefijoRecibo, SitioWeb = @SitioWeb WHERE IdEmpresa = @IdEmpresa; SELECT @IdEmpresa AS Id");
+                              + "PrefijoRecibo = @PrefijoRecibo, SitioWeb = @SitioWeb WHERE IdEmpresa = @IdEmpresa");
                         Q.Parameters.Add("@IdEmpresa", SqlDbType.SmallInt).Value = elemento.IdEmpresa;
                         Q.Parameters.Add("@Empresa", SqlDbType.VarChar, 3).Value = elemento.Empresa;
                         Q.Parameters.Add("@CodEmpresa", SqlDbType.VarChar, 10).Value = elemento.CodEmpresa;
@@ -1812,10 +1783,8 @@ namespace Seven.Front.Settings.Data
                         Q.Parameters.Add("@SitioWeb", SqlDbType.VarChar, 100).Value = elemento.SitioWeb;
                         Q.Connection = Db;
                         Q.Transaction = Transaccion;
-                        SqlDataAdapter Da = new SqlDataAdapter();
-                        Da.SelectCommand = Q;
-                        Da.Fill(Datos);
-                        Id = int.Parse(Datos.Rows[0]["Id"].ToString());
+                        Q.ExecuteNonQuery();
+                        Id = elemento.IdEmpresa == 0 ? IdInsertado(Db, Transaccion) : elemento.IdEmpresa;
 
                         string Accion = elemento.IdEmpresa == 0 ? "Crear" : "Editar";
                         External.PutSevenManLogSheet(109017, Accion + " Configuración de Empresas [" + Id + " - " + elemento.Empresa + " - " + elemento.Nombre_Hotel + "]", Db, Transaccion, iden);
@@ -1998,13 +1967,12 @@ namespace Seven.Front.Settings.Data
                     SqlTransaction Transaccion = Db.BeginTransaction();
                     try
                     {
-                        DataTable Datos = new DataTable();
                         SqlCommand Q = new SqlCommand(elemento.id_tcob == 0
                             ? "INSERT INTO HOTETCOB (cod_tcob, desc_tcob, id_mone, id_fpag, detallado, val_tarj, comision, id_cuenta, id_cuenta_tip, id_termid, TipoCxc, eliminado) "
-                              + "VALUES (@cod_tcob, @desc_tcob, @id_mone, @id_fpag, @detallado, @val_tarj, @comision, @id_cuenta, @id_cuenta_tip, @id_termid, @TipoCxc, @eliminado); SELECT LAST_INSERT_ID() AS Id"
+                              + "VALUES (@cod_tcob, @desc_tcob, @id_mone, @id_fpag, @detallado, @val_tarj, @comision, @id_cuenta, @id_cuenta_tip, @id_termid, @TipoCxc, @eliminado)"
                             : "UPDATE HOTETCOB SET cod_tcob = @cod_tcob, desc_tcob = @desc_tcob, id_mone = @id_mone, id_fpag = @id_fpag, detallado = @detallado, val_tarj = @val_tarj, "
                               + "comision = @comision, id_cuenta = @id_cuenta, id_cuenta_tip = @id_cuenta_tip, id_termid = @id_termid, TipoCxc = @TipoCxc, eliminado = @eliminado "
-                              + "WHERE id_tcob = @id_tcob; SELECT @id_tcob AS Id");
+                              + "WHERE id_tcob = @id_tcob");
                         Q.Parameters.Add("@id_tcob", SqlDbType.Int).Value = elemento.id_tcob;
                         Q.Parameters.Add("@cod_tcob", SqlDbType.VarChar, 12).Value = elemento.cod_tcob;
                         Q.Parameters.Add("@desc_tcob", SqlDbType.VarChar, 40).Value = elemento.desc_tcob;
@@ -2020,10 +1988,8 @@ namespace Seven.Front.Settings.Data
                         Q.Parameters.Add("@eliminado", SqlDbType.Bit).Value = elemento.eliminado;
                         Q.Connection = Db;
                         Q.Transaction = Transaccion;
-                        SqlDataAdapter Da = new SqlDataAdapter();
-                        Da.SelectCommand = Q;
-                        Da.Fill(Datos);
-                        Id = int.Parse(Datos.Rows[0]["Id"].ToString());
+                        Q.ExecuteNonQuery();
+                        Id = elemento.id_tcob == 0 ? IdInsertado(Db, Transaccion) : elemento.id_tcob;
 
                         string Accion = elemento.eliminado ? "Eliminar / Recuperar" : elemento.id_tcob == 0 ? "Crear" : "Editar";
                         External.PutSevenManLogSheet(101006, Accion + " Tipos de Cobros [" + elemento.cod_tcob + " - " + elemento.desc_tcob + "]", Db, Transaccion, iden);
@@ -2226,13 +2192,12 @@ namespace Seven.Front.Settings.Data
                     SqlTransaction Transaccion = Db.BeginTransaction();
                     try
                     {
-                        DataTable Datos = new DataTable();
                         SqlCommand Q = new SqlCommand(elemento.id_tipo == 0
                             ? "INSERT INTO HOTETIPO (cod_tipo, desc_tipo, cuenta_casa, limite_credito, numero_credito, inactiva_si_factura, id_mone, id_cuenta, id_dcto, eliminado) "
-                              + "VALUES (@cod_tipo, @desc_tipo, @cuenta_casa, @limite_credito, @numero_credito, @inactiva_si_factura, @id_mone, @id_cuenta, @id_dcto, @eliminado); SELECT LAST_INSERT_ID() AS Id"
+                              + "VALUES (@cod_tipo, @desc_tipo, @cuenta_casa, @limite_credito, @numero_credito, @inactiva_si_factura, @id_mone, @id_cuenta, @id_dcto, @eliminado)"
                             : "UPDATE HOTETIPO SET cod_tipo = @cod_tipo, desc_tipo = @desc_tipo, cuenta_casa = @cuenta_casa, limite_credito = @limite_credito, numero_credito = @numero_credito, "
                               + "inactiva_si_factura = @inactiva_si_factura, id_mone = @id_mone, id_cuenta = @id_cuenta, id_dcto = @id_dcto, eliminado = @eliminado "
-                              + "WHERE id_tipo = @id_tipo; SELECT @id_tipo AS Id");
+                              + "WHERE id_tipo = @id_tipo");
                         Q.Parameters.Add("@id_tipo", SqlDbType.Int).Value = elemento.id_tipo;
                         Q.Parameters.Add("@cod_tipo", SqlDbType.SmallInt).Value = elemento.cod_tipo;
                         Q.Parameters.Add("@desc_tipo", SqlDbType.VarChar, 40).Value = elemento.desc_tipo;
@@ -2246,10 +2211,8 @@ namespace Seven.Front.Settings.Data
                         Q.Parameters.Add("@eliminado", SqlDbType.Bit).Value = elemento.eliminado;
                         Q.Connection = Db;
                         Q.Transaction = Transaccion;
-                        SqlDataAdapter Da = new SqlDataAdapter();
-                        Da.SelectCommand = Q;
-                        Da.Fill(Datos);
-                        Id = int.Parse(Datos.Rows[0]["Id"].ToString());
+                        Q.ExecuteNonQuery();
+                        Id = elemento.id_tipo == 0 ? IdInsertado(Db, Transaccion) : elemento.id_tipo;
 
                         string Accion = elemento.eliminado ? "Eliminar / Recuperar" : elemento.id_tipo == 0 ? "Crear" : "Editar";
                         External.PutSevenManLogSheet(101004, Accion + " Tipos de Folios [" + elemento.cod_tipo + " - " + elemento.desc_tipo + "]", Db, Transaccion, iden);
@@ -2661,23 +2624,22 @@ namespace Seven.Front.Settings.Data
                     SqlTransaction Transaccion = Db.BeginTransaction();
                     try
                     {
-                        DataTable Datos = new DataTable();
                         SqlCommand Q = new SqlCommand(elemento.id_cardex == 0
                             ? "INSERT INTO HOTECARDEX (es_empresa, id_mone, id_cuenta, id_dcto, clave_cardex, direccion, fecha_nac, precio_especial, empresa, dni_cif, vip, E_mail, "
                               + "localidad, ciudad, zip_code, provincia, observaciones, id_naci, id_idio, telefonos, fax, referencia, siglas, nombre_empresa, objeto_social, "
                               + "nombre_gerente, nombre, lugar_nacimiento, profesion, tipo_doc, sexo, venc_pas, tarj_cred, venc_tarj, eliminado) "
                               + "VALUES (@es_empresa, @id_mone, @id_cuenta, @id_dcto, @clave_cardex, @direccion, @fecha_nac, @precio_especial, @empresa, @dni_cif, @vip, @E_mail, "
                               + "@localidad, @ciudad, @zip_code, @provincia, @observaciones, @id_naci, @id_idio, @telefonos, @fax, @referencia, @siglas, @nombre_empresa, @objeto_social, "
-                              + "@nombre_gerente, @nombre, @lugar_nacimiento, @profesion, @tipo_doc, @sexo, @venc_pas, @tarj_cred, @venc_tarj, @eliminado); SELECT LAST_INSERT_ID() AS Id"
+                              + "@nombre_gerente, @nombre, @lugar_nacimiento, @profesion, @tipo_doc, @sexo, @venc_pas, @tarj_cred, @venc_tarj, @eliminado)"
                             : elemento.eliminado
-                            ? "UPDATE HOTECARDEX SET eliminado = NOT eliminado WHERE id_cardex = @id_cardex; SELECT @id_cardex AS Id"
+                            ? "UPDATE HOTECARDEX SET eliminado = NOT eliminado WHERE id_cardex = @id_cardex"
                             : "UPDATE HOTECARDEX SET es_empresa = @es_empresa, id_mone = @id_mone, id_cuenta = @id_cuenta, id_dcto = @id_dcto, clave_cardex = @clave_cardex, "
                               + "direccion = @direccion, fecha_nac = @fecha_nac, precio_especial = @precio_especial, empresa = @empresa, dni_cif = @dni_cif, vip = @vip, E_mail = @E_mail, "
                               + "localidad = @localidad, ciudad = @ciudad, zip_code = @zip_code, provincia = @provincia, observaciones = @observaciones, id_naci = @id_naci, "
                               + "id_idio = @id_idio, telefonos = @telefonos, fax = @fax, referencia = @referencia, siglas = @siglas, nombre_empresa = @nombre_empresa, "
                               + "objeto_social = @objeto_social, nombre_gerente = @nombre_gerente, nombre = @nombre, lugar_nacimiento = @lugar_nacimiento, profesion = @profesion, "
                               + "tipo_doc = @tipo_doc, sexo = @sexo, venc_pas = @venc_pas, tarj_cred = @tarj_cred, venc_tarj = @venc_tarj, eliminado = 0 "
-                              + "WHERE id_cardex = @id_cardex; SELECT @id_cardex AS Id");
+                              + "WHERE id_cardex = @id_cardex");
                         Q.Parameters.Add("@id_cardex", SqlDbType.Int).Value = elemento.id_cardex;
                         Q.Parameters.Add("@es_empresa", SqlDbType.Bit).Value = elemento.es_empresa;
                         Q.Parameters.Add("@id_mone", SqlDbType.Int).Value = elemento.id_mone;
@@ -2716,10 +2678,8 @@ namespace Seven.Front.Settings.Data
                         Q.Parameters.Add("@eliminado", SqlDbType.Bit).Value = elemento.eliminado;
                         Q.Connection = Db;
                         Q.Transaction = Transaccion;
-                        SqlDataAdapter Da = new SqlDataAdapter();
-                        Da.SelectCommand = Q;
-                        Da.Fill(Datos);
-                        Id = int.Parse(Datos.Rows[0]["Id"].ToString());
+                        Q.ExecuteNonQuery();
+                        Id = elemento.id_cardex == 0 ? IdInsertado(Db, Transaccion) : elemento.id_cardex;
 
                         string Accion = elemento.eliminado ? "Eliminar / Recuperar" : elemento.id_cardex == 0 ? "Crear" : "Editar";
                         External.PutSevenManLogSheet(104002, Accion + " Perfiles [" + Id + " - " + elemento.clave_cardex + " - " + elemento.nombre + "]", Db, Transaccion, iden);
