@@ -17,14 +17,17 @@ namespace Seven.Front.Data
     {
         // Una estancia está en la casa la noche @D si vive, no salió y entró ese día o antes.
         private const string EnCasaF7 = " e.eliminado = 0 AND e.check_out = 0 AND DATE(e.fecha_ent) <= @D ";
-        private const string HuespedF7 = "IFNULL((SELECT n.nombre FROM HOTEFACN n WHERE n.id_face = e.id_face AND n.eliminado = 0 ORDER BY n.id_facn LIMIT 1), '')";
-        private const string FechaHoteleraF7 = "(SELECT DATE(fecha_hotelera) FROM HOTETABL WHERE id_tabl = 1)";
 
+        // @D es la fecha hotelera en curso.
         private static SqlCommand ComandoF7(string sql)
         {
-            SqlCommand cmd = new SqlCommand(sql.Replace("@D ", FechaHoteleraF7 + " "));
-            return cmd;
+            return new SqlCommand(sql.Replace("@D ", CheckInFechaHotelera + " "));
         }
+
+        // Los procesos de la auditoría con la configuración de su reporte; para completar con WHERE.
+        private const string ProcesosF7 = "SELECT z.id_zcfg, z.activa, z.desc_opc, z.orden_ejec, z.sistema, z.obligatoria, z.reporte, z.codigo_opc, z.imprime, z.copias, z.config_form, " +
+                                          " ISNULL(r.configuracion, '') AS configuracion, ISNULL(z.command_line, '') AS command_line " +
+                                          "FROM HOTEZCFG z LEFT JOIN HOTEZREP r ON r.id_zcfg = z.id_zcfg ";
 
         #region Configuración de la Auditoria
         /// <summary>
@@ -34,9 +37,7 @@ namespace Seven.Front.Data
         /// </summary>
         public static DataTable GetConfigAuditoria(ConfigAuditoria elemento, bool Eliminado, Identidad iden)
         {
-            SqlCommand cmd = new SqlCommand("SELECT z.id_zcfg, z.activa, z.desc_opc, z.orden_ejec, z.sistema, z.obligatoria, z.reporte, z.codigo_opc, z.imprime, z.copias, z.config_form, " +
-                                            " ISNULL(r.configuracion, '') AS configuracion, ISNULL(z.command_line, '') AS command_line " +
-                                            "FROM HOTEZCFG z LEFT JOIN HOTEZREP r ON r.id_zcfg = z.id_zcfg WHERE (@id_zcfg = 0 OR z.id_zcfg = @id_zcfg) ORDER BY z.orden_ejec, z.id_zcfg");
+            SqlCommand cmd = new SqlCommand(ProcesosF7 + "WHERE (@id_zcfg = 0 OR z.id_zcfg = @id_zcfg) ORDER BY z.orden_ejec, z.id_zcfg");
             cmd.Parameters.Add("@id_zcfg", SqlDbType.Int).Value = elemento.id_zcfg;
             return FoliosBD.Consulta(cmd, iden);
         }
@@ -57,7 +58,7 @@ namespace Seven.Front.Data
                 "FROM (SELECT h.id_habi, h.habitacion, h.grupo, h.id_thab, ISNULL(t.tipo_hab, '') AS tipo_hab, ISNULL(t.desc_t_hab, '') AS desc_t_hab, h.limpia, " +
                 "  CASE WHEN e.id_face IS NULL THEN 0 ELSE 1 END AS ocupada, " +
                 "  CASE WHEN EXISTS (SELECT 1 FROM HOTEFORD b WHERE b.id_habi = h.id_habi AND b.eliminado = 0 AND DATE(b.fecha_desde) <= @D AND DATE(b.fecha_hasta) >= @D ) THEN 1 ELSE 0 END AS bloqueada, " +
-                "  ISNULL(e.id_face, 0) AS id_face, CASE WHEN e.id_face IS NULL THEN '' ELSE " + HuespedF7 + " END AS huesped, e.fecha_ent, e.fecha_sal " +
+                "  ISNULL(e.id_face, 0) AS id_face, CASE WHEN e.id_face IS NULL THEN '' ELSE " + FacturacionBD.SqlPrimerHuesped + " END AS huesped, e.fecha_ent, e.fecha_sal " +
                 " FROM HOTEHABI h LEFT JOIN HOTETHAB t ON t.id_thab = h.id_thab " +
                 "  LEFT JOIN HOTEFACE e ON e.id_face = (SELECT MIN(e.id_face) FROM HOTEFACE e WHERE e.id_habi = h.id_habi AND " + EnCasaF7 + ") " +
                 " WHERE h.eliminado = 0) s " +
@@ -249,11 +250,11 @@ namespace Seven.Front.Data
                 SqlCommand cmd = ComandoF7(
                     "SELECT f.id_faca, f.referencia, ISNULL(COALESCE(NULLIF(k.nombre_empresa, ''), k.nombre), '') AS cliente, f.fecha_desde, f.fecha_hasta, f.fecha_faca " +
                     "FROM HOTEFACA f LEFT JOIN HOTECARDEX k ON k.id_cardex = f.id_cardex WHERE @faca = 1 AND f.eliminado = 0 AND DATE(f.fecha_faca) = @D ORDER BY f.id_faca; " +
-                    "SELECT e.id_face, ISNULL(h.habitacion, '') AS habitacion, " + HuespedF7 + " AS huesped, e.fecha_ent, e.fecha_sal, e.precio, ISNULL(m.cod_mone, '') AS cod_mone, " +
+                    "SELECT e.id_face, ISNULL(h.habitacion, '') AS habitacion, " + FacturacionBD.SqlPrimerHuesped + " AS huesped, e.fecha_ent, e.fecha_sal, e.precio, ISNULL(m.cod_mone, '') AS cod_mone, " +
                     " ISNULL((SELECT ROUND(SUM(l.importe * l.tasa), 2) FROM HOTEFACT x INNER JOIN HOTELINE l ON l.id_fact = x.id_fact AND l.id_hfac = 0 AND l.eliminado = 0 " +
                     "   WHERE x.id_face = e.id_face AND x.folio_ext = 0 AND x.eliminado = 0), 0) AS saldo " +
                     "FROM HOTEFACE e LEFT JOIN HOTEHABI h ON h.id_habi = e.id_habi LEFT JOIN SICLAMON m ON m.id_mone = e.id_mone WHERE @aloj = 1 AND " + EnCasaF7 + "ORDER BY h.habitacion, e.id_face; " +
-                    "SELECT e.id_face, ISNULL(h.habitacion, '') AS habitacion, " + HuespedF7 + " AS huesped, e.fecha_ent, e.fecha_sal " +
+                    "SELECT e.id_face, ISNULL(h.habitacion, '') AS habitacion, " + FacturacionBD.SqlPrimerHuesped + " AS huesped, e.fecha_ent, e.fecha_sal " +
                     "FROM HOTEFACE e LEFT JOIN HOTEHABI h ON h.id_habi = e.id_habi WHERE @pror = 1 AND " + EnCasaF7 + "AND DATE(e.fecha_sal) <= @D ORDER BY h.habitacion, e.id_face; " +
                     "SELECT b.id_ford, ISNULL(h.habitacion, '') AS habitacion, b.fecha_desde, b.fecha_hasta, b.observaciones, " +
                     " CASE WHEN EXISTS (SELECT 1 FROM HOTEFACE e WHERE e.id_habi = b.id_habi AND " + EnCasaF7 + ") THEN 1 ELSE 0 END AS ocupada " +
@@ -354,18 +355,14 @@ namespace Seven.Front.Data
                     {
                         for (int i = 0; i < Math.Max(s, 1); i++)
                             ret = CIERCerrarDiaF7(elemento, MainLink, trans, iden);
+                        // Con debug se deshace el cierre y cerrando vuelve a 0 fuera de la transacción.
+                        if (elemento.debug)
+                            trans.Rollback();
                         cmd = new SqlCommand("UPDATE HOTETABL SET cerrando = 0 WHERE id_tabl = 1");
                         cmd.Connection = MainLink;
-                        cmd.Transaction = trans;
+                        cmd.Transaction = elemento.debug ? null : trans;
                         cmd.ExecuteNonQuery();
-                        if (elemento.debug)
-                        {
-                            trans.Rollback();
-                            cmd = new SqlCommand("UPDATE HOTETABL SET cerrando = 0 WHERE id_tabl = 1");
-                            cmd.Connection = MainLink;
-                            cmd.ExecuteNonQuery();
-                        }
-                        else
+                        if (!elemento.debug)
                             trans.Commit();
                         MainLink.Close();
                     }
@@ -436,7 +433,8 @@ namespace Seven.Front.Data
                 int id_fact = FoliosBD.Id(cmd, MainLink, trans);
                 if (id_fact == 0)
                     id_fact = FoliosBD.ObtenerFolio(id_face, 1, false, 0, MainLink, trans);
-                CIERLineaF7(id_fact, id_pre0, int.Parse(e["id_con0"].ToString()), FoliosBD.Convertir(precio, id_mone, id_fact, MainLink, trans), D, "Alojamiento", elemento.id_oper, MainLink, trans);
+                FoliosBD.InsertarLinea(id_fact, id_pre0, int.Parse(e["id_con0"].ToString()), 0, FoliosBD.Convertir(precio, id_mone, id_fact, MainLink, trans), "Alojamiento", 0, false,
+                                       false, D, elemento.id_oper, MainLink, trans);
 
                 double descuento = 0;
                 if (habis.Contains(int.Parse(e["id_habi"].ToString())))
@@ -445,8 +443,8 @@ namespace Seven.Front.Data
                     descuento = precio * double.Parse(e["porc_dcto"].ToString()) / 100;
                 descuento = Math.Round(descuento, 2);
                 if (descuento > 0)
-                    CIERLineaF7(id_fact, CIERPrecioF7(elemento.abon_id_con0, id_mone, MainLink, trans), elemento.abon_id_con0,
-                                -FoliosBD.Convertir(descuento, id_mone, id_fact, MainLink, trans), D, "Descuento de cierre", elemento.id_oper, MainLink, trans);
+                    FoliosBD.InsertarLinea(id_fact, CIERPrecioF7(elemento.abon_id_con0, id_mone, MainLink, trans), elemento.abon_id_con0, 0,
+                                           -FoliosBD.Convertir(descuento, id_mone, id_fact, MainLink, trans), "Descuento de cierre", 0, false, false, D, elemento.id_oper, MainLink, trans);
             }
 
             // Cargos automáticos, estado de las habitaciones, cifras del día.
@@ -456,7 +454,7 @@ namespace Seven.Front.Data
             string ejes = "s.id_ralo, s.id_mone, s.id_uhab, s.id_cont, s.id_naci";
             cmd = new SqlCommand(
                 "INSERT INTO HOTELINE (id_fact, id_pre0, id_con0, id_tcob, id_mone, importe, tasa, fecha_cargo, fecha_hotelera, manual, id_oper, id_terminal, corrige_a, motivo, DepAdelTarj) " +
-                "SELECT a.id_fact, a.id_pre0, ISNULL(p.id_con0, 0), 0, f.id_mone, a.cantidad_linc * a.precio_linc, ISNULL(m.tasa, 1), GETDATE(), @D, 0, @id_oper, @terminal, 0, 'Cargo automático', 0 " +
+                "SELECT a.id_fact, a.id_pre0, ISNULL(p.id_con0, 0), 0, f.id_mone, a.cantidad_linc * a.precio_linc, ISNULL(m.tasa, 1), GETDATE(), @D, 0, @id_oper, COALESCE(" + FoliosBD.SqlTerminal + ", 0), 0, 'Cargo automático', 0 " +
                 "FROM HOTELINC a INNER JOIN HOTEFACT f ON f.id_fact = a.id_fact AND f.folio_ext = 0 AND f.eliminado = 0 INNER JOIN HOTEFACE e ON e.id_face = f.id_face " +
                 " LEFT JOIN HOTEPRE0 p ON p.id_pre0 = a.id_pre0 LEFT JOIN SICLAMON m ON m.id_mone = f.id_mone " +
                 "WHERE a.eliminado = 0 AND DATE(a.fecha_desde) <= @D AND DATE(a.fecha_hasta) >= @D AND " + EnCasaF7 + "ORDER BY a.id_linc; " +
@@ -472,7 +470,6 @@ namespace Seven.Front.Data
                 "UNION ALL SELECT @D, 7, 0, 0, 0, 0, 0, COUNT(*) FROM HOTEHABI WHERE eliminado = 0");
             cmd.Parameters.Add("@D", SqlDbType.DateTime).Value = D;
             cmd.Parameters.Add("@id_oper", SqlDbType.Int).Value = elemento.id_oper;
-            cmd.Parameters.Add("@terminal", SqlDbType.Int).Value = CIERTerminalF7(MainLink, trans);
             cmd.Parameters.Add("@limpia_sucia", SqlDbType.Bit).Value = bool.Parse(cfg["limpia_sucia"].ToString());
             cmd.Connection = MainLink;
             cmd.Transaction = trans;
@@ -508,30 +505,6 @@ namespace Seven.Front.Data
             return FoliosBD.Id(cmd, MainLink, trans);
         }
 
-        private static int CIERTerminalF7(SqlConnection MainLink, SqlTransaction trans)
-        {
-            return FoliosBD.Id(new SqlCommand("SELECT ISNULL((SELECT MIN(id_terminal) FROM [" + Configuracion.SEVEN_MAN_DB + "].[dbo].[Terminales]), 0) AS Id"), MainLink, trans);
-        }
-
-        // Línea del cierre (no manual) en el folio, en su moneda y a su tasa, en la fecha hotelera D.
-        private static void CIERLineaF7(int id_fact, int id_pre0, int id_con0, double importe, DateTime D, string motivo, int id_oper, SqlConnection MainLink, SqlTransaction trans)
-        {
-            SqlCommand cmd = new SqlCommand("INSERT INTO HOTELINE (id_fact, id_pre0, id_con0, id_tcob, id_mone, importe, tasa, fecha_cargo, fecha_hotelera, manual, id_oper, id_terminal, corrige_a, motivo, DepAdelTarj) " +
-                                            "SELECT f.id_fact, @id_pre0, @id_con0, 0, f.id_mone, @importe, ISNULL((SELECT m.tasa FROM SICLAMON m WHERE m.id_mone = f.id_mone), 1), GETDATE(), @D, 0, @id_oper, @terminal, 0, @motivo, 0 " +
-                                            "FROM HOTEFACT f WHERE f.id_fact = @id_fact");
-            cmd.Parameters.Add("@id_fact", SqlDbType.Int).Value = id_fact;
-            cmd.Parameters.Add("@id_pre0", SqlDbType.Int).Value = id_pre0;
-            cmd.Parameters.Add("@id_con0", SqlDbType.Int).Value = id_con0;
-            cmd.Parameters.Add("@importe", SqlDbType.Money).Value = importe;
-            cmd.Parameters.Add("@D", SqlDbType.DateTime).Value = D;
-            cmd.Parameters.Add("@id_oper", SqlDbType.Int).Value = id_oper;
-            cmd.Parameters.Add("@terminal", SqlDbType.Int).Value = CIERTerminalF7(MainLink, trans);
-            cmd.Parameters.Add("@motivo", SqlDbType.VarChar, 255).Value = motivo;
-            cmd.Connection = MainLink;
-            cmd.Transaction = trans;
-            cmd.ExecuteNonQuery();
-        }
-
         /// <summary>
         /// Los valores estadísticos externos que el cierre pide (los no fijos).
         /// </summary>
@@ -561,9 +534,7 @@ namespace Seven.Front.Data
         /// </summary>
         public static DataTable GetCIEROpcionesCierre(Identidad iden)
         {
-            return FoliosBD.Consulta(new SqlCommand("SELECT z.id_zcfg, z.activa, z.desc_opc, z.orden_ejec, z.sistema, z.obligatoria, z.reporte, z.codigo_opc, z.imprime, z.copias, z.config_form, " +
-                                                    " ISNULL(r.configuracion, '') AS configuracion, ISNULL(z.command_line, '') AS command_line " +
-                                                    "FROM HOTEZCFG z LEFT JOIN HOTEZREP r ON r.id_zcfg = z.id_zcfg WHERE z.activa = 1 ORDER BY z.orden_ejec, z.id_zcfg"), iden);
+            return FoliosBD.Consulta(new SqlCommand(ProcesosF7 + "WHERE z.activa = 1 ORDER BY z.orden_ejec, z.id_zcfg"), iden);
         }
 
         /// <summary>
@@ -583,7 +554,7 @@ namespace Seven.Front.Data
         public static DataTable GetCIERDescuentoHabitaciones(Identidad iden)
         {
             return FoliosBD.Consulta(ComandoF7(
-                "SELECT e.id_face, e.id_habi, ISNULL(h.habitacion, '') AS habitacion, " + HuespedF7 + " AS huesped, e.precio, e.id_mone, ISNULL(m.cod_mone, '') AS cod_mone, " +
+                "SELECT e.id_face, e.id_habi, ISNULL(h.habitacion, '') AS habitacion, " + FacturacionBD.SqlPrimerHuesped + " AS huesped, e.precio, e.id_mone, ISNULL(m.cod_mone, '') AS cod_mone, " +
                 " e.id_dcto, ISNULL(d.desc_dcto, '') AS desc_dcto, ISNULL(d.porc_dcto, 0) AS porc_dcto " +
                 "FROM HOTEFACE e LEFT JOIN HOTEHABI h ON h.id_habi = e.id_habi LEFT JOIN SICLAMON m ON m.id_mone = e.id_mone " +
                 " LEFT JOIN HOTEDESC d ON d.id_dcto = e.id_dcto AND d.eliminado = 0 " +
@@ -637,7 +608,7 @@ namespace Seven.Front.Data
                 " INNER JOIN HOTEFACT f ON f.id_fact = l.id_fact LEFT JOIN HOTEFACE e ON f.folio_ext = 0 AND e.id_face = f.id_face LEFT JOIN HOTEHABI h ON h.id_habi = e.id_habi " +
                 " LEFT JOIN HOTECON0 c ON c.id_con0 = l.id_con0 LEFT JOIN SICLAMON m ON m.id_mone = l.id_mone " +
                 "WHERE z.id_zeje = @id_zeje AND @id_list IN (0, 1) ORDER BY h.habitacion, l.id_line; " +
-                "SELECT e.id_face, ISNULL(h.habitacion, '') AS habitacion, " + HuespedF7 + " AS huesped, e.fecha_ent, e.fecha_sal, e.precio, ISNULL(m.cod_mone, '') AS cod_mone, " +
+                "SELECT e.id_face, ISNULL(h.habitacion, '') AS habitacion, " + FacturacionBD.SqlPrimerHuesped + " AS huesped, e.fecha_ent, e.fecha_sal, e.precio, ISNULL(m.cod_mone, '') AS cod_mone, " +
                 " ISNULL(u.uso_hab, '') AS uso_hab, ISNULL(r.cod_ralo, '') AS cod_ralo " +
                 "FROM HOTEZEJE z INNER JOIN HOTEFACE e ON e.eliminado = 0 AND DATE(e.fecha_ent) <= DATE(z.fecha_hotelera) AND (DATE(e.fecha_sal) > DATE(z.fecha_hotelera) OR e.check_out = 0) " +
                 " LEFT JOIN HOTEHABI h ON h.id_habi = e.id_habi LEFT JOIN SICLAMON m ON m.id_mone = e.id_mone LEFT JOIN HOTEUHAB u ON u.id_uhab = e.id_uhab " +

@@ -463,10 +463,7 @@ namespace Seven.Front.Data
         /// </summary>
         public static float GetFACargosPrecio(int id_faca, int id_cfag, Identidad iden)
         {
-            SqlCommand cmd = new SqlCommand("SELECT " + FacturacionBD.SqlPrecio + " AS precio");
-            cmd.Parameters.Add("@id_faca", SqlDbType.Int).Value = id_faca;
-            cmd.Parameters.Add("@id_cfag", SqlDbType.Int).Value = id_cfag;
-            return float.Parse(FoliosBD.Consulta(cmd, iden).Rows[0]["precio"].ToString());
+            return GetFACargosCompPrecio(id_faca, id_cfag, "", iden);
         }
 
         /// <summary>
@@ -519,13 +516,13 @@ namespace Seven.Front.Data
                 if (elemento.cargo)
                 {
                     cmd = new SqlCommand("INSERT INTO HOTELINA (id_faca, id_cfag, simples, importe, fecha_cargo, fecha_hotelera, manual, id_oper, id_terminal, motivo) " +
-                                         "SELECT @id_faca, @id_cfag, @simples, @importe, GETDATE(), (SELECT TOP 1 fecha_hotelera FROM HOTETABL), 1, @id_oper, " + FacturacionBD.SqlTerminal + ", @motivo; " +
+                                         "SELECT @id_faca, @id_cfag, @simples, @importe, GETDATE(), (SELECT TOP 1 fecha_hotelera FROM HOTETABL), 1, @id_oper, " + FoliosBD.SqlTerminal + ", @motivo; " +
                                          "SELECT LAST_INSERT_ID() AS Id");
                 }
                 else
                 {
                     cmd = new SqlCommand("INSERT INTO HOTELINA (id_faca, id_cfag, simples, importe, fecha_cargo, fecha_hotelera, manual, id_oper, id_terminal, corrige_a, motivo) " +
-                                         "SELECT l.id_faca, l.id_cfag, l.simples, -l.importe, GETDATE(), (SELECT TOP 1 fecha_hotelera FROM HOTETABL), 1, @id_oper, " + FacturacionBD.SqlTerminal + ", l.id_lina, @motivo " +
+                                         "SELECT l.id_faca, l.id_cfag, l.simples, -l.importe, GETDATE(), (SELECT TOP 1 fecha_hotelera FROM HOTETABL), 1, @id_oper, " + FoliosBD.SqlTerminal + ", l.id_lina, @motivo " +
                                          "FROM HOTELINA l WHERE l.id_lina = @id_lina AND l.id_faca = @id_faca AND l.eliminado = 0 AND l.id_hfac = 0 AND l.corrige_a = 0 " +
                                          " AND NOT EXISTS (SELECT 1 FROM HOTELINA c WHERE c.corrige_a = l.id_lina AND c.eliminado = 0); " +
                                          "SELECT CASE WHEN ROW_COUNT() > 0 THEN LAST_INSERT_ID() ELSE -1 END AS Id");
@@ -1061,11 +1058,6 @@ namespace Seven.Front.Data
                 " COALESCE((SELECT SUM(d.importe_nota) FROM HOTELNOT d WHERE d.id_hfac = @id_hfac AND d.id_pre0 = l.id_pre0 AND d.credito = 1 AND d.id_nota <> 0 AND d.eliminado = 0), 0) AS acreditado " +
                 "FROM HOTELINE l LEFT JOIN HOTEPRE0 p ON p.id_pre0 = l.id_pre0 LEFT JOIN HOTECON0 c ON c.id_con0 = p.id_con0 " +
                 "WHERE l.id_hfac = @id_hfac AND l.eliminado = 0 AND l.id_pre0 <> 0 GROUP BY l.id_pre0, c.cod_con0, c.desc_con0";
-
-            internal static string SqlTerminal
-            {
-                get { return "(SELECT TOP 1 id_terminal FROM [" + Configuracion.SEVEN_MAN_DB + "].[dbo].[Terminales] ORDER BY id_terminal ASC)"; }
-            }
         }
     }
 }

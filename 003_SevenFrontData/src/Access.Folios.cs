@@ -1325,20 +1325,41 @@ namespace Seven.Front.Data
             /// </summary>
             internal static int InsertarLinea(int id_fact, int id_pre0, int id_tcob, double importe, string motivo, int corrige_a, bool DepAdelTarj, int id_oper, SqlConnection MainLink, SqlTransaction trans)
             {
+                return InsertarLinea(id_fact, id_pre0, 0, id_tcob, importe, motivo, corrige_a, DepAdelTarj, true, null, id_oper, MainLink, trans);
+            }
+
+            /// <summary>
+            /// Nueva línea del folio, en su moneda y a su tasa. id_con0 es el del precio id_pre0 o, sin
+            /// él, el dado; sin fecha_hotelera, la fecha hotelera en curso.
+            /// </summary>
+            internal static int InsertarLinea(int id_fact, int id_pre0, int id_con0, int id_tcob, double importe, string motivo, int corrige_a, bool DepAdelTarj,
+                                              bool manual, DateTime? fecha_hotelera, int id_oper, SqlConnection MainLink, SqlTransaction trans)
+            {
                 SqlCommand cmd = new SqlCommand("INSERT INTO HOTELINE (id_fact, id_pre0, id_con0, id_tcob, id_mone, importe, tasa, fecha_cargo, fecha_hotelera, manual, id_oper, id_terminal, corrige_a, motivo, DepAdelTarj) " +
-                                                "SELECT f.id_fact, @id_pre0, COALESCE((SELECT p.id_con0 FROM HOTEPRE0 p WHERE p.id_pre0 = @id_pre0), 0), @id_tcob, f.id_mone, @importe, " +
-                                                " COALESCE((SELECT m.tasa FROM SICLAMON m WHERE m.id_mone = f.id_mone), 1), GETDATE(), (SELECT TOP 1 fecha_hotelera FROM HOTETABL), 1, @id_oper, " +
-                                                " COALESCE((SELECT TOP 1 id_terminal FROM [" + Configuracion.SEVEN_MAN_DB + "].[dbo].[Terminales] ORDER BY id_terminal ASC), 0), @corrige_a, @motivo, @DepAdelTarj " +
+                                                "SELECT f.id_fact, @id_pre0, COALESCE((SELECT p.id_con0 FROM HOTEPRE0 p WHERE p.id_pre0 = @id_pre0), @id_con0), @id_tcob, f.id_mone, @importe, " +
+                                                " COALESCE((SELECT m.tasa FROM SICLAMON m WHERE m.id_mone = f.id_mone), 1), GETDATE(), COALESCE(@fecha_hotelera, (SELECT TOP 1 fecha_hotelera FROM HOTETABL)), @manual, @id_oper, " +
+                                                " COALESCE(" + SqlTerminal + ", 0), @corrige_a, @motivo, @DepAdelTarj " +
                                                 "FROM HOTEFACT f WHERE f.id_fact = @id_fact; SELECT LAST_INSERT_ID() AS Id");
                 cmd.Parameters.Add("@id_fact", SqlDbType.Int).Value = id_fact;
                 cmd.Parameters.Add("@id_pre0", SqlDbType.Int).Value = id_pre0;
+                cmd.Parameters.Add("@id_con0", SqlDbType.Int).Value = id_con0;
                 cmd.Parameters.Add("@id_tcob", SqlDbType.Int).Value = id_tcob;
                 cmd.Parameters.Add("@importe", SqlDbType.Money).Value = importe;
+                cmd.Parameters.Add("@fecha_hotelera", SqlDbType.DateTime).Value = fecha_hotelera.HasValue ? (object)fecha_hotelera.Value : DBNull.Value;
+                cmd.Parameters.Add("@manual", SqlDbType.Bit).Value = manual;
                 cmd.Parameters.Add("@id_oper", SqlDbType.Int).Value = id_oper;
                 cmd.Parameters.Add("@corrige_a", SqlDbType.Int).Value = corrige_a;
                 cmd.Parameters.Add("@motivo", SqlDbType.VarChar, 255).Value = motivo ?? "";
                 cmd.Parameters.Add("@DepAdelTarj", SqlDbType.Bit).Value = DepAdelTarj;
                 return Id(cmd, MainLink, trans);
+            }
+
+            /// <summary>
+            /// La terminal de las líneas y cargos: la de menor id_terminal (NULL si no hay ninguna).
+            /// </summary>
+            internal static string SqlTerminal
+            {
+                get { return "(SELECT TOP 1 id_terminal FROM [" + Configuracion.SEVEN_MAN_DB + "].[dbo].[Terminales] ORDER BY id_terminal ASC)"; }
             }
 
             /// <summary>
