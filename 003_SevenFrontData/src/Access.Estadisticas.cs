@@ -35,7 +35,7 @@ namespace Seven.Front.Data
             " SELECT 1 AS origen, e.id_face AS id_elem, 5 AS id_estado, DATE(e.fecha_ent) AS fecha_ent, DATE(e.fecha_sal) AS fecha_sal, 1 AS cant, " +
             "  e.id_habi, e.id_uhab, e.id_ralo, e.id_cont, e.precio, e.id_mone, " +
             "  (SELECT COUNT(*) FROM HOTEFACN n WHERE n.id_face = e.id_face AND n.eliminado = 0) AS pax, CAST(e.id_face AS CHAR) AS numero, " +
-            "  COALESCE((SELECT TOP 1 n.nombre FROM HOTEFACN n WHERE n.id_face = e.id_face AND n.eliminado = 0 ORDER BY n.id_facn), '') AS nombre " +
+            "  " + HuespedF8 + " AS nombre " +
             " FROM HOTEFACE e WHERE e.eliminado = 0 " +
             " UNION ALL " +
             " SELECT 2, r.id_rese, r.id_estado, DATE(r.fecha_ent), DATE(r.fecha_sal), l.cant_habi, l.id_habi, l.id_uhab, l.id_ralo, r.id_cont, l.precio_hab, " +
@@ -45,7 +45,7 @@ namespace Seven.Front.Data
             " UNION ALL " +
             " SELECT 3, l.id_rool, l.id_estado, DATE(l.fecha_ent), DATE(l.fecha_sal), 1, l.id_habi, l.id_uhab, l.id_ralo, o.id_cont, l.precio, COALESCE(c.id_mone, 0), " +
             "  (SELECT COUNT(*) FROM HOTEROON n WHERE n.id_rool = l.id_rool AND n.eliminado = 0), CAST(o.nro_rooming AS CHAR), " +
-            "  COALESCE((SELECT TOP 1 n.nombre FROM HOTEROON n WHERE n.id_rool = l.id_rool AND n.eliminado = 0 ORDER BY n.id_roon), o.referencia) " +
+            "  " + HuespedRoolF8 + " " +
             " FROM HOTEROOM o JOIN HOTEROOL l ON l.id_room = o.id_room LEFT JOIN HOTECONT c ON c.id_cont = o.id_cont " +
             " WHERE o.eliminado = 0 AND l.eliminado = 0 AND l.id_estado IN (1, 2, 3)" +
             ") x LEFT JOIN HOTEHABI hx ON hx.id_habi = x.id_habi AND x.id_habi <> 0 LEFT JOIN HOTEUHAB ux ON ux.id_uhab = x.id_uhab)";
@@ -74,6 +74,9 @@ namespace Seven.Front.Data
 
         // Primer huésped de la estancia e.
         private const string HuespedF8 = "COALESCE((SELECT TOP 1 n.nombre FROM HOTEFACN n WHERE n.id_face = e.id_face AND n.eliminado = 0 ORDER BY n.id_facn), '')";
+
+        // Primer huésped de la línea de rooming l o, sin huéspedes, la referencia de su lista o.
+        private const string HuespedRoolF8 = "COALESCE((SELECT TOP 1 n.nombre FROM HOTEROON n WHERE n.id_rool = l.id_rool AND n.eliminado = 0 ORDER BY n.id_roon), o.referencia)";
 
         // Vuelo de salida de la estancia e: el de su línea de rooming o el de su reserva.
         private const string VueloSalidaF8 =
@@ -863,7 +866,6 @@ namespace Seven.Front.Data
         {
             try
             {
-                string rool = "COALESCE((SELECT TOP 1 n.nombre FROM HOTEROON n WHERE n.id_rool = l.id_rool AND n.eliminado = 0 ORDER BY n.id_roon), o.referencia)";
                 string cargos =
                     "SELECT 1 AS origen, CASE WHEN f.folio_ext = 1 THEN CAST(COALESCE(t.num_tarj, 0) AS CHAR) ELSE COALESCE(h.habitacion, '') END AS numero, " +
                     " CASE WHEN f.folio_ext = 1 THEN COALESCE(t.nombre_titular, '') ELSE " + HuespedF8 + " END AS nombre, " +
@@ -884,12 +886,12 @@ namespace Seven.Front.Data
                     "FROM HOTEREAG a JOIN HOTELRES l ON l.id_lres = a.id_lres AND l.eliminado = 0 JOIN HOTERESE r ON r.id_rese = l.id_rese AND r.eliminado = 0 AND r.id_estado IN (1, 2) " +
                     " LEFT JOIN HOTECONT ct ON ct.id_cont = r.id_cont LEFT JOIN HOTECFAG cf ON cf.id_cfag = a.id_cfag WHERE a.eliminado = 0 AND @sinreserva = 0 " +
                     "UNION ALL " +
-                    "SELECT 3, CAST(o.nro_rooming AS CHAR), " + rool + ", DATE(a.fecha_desde), DATE(a.fecha_hasta), a.id_con0, 0, COALESCE(c0.id_con1, 0), " +
+                    "SELECT 3, CAST(o.nro_rooming AS CHAR), " + HuespedRoolF8 + ", DATE(a.fecha_desde), DATE(a.fecha_hasta), a.id_con0, 0, COALESCE(c0.id_con1, 0), " +
                     " COALESCE(c0.cod_con0, ''), COALESCE(c0.desc_con0, ''), COALESCE(ct.id_mone, 0), a.cantidad, a.precio " +
                     "FROM HOTERLAU a JOIN HOTEROOL l ON l.id_rool = a.id_rool AND l.eliminado = 0 AND l.id_estado IN (1, 2) JOIN HOTEROOM o ON o.id_room = l.id_room AND o.eliminado = 0 " +
                     " LEFT JOIN HOTECONT ct ON ct.id_cont = o.id_cont LEFT JOIN HOTECON0 c0 ON c0.id_con0 = a.id_con0 WHERE a.eliminado = 0 AND @sinreserva = 0 " +
                     "UNION ALL " +
-                    "SELECT 3, CAST(o.nro_rooming AS CHAR), " + rool + ", DATE(a.fecha_desde), DATE(a.fecha_hasta), 0, a.id_cfag, COALESCE(cf.id_con1, 0), " +
+                    "SELECT 3, CAST(o.nro_rooming AS CHAR), " + HuespedRoolF8 + ", DATE(a.fecha_desde), DATE(a.fecha_hasta), 0, a.id_cfag, COALESCE(cf.id_con1, 0), " +
                     " COALESCE(cf.cod_cfag, ''), COALESCE(cf.desc_cfag, ''), COALESCE(ct.id_mone, 0), a.cantidad, a.precio " +
                     "FROM HOTERLAG a JOIN HOTEROOL l ON l.id_rool = a.id_rool AND l.eliminado = 0 AND l.id_estado IN (1, 2) JOIN HOTEROOM o ON o.id_room = l.id_room AND o.eliminado = 0 " +
                     " LEFT JOIN HOTECONT ct ON ct.id_cont = o.id_cont LEFT JOIN HOTECFAG cf ON cf.id_cfag = a.id_cfag WHERE a.eliminado = 0 AND @sinreserva = 0";
@@ -1237,7 +1239,7 @@ namespace Seven.Front.Data
             try
             {
                 bool todos = elemento.todos_nombres;
-                string rool = todos ? "COALESCE(n.nombre, o.referencia)" : "COALESCE((SELECT TOP 1 n.nombre FROM HOTEROON n WHERE n.id_rool = l.id_rool AND n.eliminado = 0 ORDER BY n.id_roon), o.referencia)";
+                string rool = todos ? "COALESCE(n.nombre, o.referencia)" : HuespedRoolF8;
                 string roolNaci = todos ? "COALESCE(n.id_naci, 0)" : "COALESCE((SELECT TOP 1 n.id_naci FROM HOTEROON n WHERE n.id_rool = l.id_rool AND n.eliminado = 0 ORDER BY n.id_roon), 0)";
                 string roolCardex = todos ? "COALESCE(n.id_cardex, 0)" : "COALESCE((SELECT TOP 1 n.id_cardex FROM HOTEROON n WHERE n.id_rool = l.id_rool AND n.eliminado = 0 ORDER BY n.id_roon), 0)";
                 string face = todos ? "COALESCE(n.nombre, '')" : HuespedF8;
@@ -1306,8 +1308,7 @@ namespace Seven.Front.Data
                 SqlCommand cmd = new SqlCommand("SELECT e.id_face, COALESCE(h.habitacion, '') AS habitacion, COALESCE(h.grupo, '') AS piso, " + HuespedF8 + " AS nombre, " +
                     " (SELECT COUNT(*) FROM HOTEFACN n WHERE n.id_face = e.id_face AND n.eliminado = 0) AS personas, e.fecha_ent, e.fecha_sal, e.check_out, " +
                     " COALESCE(c.contrato, '') AS contrato, COALESCE(r.cod_ralo, '') AS cod_ralo, COALESCE(v.vuelo, '') AS vuelo, COALESCE(v.hora, '') AS hora, e.referencia, " +
-                    " ROUND(COALESCE((SELECT SUM(l.importe * l.tasa) FROM HOTELINE l JOIN HOTEFACT f ON f.id_fact = l.id_fact WHERE f.folio_ext = 0 AND f.id_face = e.id_face " +
-                    "  AND f.eliminado = 0 AND l.id_hfac = 0 AND l.eliminado = 0), 0), 2) AS saldo, " +
+                    " ROUND(COALESCE(" + SaldoEstanciaF8 + ", 0), 2) AS saldo, " +
                     " COALESCE(rs.nro_reserva, 0) AS nro_reserva, COALESCE(rs.nomb_reserv, '') AS nomb_reserv, COALESCE(ro.nro_rooming, 0) AS nro_rooming, e.observaciones " +
                     "FROM (SELECT e.*, " + VueloSalidaF8 + " AS id_vuelsal FROM HOTEFACE e WHERE e.eliminado = 0 AND DATE(e.fecha_sal) >= @fecha_ent AND DATE(e.fecha_sal) <= @fecha_sal) e " +
                     " LEFT JOIN HOTEHABI h ON h.id_habi = e.id_habi LEFT JOIN HOTECONT c ON c.id_cont = e.id_cont LEFT JOIN HOTERALO r ON r.id_ralo = e.id_ralo " +

@@ -1,4 +1,3 @@
-using System;
 using Seven.Front.Objects;
 
 namespace Seven.Front.Data

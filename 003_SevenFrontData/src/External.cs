@@ -21,9 +21,9 @@ namespace Seven.Front.Data
             try
             {
                 Cache myCache = MainCache.GetCache(iden.U);
-                SqlCommand cmd = new SqlCommand("INSERT INTO [" + Configuracion.SEVEN_MAN_DB + "].[dbo].[Log_Sheet] " +
+                SqlCommand cmd = new SqlCommand("INSERT INTO " + Tabla("Log_Sheet") + " " +
                                                 " (Marca, id_terminal, observaciones, id_oper, id_datos, id_opc) VALUES " +
-                                                " (@Fecha, (SELECT TOP 1 id_terminal FROM [" + Configuracion.SEVEN_MAN_DB + "].[dbo].[Terminales] ORDER BY id_terminal ASC), " +
+                                                " (@Fecha, (SELECT TOP 1 id_terminal FROM " + Tabla("Terminales") + " ORDER BY id_terminal ASC), " +
                                                 " @Anotacion, @IdUsuario, @IdDatos, @Opcion)");
                 cmd.Parameters.Add("@Fecha", SqlDbType.DateTime).Value = DateTime.Now;
                 cmd.Parameters.Add("@Anotacion", SqlDbType.VarChar, 255).Value = text + " [" + myCache.Nombre + " @ " + myCache.UsrIP + "]";

@@ -30,8 +30,18 @@ namespace Seven.Front.Settings.Data
         private static readonly string[] CamposConfigWeb = { "tiempo_sesion", "impresora_sys", "impresora_sys_cheq",
             "impresora_sys_fact", "impresora_sys_rec", "impresion_dir_fact" };
 
-        private static void ParametroConfigFront(SqlCommand Q, string Campo, object Valor)
+        /// <summary>
+        /// Adds field Campo of elemento to Q (cier_password PassED-encoded) and, when it differs
+        /// from original, notes the change in Cambios (the closing password without its values).
+        /// </summary>
+        private static void ParametroConfigFront(SqlCommand Q, string Campo, ConfigFront elemento, ConfigFront original, ref string Cambios)
         {
+            object Valor = typeof(ConfigFront).GetProperty(Campo).GetValue(elemento);
+            object Anterior = typeof(ConfigFront).GetProperty(Campo).GetValue(original);
+            if (!Equals(Valor, Anterior))
+                Cambios += Campo == "cier_password" ? Campo + "; " : Campo + ": " + Anterior + " -> " + Valor + "; ";
+            if (Campo == "cier_password")
+                Valor = Seguridad.PassED(elemento.cier_password);
             if (Valor is bool)
                 Q.Parameters.Add("@" + Campo, SqlDbType.Bit).Value = Valor;
             else if (Valor is short)
@@ -66,21 +76,9 @@ namespace Seven.Front.Settings.Data
                         SqlCommand QWeb = new SqlCommand("UPDATE HOTESWCO SET " + string.Join(", ", Array.ConvertAll(CamposConfigWeb, c => c + " = @" + c)) + " WHERE id_swco = 1");
                         Q.Parameters.Add("@id_tabl", SqlDbType.Int).Value = elemento.id_tabl;
                         foreach (string Campo in CamposConfigFront)
-                        {
-                            object Valor = typeof(ConfigFront).GetProperty(Campo).GetValue(elemento);
-                            object Anterior = typeof(ConfigFront).GetProperty(Campo).GetValue(original);
-                            if (!Equals(Valor, Anterior))
-                                Cambios += Campo == "cier_password" ? Campo + "; " : Campo + ": " + Anterior + " -> " + Valor + "; ";
-                            ParametroConfigFront(Q, Campo, Campo == "cier_password" ? Seguridad.PassED(elemento.cier_password) : Valor);
-                        }
+                            ParametroConfigFront(Q, Campo, elemento, original, ref Cambios);
                         foreach (string Campo in CamposConfigWeb)
-                        {
-                            object Valor = typeof(ConfigFront).GetProperty(Campo).GetValue(elemento);
-                            object Anterior = typeof(ConfigFront).GetProperty(Campo).GetValue(original);
-                            if (!Equals(Valor, Anterior))
-                                Cambios += Campo + ": " + Anterior + " -> " + Valor + "; ";
-                            ParametroConfigFront(QWeb, Campo, Valor);
-                        }
+                            ParametroConfigFront(QWeb, Campo, elemento, original, ref Cambios);
                         Q.Connection = Db;
                         Q.Transaction = Transaccion;
                         Q.ExecuteNonQuery();

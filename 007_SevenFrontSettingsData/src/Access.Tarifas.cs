@@ -1,4 +1,3 @@
-using System;
 using System.Data;
 using System.Data.SqlClient;
 using Seven.Front.Settings.Globals;
@@ -444,13 +443,7 @@ namespace Seven.Front.Settings.Data
                         // No row yet for this period: it is added.
                         if (cmd.ExecuteNonQuery() == 0)
                         {
-                            cmd = new SqlCommand("INSERT INTO HOTEPONH_DET (id_ponh, id_peri, cant_hab, precio_hab) VALUES (@id_ponh, @id_peri, @cant_hab, @precio_hab)");
-                            cmd.Parameters.Add("@id_ponh", SqlDbType.Int).Value = id_ponh;
-                            cmd.Parameters.Add("@id_peri", SqlDbType.Int).Value = id_peri;
-                            cmd.Parameters.Add("@cant_hab", SqlDbType.SmallInt).Value = cant_hab;
-                            cmd.Parameters.Add("@precio_hab", SqlDbType.Money).Value = precio_hab;
-                            cmd.Connection = conn;
-                            cmd.Transaction = tran;
+                            cmd.CommandText = "INSERT INTO HOTEPONH_DET (id_ponh, id_peri, cant_hab, precio_hab) VALUES (@id_ponh, @id_peri, @cant_hab, @precio_hab)";
                             cmd.ExecuteNonQuery();
                         }
                         retorno = 1;

@@ -1,4 +1,3 @@
-using System;
 using Seven.Front.Settings.Objects;
 
 namespace Seven.Front.Settings.Data

@@ -1,4 +1,3 @@
-using System;
 using System.Text;
 
 namespace Seven.Front.Settings.Globals

@@ -1,5 +1,3 @@
-using System;
-
 namespace Seven.Front.Settings.Globals
 {
     /// <summary>

@@ -18,22 +18,15 @@ namespace Microsoft.Win32
 {
     public enum RegistryHive
     {
-        ClassesRoot = unchecked((int)0x80000000),
-        CurrentUser = unchecked((int)0x80000001),
-        LocalMachine = unchecked((int)0x80000002),
-        Users = unchecked((int)0x80000003),
-        PerformanceData = unchecked((int)0x80000004),
-        CurrentConfig = unchecked((int)0x80000005)
+        LocalMachine = unchecked((int)0x80000002)
     }
 
     public enum RegistryView
     {
-        Default = 0,
-        Registry64 = 0x100,
         Registry32 = 0x200
     }
 
-    public sealed class RegistryKey : IDisposable
+    public sealed class RegistryKey
     {
         public const string FileVariable = "SEVEN_REGISTRY";
 
@@ -79,10 +72,6 @@ namespace Microsoft.Win32
                 return value;
             return null;
         }
-
-        public void Close() { }
-
-        public void Dispose() { }
 
         private static Dictionary<string, Dictionary<string, string>> Load()
         {

@@ -27,7 +27,6 @@ namespace System.Data.SqlClient
             public readonly string Text;
             public Tok(K kind, string text) { Kind = kind; Text = text; }
             public bool Is(string word) { return (Kind == K.Word || Kind == K.Punct) && string.Equals(Text, word, StringComparison.OrdinalIgnoreCase); }
-            public override string ToString() { return Text; }
         }
 
         static readonly HashSet<string> StringFunctions = new HashSet<string>(StringComparer.OrdinalIgnoreCase)
