@@ -285,7 +285,7 @@ namespace Seven.Front.Data
 
         #region Reservas
         /// <summary>
-        /// The night price of a room use under a contract, as GetRoomingPrecio gives it: the
+        /// The night price of a room use under a contract (GetRoomingPrecio gives the same): the
         /// contract's price for id_uhab in the period of its season that holds each night from
         /// fecha_ent to the night before fecha_sal, averaged over the nights (one night when the
         /// dates are equal); a night without a price counts 0. The regime (id_ralo) does not
@@ -557,9 +557,7 @@ namespace Seven.Front.Data
                         string AccAction;
                         if (elemento.id_rese == 0)
                         {
-                            cmd = new SqlCommand("UPDATE HOTETABL SET consec_reserva = consec_reserva + 1; " +
-                                                 "SELECT consec_reserva FROM HOTETABL");
-                            nro_reserva = int.Parse(FoliosBD.Tabla(cmd, MainLink, trans).Rows[0]["consec_reserva"].ToString());
+                            nro_reserva = FoliosBD.Consecutivo("consec_reserva", MainLink, trans);
 
                             cmd = new SqlCommand("INSERT INTO HOTERESE (nro_reserva, id_cardex, id_dega, id_cont, id_dcto, id_estado, id_vuelent, id_vuelsal, " +
                                 "  fecha_ent, fecha_sal, nombre, nomb_reserv, observaciones, telef_reserv, fecha_reserv, referencia, tar_cred, " +
@@ -646,9 +644,7 @@ namespace Seven.Front.Data
                                 cmd.Parameters.Add("@precio_hab", SqlDbType.Float).Value = double.Parse(rw["precio_hab"].ToString());
                                 cmd.Parameters.Add("@id_habi", SqlDbType.Int).Value = int.Parse(rw["id_habi"].ToString());
                                 cmd.Parameters.Add("@eliminado", SqlDbType.Bit).Value = bool.Parse(rw["eliminado"].ToString());
-                                cmd.Connection = MainLink;
-                                cmd.Transaction = trans;
-                                cmd.ExecuteNonQuery();
+                                RoomingEjecutar(cmd, MainLink, trans);
                             }
                         }
 
@@ -666,9 +662,7 @@ namespace Seven.Front.Data
                                 cmd = new SqlCommand("UPDATE HOTELRES SET precio_hab = @precio_hab WHERE id_lres = @id_lres");
                                 cmd.Parameters.Add("@precio_hab", SqlDbType.Float).Value = precio;
                                 cmd.Parameters.Add("@id_lres", SqlDbType.Int).Value = int.Parse(rw["id_lres"].ToString());
-                                cmd.Connection = MainLink;
-                                cmd.Transaction = trans;
-                                cmd.ExecuteNonQuery();
+                                RoomingEjecutar(cmd, MainLink, trans);
                             }
                         }
 
@@ -739,9 +733,7 @@ namespace Seven.Front.Data
                             return -1;
                         }
 
-                        cmd = new SqlCommand("UPDATE HOTETABL SET consec_rooming = consec_rooming + 1; " +
-                                             "SELECT consec_rooming FROM HOTETABL");
-                        int nro_rooming = int.Parse(FoliosBD.Tabla(cmd, MainLink, trans).Rows[0]["consec_rooming"].ToString());
+                        int nro_rooming = FoliosBD.Consecutivo("consec_rooming", MainLink, trans);
 
                         cmd = new SqlCommand("INSERT INTO HOTEROOM (id_dega, id_grup, id_cont, id_origen, referencia, nro_rooming, fecha_rooming, " +
                                              "  id_venta, id_oper, Id_Cardex2, KActivo, eliminado) " +
@@ -789,9 +781,7 @@ namespace Seven.Front.Data
                                     cmd.Parameters.Add("@id_rool", SqlDbType.Int).Value = id_rool;
                                     cmd.Parameters.Add("@id_rese", SqlDbType.Int).Value = id_rese;
                                     cmd.Parameters.Add("@id_lres", SqlDbType.Int).Value = int.Parse(l["id_lres"].ToString());
-                                    cmd.Connection = MainLink;
-                                    cmd.Transaction = trans;
-                                    cmd.ExecuteNonQuery();
+                                    RoomingEjecutar(cmd, MainLink, trans);
                                 }
                                 primera = false;
                             }
@@ -802,9 +792,7 @@ namespace Seven.Front.Data
                                              "UPDATE HOTERESE SET id_estado = 6, id_room = @id_room WHERE id_rese = @id_rese");
                         cmd.Parameters.Add("@id_room", SqlDbType.Int).Value = ret;
                         cmd.Parameters.Add("@id_rese", SqlDbType.Int).Value = id_rese;
-                        cmd.Connection = MainLink;
-                        cmd.Transaction = trans;
-                        cmd.ExecuteNonQuery();
+                        RoomingEjecutar(cmd, MainLink, trans);
 
                         External.PutSevenManLogSheet(1010, "Pasar Reserva [" + r["nro_reserva"].ToString() + "] a Rooming List [" + nro_rooming + "]", MainLink, trans, iden);
 
@@ -1244,9 +1232,7 @@ namespace Seven.Front.Data
 
                         cmd = new SqlCommand("UPDATE " + tabla + " SET eliminado = 1 WHERE " + id + " = @id AND eliminado = 0");
                         cmd.Parameters.Add("@id", SqlDbType.Int).Value = id_elem;
-                        cmd.Connection = MainLink;
-                        cmd.Transaction = trans;
-                        cmd.ExecuteNonQuery();
+                        RoomingEjecutar(cmd, MainLink, trans);
 
                         ret = 0;
                         if (r["id_peri"] != DBNull.Value)
@@ -1554,9 +1540,7 @@ namespace Seven.Front.Data
                         cmd.Parameters.Add("@eliminado", SqlDbType.Bit).Value = elemento.eliminado;
                         ret = int.Parse(FoliosBD.Tabla(cmd, MainLink, trans).Rows[0]["Id"].ToString());
 
-                        cmd = new SqlCommand("SELECT IFNULL((SELECT habitacion FROM HOTEHABI WHERE id_habi = @id_habi), '') AS habitacion");
-                        cmd.Parameters.Add("@id_habi", SqlDbType.Int).Value = elemento.id_habi;
-                        string habitacion = FoliosBD.Tabla(cmd, MainLink, trans).Rows[0]["habitacion"].ToString();
+                        string habitacion = CheckInHabitacion(elemento.id_habi, MainLink, trans);
 
                         string AccAction = elemento.eliminado ? "Eliminar" : elemento.id_sepa == 0 ? "Crear" : "Editar";
                         External.PutSevenManLogSheet(1010, AccAction + " Pre-asignación de la Habitación [" + habitacion + "] " +
@@ -1913,9 +1897,7 @@ namespace Seven.Front.Data
                             cmd = new SqlCommand("UPDATE HOTEROOL SET id_habi = @id_habi WHERE id_rool = @id_elem");
                         cmd.Parameters.Add("@id_habi", SqlDbType.Int).Value = elemento.id_habi;
                         cmd.Parameters.Add("@id_elem", SqlDbType.Int).Value = elemento.id_elem;
-                        cmd.Connection = MainLink;
-                        cmd.Transaction = trans;
-                        cmd.ExecuteNonQuery();
+                        RoomingEjecutar(cmd, MainLink, trans);
 
                         External.PutSevenManLogSheet(1010, (elemento.id_habi == 0 ? "Quitar Habitación de " : "Asignar Habitación [" + ocupada["habitacion"].ToString() + "] a ") +
                                                      linea["numero"].ToString(), MainLink, trans, iden);

@@ -288,26 +288,14 @@ namespace Seven.Front.Data
 
         #region Rooming
         /// <summary>
-        /// The night price of a room use under a contract: the contract's price for id_uhab in the
-        /// period (of the contract's season) of each night from fecha_ent to the night before fecha_sal,
-        /// averaged over the nights (one night when the dates are equal); a night without price counts
-        /// 0. The contract's prices are per room use, so id_ralo does not change it.
+        /// The night price of a room use under a contract: the one GetReservasPrecio gives (the
+        /// contract's prices are per room use, so id_ralo does not change it).
         /// </summary>
         public static float GetRoomingPrecio(int id_cont, int id_uhab, int id_ralo, DateTime fecha_ent, DateTime fecha_sal, Identidad iden)
         {
             try
             {
-                int noches = Math.Max(1, (fecha_sal.Date - fecha_ent.Date).Days);
-                double total = 0;
-                SqlCommand cmd = new SqlCommand(RoomingPrecioSql);
-                cmd.Parameters.Add("@id_cont", SqlDbType.Int).Value = id_cont;
-                cmd.Parameters.Add("@id_uhab", SqlDbType.Int).Value = id_uhab;
-                cmd.Parameters.Add("@fecha_ent", SqlDbType.DateTime).Value = fecha_ent.Date;
-                cmd.Parameters.Add("@fecha_sal", SqlDbType.DateTime).Value = fecha_ent.Date.AddDays(noches);
-                DataTable t = FoliosBD.Consulta(cmd, iden);
-                for (int n = 0; n < noches; n++)
-                    total += RoomingPrecioNoche(t, fecha_ent.Date.AddDays(n));
-                return (float)(total / noches);
+                return GetReservasPrecio(id_cont, id_uhab, id_ralo, fecha_ent, fecha_sal, iden);
             }
             catch
             {
@@ -405,7 +393,7 @@ namespace Seven.Front.Data
                            " LEFT JOIN HOTEORIGEN o ON o.id_origen = r.id_origen" +
                            " LEFT JOIN HOTECARDEX c ON c.id_cardex = r.Id_Cardex2" +
                            " LEFT JOIN HOTECONT t ON t.id_cont = r.id_cont" +
-                           " LEFT JOIN [" + Configuracion.SEVEN_MAN_DB + "].[dbo].[Operador] op ON op.id_oper = r.id_oper";
+                           " LEFT JOIN " + ReseOperadores() + " op ON op.id_oper = r.id_oper";
                 if (p3)
                 {
                     s += ", l.id_rool, l.fecha_ent, l.fecha_sal, l.id_uhab, l.id_ralo, l.id_habi, l.precio, l.id_estado, l.id_vuelent, l.id_vuelsal, " +
@@ -480,10 +468,7 @@ namespace Seven.Front.Data
                         SqlCommand cmd;
                         if (elemento.id_room == 0)
                         {
-                            cmd = new SqlCommand("UPDATE HOTETABL SET consec_rooming = consec_rooming + 1");
-                            RoomingEjecutar(cmd, MainLink, trans);
-                            DataTable t = FoliosBD.Tabla(new SqlCommand("SELECT TOP 1 consec_rooming FROM HOTETABL"), MainLink, trans);
-                            nro = int.Parse(t.Rows[0]["consec_rooming"].ToString());
+                            nro = FoliosBD.Consecutivo("consec_rooming", MainLink, trans);
                             id_oper = iden.U;
                             cmd = new SqlCommand("INSERT INTO HOTEROOM (id_dega, id_grup, id_cont, id_origen, referencia, nro_rooming, fecha_rooming, id_venta, id_oper, Id_Cardex2, KActivo, eliminado) " +
                                                  " VALUES (@id_dega, @id_grup, @id_cont, @id_origen, @referencia, @nro_rooming, @fecha_rooming, @id_venta, @id_oper, @Id_Cardex2, @KActivo, @eliminado)");
@@ -511,7 +496,7 @@ namespace Seven.Front.Data
                         {
                             RoomingEjecutar(cmd, MainLink, trans);
                             ret = elemento.id_room;
-                            nro = int.Parse(FoliosBD.Tabla(RoomingComando("SELECT nro_rooming FROM HOTEROOM WHERE id_room = @id", ret), MainLink, trans).Rows[0]["nro_rooming"].ToString());
+                            nro = int.Parse(FoliosBD.Tabla(FoliosBD.Comando("SELECT nro_rooming FROM HOTEROOM WHERE id_room = @id", "@id", ret), MainLink, trans).Rows[0]["nro_rooming"].ToString());
                         }
 
                         if (detalle != null)
@@ -520,7 +505,7 @@ namespace Seven.Front.Data
                             {
                                 RoomingDetalle d = RoomingLinea(dr);
                                 d.id_room = ret;
-                                int r = RoomingGuardarLinea(d, elemento.id_cont, forzar, forzar_release, actualiza_tari, MainLink, trans, iden);
+                                int r = RoomingGuardarLinea(d, elemento.id_cont, forzar, forzar_release, actualiza_tari, MainLink, trans);
                                 if (r < 0)
                                 {
                                     ret = r;
@@ -582,11 +567,11 @@ namespace Seven.Front.Data
                     trans = MainLink.BeginTransaction();
                     try
                     {
-                        SqlCommand cmd = RoomingComando("UPDATE HOTEROOL SET id_estado = @id_estado WHERE id_room = @id AND eliminado = 0 AND id_estado <> 5 AND id_face = 0", id_room);
+                        SqlCommand cmd = FoliosBD.Comando("UPDATE HOTEROOL SET id_estado = @id_estado WHERE id_room = @id AND eliminado = 0 AND id_estado <> 5 AND id_face = 0", "@id", id_room);
                         cmd.Parameters.Add("@id_estado", SqlDbType.SmallInt).Value = id_estado;
                         ret = RoomingEjecutar(cmd, MainLink, trans);
 
-                        DataTable t = FoliosBD.Tabla(RoomingComando("SELECT nro_rooming FROM HOTEROOM WHERE id_room = @id", id_room), MainLink, trans);
+                        DataTable t = FoliosBD.Tabla(FoliosBD.Comando("SELECT nro_rooming FROM HOTEROOM WHERE id_room = @id", "@id", id_room), MainLink, trans);
                         string nro = t.Rows.Count > 0 ? t.Rows[0]["nro_rooming"].ToString() : id_room.ToString();
                         External.PutSevenManLogSheet(1010, "Estado " + id_estado + " Rooming [" + nro + "] " + motivo, MainLink, trans, iden);
 
@@ -621,11 +606,11 @@ namespace Seven.Front.Data
         {
             try
             {
-                SqlCommand cmd = RoomingComando("SELECT l.*, u.uso_hab, a.cod_ralo, hb.habitacion, " +
+                SqlCommand cmd = FoliosBD.Comando("SELECT l.*, u.uso_hab, a.cod_ralo, hb.habitacion, " +
                                                 " (SELECT COUNT(*) FROM HOTEROON h WHERE h.id_rool = l.id_rool AND h.eliminado = 0) AS huespedes " +
                                                 " FROM HOTEROOL l LEFT JOIN HOTEUHAB u ON u.id_uhab = l.id_uhab " +
                                                 " LEFT JOIN HOTERALO a ON a.id_ralo = l.id_ralo LEFT JOIN HOTEHABI hb ON hb.id_habi = l.id_habi " +
-                                                " WHERE l.id_room = @id AND l.eliminado = 0 ORDER BY l.id_rool", id_room);
+                                                " WHERE l.id_room = @id AND l.eliminado = 0 ORDER BY l.id_rool", "@id", id_room);
                 return FoliosBD.Consulta(cmd, iden);
             }
             catch
@@ -654,8 +639,8 @@ namespace Seven.Front.Data
                     trans = MainLink.BeginTransaction();
                     try
                     {
-                        DataTable t = FoliosBD.Tabla(RoomingComando("SELECT id_cont, nro_rooming FROM HOTEROOM WHERE id_room = @id", elemento.id_room), MainLink, trans);
-                        ret = RoomingGuardarLinea(elemento, int.Parse(t.Rows[0]["id_cont"].ToString()), forzar, forzar_release, false, MainLink, trans, iden);
+                        DataTable t = FoliosBD.Tabla(FoliosBD.Comando("SELECT id_cont, nro_rooming FROM HOTEROOM WHERE id_room = @id", "@id", elemento.id_room), MainLink, trans);
+                        ret = RoomingGuardarLinea(elemento, int.Parse(t.Rows[0]["id_cont"].ToString()), forzar, forzar_release, false, MainLink, trans);
                         if (ret < 0)
                         {
                             trans.Rollback();
@@ -696,8 +681,8 @@ namespace Seven.Front.Data
         {
             try
             {
-                SqlCommand cmd = RoomingComando("SELECT h.*, c.clave_cardex, n.nacionalidad FROM HOTEROON h LEFT JOIN HOTECARDEX c ON c.id_cardex = h.id_cardex " +
-                                                " LEFT JOIN HOTENACI n ON n.id_naci = h.id_naci WHERE h.id_rool = @id AND h.eliminado = 0 ORDER BY h.id_roon", id_rool);
+                SqlCommand cmd = FoliosBD.Comando("SELECT h.*, c.clave_cardex, n.nacionalidad FROM HOTEROON h LEFT JOIN HOTECARDEX c ON c.id_cardex = h.id_cardex " +
+                                                " LEFT JOIN HOTENACI n ON n.id_naci = h.id_naci WHERE h.id_rool = @id AND h.eliminado = 0 ORDER BY h.id_roon", "@id", id_rool);
                 return FoliosBD.Consulta(cmd, iden);
             }
             catch
@@ -736,8 +721,8 @@ namespace Seven.Front.Data
         {
             try
             {
-                SqlCommand cmd = RoomingComando("SELECT a.*, k.cod_con0, k.desc_con0, a.cantidad * a.precio * (DATEDIFF(a.fecha_hasta, a.fecha_desde) + 1) AS importe FROM HOTERLAU a " +
-                                                " LEFT JOIN HOTECON0 k ON k.id_con0 = a.id_con0 WHERE a.id_rool = @id AND a.eliminado = 0 ORDER BY a.fecha_desde, a.id_rlau", id_rool);
+                SqlCommand cmd = FoliosBD.Comando("SELECT a.*, k.cod_con0, k.desc_con0, a.cantidad * a.precio * (DATEDIFF(a.fecha_hasta, a.fecha_desde) + 1) AS importe FROM HOTERLAU a " +
+                                                " LEFT JOIN HOTECON0 k ON k.id_con0 = a.id_con0 WHERE a.id_rool = @id AND a.eliminado = 0 ORDER BY a.fecha_desde, a.id_rlau", "@id", id_rool);
                 return FoliosBD.Consulta(cmd, iden);
             }
             catch
@@ -770,8 +755,8 @@ namespace Seven.Front.Data
         {
             try
             {
-                SqlCommand cmd = RoomingComando("SELECT a.*, k.cod_cfag, k.desc_cfag, a.cantidad * a.precio * (DATEDIFF(a.fecha_hasta, a.fecha_desde) + 1) AS importe FROM HOTERLAG a " +
-                                                " LEFT JOIN HOTECFAG k ON k.id_cfag = a.id_cfag WHERE a.id_rool = @id AND a.eliminado = 0 ORDER BY a.fecha_desde, a.id_rlag", id_rool);
+                SqlCommand cmd = FoliosBD.Comando("SELECT a.*, k.cod_cfag, k.desc_cfag, a.cantidad * a.precio * (DATEDIFF(a.fecha_hasta, a.fecha_desde) + 1) AS importe FROM HOTERLAG a " +
+                                                " LEFT JOIN HOTECFAG k ON k.id_cfag = a.id_cfag WHERE a.id_rool = @id AND a.eliminado = 0 ORDER BY a.fecha_desde, a.id_rlag", "@id", id_rool);
                 return FoliosBD.Consulta(cmd, iden);
             }
             catch
@@ -800,7 +785,7 @@ namespace Seven.Front.Data
         {
             try
             {
-                return FoliosBD.Consulta(RoomingComando("SELECT * FROM HOTEROGA WHERE id_room = @id AND eliminado = 0 ORDER BY fecha_plazo, id_roga", id_room), iden);
+                return FoliosBD.Consulta(FoliosBD.Comando("SELECT * FROM HOTEROGA WHERE id_room = @id AND eliminado = 0 ORDER BY fecha_plazo, id_roga", "@id", id_room), iden);
             }
             catch
             {
@@ -882,14 +867,14 @@ namespace Seven.Front.Data
             try
             {
                 if (Modo == 0)
-                    return FoliosBD.ConsultaDS(RoomingComando("SELECT l.*, u.uso_hab, a.cod_ralo, hb.habitacion FROM HOTELRES l LEFT JOIN HOTEUHAB u ON u.id_uhab = l.id_uhab " +
+                    return FoliosBD.ConsultaDS(FoliosBD.Comando("SELECT l.*, u.uso_hab, a.cod_ralo, hb.habitacion FROM HOTELRES l LEFT JOIN HOTEUHAB u ON u.id_uhab = l.id_uhab " +
                                                                " LEFT JOIN HOTERALO a ON a.id_ralo = l.id_ralo LEFT JOIN HOTEHABI hb ON hb.id_habi = l.id_habi " +
-                                                               " WHERE l.id_rese = @id AND l.eliminado = 0 ORDER BY l.id_lres", id_elem), iden);
+                                                               " WHERE l.id_rese = @id AND l.eliminado = 0 ORDER BY l.id_lres", "@id", id_elem), iden);
                 DataSet ds = new DataSet();
                 ds.Tables.Add(GetRoomingDetalle(id_elem, iden));
-                ds.Tables.Add(FoliosBD.Consulta(RoomingComando("SELECT h.*, n.nacionalidad FROM HOTEROON h INNER JOIN HOTEROOL l ON l.id_rool = h.id_rool " +
+                ds.Tables.Add(FoliosBD.Consulta(FoliosBD.Comando("SELECT h.*, n.nacionalidad FROM HOTEROON h INNER JOIN HOTEROOL l ON l.id_rool = h.id_rool " +
                                                            " LEFT JOIN HOTENACI n ON n.id_naci = h.id_naci WHERE l.id_room = @id AND l.eliminado = 0 AND h.eliminado = 0 " +
-                                                           " ORDER BY h.id_rool, h.id_roon", id_elem), iden));
+                                                           " ORDER BY h.id_rool, h.id_roon", "@id", id_elem), iden));
                 return ds;
             }
             catch
@@ -951,7 +936,7 @@ namespace Seven.Front.Data
                 if (elemento.Fil_no_tari)
                     w += " AND d.id_cont = 0";
                 string f = " FROM HOTEDEGA d LEFT JOIN SICLAMON m ON m.id_mone = d.id_mone LEFT JOIN HOTEENDG e ON e.id_endg = d.id_endg " +
-                           " LEFT JOIN HOTECONT t ON t.id_cont = d.id_cont LEFT JOIN [" + Configuracion.SEVEN_MAN_DB + "].[dbo].[Operador] op ON op.id_oper = d.operador" + w;
+                           " LEFT JOIN HOTECONT t ON t.id_cont = d.id_cont LEFT JOIN " + ReseOperadores() + " op ON op.id_oper = d.operador" + w;
                 cmd.CommandText = "SELECT d.*, m.cod_mone, e.cod_endg, t.contrato, op.nombre AS oper_nombre" + f + " ORDER BY d.nro_dega, d.id_dega; " +
                                   "SELECT d.id_mone, m.cod_mone, COUNT(*) AS cantidad, SUM(d.importe) AS importe" + f + " GROUP BY d.id_mone, m.cod_mone ORDER BY m.cod_mone";
                 return FoliosBD.ConsultaDS(cmd, iden);
@@ -1027,7 +1012,7 @@ namespace Seven.Front.Data
 
                 string j = " LEFT JOIN HOTECONT t ON t.id_cont = " + cab + ".id_cont LEFT JOIN HOTEAGEN ag ON ag.id_agen = t.id_agen " +
                            " LEFT JOIN HOTEORIGEN o ON o.id_origen = " + cab + ".id_origen LEFT JOIN HOTECARDEX c ON c.id_cardex = " + cab + ".Id_Cardex2 " +
-                           " LEFT JOIN [" + Configuracion.SEVEN_MAN_DB + "].[dbo].[Operador] op ON op.id_oper = " + cab + ".id_oper";
+                           " LEFT JOIN " + ReseOperadores() + " op ON op.id_oper = " + cab + ".id_oper";
                 string s = " t.contrato, ag.agencia, o.Desc_Origen AS origen, c.clave_cardex AS Perfil, op.nombre AS operador";
                 cmd.CommandText = rese
                     ? "SELECT r.*," + s + " FROM HOTERESE r" + j + w + " ORDER BY r.nro_reserva"
@@ -1064,10 +1049,10 @@ namespace Seven.Front.Data
                     trans = MainLink.BeginTransaction();
                     try
                     {
-                        ret = RoomingEjecutar(RoomingComando(tipo
+                        ret = RoomingEjecutar(FoliosBD.Comando(tipo
                             ? "UPDATE HOTERESE SET id_estado = 2, fecha_anulada = '1900-01-01', oper_anulada = 0, motivo = '' WHERE id_rese = @id AND eliminado = 0 AND id_estado IN (4, 8)"
-                            : "UPDATE HOTEROOL SET id_estado = 2 WHERE id_room = @id AND eliminado = 0 AND id_estado IN (4, 8)", id_elem), MainLink, trans);
-                        DataTable t = FoliosBD.Tabla(RoomingComando(tipo ? "SELECT nro_reserva AS numero FROM HOTERESE WHERE id_rese = @id" : "SELECT nro_rooming AS numero FROM HOTEROOM WHERE id_room = @id", id_elem), MainLink, trans);
+                            : "UPDATE HOTEROOL SET id_estado = 2 WHERE id_room = @id AND eliminado = 0 AND id_estado IN (4, 8)", "@id", id_elem), MainLink, trans);
+                        DataTable t = FoliosBD.Tabla(FoliosBD.Comando(tipo ? "SELECT nro_reserva AS numero FROM HOTERESE WHERE id_rese = @id" : "SELECT nro_rooming AS numero FROM HOTEROOM WHERE id_room = @id", "@id", id_elem), MainLink, trans);
                         string nro = t.Rows.Count > 0 ? t.Rows[0]["numero"].ToString() : id_elem.ToString();
                         if (ret > 0)
                             External.PutSevenManLogSheet(1010, "Recuperar " + (tipo ? "Reserva" : "Rooming") + " [" + nro + "]", MainLink, trans, iden);
@@ -1161,7 +1146,7 @@ namespace Seven.Front.Data
                            " LEFT JOIN HOTERESE r ON r.id_rese = f.id_rese LEFT JOIN HOTEROOM m ON m.id_room = f.id_room " +
                            " LEFT JOIN SICLAMON mo ON mo.id_mone = f.id_mone LEFT JOIN HOTERALO a ON a.id_ralo = f.id_ralo " +
                            " LEFT JOIN HOTEUHAB u ON u.id_uhab = f.id_uhab LEFT JOIN HOTEORIGEN o ON o.id_origen = f.id_origen " +
-                           " LEFT JOIN [" + Configuracion.SEVEN_MAN_DB + "].[dbo].[Operador] op ON op.id_oper = f.id_oper" + w;
+                           " LEFT JOIN " + ReseOperadores() + " op ON op.id_oper = f.id_oper" + w;
                 cmd.CommandText = "SELECT f.*, hb.habitacion, t.contrato, ag.agencia, g.desc_grup, r.nro_reserva, m.nro_rooming, mo.cod_mone, a.cod_ralo, u.uso_hab, " +
                                   " o.Desc_Origen AS origen, op.nombre AS operador, " +
                                   " (SELECT MIN(n.nombre) FROM HOTEFACN n WHERE n.id_face = f.id_face AND n.eliminado = 0) AS huesped" + f +
@@ -1310,7 +1295,7 @@ namespace Seven.Front.Data
                 RoomingEntero(ref w, cmd, elemento.Fil_id_oper, "s.id_oper", elemento.vFil_id_oper, "@id_oper");
                 string f = " FROM HOTETRAS s LEFT JOIN HOTELINE l ON l.id_line = s.id_line LEFT JOIN HOTECON0 k ON k.id_con0 = l.id_con0 " +
                            " LEFT JOIN HOTEFACT fo ON fo.id_fact = s.id_fact_ori LEFT JOIN HOTEFACT fd ON fd.id_fact = s.id_fact_des " +
-                           " LEFT JOIN [" + Configuracion.SEVEN_MAN_DB + "].[dbo].[Operador] op ON op.id_oper = s.id_oper" + w;
+                           " LEFT JOIN " + ReseOperadores() + " op ON op.id_oper = s.id_oper" + w;
                 cmd.CommandText = "SELECT s.*, l.importe, l.id_mone, l.id_con0, k.cod_con0, k.desc_con0, fo.nro_cheque AS folio_ori, fd.nro_cheque AS folio_des, " +
                                   " op.nombre AS operador" + f + " ORDER BY s.fecha_oper, s.id_tras";
                 if (Modo == 1)
@@ -1363,7 +1348,7 @@ namespace Seven.Front.Data
                                   " (SELECT MIN(n.nombre) FROM HOTEFACN n WHERE n.id_face = f.id_face AND n.eliminado = 0) AS huesped, op.nombre AS operador " +
                                   " FROM HOTECAMB c INNER JOIN HOTEFACE f ON f.id_face = c.id_face LEFT JOIN HOTEHABI ho ON ho.id_habi = c.id_habi_ori " +
                                   " LEFT JOIN HOTEHABI hd ON hd.id_habi = c.id_habi_des LEFT JOIN HOTECONT t ON t.id_cont = f.id_cont " +
-                                  " LEFT JOIN [" + Configuracion.SEVEN_MAN_DB + "].[dbo].[Operador] op ON op.id_oper = c.id_oper" + w +
+                                  " LEFT JOIN " + ReseOperadores() + " op ON op.id_oper = c.id_oper" + w +
                                   " ORDER BY c.fecha_cambio, c.id_camb";
                 return FoliosBD.ConsultaDS(cmd, iden);
             }
@@ -1415,13 +1400,6 @@ namespace Seven.Front.Data
         #endregion
 
         #region Rooming: auxiliares
-        // The night prices of a contract's room use in the periods of its season that meet the stay.
-        private const string RoomingPrecioSql =
-            "SELECT p.fecha_desde, p.fecha_hasta, d.precio_hab FROM HOTECONT c INNER JOIN HOTECONH h ON h.id_cont = c.id_cont " +
-            " INNER JOIN HOTECONH_DET d ON d.id_conh = h.id_conh INNER JOIN HOTEPERI p ON p.id_peri = d.id_peri AND p.id_temp = c.id_temp " +
-            " WHERE h.id_cont = @id_cont AND h.id_uhab = @id_uhab AND p.fecha_desde < @fecha_sal AND p.fecha_hasta >= @fecha_ent " +
-            " ORDER BY p.fecha_desde";
-
         // For one night (@noche), the live rooms of the type of room use @id_uhab and the rooms of that
         // type the solicitadas and confirmadas reservations and other rooming lines ask for.
         private const string RoomingSobreventaSql =
@@ -1438,14 +1416,6 @@ namespace Seven.Front.Data
             "SELECT (SELECT TOP 1 fecha_hotelera FROM HOTETABL) AS fecha_hotelera, " +
             " (SELECT MAX(r.[release]) FROM HOTECREL r INNER JOIN HOTEPERI p ON p.id_peri = r.id_peri " +
             " WHERE r.id_cont = @id_cont AND p.fecha_desde <= @fecha_ent AND p.fecha_hasta >= @fecha_ent) AS dias";
-
-        private static double RoomingPrecioNoche(DataTable t, DateTime noche)
-        {
-            foreach (DataRow dr in t.Rows)
-                if (DateTime.Parse(dr["fecha_desde"].ToString()).Date <= noche && DateTime.Parse(dr["fecha_hasta"].ToString()).Date >= noche)
-                    return double.Parse(dr["precio_hab"].ToString());
-            return 0;
-        }
 
         // The stays of the histories: checked out, plus the cancelled ones (anuladas) and those leaving
         // on the hotel date (salidas) when asked.
@@ -1473,14 +1443,7 @@ namespace Seven.Front.Data
         private static int RoomingInsertar(SqlCommand cmd, SqlConnection conn, SqlTransaction tran)
         {
             cmd.CommandText += "; SELECT LAST_INSERT_ID() AS Id";
-            return int.Parse(FoliosBD.Tabla(cmd, conn, tran).Rows[0]["Id"].ToString());
-        }
-
-        private static SqlCommand RoomingComando(string sql, int id)
-        {
-            SqlCommand cmd = new SqlCommand(sql);
-            cmd.Parameters.Add("@id", SqlDbType.Int).Value = id;
-            return cmd;
+            return FoliosBD.Id(cmd, conn, tran);
         }
 
         private static void RoomingTexto(ref string w, SqlCommand cmd, bool fil, string col, string valor)
@@ -1576,7 +1539,7 @@ namespace Seven.Front.Data
         // taken on those nights by another live rooming or reservation line, or when a night would ask
         // for more rooms of its type than there are (solicitadas and confirmadas); -2 when a new line
         // enters within the contract's release days (unless forzar_release); else the line's id.
-        private static int RoomingGuardarLinea(RoomingDetalle d, int id_cont, bool forzar, bool forzar_release, bool actualiza_tari, SqlConnection conn, SqlTransaction tran, Identidad iden)
+        private static int RoomingGuardarLinea(RoomingDetalle d, int id_cont, bool forzar, bool forzar_release, bool actualiza_tari, SqlConnection conn, SqlTransaction tran)
         {
             bool ocupa = !d.eliminado && (d.id_estado == 1 || d.id_estado == 2 || d.id_estado == 3 || d.id_estado == 5);
             if (!forzar && ocupa && d.id_habi != 0)
@@ -1615,8 +1578,8 @@ namespace Seven.Front.Data
                 if (t.Rows.Count > 0 && t.Rows[0]["dias"] != DBNull.Value && (d.fecha_ent.Date - DateTime.Parse(t.Rows[0]["fecha_hotelera"].ToString()).Date).Days < int.Parse(t.Rows[0]["dias"].ToString()))
                     return -2;
             }
-            if (actualiza_tari)
-                d.precio = GetRoomingPrecio(id_cont, d.id_uhab, d.id_ralo, d.fecha_ent, d.fecha_sal, iden);
+            if (actualiza_tari) // GetRoomingPrecio's price (a float), read in this transaction
+                d.precio = (float)ReservaPrecio(id_cont, d.id_uhab, d.fecha_ent, d.fecha_sal, conn, tran);
 
             SqlCommand c = new SqlCommand(d.id_rool == 0
                 ? "INSERT INTO HOTEROOL (id_room, fecha_ent, fecha_sal, id_uhab, id_ralo, id_habi, precio, id_estado, id_vuelsal, observaciones, referencia, id_vuelent, id_face, eliminado) " +
