@@ -3,7 +3,11 @@
 // MariaDB's SQL, no more:
 //   [name] -> `name`; db.dbo.table, [db].[dbo].[table] -> `db`.`table`; N'x' -> 'x';
 //   SELECT [DISTINCT] TOP n ... -> SELECT [DISTINCT] ... LIMIT n (also inside a subquery);
-//   ISNULL( -> IFNULL(; GETDATE() -> NOW();
+//   ISNULL( -> IFNULL(; GETDATE() -> NOW(); SCOPE_IDENTITY() -> LAST_INSERT_ID();
+//   DATEADD(day, n, x) -> TIMESTAMPADD(day, n, x); DATEDIFF(day, a, b) -> DATEDIFF(b, a);
+//   CHARINDEX(a, b) -> LOCATE(a, b); STRING_AGG(x, sep) [WITHIN GROUP (ORDER BY o)] ->
+//   GROUP_CONCAT(x [ORDER BY o] SEPARATOR sep); WITH (a CTE, maybe recursive) -> WITH RECURSIVE;
+//   ... OPTION (MAXRECURSION n) -> SET STATEMENT max_recursive_iterations = n (0: no limit) FOR ...;
 //   a + b where an operand is a string (literal, string parameter, CHAR/LTRIM/RTRIM... call) -> CONCAT(a, b);
 //   a batch without semicolons is cut into statements; SET LANGUAGE x is dropped;
 //   DECLARE @v T [= x] -> SET @v = x (or NULL): a MariaDB user variable;
@@ -70,19 +74,73 @@ namespace System.Data.SqlClient
                     throw new InvalidOperationException("Must declare the scalar variable \"" + t.Text + "\".");
 
             DropDbo(st);
-            for (int i = 0; i < st.Count; i++)
+            first = NextNonSpace(st, -1);
+            string prefix = "";
+            if (st[first].Is("WITH") && !st[NextNonSpace(st, first)].Is("RECURSIVE"))   // MariaDB's own form, until the SQL is all T-SQL
+                st.Insert(first + 1, new Tok(K.Raw, " RECURSIVE"));
+            for (int i = st.Count - 1; i >= 0; i--)   // from the end: a call's arguments are done first
             {
                 int next = NextNonSpace(st, i);
-                if (next < 0 || !st[next].Is("("))
+                if (st[i].Is("OPTION") && next >= 0 && st[next].Is("("))
+                {
+                    int n = NextNonSpace(st, NextNonSpace(st, next));
+                    string limit = st[n].Text == "0" ? "4294967295" : st[n].Text;
+                    st.RemoveRange(i, Match(st, next, 1) + 1 - i);
+                    prefix = "SET STATEMENT max_recursive_iterations = " + limit + " FOR ";
                     continue;
-                if (st[i].Is("ISNULL"))
-                    st[i] = new Tok(K.Word, "IFNULL");
-                else if (st[i].Is("GETDATE"))
-                    st[i] = new Tok(K.Word, "NOW");
+                }
+                if (next < 0 || !st[next].Is("(") || st[i].Kind != K.Word)
+                    continue;
+                if (Renamed.TryGetValue(st[i].Text, out string name))
+                    st[i] = new Tok(K.Word, name);
+                else if (st[i].Is("DATEDIFF") || st[i].Is("STRING_AGG"))
+                    Call(st, i, next);
             }
             Top(st);
             Concat(st, stringParameters);
-            return Join(st, 0, st.Count);
+            return prefix + Join(st, 0, st.Count);
+        }
+
+        // T-SQL functions that MariaDB has under another name, with the same arguments.
+        static readonly Dictionary<string, string> Renamed = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase)
+        { { "ISNULL", "IFNULL" }, { "GETDATE", "NOW" }, { "SCOPE_IDENTITY", "LAST_INSERT_ID" },
+          { "DATEADD", "TIMESTAMPADD" }, { "CHARINDEX", "LOCATE" } };
+
+        // DATEDIFF(day, a, b) -> DATEDIFF(b, a);
+        // STRING_AGG(x, sep) [WITHIN GROUP (ORDER BY o)] -> GROUP_CONCAT(x [ORDER BY o] SEPARATOR sep)
+        static void Call(List<Tok> st, int name, int open)
+        {
+            int close = Match(st, open, 1), end = close + 1;
+            List<List<Tok>> args = SplitTopLevel(st.GetRange(open + 1, close - open - 1), ",");
+            var call = new List<Tok> { st[name], st[open] };
+            if (st[name].Is("DATEDIFF") && args.Count == 2)
+                return;   // MariaDB's own form, until the data layers' SQL is all T-SQL
+            if (st[name].Is("DATEDIFF"))
+            {
+                if (args.Count != 3 || !args[0].Any(t => t.Is("day")))
+                    throw new NotSupportedException("DATEDIFF form not handled by the stand-in: " + Join(st, 0, st.Count));
+                call.AddRange(args[2]);
+                call.Add(new Tok(K.Raw, ", "));
+                call.AddRange(args[1]);
+            }
+            else
+            {
+                call[0] = new Tok(K.Word, "GROUP_CONCAT");
+                call.AddRange(args[0]);
+                int within = NextNonSpace(st, close), group = within < 0 ? -1 : NextNonSpace(st, within);
+                if (within >= 0 && st[within].Is("WITHIN") && group >= 0 && st[group].Is("GROUP"))
+                {
+                    int order = NextNonSpace(st, group);
+                    end = Match(st, order, 1) + 1;
+                    call.Add(new Tok(K.Raw, " "));
+                    call.AddRange(st.GetRange(order + 1, end - order - 2));
+                }
+                call.Add(new Tok(K.Raw, " SEPARATOR "));
+                call.AddRange(args[1]);
+            }
+            call.Add(new Tok(K.Punct, ")"));
+            st.RemoveRange(name, end - name);
+            st.InsertRange(name, call);
         }
 
         // DECLARE @a T [= x], @b T ... -> SET @a = x, @b = NULL
