@@ -3,7 +3,8 @@
 // MariaDB's SQL, no more:
 //   [name] -> `name`; db.dbo.table, [db].[dbo].[table] -> `db`.`table`; N'x' -> 'x';
 //   SELECT [DISTINCT] TOP n ... -> SELECT [DISTINCT] ... LIMIT n (also inside a subquery);
-//   ISNULL( -> IFNULL(; GETDATE() -> NOW(); SCOPE_IDENTITY() -> LAST_INSERT_ID();
+//   ISNULL( -> IFNULL(; GETDATE() -> NOW(); SCOPE_IDENTITY(), @@IDENTITY -> LAST_INSERT_ID();
+//   @@ROWCOUNT -> ROW_COUNT();
 //   DATEADD(day, n, x) -> TIMESTAMPADD(day, n, x); DATEDIFF(day, a, b) -> DATEDIFF(b, a);
 //   CHARINDEX(a, b) -> LOCATE(a, b); STRING_AGG(x, sep) [WITHIN GROUP (ORDER BY o)] ->
 //   GROUP_CONCAT(x [ORDER BY o] SEPARATOR sep); WITH (a CTE, maybe recursive) -> WITH RECURSIVE;
@@ -81,6 +82,8 @@ namespace System.Data.SqlClient
             for (int i = st.Count - 1; i >= 0; i--)   // from the end: a call's arguments are done first
             {
                 int next = NextNonSpace(st, i);
+                if (st[i].Is("@@IDENTITY") || st[i].Is("@@ROWCOUNT"))
+                    st[i] = new Tok(K.Raw, st[i].Is("@@IDENTITY") ? "LAST_INSERT_ID()" : "ROW_COUNT()");
                 if (st[i].Is("OPTION") && next >= 0 && st[next].Is("("))
                 {
                     int n = NextNonSpace(st, NextNonSpace(st, next));
