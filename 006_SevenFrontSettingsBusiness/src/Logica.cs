@@ -2451,6 +2451,7 @@ namespace Seven.Front.Settings.Business
                 elemento.NRecibo = Int32.Parse(dt.Rows[0]["NRecibo"].ToString());
                 elemento.NNotas = Int32.Parse(dt.Rows[0]["NNotas"].ToString());
                 elemento.PrefijoRecibo = dt.Rows[0]["PrefijoRecibo"].ToString();
+                elemento.SitioWeb = dt.Rows[0]["SitioWeb"].ToString();
                 
                 return elemento;
             }

@@ -190,9 +190,7 @@ namespace Seven.Front.Settings.Data
 
 			                c.Parameters.Add("@id_con0", SqlDbType.Int).Value = elemento.id_con0;
 			                c.Parameters.Add("@id_mone", SqlDbType.Int).Value = elemento.id_mone;
-			                // The price goes as an Int, so it must already be a whole number in
-			                // whatever unit the caller uses.
-			                c.Parameters.Add("@precio", SqlDbType.Int).Value = elemento.precio;
+			                c.Parameters.Add("@precio", SqlDbType.Money).Value = elemento.precio;
 			                c.Parameters.Add("@eliminado", SqlDbType.Bit).Value = elemento.eliminado;
 
 							c.Connection = _Con;

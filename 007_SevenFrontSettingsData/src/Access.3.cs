@@ -532,9 +532,7 @@ namespace Seven.Front.Settings.Data
             {
                 DataTable dt = new DataTable();
                 SqlConnection SqlConexion = new SqlConnection(Configuracion.CONEXION_MAIN(iden.U));
-                // Unlike the other combo queries, this one has no eliminado filter, so rows marked
-                // eliminado are included too.
-                SqlCommand SqlComando = new SqlCommand("SELECT * FROM HOTECAMA ORDER BY nombre_cama");
+                SqlCommand SqlComando = new SqlCommand("SELECT * FROM HOTECAMA WHERE eliminado = 0 ORDER BY nombre_cama");
 
                 SqlDataAdapter SqlAdaptador = new SqlDataAdapter();
                 SqlAdaptador.SelectCommand = SqlComando;

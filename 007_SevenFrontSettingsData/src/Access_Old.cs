@@ -325,8 +325,8 @@ namespace Seven.Front.Settings.Data
         }
 
         /// <summary>
-        /// Takes the same permission as the other changes. Returns 1 when allowed and -2147483647
-        /// otherwise.
+        /// Deletes the release days of one contract period and logs the contract code with the period
+        /// dates. Returns 1 or -2147483647.
         /// </summary>
         public static int DelContratoRelease(int id_cont, int id_peri, Identidad iden)
         {
@@ -340,8 +340,46 @@ namespace Seven.Front.Settings.Data
                 {
                     try
                     {
-                        result_final = 1;
-                        return result_final;
+                        SqlTransaction tran;
+                        SqlConnection conn = new SqlConnection(Configuracion.CONEXION_MAIN(iden.U));
+                        conn.Open();
+                        tran = conn.BeginTransaction();
+
+                        try
+                        {
+                            DataTable datos = new DataTable();
+                            SqlDataAdapter adaptador = new SqlDataAdapter();
+                            SqlCommand command_cont_desc = new SqlCommand("SELECT c.contrato, p.fecha_desde, p.fecha_hasta FROM HOTECONT c, HOTEPERI p WHERE c.id_cont = @id_cont AND p.id_peri = @id_peri");
+                            command_cont_desc.Parameters.Add("@id_cont", SqlDbType.Int).Value = id_cont;
+                            command_cont_desc.Parameters.Add("@id_peri", SqlDbType.Int).Value = id_peri;
+                            command_cont_desc.Connection = conn;
+                            command_cont_desc.Transaction = tran;
+                            adaptador.SelectCommand = command_cont_desc;
+                            adaptador.Fill(datos);
+                            String contrato = datos.Rows[0]["contrato"].ToString();
+                            DateTime fecha_desde = DateTime.Parse(datos.Rows[0]["fecha_desde"].ToString());
+                            DateTime fecha_hasta = DateTime.Parse(datos.Rows[0]["fecha_hasta"].ToString());
+
+                            SqlCommand command = new SqlCommand("DELETE FROM HOTECREL WHERE id_cont = @id_cont AND id_peri = @id_peri");
+                            command.Parameters.Add("@id_cont", SqlDbType.Int).Value = id_cont;
+                            command.Parameters.Add("@id_peri", SqlDbType.Int).Value = id_peri;
+                            command.Connection = conn;
+                            command.Transaction = tran;
+                            command.ExecuteNonQuery();
+
+                            External.PutSevenManLogSheet(101025, "Eliminar Configuración de Release" + " [" + contrato + " -> " + String.Format("{0:dd/MM/yyyy}", fecha_desde) + " - " + String.Format("{0:dd/MM/yyyy}", fecha_hasta) + "]", conn, tran, iden);
+
+                            tran.Commit();
+                            conn.Close();
+                            result_final = 1;
+                            return result_final;
+                        }
+                        catch
+                        {
+                            tran.Rollback();
+                            conn.Close();
+                            throw;
+                        }
                     }
                     catch
                     {

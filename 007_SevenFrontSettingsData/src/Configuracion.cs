@@ -5,7 +5,7 @@ namespace Seven.Front.Settings.Data
     /// <summary>
     /// Where the two databases are: the management database's settings, which
     /// Seguridad.CargarConfiguracionManagement loads, and each user's hotel database, which
-    /// Seguridad.EstablecerConfiguracion keeps in that user's Cache (on the management server).
+    /// Seguridad.EstablecerConfiguracion keeps in that user's Cache (on the data set's server).
     /// </summary>
     public class Configuracion
     {
@@ -22,7 +22,7 @@ namespace Seven.Front.Settings.Data
         public static string CONEXION_MAIN(int usuario)
         {
             Cache C = MainCache.GetCache(usuario);
-            return "Data Source=" + DBMS + ";Initial Catalog=" + C.SEVEN_IPM_DB + ";User ID=" + C.DB_USER_IPM + ";Password=" + C.DB_PASS_IPM;
+            return "Data Source=" + C.ODBC_IPM + ";Initial Catalog=" + C.SEVEN_IPM_DB + ";User ID=" + C.DB_USER_IPM + ";Password=" + C.DB_PASS_IPM;
         }
     }
 }

@@ -144,6 +144,7 @@ namespace Seven.Front.Settings.Data
             DataAdapter.Fill(Resultados);
             Conexion.Close();
 
+            C.ODBC_IPM = Resultados.Rows[0]["servidor"].ToString().TrimEnd(' ');
             C.SEVEN_IPM_DB = Resultados.Rows[0]["base_datos"].ToString().TrimEnd(' ');
             C.DB_USER_IPM = Resultados.Rows[0]["login"].ToString().TrimEnd(' ');
             C.DB_PASS_IPM = PassED(Resultados.Rows[0]["password"].ToString().TrimEnd(' '));
