@@ -22,7 +22,7 @@ namespace Seven.Front.Settings.Data
         private static int IdInsertado(SqlConnection SqlConexion, SqlTransaction Transaccion)
         {
             DataTable dt = new DataTable();
-            SqlCommand SqlComando = new SqlCommand("SELECT LAST_INSERT_ID() AS Id");
+            SqlCommand SqlComando = new SqlCommand("SELECT @@IDENTITY AS Id");
             SqlComando.Connection = SqlConexion;
             SqlComando.Transaction = Transaccion;
             SqlDataAdapter SqlAdaptador = new SqlDataAdapter();
@@ -39,7 +39,7 @@ namespace Seven.Front.Settings.Data
                 DataTable dt = new DataTable();
                 SqlConnection SqlConexion = new SqlConnection(Configuracion.CONEXION_MAIN(iden.U));
                 SqlCommand SqlComando = new SqlCommand("SELECT id_naci, nacionalidad, desc_nac, eliminado FROM HOTENACI "
-                    + "WHERE (@Eliminado = 1 OR eliminado = 0) AND (@Modo <> 1 OR FIND_IN_SET(id_naci, REPLACE(@Elementos, ' ', '')) > 0) "
+                    + "WHERE (@Eliminado = 1 OR eliminado = 0) AND (@Modo <> 1 OR CHARINDEX(CONCAT(',', id_naci, ','), CONCAT(',', REPLACE(@Elementos, ' ', ''), ',')) > 0) "
                     + "ORDER BY nacionalidad");
 
                 SqlComando.Parameters.Add("@Modo", SqlDbType.Int).Value = Modo;
@@ -104,7 +104,7 @@ namespace Seven.Front.Settings.Data
                             if (elemento.id_naci == 0)
                                 SqlComando = new SqlCommand("INSERT INTO HOTENACI (nacionalidad, desc_nac, eliminado) VALUES (@nacionalidad, @desc_nac, @eliminado)");
                             else if (elemento.eliminado)
-                                SqlComando = new SqlCommand("UPDATE HOTENACI SET eliminado = NOT eliminado WHERE id_naci = @id_naci");
+                                SqlComando = new SqlCommand("UPDATE HOTENACI SET eliminado = CASE WHEN eliminado = 0 THEN 1 ELSE 0 END WHERE id_naci = @id_naci");
                             else
                                 SqlComando = new SqlCommand("UPDATE HOTENACI SET nacionalidad = @nacionalidad, desc_nac = @desc_nac, eliminado = 0 WHERE id_naci = @id_naci");
 
@@ -176,7 +176,7 @@ namespace Seven.Front.Settings.Data
                 SqlConnection SqlConexion = new SqlConnection(Configuracion.CONEXION_MAIN(iden.U));
                 SqlCommand SqlComando = new SqlCommand("SELECT u.id_uhab, u.id_thab, u.uso_hab, u.desc_uso_hab, u.max_adultos, u.max_ninos, u.eliminado, t.tipo_hab, t.desc_t_hab "
                     + "FROM HOTEUHAB u LEFT JOIN HOTETHAB t ON t.id_thab = u.id_thab "
-                    + "WHERE (@Eliminado = 1 OR u.eliminado = 0) AND (@Modo <> 1 OR FIND_IN_SET(u.id_uhab, REPLACE(@Elementos, ' ', '')) > 0) "
+                    + "WHERE (@Eliminado = 1 OR u.eliminado = 0) AND (@Modo <> 1 OR CHARINDEX(CONCAT(',', u.id_uhab, ','), CONCAT(',', REPLACE(@Elementos, ' ', ''), ',')) > 0) "
                     + "ORDER BY u.uso_hab");
 
                 SqlComando.Parameters.Add("@Modo", SqlDbType.Int).Value = Modo;
@@ -219,7 +219,7 @@ namespace Seven.Front.Settings.Data
                                 SqlComando = new SqlCommand("INSERT INTO HOTEUHAB (id_thab, uso_hab, desc_uso_hab, max_adultos, max_ninos, eliminado) "
                                     + "VALUES (@id_thab, @uso_hab, @desc_uso_hab, @max_adultos, @max_ninos, @eliminado)");
                             else if (elemento.eliminado)
-                                SqlComando = new SqlCommand("UPDATE HOTEUHAB SET eliminado = NOT eliminado WHERE id_uhab = @id_uhab");
+                                SqlComando = new SqlCommand("UPDATE HOTEUHAB SET eliminado = CASE WHEN eliminado = 0 THEN 1 ELSE 0 END WHERE id_uhab = @id_uhab");
                             else
                                 SqlComando = new SqlCommand("UPDATE HOTEUHAB SET id_thab = @id_thab, uso_hab = @uso_hab, desc_uso_hab = @desc_uso_hab, "
                                     + "max_adultos = @max_adultos, max_ninos = @max_ninos, eliminado = 0 WHERE id_uhab = @id_uhab");
@@ -299,7 +299,7 @@ namespace Seven.Front.Settings.Data
                 DataTable dt = new DataTable();
                 SqlConnection SqlConexion = new SqlConnection(Configuracion.CONEXION_MAIN(iden.U));
                 SqlCommand SqlComando = new SqlCommand("SELECT id_impu, desc_impu, porc_impu, eliminado, afecta_cange, nivel, apli_sup FROM SICLAIMP "
-                    + "WHERE (@Eliminado = 1 OR eliminado = 0) AND (@Modo <> 1 OR FIND_IN_SET(id_impu, REPLACE(@Elementos, ' ', '')) > 0) "
+                    + "WHERE (@Eliminado = 1 OR eliminado = 0) AND (@Modo <> 1 OR CHARINDEX(CONCAT(',', id_impu, ','), CONCAT(',', REPLACE(@Elementos, ' ', ''), ',')) > 0) "
                     + "ORDER BY nivel, desc_impu");
 
                 SqlComando.Parameters.Add("@Modo", SqlDbType.Int).Value = Modo;
@@ -395,7 +395,7 @@ namespace Seven.Front.Settings.Data
                                 SqlComando = new SqlCommand("INSERT INTO SICLAIMP (desc_impu, porc_impu, eliminado, afecta_cange, nivel, apli_sup) "
                                     + "VALUES (@desc_impu, @porc_impu, @eliminado, @afecta_cange, @nivel, @apli_sup)");
                             else if (elemento.eliminado)
-                                SqlComando = new SqlCommand("UPDATE SICLAIMP SET eliminado = NOT eliminado WHERE id_impu = @id_impu");
+                                SqlComando = new SqlCommand("UPDATE SICLAIMP SET eliminado = CASE WHEN eliminado = 0 THEN 1 ELSE 0 END WHERE id_impu = @id_impu");
                             else
                                 SqlComando = new SqlCommand("UPDATE SICLAIMP SET desc_impu = @desc_impu, porc_impu = @porc_impu, eliminado = 0, "
                                     + "afecta_cange = @afecta_cange, nivel = @nivel, apli_sup = @apli_sup WHERE id_impu = @id_impu");
@@ -462,7 +462,8 @@ namespace Seven.Front.Settings.Data
 
                         try
                         {
-                            SqlCommand SqlComando = new SqlCommand("REPLACE INTO SICLAIMO (id_impu, id_mone, id_cuenta, eliminado) VALUES (@id_impu, @id_mone, @id_cuenta, @eliminado)");
+                            SqlCommand SqlComando = new SqlCommand("DELETE FROM SICLAIMO WHERE id_impu = @id_impu AND id_mone = @id_mone; "
+                                + "INSERT INTO SICLAIMO (id_impu, id_mone, id_cuenta, eliminado) VALUES (@id_impu, @id_mone, @id_cuenta, @eliminado)");
 
                             SqlComando.Parameters.Add("@id_impu", SqlDbType.Int).Value = elemento.id_impu;
                             SqlComando.Parameters.Add("@id_mone", SqlDbType.Int).Value = elemento.id_mone;
@@ -553,7 +554,7 @@ namespace Seven.Front.Settings.Data
                                 SqlComando = new SqlCommand("INSERT INTO HOTETHAB (id_con0, tipo_hab, desc_t_hab, max_adultos, max_ninos, eliminado, orden_visual) "
                                     + "VALUES (@id_con0, @tipo_hab, @desc_t_hab, @max_adultos, @max_ninos, @eliminado, @orden_visual)");
                             else if (elemento.eliminado)
-                                SqlComando = new SqlCommand("UPDATE HOTETHAB SET eliminado = NOT eliminado WHERE id_thab = @id_thab");
+                                SqlComando = new SqlCommand("UPDATE HOTETHAB SET eliminado = CASE WHEN eliminado = 0 THEN 1 ELSE 0 END WHERE id_thab = @id_thab");
                             else
                                 SqlComando = new SqlCommand("UPDATE HOTETHAB SET id_con0 = @id_con0, tipo_hab = @tipo_hab, desc_t_hab = @desc_t_hab, max_adultos = @max_adultos, "
                                     + "max_ninos = @max_ninos, eliminado = 0, orden_visual = @orden_visual WHERE id_thab = @id_thab");
@@ -634,7 +635,7 @@ namespace Seven.Front.Settings.Data
                 DataTable dt = new DataTable();
                 SqlConnection SqlConexion = new SqlConnection(Configuracion.CONEXION_MAIN(iden.U));
                 SqlCommand SqlComando = new SqlCommand("SELECT id_caha, desc_c_hab, eliminado FROM HOTECAHA "
-                    + "WHERE (@Eliminado = 1 OR eliminado = 0) AND (@Modo <> 1 OR FIND_IN_SET(id_caha, REPLACE(@Elementos, ' ', '')) > 0) "
+                    + "WHERE (@Eliminado = 1 OR eliminado = 0) AND (@Modo <> 1 OR CHARINDEX(CONCAT(',', id_caha, ','), CONCAT(',', REPLACE(@Elementos, ' ', ''), ',')) > 0) "
                     + "ORDER BY desc_c_hab");
 
                 SqlComando.Parameters.Add("@Modo", SqlDbType.Int).Value = Modo;
@@ -676,7 +677,7 @@ namespace Seven.Front.Settings.Data
                             if (elemento.id_caha == 0)
                                 SqlComando = new SqlCommand("INSERT INTO HOTECAHA (desc_c_hab, eliminado) VALUES (@desc_c_hab, @eliminado)");
                             else if (elemento.eliminado)
-                                SqlComando = new SqlCommand("UPDATE HOTECAHA SET eliminado = NOT eliminado WHERE id_caha = @id_caha");
+                                SqlComando = new SqlCommand("UPDATE HOTECAHA SET eliminado = CASE WHEN eliminado = 0 THEN 1 ELSE 0 END WHERE id_caha = @id_caha");
                             else
                                 SqlComando = new SqlCommand("UPDATE HOTECAHA SET desc_c_hab = @desc_c_hab, eliminado = 0 WHERE id_caha = @id_caha");
 
@@ -755,7 +756,7 @@ namespace Seven.Front.Settings.Data
                 DataTable dt = new DataTable();
                 SqlConnection SqlConexion = new SqlConnection(Configuracion.CONEXION_MAIN(iden.U));
                 SqlCommand SqlComando = new SqlCommand("SELECT id_disp, desc_disp, orden_visual, activo FROM HOTEDISP "
-                    + "WHERE (@activo = 0 OR activo = 1) AND (@Modo <> 1 OR FIND_IN_SET(id_disp, REPLACE(@Elementos, ' ', '')) > 0) "
+                    + "WHERE (@activo = 0 OR activo = 1) AND (@Modo <> 1 OR CHARINDEX(CONCAT(',', id_disp, ','), CONCAT(',', REPLACE(@Elementos, ' ', ''), ',')) > 0) "
                     + "ORDER BY orden_visual, desc_disp");
 
                 SqlComando.Parameters.Add("@Modo", SqlDbType.Int).Value = Modo;
@@ -894,7 +895,8 @@ namespace Seven.Front.Settings.Data
                             foreach (string id_thab in (Elementos ?? "").Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
                             {
                                 if (id_thab.Trim().Length == 0) continue;
-                                SqlComando = new SqlCommand("INSERT IGNORE INTO HOTEDITH (id_disp, id_thab) VALUES (@id_disp, @id_thab)");
+                                SqlComando = new SqlCommand("INSERT INTO HOTEDITH (id_disp, id_thab) SELECT @id_disp, @id_thab "
+                                    + "WHERE NOT EXISTS (SELECT 1 FROM HOTEDITH WHERE id_disp = @id_disp AND id_thab = @id_thab)");
                                 SqlComando.Parameters.Add("@id_disp", SqlDbType.Int).Value = IdDisp;
                                 SqlComando.Parameters.Add("@id_thab", SqlDbType.Int).Value = int.Parse(id_thab.Trim());
                                 SqlComando.Connection = SqlConexion;
@@ -1138,7 +1140,7 @@ namespace Seven.Front.Settings.Data
                             SqlAdaptador.Fill(dt);
                             string cod_ralo = dt.Rows[0]["cod_ralo"].ToString().TrimEnd();
 
-                            SqlComando = new SqlCommand("UPDATE HOTERALO SET eliminado = NOT eliminado WHERE id_ralo = @id_ralo");
+                            SqlComando = new SqlCommand("UPDATE HOTERALO SET eliminado = CASE WHEN eliminado = 0 THEN 1 ELSE 0 END WHERE id_ralo = @id_ralo");
                             SqlComando.Parameters.Add("@id_ralo", SqlDbType.Int).Value = id_ralo;
                             SqlComando.Connection = SqlConexion;
                             SqlComando.Transaction = Transaccion;
