@@ -51,8 +51,8 @@ namespace Seven.Front.Settings.Data
             {
                 DataTable Datos = new DataTable();
                 SqlConnection Db = new SqlConnection(Configuracion.CONEXION_MAIN(iden.U));
-                SqlCommand Q = new SqlCommand("SELECT c.*, IFNULL(g.descrip_cagr, '') AS descrip_cagr FROM HOTECON1 c LEFT JOIN HOTECAGR g ON g.id_cagr = c.id_cagr "
-                    + "WHERE (@Eliminado = 1 OR c.eliminado = 0) AND (@Modo <> 1 OR FIND_IN_SET(c.id_con1, REPLACE(@Elementos, ' ', '')) > 0) ORDER BY c.desc_con1");
+                SqlCommand Q = new SqlCommand("SELECT c.*, ISNULL(g.descrip_cagr, '') AS descrip_cagr FROM HOTECON1 c LEFT JOIN HOTECAGR g ON g.id_cagr = c.id_cagr "
+                    + "WHERE (@Eliminado = 1 OR c.eliminado = 0) AND (@Modo <> 1 OR CHARINDEX(CONCAT(',', c.id_con1, ','), CONCAT(',', REPLACE(@Elementos, ' ', ''), ',')) > 0) ORDER BY c.desc_con1");
                 Q.Parameters.Add("@Modo", SqlDbType.Int).Value = Modo;
                 Q.Parameters.Add("@Elementos", SqlDbType.VarChar, 1000).Value = Elementos;
                 Q.Parameters.Add("@Eliminado", SqlDbType.Bit).Value = elemento.eliminado;
@@ -116,7 +116,7 @@ namespace Seven.Front.Settings.Data
                         SqlCommand Q = new SqlCommand(elemento.id_con1 == 0
                             ? "INSERT INTO HOTECON1 (desc_con1, produccion, id_cagr, eliminado) VALUES (@desc_con1, @produccion, @id_cagr, @eliminado)"
                             : elemento.eliminado
-                            ? "UPDATE HOTECON1 SET eliminado = NOT eliminado WHERE id_con1 = @id_con1"
+                            ? "UPDATE HOTECON1 SET eliminado = CASE WHEN eliminado = 0 THEN 1 ELSE 0 END WHERE id_con1 = @id_con1"
                             : "UPDATE HOTECON1 SET desc_con1 = @desc_con1, produccion = @produccion, id_cagr = @id_cagr, eliminado = 0 WHERE id_con1 = @id_con1");
                         Q.Parameters.Add("@id_con1", SqlDbType.Int).Value = elemento.id_con1;
                         Q.Parameters.Add("@desc_con1", SqlDbType.VarChar, 40).Value = elemento.desc_con1;
@@ -184,7 +184,7 @@ namespace Seven.Front.Settings.Data
                         string cod_mone = Datos.Rows[0]["cod_mone"].ToString();
 
                         Q = new SqlCommand("UPDATE HOTECON1_MONE SET id_cuentacc = @id_cuentacc, id_cuenta = @id_cuenta, eliminado = @eliminado WHERE id_con1 = @id_con1 AND id_mone = @id_mone; "
-                            + "INSERT INTO HOTECON1_MONE (id_con1, id_mone, id_cuentacc, id_cuenta, eliminado) SELECT @id_con1, @id_mone, @id_cuentacc, @id_cuenta, @eliminado FROM DUAL "
+                            + "INSERT INTO HOTECON1_MONE (id_con1, id_mone, id_cuentacc, id_cuenta, eliminado) SELECT @id_con1, @id_mone, @id_cuentacc, @id_cuenta, @eliminado "
                             + "WHERE NOT EXISTS (SELECT 1 FROM HOTECON1_MONE WHERE id_con1 = @id_con1 AND id_mone = @id_mone)");
                         Q.Parameters.Add("@id_con1", SqlDbType.Int).Value = elemento.id_con1;
                         Q.Parameters.Add("@id_mone", SqlDbType.Int).Value = elemento.id_mone;
@@ -275,7 +275,7 @@ namespace Seven.Front.Settings.Data
                 DataTable Datos = new DataTable();
                 SqlConnection Db = new SqlConnection(Configuracion.CONEXION_MAIN(iden.U));
                 SqlCommand Q = new SqlCommand("SELECT * FROM HOTECAGR WHERE (@Eliminado = 1 OR eliminado = 0) "
-                    + "AND (@Modo <> 1 OR FIND_IN_SET(id_cagr, REPLACE(@Elementos, ' ', '')) > 0) ORDER BY descrip_cagr");
+                    + "AND (@Modo <> 1 OR CHARINDEX(CONCAT(',', id_cagr, ','), CONCAT(',', REPLACE(@Elementos, ' ', ''), ',')) > 0) ORDER BY descrip_cagr");
                 Q.Parameters.Add("@Modo", SqlDbType.Int).Value = Modo;
                 Q.Parameters.Add("@Elementos", SqlDbType.VarChar, 1000).Value = Elementos;
                 Q.Parameters.Add("@Eliminado", SqlDbType.Bit).Value = elemento.eliminado;
@@ -313,7 +313,7 @@ namespace Seven.Front.Settings.Data
                         SqlCommand Q = new SqlCommand(elemento.id_cagr == 0
                             ? "INSERT INTO HOTECAGR (descrip_cagr, eliminado) VALUES (@descrip_cagr, @eliminado)"
                             : elemento.eliminado
-                            ? "UPDATE HOTECAGR SET eliminado = NOT eliminado WHERE id_cagr = @id_cagr"
+                            ? "UPDATE HOTECAGR SET eliminado = CASE WHEN eliminado = 0 THEN 1 ELSE 0 END WHERE id_cagr = @id_cagr"
                             : "UPDATE HOTECAGR SET descrip_cagr = @descrip_cagr, eliminado = 0 WHERE id_cagr = @id_cagr");
                         Q.Parameters.Add("@id_cagr", SqlDbType.Int).Value = elemento.id_cagr;
                         Q.Parameters.Add("@descrip_cagr", SqlDbType.VarChar, 40).Value = elemento.descrip_cagr;
@@ -378,7 +378,7 @@ namespace Seven.Front.Settings.Data
                 DataTable Datos = new DataTable();
                 SqlConnection Db = new SqlConnection(Configuracion.CONEXION_MAIN(iden.U));
                 SqlCommand Q = new SqlCommand("SELECT * FROM HOTEAGEN WHERE (@Eliminado = 1 OR eliminado = 0) "
-                    + "AND (@Modo <> 1 OR FIND_IN_SET(id_agen, REPLACE(@Elementos, ' ', '')) > 0) ORDER BY agencia");
+                    + "AND (@Modo <> 1 OR CHARINDEX(CONCAT(',', id_agen, ','), CONCAT(',', REPLACE(@Elementos, ' ', ''), ',')) > 0) ORDER BY agencia");
                 Q.Parameters.Add("@Modo", SqlDbType.Int).Value = Modo;
                 Q.Parameters.Add("@Elementos", SqlDbType.VarChar, 1000).Value = Elementos;
                 Q.Parameters.Add("@Eliminado", SqlDbType.Bit).Value = elemento.eliminado;
@@ -415,7 +415,7 @@ namespace Seven.Front.Settings.Data
                         SqlCommand Q = new SqlCommand(elemento.id_agen == 0
                             ? "INSERT INTO HOTEAGEN (agencia, directo, comparte_cupos, eliminado) VALUES (@agencia, @directo, @comparte_cupos, @eliminado)"
                             : elemento.eliminado
-                            ? "UPDATE HOTEAGEN SET eliminado = NOT eliminado WHERE id_agen = @id_agen"
+                            ? "UPDATE HOTEAGEN SET eliminado = CASE WHEN eliminado = 0 THEN 1 ELSE 0 END WHERE id_agen = @id_agen"
                             : "UPDATE HOTEAGEN SET agencia = @agencia, directo = @directo, comparte_cupos = @comparte_cupos, eliminado = 0 WHERE id_agen = @id_agen");
                         Q.Parameters.Add("@id_agen", SqlDbType.Int).Value = elemento.id_agen;
                         Q.Parameters.Add("@agencia", SqlDbType.VarChar, 60).Value = elemento.agencia;
@@ -485,7 +485,7 @@ namespace Seven.Front.Settings.Data
                 DataTable Datos = new DataTable();
                 SqlConnection Db = new SqlConnection(Configuracion.CONEXION_MAIN(iden.U));
                 SqlCommand Q = new SqlCommand("SELECT * FROM HOTEMERC WHERE (@Eliminado = 1 OR eliminado = 0) "
-                    + "AND (@Modo <> 1 OR FIND_IN_SET(id_merc, REPLACE(@Elementos, ' ', '')) > 0) ORDER BY desc_merc");
+                    + "AND (@Modo <> 1 OR CHARINDEX(CONCAT(',', id_merc, ','), CONCAT(',', REPLACE(@Elementos, ' ', ''), ',')) > 0) ORDER BY desc_merc");
                 Q.Parameters.Add("@Modo", SqlDbType.Int).Value = Modo;
                 Q.Parameters.Add("@Elementos", SqlDbType.VarChar, 1000).Value = Elementos;
                 Q.Parameters.Add("@Eliminado", SqlDbType.Bit).Value = elemento.eliminado;
@@ -522,7 +522,7 @@ namespace Seven.Front.Settings.Data
                         SqlCommand Q = new SqlCommand(elemento.id_merc == 0
                             ? "INSERT INTO HOTEMERC (desc_merc, eliminado) VALUES (@desc_merc, @eliminado)"
                             : elemento.eliminado
-                            ? "UPDATE HOTEMERC SET eliminado = NOT eliminado WHERE id_merc = @id_merc"
+                            ? "UPDATE HOTEMERC SET eliminado = CASE WHEN eliminado = 0 THEN 1 ELSE 0 END WHERE id_merc = @id_merc"
                             : "UPDATE HOTEMERC SET desc_merc = @desc_merc, eliminado = 0 WHERE id_merc = @id_merc");
                         Q.Parameters.Add("@id_merc", SqlDbType.Int).Value = elemento.id_merc;
                         Q.Parameters.Add("@desc_merc", SqlDbType.VarChar, 40).Value = elemento.desc_merc;
@@ -587,7 +587,7 @@ namespace Seven.Front.Settings.Data
                 DataTable Datos = new DataTable();
                 SqlConnection Db = new SqlConnection(Configuracion.CONEXION_MAIN(iden.U));
                 SqlCommand Q = new SqlCommand("SELECT * FROM HOTEDESC WHERE (@Eliminado = 1 OR eliminado = 0) "
-                    + "AND (@Modo <> 1 OR FIND_IN_SET(id_dcto, REPLACE(@Elementos, ' ', '')) > 0) ORDER BY desc_dcto");
+                    + "AND (@Modo <> 1 OR CHARINDEX(CONCAT(',', id_dcto, ','), CONCAT(',', REPLACE(@Elementos, ' ', ''), ',')) > 0) ORDER BY desc_dcto");
                 Q.Parameters.Add("@Modo", SqlDbType.Int).Value = Modo;
                 Q.Parameters.Add("@Elementos", SqlDbType.VarChar, 1000).Value = Elementos;
                 Q.Parameters.Add("@Eliminado", SqlDbType.Bit).Value = elemento.eliminado;
@@ -741,7 +741,7 @@ namespace Seven.Front.Settings.Data
                         SqlCommand Q = new SqlCommand(elemento.id_dcto == 0
                             ? "INSERT INTO HOTEDESC (desc_dcto, activo, password, tipo_dcto, porc_dcto, eliminado) VALUES (@desc_dcto, @activo, @password, @tipo_dcto, @porc_dcto, @eliminado)"
                             : elemento.eliminado
-                            ? "UPDATE HOTEDESC SET eliminado = NOT eliminado WHERE id_dcto = @id_dcto"
+                            ? "UPDATE HOTEDESC SET eliminado = CASE WHEN eliminado = 0 THEN 1 ELSE 0 END WHERE id_dcto = @id_dcto"
                             : "UPDATE HOTEDESC SET desc_dcto = @desc_dcto, activo = @activo, password = @password, tipo_dcto = @tipo_dcto, porc_dcto = @porc_dcto, eliminado = 0 WHERE id_dcto = @id_dcto");
                         Q.Parameters.Add("@id_dcto", SqlDbType.Int).Value = elemento.id_dcto;
                         Q.Parameters.Add("@desc_dcto", SqlDbType.VarChar, 40).Value = elemento.desc_dcto;
@@ -811,7 +811,7 @@ namespace Seven.Front.Settings.Data
                         string cod_mone = Datos.Rows[0]["cod_mone"].ToString();
 
                         Q = new SqlCommand("UPDATE HOTEDESC_MONE SET id_cuenta = @id_cuenta, eliminado = @eliminado WHERE id_dcto = @id_dcto AND id_mone = @id_mone; "
-                            + "INSERT INTO HOTEDESC_MONE (id_dcto, id_mone, id_cuenta, eliminado) SELECT @id_dcto, @id_mone, @id_cuenta, @eliminado FROM DUAL "
+                            + "INSERT INTO HOTEDESC_MONE (id_dcto, id_mone, id_cuenta, eliminado) SELECT @id_dcto, @id_mone, @id_cuenta, @eliminado "
                             + "WHERE NOT EXISTS (SELECT 1 FROM HOTEDESC_MONE WHERE id_dcto = @id_dcto AND id_mone = @id_mone)");
                         Q.Parameters.Add("@id_dcto", SqlDbType.Int).Value = elemento.id_dcto;
                         Q.Parameters.Add("@id_mone", SqlDbType.Int).Value = elemento.id_mone;
@@ -855,8 +855,8 @@ namespace Seven.Front.Settings.Data
             {
                 DataTable Datos = new DataTable();
                 SqlConnection Db = new SqlConnection(Configuracion.CONEXION_MAIN(iden.U));
-                SqlCommand Q = new SqlCommand("SELECT s.*, IFNULL(c.desc_con1, '') AS desc_con1 FROM HOTECON0 s LEFT JOIN HOTECON1 c ON c.id_con1 = s.id_con1 "
-                    + "WHERE (@Eliminado = 1 OR s.eliminado = 0) AND (@Modo <> 1 OR FIND_IN_SET(s.id_con0, REPLACE(@Elementos, ' ', '')) > 0) ORDER BY s.cod_con0");
+                SqlCommand Q = new SqlCommand("SELECT s.*, ISNULL(c.desc_con1, '') AS desc_con1 FROM HOTECON0 s LEFT JOIN HOTECON1 c ON c.id_con1 = s.id_con1 "
+                    + "WHERE (@Eliminado = 1 OR s.eliminado = 0) AND (@Modo <> 1 OR CHARINDEX(CONCAT(',', s.id_con0, ','), CONCAT(',', REPLACE(@Elementos, ' ', ''), ',')) > 0) ORDER BY s.cod_con0");
                 Q.Parameters.Add("@Modo", SqlDbType.Int).Value = Modo;
                 Q.Parameters.Add("@Elementos", SqlDbType.VarChar, 1000).Value = Elementos;
                 Q.Parameters.Add("@Eliminado", SqlDbType.Bit).Value = elemento.eliminado;
@@ -933,7 +933,7 @@ namespace Seven.Front.Settings.Data
                 DataTable Datos = new DataTable();
                 SqlConnection Db = new SqlConnection(Configuracion.CONEXION_MAIN(iden.U));
                 SqlCommand Q = new SqlCommand("SELECT * FROM HOTEVENTA WHERE (@Eliminado = 1 OR eliminado = 0) "
-                    + "AND (@Modo <> 1 OR FIND_IN_SET(id_venta, REPLACE(@Elementos, ' ', '')) > 0) ORDER BY Nombre");
+                    + "AND (@Modo <> 1 OR CHARINDEX(CONCAT(',', id_venta, ','), CONCAT(',', REPLACE(@Elementos, ' ', ''), ',')) > 0) ORDER BY Nombre");
                 Q.Parameters.Add("@Modo", SqlDbType.Int).Value = Modo;
                 Q.Parameters.Add("@Elementos", SqlDbType.VarChar, 1000).Value = Elementos;
                 Q.Parameters.Add("@Eliminado", SqlDbType.Bit).Value = elemento.eliminado;
@@ -970,7 +970,7 @@ namespace Seven.Front.Settings.Data
                         SqlCommand Q = new SqlCommand(elemento.id_venta == 0
                             ? "INSERT INTO HOTEVENTA (Nombre, telefono, celular, email, eliminado) VALUES (@Nombre, @telefono, @celular, @email, @eliminado)"
                             : elemento.eliminado
-                            ? "UPDATE HOTEVENTA SET eliminado = NOT eliminado WHERE id_venta = @id_venta"
+                            ? "UPDATE HOTEVENTA SET eliminado = CASE WHEN eliminado = 0 THEN 1 ELSE 0 END WHERE id_venta = @id_venta"
                             : "UPDATE HOTEVENTA SET Nombre = @Nombre, telefono = @telefono, celular = @celular, email = @email, eliminado = 0 WHERE id_venta = @id_venta");
                         Q.Parameters.Add("@id_venta", SqlDbType.Int).Value = elemento.id_venta;
                         Q.Parameters.Add("@Nombre", SqlDbType.VarChar, 60).Value = elemento.Nombre;
@@ -1037,8 +1037,8 @@ namespace Seven.Front.Settings.Data
             {
                 DataTable Datos = new DataTable();
                 SqlConnection Db = new SqlConnection(Configuracion.CONEXION_MAIN(iden.U));
-                SqlCommand Q = new SqlCommand("SELECT s.*, IFNULL(c.desc_con1, '') AS desc_con1 FROM HOTECSIM s LEFT JOIN HOTECON1 c ON c.id_con1 = s.id_con1 "
-                    + "WHERE (@Eliminado = 1 OR s.eliminado = 0) AND (@Modo <> 1 OR FIND_IN_SET(s.id_csim, REPLACE(@Elementos, ' ', '')) > 0) ORDER BY s.cod_csim");
+                SqlCommand Q = new SqlCommand("SELECT s.*, ISNULL(c.desc_con1, '') AS desc_con1 FROM HOTECSIM s LEFT JOIN HOTECON1 c ON c.id_con1 = s.id_con1 "
+                    + "WHERE (@Eliminado = 1 OR s.eliminado = 0) AND (@Modo <> 1 OR CHARINDEX(CONCAT(',', s.id_csim, ','), CONCAT(',', REPLACE(@Elementos, ' ', ''), ',')) > 0) ORDER BY s.cod_csim");
                 Q.Parameters.Add("@Modo", SqlDbType.Int).Value = Modo;
                 Q.Parameters.Add("@Elementos", SqlDbType.VarChar, 1000).Value = Elementos;
                 Q.Parameters.Add("@Eliminado", SqlDbType.Bit).Value = elemento.eliminado;
@@ -1077,7 +1077,7 @@ namespace Seven.Front.Settings.Data
                             ? "INSERT INTO HOTECSIM (cod_csim, desc_csim, tipo_csim, id_con1, csim_dp, eliminado, Porcentual, Valor) "
                               + "VALUES (@cod_csim, @desc_csim, @tipo_csim, @id_con1, @csim_dp, @eliminado, @Porcentual, @Valor)"
                             : elemento.eliminado
-                            ? "UPDATE HOTECSIM SET eliminado = NOT eliminado WHERE id_csim = @id_csim"
+                            ? "UPDATE HOTECSIM SET eliminado = CASE WHEN eliminado = 0 THEN 1 ELSE 0 END WHERE id_csim = @id_csim"
                             : "UPDATE HOTECSIM SET cod_csim = @cod_csim, desc_csim = @desc_csim, tipo_csim = @tipo_csim, id_con1 = @id_con1, csim_dp = @csim_dp, "
                               + "eliminado = 0, Porcentual = @Porcentual, Valor = @Valor WHERE id_csim = @id_csim");
                         Q.Parameters.Add("@id_csim", SqlDbType.Int).Value = elemento.id_csim;
@@ -1148,9 +1148,9 @@ namespace Seven.Front.Settings.Data
             {
                 DataTable Datos = new DataTable();
                 SqlConnection Db = new SqlConnection(Configuracion.CONEXION_MAIN(iden.U));
-                SqlCommand Q = new SqlCommand("SELECT a.*, IFNULL(c.desc_con1, '') AS desc_con1, IFNULL(s.desc_csim, '') AS desc_csim "
+                SqlCommand Q = new SqlCommand("SELECT a.*, ISNULL(c.desc_con1, '') AS desc_con1, ISNULL(s.desc_csim, '') AS desc_csim "
                     + "FROM HOTECFAG a LEFT JOIN HOTECON1 c ON c.id_con1 = a.id_con1 LEFT JOIN HOTECSIM s ON s.id_csim = a.id_csim "
-                    + "WHERE (@Eliminado = 1 OR a.eliminado = 0) AND (@Modo <> 1 OR FIND_IN_SET(a.id_cfag, REPLACE(@Elementos, ' ', '')) > 0) ORDER BY a.cod_cfag");
+                    + "WHERE (@Eliminado = 1 OR a.eliminado = 0) AND (@Modo <> 1 OR CHARINDEX(CONCAT(',', a.id_cfag, ','), CONCAT(',', REPLACE(@Elementos, ' ', ''), ',')) > 0) ORDER BY a.cod_cfag");
                 Q.Parameters.Add("@Modo", SqlDbType.Int).Value = Modo;
                 Q.Parameters.Add("@Elementos", SqlDbType.VarChar, 1000).Value = Elementos;
                 Q.Parameters.Add("@Eliminado", SqlDbType.Bit).Value = elemento.eliminado;
@@ -1189,7 +1189,7 @@ namespace Seven.Front.Settings.Data
                             ? "INSERT INTO HOTECFAG (cod_cfag, desc_cfag, tipo_cfag, id_uhab, id_ralo, cantidad, id_con1, fecha_fija, id_csim, eliminado) "
                               + "VALUES (@cod_cfag, @desc_cfag, @tipo_cfag, @id_uhab, @id_ralo, @cantidad, @id_con1, @fecha_fija, @id_csim, @eliminado)"
                             : elemento.eliminado
-                            ? "UPDATE HOTECFAG SET eliminado = NOT eliminado WHERE id_cfag = @id_cfag"
+                            ? "UPDATE HOTECFAG SET eliminado = CASE WHEN eliminado = 0 THEN 1 ELSE 0 END WHERE id_cfag = @id_cfag"
                             : "UPDATE HOTECFAG SET cod_cfag = @cod_cfag, desc_cfag = @desc_cfag, tipo_cfag = @tipo_cfag, id_uhab = @id_uhab, id_ralo = @id_ralo, cantidad = @cantidad, "
                               + "id_con1 = @id_con1, fecha_fija = @fecha_fija, id_csim = @id_csim, eliminado = 0 WHERE id_cfag = @id_cfag");
                         Q.Parameters.Add("@id_cfag", SqlDbType.Int).Value = elemento.id_cfag;
@@ -1386,7 +1386,7 @@ namespace Seven.Front.Settings.Data
                         Datos = new DataTable();
                         Q = new SqlCommand(elemento.id_imag == 0
                             ? "UPDATE HOTECFAG_IMPU SET Activo = @Activo WHERE id_cfag = @id_cfag AND id_impu = @id_impu; "
-                              + "INSERT INTO HOTECFAG_IMPU (id_cfag, id_impu, Activo) SELECT @id_cfag, @id_impu, @Activo FROM DUAL "
+                              + "INSERT INTO HOTECFAG_IMPU (id_cfag, id_impu, Activo) SELECT @id_cfag, @id_impu, @Activo "
                               + "WHERE NOT EXISTS (SELECT 1 FROM HOTECFAG_IMPU WHERE id_cfag = @id_cfag AND id_impu = @id_impu); "
                               + "SELECT id_imag AS Id FROM HOTECFAG_IMPU WHERE id_cfag = @id_cfag AND id_impu = @id_impu"
                             : "UPDATE HOTECFAG_IMPU SET id_cfag = @id_cfag, id_impu = @id_impu, Activo = @Activo WHERE id_imag = @id_imag; SELECT @id_imag AS Id");
@@ -1484,7 +1484,7 @@ namespace Seven.Front.Settings.Data
                         string cod_csim = Datos.Rows[0]["cod_csim"].ToString();
 
                         Q = new SqlCommand("UPDATE HOTECFAG_CSIM SET orden = @orden, eliminado = @eliminado WHERE id_cfag = @id_cfag AND id_csim = @id_csim; "
-                            + "INSERT INTO HOTECFAG_CSIM (id_cfag, id_csim, orden, eliminado) SELECT @id_cfag, @id_csim, @orden, @eliminado FROM DUAL "
+                            + "INSERT INTO HOTECFAG_CSIM (id_cfag, id_csim, orden, eliminado) SELECT @id_cfag, @id_csim, @orden, @eliminado "
                             + "WHERE NOT EXISTS (SELECT 1 FROM HOTECFAG_CSIM WHERE id_cfag = @id_cfag AND id_csim = @id_csim)");
                         Q.Parameters.Add("@id_cfag", SqlDbType.Int).Value = elemento.id_cfag;
                         Q.Parameters.Add("@id_csim", SqlDbType.Int).Value = elemento.id_csim;
@@ -1538,10 +1538,11 @@ namespace Seven.Front.Settings.Data
                     SqlTransaction Transaccion = Db.BeginTransaction();
                     try
                     {
-                        SqlCommand Q = new SqlCommand("UPDATE HOTECFAG_IMPU ai INNER JOIN HOTECFAG a ON a.id_cfag = ai.id_cfag SET ai.Activo = 1 "
-                            + "WHERE a.id_con1 = @id_con1 AND a.eliminado = 0 AND FIND_IN_SET(ai.id_impu, REPLACE(@Impuestos, ' ', '')) > 0; "
+                        SqlCommand Q = new SqlCommand("UPDATE HOTECFAG_IMPU SET Activo = 1 "
+                            + "WHERE id_cfag IN (SELECT a.id_cfag FROM HOTECFAG a WHERE a.id_con1 = @id_con1 AND a.eliminado = 0) "
+                            + "AND CHARINDEX(CONCAT(',', id_impu, ','), CONCAT(',', REPLACE(@Impuestos, ' ', ''), ',')) > 0; "
                             + "INSERT INTO HOTECFAG_IMPU (id_cfag, id_impu, Activo) "
-                            + "SELECT a.id_cfag, i.id_impu, 1 FROM HOTECFAG a INNER JOIN SICLAIMP i ON FIND_IN_SET(i.id_impu, REPLACE(@Impuestos, ' ', '')) > 0 "
+                            + "SELECT a.id_cfag, i.id_impu, 1 FROM HOTECFAG a INNER JOIN SICLAIMP i ON CHARINDEX(CONCAT(',', i.id_impu, ','), CONCAT(',', REPLACE(@Impuestos, ' ', ''), ',')) > 0 "
                             + "WHERE a.id_con1 = @id_con1 AND a.eliminado = 0 "
                             + "AND NOT EXISTS (SELECT 1 FROM HOTECFAG_IMPU ai WHERE ai.id_cfag = a.id_cfag AND ai.id_impu = i.id_impu)");
                         Q.Parameters.Add("@id_con1", SqlDbType.Int).Value = id_con1;
@@ -1583,8 +1584,8 @@ namespace Seven.Front.Settings.Data
             {
                 DataTable Datos = new DataTable();
                 SqlConnection Db = new SqlConnection(Configuracion.CONEXION_MAIN(iden.U));
-                SqlCommand Q = new SqlCommand("SELECT e.*, IFNULL(m.cod_mone, '') AS cod_mone FROM HOTEENDG e LEFT JOIN SICLAMON m ON m.id_mone = e.id_mone "
-                    + "WHERE (@Eliminado = 1 OR e.eliminado = 0) AND (@Modo <> 1 OR FIND_IN_SET(e.id_endg, REPLACE(@Elementos, ' ', '')) > 0) ORDER BY e.cod_endg");
+                SqlCommand Q = new SqlCommand("SELECT e.*, ISNULL(m.cod_mone, '') AS cod_mone FROM HOTEENDG e LEFT JOIN SICLAMON m ON m.id_mone = e.id_mone "
+                    + "WHERE (@Eliminado = 1 OR e.eliminado = 0) AND (@Modo <> 1 OR CHARINDEX(CONCAT(',', e.id_endg, ','), CONCAT(',', REPLACE(@Elementos, ' ', ''), ',')) > 0) ORDER BY e.cod_endg");
                 Q.Parameters.Add("@Modo", SqlDbType.Int).Value = Modo;
                 Q.Parameters.Add("@Elementos", SqlDbType.VarChar, 1000).Value = Elementos;
                 Q.Parameters.Add("@Eliminado", SqlDbType.Bit).Value = elemento.eliminado;
@@ -1623,7 +1624,7 @@ namespace Seven.Front.Settings.Data
                             ? "INSERT INTO HOTEENDG (cod_endg, id_mone, tipo, id_cuenta, id_cuenta_ofic, id_cuenta_cc, id_cuenta_dev, id_termid, eliminado) "
                               + "VALUES (@cod_endg, @id_mone, @tipo, @id_cuenta, @id_cuenta_ofic, @id_cuenta_cc, @id_cuenta_dev, @id_termid, @eliminado)"
                             : elemento.eliminado
-                            ? "UPDATE HOTEENDG SET eliminado = NOT eliminado WHERE id_endg = @id_endg"
+                            ? "UPDATE HOTEENDG SET eliminado = CASE WHEN eliminado = 0 THEN 1 ELSE 0 END WHERE id_endg = @id_endg"
                             : "UPDATE HOTEENDG SET cod_endg = @cod_endg, id_mone = @id_mone, tipo = @tipo, id_cuenta = @id_cuenta, id_cuenta_ofic = @id_cuenta_ofic, "
                               + "id_cuenta_cc = @id_cuenta_cc, id_cuenta_dev = @id_cuenta_dev, id_termid = @id_termid, eliminado = 0 WHERE id_endg = @id_endg");
                         Q.Parameters.Add("@id_endg", SqlDbType.Int).Value = elemento.id_endg;
@@ -1725,7 +1726,7 @@ namespace Seven.Front.Settings.Data
             {
                 DataTable Datos = new DataTable();
                 SqlConnection Db = new SqlConnection(Configuracion.CONEXION_MAIN(iden.U));
-                SqlCommand Q = new SqlCommand("SELECT w.*, IFNULL(e.tit_emp, '') AS tit_emp FROM HOTEWEMP w LEFT JOIN SICLAEMP e ON e.empresa = w.Empresa "
+                SqlCommand Q = new SqlCommand("SELECT w.*, ISNULL(e.tit_emp, '') AS tit_emp FROM HOTEWEMP w LEFT JOIN SICLAEMP e ON e.empresa = w.Empresa "
                     + "WHERE (@Eliminado = 1 OR w.eliminado = 0) ORDER BY w.Empresa, w.IdEmpresa");
                 Q.Parameters.Add("@Eliminado", SqlDbType.Bit).Value = Eliminado;
                 SqlDataAdapter Da = new SqlDataAdapter();
@@ -1839,7 +1840,7 @@ namespace Seven.Front.Settings.Data
                         string Empresa = Datos.Rows[0]["Empresa"].ToString();
                         string Nombre_Hotel = Datos.Rows[0]["Nombre_Hotel"].ToString();
 
-                        Q = new SqlCommand("UPDATE HOTEWEMP SET eliminado = NOT eliminado WHERE IdEmpresa = @IdEmpresa");
+                        Q = new SqlCommand("UPDATE HOTEWEMP SET eliminado = CASE WHEN eliminado = 0 THEN 1 ELSE 0 END WHERE IdEmpresa = @IdEmpresa");
                         Q.Parameters.Add("@IdEmpresa", SqlDbType.SmallInt).Value = IdEmpresa;
                         Q.Connection = Db;
                         Q.Transaction = Transaccion;
@@ -1932,7 +1933,7 @@ namespace Seven.Front.Settings.Data
             {
                 DataTable Datos = new DataTable();
                 SqlConnection Db = new SqlConnection(Configuracion.CONEXION_MAIN(iden.U));
-                SqlCommand Q = new SqlCommand("SELECT t.*, IFNULL(m.cod_mone, '') AS cod_mone, IFNULL(f.desc_fpag, '') AS desc_fpag "
+                SqlCommand Q = new SqlCommand("SELECT t.*, ISNULL(m.cod_mone, '') AS cod_mone, ISNULL(f.desc_fpag, '') AS desc_fpag "
                     + "FROM HOTETCOB t LEFT JOIN SICLAMON m ON m.id_mone = t.id_mone LEFT JOIN HOTEFPAG f ON f.id_fpag = t.id_fpag "
                     + "WHERE (@Eliminado = 1 OR t.eliminado = 0) ORDER BY t.cod_tcob");
                 Q.Parameters.Add("@Eliminado", SqlDbType.Bit).Value = Eliminado;
@@ -2044,7 +2045,7 @@ namespace Seven.Front.Settings.Data
                         string cod_tcob = Datos.Rows[0]["cod_tcob"].ToString();
                         string desc_tcob = Datos.Rows[0]["desc_tcob"].ToString();
 
-                        Q = new SqlCommand("UPDATE HOTETCOB SET eliminado = NOT eliminado WHERE id_tcob = @id_tcob");
+                        Q = new SqlCommand("UPDATE HOTETCOB SET eliminado = CASE WHEN eliminado = 0 THEN 1 ELSE 0 END WHERE id_tcob = @id_tcob");
                         Q.Parameters.Add("@id_tcob", SqlDbType.Int).Value = id_tcob;
                         Q.Connection = Db;
                         Q.Transaction = Transaccion;
@@ -2157,7 +2158,7 @@ namespace Seven.Front.Settings.Data
             {
                 DataTable Datos = new DataTable();
                 SqlConnection Db = new SqlConnection(Configuracion.CONEXION_MAIN(iden.U));
-                SqlCommand Q = new SqlCommand("SELECT t.*, IFNULL(m.cod_mone, '') AS cod_mone, IFNULL(d.desc_dcto, '') AS desc_dcto "
+                SqlCommand Q = new SqlCommand("SELECT t.*, ISNULL(m.cod_mone, '') AS cod_mone, ISNULL(d.desc_dcto, '') AS desc_dcto "
                     + "FROM HOTETIPO t LEFT JOIN SICLAMON m ON m.id_mone = t.id_mone LEFT JOIN HOTEDESC d ON d.id_dcto = t.id_dcto "
                     + "WHERE (@Eliminado = 1 OR t.eliminado = 0) ORDER BY t.cod_tipo");
                 Q.Parameters.Add("@Eliminado", SqlDbType.Bit).Value = Eliminado;
@@ -2267,7 +2268,7 @@ namespace Seven.Front.Settings.Data
                         string cod_tipo = Datos.Rows[0]["cod_tipo"].ToString();
                         string desc_tipo = Datos.Rows[0]["desc_tipo"].ToString();
 
-                        Q = new SqlCommand("UPDATE HOTETIPO SET eliminado = NOT eliminado WHERE id_tipo = @id_tipo");
+                        Q = new SqlCommand("UPDATE HOTETIPO SET eliminado = CASE WHEN eliminado = 0 THEN 1 ELSE 0 END WHERE id_tipo = @id_tipo");
                         Q.Parameters.Add("@id_tipo", SqlDbType.Int).Value = id_tipo;
                         Q.Connection = Db;
                         Q.Transaction = Transaccion;
@@ -2379,7 +2380,7 @@ namespace Seven.Front.Settings.Data
                         string desc_impu = Datos.Rows[0]["desc_impu"].ToString();
 
                         Q = new SqlCommand("UPDATE HOTETIPO_IMPU SET eliminado = @eliminado WHERE id_tipo = @id_tipo AND id_impu = @id_impu; "
-                            + "INSERT INTO HOTETIPO_IMPU (id_tipo, id_impu, eliminado) SELECT @id_tipo, @id_impu, @eliminado FROM DUAL "
+                            + "INSERT INTO HOTETIPO_IMPU (id_tipo, id_impu, eliminado) SELECT @id_tipo, @id_impu, @eliminado "
                             + "WHERE NOT EXISTS (SELECT 1 FROM HOTETIPO_IMPU WHERE id_tipo = @id_tipo AND id_impu = @id_impu)");
                         Q.Parameters.Add("@id_tipo", SqlDbType.Int).Value = elemento.id_tipo;
                         Q.Parameters.Add("@id_impu", SqlDbType.Int).Value = elemento.id_impu;
@@ -2444,7 +2445,7 @@ namespace Seven.Front.Settings.Data
                         string cod_tipo = Datos.Rows[0]["cod_tipo"].ToString();
                         string desc_impu = Datos.Rows[0]["desc_impu"].ToString();
 
-                        Q = new SqlCommand("UPDATE HOTETIPO_IMPU SET eliminado = NOT eliminado WHERE id_tipo = @id_tipo AND id_impu = @id_impu");
+                        Q = new SqlCommand("UPDATE HOTETIPO_IMPU SET eliminado = CASE WHEN eliminado = 0 THEN 1 ELSE 0 END WHERE id_tipo = @id_tipo AND id_impu = @id_impu");
                         Q.Parameters.Add("@id_tipo", SqlDbType.Int).Value = id_tipo;
                         Q.Parameters.Add("@id_impu", SqlDbType.Int).Value = id_impu;
                         Q.Connection = Db;
@@ -2536,7 +2537,7 @@ namespace Seven.Front.Settings.Data
             {
                 DataSet Datos = new DataSet();
                 SqlConnection Db = new SqlConnection(Configuracion.CONEXION_MAIN(iden.U));
-                SqlCommand Q = ComandoPerfiles("SELECT p.*, IFNULL(m.cod_mone, '') AS cod_mone, IFNULL(d.desc_dcto, '') AS desc_dcto FROM HOTECARDEX p "
+                SqlCommand Q = ComandoPerfiles("SELECT p.*, ISNULL(m.cod_mone, '') AS cod_mone, ISNULL(d.desc_dcto, '') AS desc_dcto FROM HOTECARDEX p "
                     + "LEFT JOIN SICLAMON m ON m.id_mone = p.id_mone LEFT JOIN HOTEDESC d ON d.id_dcto = p.id_dcto", Modo, elemento, elemento2, Eliminado);
                 SqlDataAdapter Da = new SqlDataAdapter();
                 Da.SelectCommand = Q;
@@ -2567,13 +2568,13 @@ namespace Seven.Front.Settings.Data
                 + " AND (@Fil_zip_code = 0 OR p.zip_code LIKE CONCAT('%', @vFil_zip_code, '%'))"
                 + " AND (@Fil_id_naci = 0 OR p.id_naci = @vFil_id_naci)"
                 + " AND (@Fil_fecha_nac = 0"
-                + "   OR (@Fil_fecha_nac_modo = 0 AND DATE(p.fecha_nac) = DATE(@vFil_fecha_nac))"
-                + "   OR (@Fil_fecha_nac_modo = 1 AND DATE(p.fecha_nac) >= DATE(@vFil_fecha_nac))"
-                + "   OR (@Fil_fecha_nac_modo = 2 AND DATE(p.fecha_nac) <= DATE(@vFil_fecha_nac))"
-                + "   OR (@Fil_fecha_nac_modo NOT IN (0, 1, 2) AND DATE(p.fecha_nac) BETWEEN DATE(@vFil_fecha_nac) AND DATE(@vFil_fecha_nac2)))"
+                + "   OR (@Fil_fecha_nac_modo = 0 AND CAST(p.fecha_nac AS DATE) = CAST(@vFil_fecha_nac AS DATE))"
+                + "   OR (@Fil_fecha_nac_modo = 1 AND CAST(p.fecha_nac AS DATE) >= CAST(@vFil_fecha_nac AS DATE))"
+                + "   OR (@Fil_fecha_nac_modo = 2 AND CAST(p.fecha_nac AS DATE) <= CAST(@vFil_fecha_nac AS DATE))"
+                + "   OR (@Fil_fecha_nac_modo NOT IN (0, 1, 2) AND CAST(p.fecha_nac AS DATE) BETWEEN CAST(@vFil_fecha_nac AS DATE) AND CAST(@vFil_fecha_nac2 AS DATE)))"
                 + " AND (@Fil_vip = 0 OR p.vip = @vFil_vip)"
                 + " AND (@Fil_sexo = 0 OR p.sexo = @vFil_sexo)"
-                + " AND (@Fil_cumpleanos = 0 OR DATE_FORMAT(p.fecha_nac, '%m%d') BETWEEN DATE_FORMAT(@vFil_cumpleanos, '%m%d') AND DATE_FORMAT(@vFil_cumpleanos2, '%m%d'))"
+                + " AND (@Fil_cumpleanos = 0 OR MONTH(p.fecha_nac) * 100 + DAY(p.fecha_nac) BETWEEN MONTH(@vFil_cumpleanos) * 100 + DAY(@vFil_cumpleanos) AND MONTH(@vFil_cumpleanos2) * 100 + DAY(@vFil_cumpleanos2))"
                 + " ORDER BY p.nombre, p.clave_cardex");
             Q.Parameters.Add("@id_cardex", SqlDbType.Int).Value = elemento.id_cardex;
             Q.Parameters.Add("@Eliminado", SqlDbType.Bit).Value = Eliminado;
@@ -2632,7 +2633,7 @@ namespace Seven.Front.Settings.Data
                               + "@localidad, @ciudad, @zip_code, @provincia, @observaciones, @id_naci, @id_idio, @telefonos, @fax, @referencia, @siglas, @nombre_empresa, @objeto_social, "
                               + "@nombre_gerente, @nombre, @lugar_nacimiento, @profesion, @tipo_doc, @sexo, @venc_pas, @tarj_cred, @venc_tarj, @eliminado)"
                             : elemento.eliminado
-                            ? "UPDATE HOTECARDEX SET eliminado = NOT eliminado WHERE id_cardex = @id_cardex"
+                            ? "UPDATE HOTECARDEX SET eliminado = CASE WHEN eliminado = 0 THEN 1 ELSE 0 END WHERE id_cardex = @id_cardex"
                             : "UPDATE HOTECARDEX SET es_empresa = @es_empresa, id_mone = @id_mone, id_cuenta = @id_cuenta, id_dcto = @id_dcto, clave_cardex = @clave_cardex, "
                               + "direccion = @direccion, fecha_nac = @fecha_nac, precio_especial = @precio_especial, empresa = @empresa, dni_cif = @dni_cif, vip = @vip, E_mail = @E_mail, "
                               + "localidad = @localidad, ciudad = @ciudad, zip_code = @zip_code, provincia = @provincia, observaciones = @observaciones, id_naci = @id_naci, "
