@@ -97,10 +97,10 @@ namespace Seven.Front.Data
         public static DataTable GetSevenManLogSheet(DateTime Inicio, DateTime Final, int Pagina, Identidad iden)
         {
             SqlCommand cmd = new SqlCommand("SELECT l.Marca, o.desc_opc, l.observaciones, " +
-                                            " (SELECT (COUNT(*) + 19) DIV 20 FROM " + Tabla("Log_Sheet") + " WHERE id_oper = @IdUsuario AND Marca >= @Inicio AND Marca < @Final) AS Total " +
+                                            " (SELECT CAST(CEILING(COUNT(*) / 20.0) AS INT) FROM " + Tabla("Log_Sheet") + " WHERE id_oper = @IdUsuario AND Marca >= @Inicio AND Marca < @Final) AS Total " +
                                             " FROM " + Tabla("Log_Sheet") + " l LEFT JOIN " + Tabla("Opciones") + " o ON o.id_opc = l.id_opc " +
                                             " WHERE l.id_oper = @IdUsuario AND l.Marca >= @Inicio AND l.Marca < @Final " +
-                                            " ORDER BY l.Marca DESC, l.id_log DESC LIMIT 20 OFFSET @Desde");
+                                            " ORDER BY l.Marca DESC, l.id_log DESC OFFSET @Desde ROWS FETCH NEXT 20 ROWS ONLY");
             cmd.Parameters.Add("@IdUsuario", SqlDbType.Int).Value = iden.U;
             cmd.Parameters.Add("@Inicio", SqlDbType.DateTime).Value = Inicio.Date;
             cmd.Parameters.Add("@Final", SqlDbType.DateTime).Value = Final.Date.AddDays(1);
