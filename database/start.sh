@@ -16,7 +16,7 @@
 #     seed.sql           -> last, run with seven_man as current database (it USEs both as it needs).
 #   Scripts run through the mariadb client, so DELIMITER may be used for procedures.
 # - Writes the registry stand-in's file database/.data/registry.json (see stubs/Registry/Registry.cs):
-#   key LocalMachine\Software\NorviRa\SevenSuite\SqlServer with login, password, database, servidor,
+#   the key that Seguridad.CargarConfiguracionManagement opens, with login, password, database, servidor,
 #   each PassED-encoded (every char XOR 127), and prints SEVEN_REGISTRY=<path>. servidor (and the Datos
 #   row of seed.sql) is 127.0.0.1, or "127.0.0.1,<port>" when SEVEN_DB_PORT is not 3306.
 set -euo pipefail

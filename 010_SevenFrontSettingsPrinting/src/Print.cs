@@ -49,8 +49,10 @@ namespace Seven.Front.Settings.Printing
 
         /// <summary>
         /// Recursively emits the node for id_expre. Each matching even row with the next row forms
-        /// a binary operation whose two operands are expanded in turn. dr supplies the leaf data
-        /// when nothing matches. A cycle of id_referx references recurses without end.
+        /// a binary operation whose two operands are expanded in turn. When nothing matches, the node
+        /// is a leaf: its id and name are id_expre and nombre_expr, and dr gives the rest of
+        /// SetExpresionData's arguments (ktegoria, id_noex and the list flags). A cycle of id_referx
+        /// references recurses without end.
         /// </summary>
         public static String GenExpresionesTree(DataTable dt, int id_expre, String nombre_expr, DataRow dr)
         {

@@ -4,7 +4,7 @@
 //
 // Keys and values live in the JSON file named by the environment variable SEVEN_REGISTRY (written by
 // database/start.sh): one object per key, named "<Hive>\<key path>", holding name/string pairs, e.g.
-//   { "LocalMachine\\Software\\NorviRa\\SevenSuite\\SqlServer": { "login": "\u000c\u001a\u0009..." } }
+//   { "LocalMachine\\<the key that Seguridad.CargarConfiguracionManagement opens>": { "login": "\u000c\u001a\u0009..." } }
 // Names match without regard to case, as in the registry. A missing variable, file, key or value
 // behaves like an absent key or value: OpenSubKey and GetValue return null. The view (32/64 bit) is
 // ignored, and every machine name means this machine.

@@ -1,7 +1,9 @@
-// Stand-in for System.Data.SqlClient.SqlDataAdapter (SQL Server cannot run here): fills a
-// DataTable or DataSet through MySqlConnector's adapter on MariaDB. Like SqlDataAdapter, it opens
-// and closes a closed connection itself and leaves an open one open; result sets without columns
-// (the status result MariaDB adds after CALL) make no table.
+// Stand-in for System.Data.SqlClient.SqlDataAdapter (SQL Server cannot run here): hands the
+// command, translated by SqlCommand.ToMySql, to MySqlConnector's MySqlDataAdapter on MariaDB and
+// lets its Fill do the rest. Like SqlDataAdapter, that opens and closes a closed connection itself
+// and leaves an open one open; Fill(DataTable) takes the first result set, Fill(DataSet) one table
+// per result set. Statements that return no rows (UPDATE, the status MariaDB sends after CALL)
+// are no result sets to MySqlConnector's reader, so they add nothing.
 using MySqlConnector;
 
 namespace System.Data.SqlClient

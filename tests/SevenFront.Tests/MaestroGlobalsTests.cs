@@ -172,8 +172,8 @@ namespace SevenFront.Tests
         [Fact]
         public void Enigma_EncriptarDesencriptar_RoundTrips()
         {
-            // Fails today for texts of 16+ bytes: Desencriptar does one CryptoStream.Read (Enigma.cs:74), which on .NET 6+
-            // returns less than the whole text (here the last, partial block is lost).
+            // Texts of 16+ bytes too: on .NET 6+ one CryptoStream.Read may return less than the whole text, so
+            // Desencriptar reads until the stream ends (ReadAtLeast).
             foreach (string s in new[] { "", "clave", "Contraseña ñ €", new string('x', 5000) })
             {
                 string cifrado = Enigma.Encriptar(s);
