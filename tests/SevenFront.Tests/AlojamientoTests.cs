@@ -4,6 +4,7 @@ using Xunit;
 using Seven.Front.Settings.Business;
 using Seven.Front.Settings.Objects;
 using Configuracion = Seven.Front.Settings.Data.Configuracion;
+using static SevenFront.Tests.Sesion;
 
 namespace SevenFront.Tests
 {
@@ -13,24 +14,7 @@ namespace SevenFront.Tests
     /// </summary>
     public class AlojamientoTests
     {
-        const int Rechazado = -2147483647;
-        static readonly Random Azar = new Random();
         static Identidad S { get { return Sesion.Settings; } }
-
-        static string Cod(int n)
-        {
-            const string letras = "ABCDEFGHJKLMNPQRSTUVWXYZ23456789";
-            char[] c = new char[n];
-            for (int i = 0; i < n; i++) c[i] = letras[Azar.Next(letras.Length)];
-            return new string(c);
-        }
-
-        static DataRow Fila(DataTable dt, string col, object valor)
-        {
-            foreach (DataRow r in dt.Rows)
-                if (r[col].ToString().TrimEnd() == valor.ToString()) return r;
-            return null;
-        }
 
         static string UltimoLog(int opc)
         {

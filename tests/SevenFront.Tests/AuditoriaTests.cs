@@ -6,6 +6,7 @@ using Seven.Front.Business;
 using Seven.Front.Objects;
 using Ajustes = Seven.Front.Settings.Business.Logica;
 using AjustesObj = Seven.Front.Settings.Objects;
+using static SevenFront.Tests.Sesion;
 
 namespace SevenFront.Tests
 {
@@ -16,18 +17,10 @@ namespace SevenFront.Tests
     /// </summary>
     public class AuditoriaTests
     {
-        const int Rechazado = -2147483647;
         static Identidad F { get { return Sesion.Front; } }
         static AjustesObj.Identidad S { get { return Sesion.Settings; } }
-        static string Unico(string p) { return p + Guid.NewGuid().ToString("N").Substring(0, 7).ToUpper(); }
-        static DateTime Hoy { get { return Logica.GetFechaHotelera(F).Date; } }
         static int Reserva(Reserva r) { return Logica.PutReservas(r, "", null, true, true, true, true, true, false, F); }
         static void Salir(params int[] e) { Logica.GetInfo("UPDATE HOTEFACE SET check_out = 1 WHERE id_face IN (" + string.Join(",", e) + "); SELECT 1", F); }
-
-        static DataRow Fila(DataTable dt, string col, object valor)
-        {
-            return dt.Rows.Cast<DataRow>().FirstOrDefault(r => r[col].ToString().TrimEnd() == valor.ToString());
-        }
 
         static string UltimoLog(int opc)
         {
@@ -269,7 +262,7 @@ namespace SevenFront.Tests
         [Fact]
         public void ReservasIncorrectas_HabitacionesYMonedasQueNoCuadran()
         {
-            DateTime ent = new DateTime(new Random().Next(2300, 2900), 3, 10);
+            DateTime ent = new DateTime(Azar.Next(2300, 2900), 3, 10);
             int t1 = NuevoTipo(), t2 = NuevoTipo();
             int uso = Ajustes.PutUsoHabitaciones(new AjustesObj.UsoHabitacion(0, t1, Unico("U"), "Uso", 2, 0, false), S);
             int bien = NuevaHabitacion(t1), mal = NuevaHabitacion(t2);

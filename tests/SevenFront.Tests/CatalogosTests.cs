@@ -5,6 +5,7 @@ using F = Seven.Front.Business;
 using S = Seven.Front.Settings.Business;
 using FO = Seven.Front.Objects;
 using SO = Seven.Front.Settings.Objects;
+using static SevenFront.Tests.Sesion;
 
 namespace SevenFront.Tests
 {
@@ -14,25 +15,8 @@ namespace SevenFront.Tests
     /// </summary>
     public class CatalogosTests
     {
-        const int Rechazado = -2147483647;
-        static readonly Random Azar = new Random();
         static FO.Identidad Fr { get { return Sesion.Front; } }
         static SO.Identidad St { get { return Sesion.Settings; } }
-
-        static string Cod(int n)
-        {
-            const string letras = "ABCDEFGHJKLMNPQRSTUVWXYZ";
-            char[] c = new char[n];
-            for (int i = 0; i < n; i++) c[i] = letras[Azar.Next(letras.Length)];
-            return new string(c);
-        }
-
-        static DataRow Fila(DataTable dt, string col, object valor)
-        {
-            foreach (DataRow r in dt.Rows)
-                if (r[col].ToString().TrimEnd() == valor.ToString()) return r;
-            return null;
-        }
 
         static int Id(DataTable dt, string col, object valor, string id)
         {

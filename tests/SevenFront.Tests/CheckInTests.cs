@@ -7,6 +7,7 @@ using Seven.Front.Objects;
 using Seven.Front.Printing;
 using SO = Seven.Front.Settings.Objects;
 using SL = Seven.Front.Settings.Business.Logica;
+using static SevenFront.Tests.Sesion;
 
 namespace SevenFront.Tests
 {
@@ -16,25 +17,7 @@ namespace SevenFront.Tests
     /// </summary>
     public class CheckInTests
     {
-        const int Rechazado = -2147483647;
-        static readonly Random Azar = new Random();
         static Identidad F { get { return Sesion.Front; } }
-        static DateTime Hoy { get { return Logica.GetFechaHotelera(F).Date; } }
-
-        static string Cod(int n)
-        {
-            const string letras = "ABCDEFGHJKLMNPQRSTUVWXYZ23456789";
-            char[] c = new char[n];
-            for (int i = 0; i < n; i++) c[i] = letras[Azar.Next(letras.Length)];
-            return new string(c);
-        }
-
-        static DataRow Fila(DataTable dt, string col, object valor)
-        {
-            foreach (DataRow r in dt.Rows)
-                if (r[col].ToString() == valor.ToString()) return r;
-            return null;
-        }
 
         class Hab { public int id_habi, id_thab, id_uhab; public string numero; }
 

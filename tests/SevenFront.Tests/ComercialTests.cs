@@ -5,6 +5,7 @@ using System.Text.RegularExpressions;
 using Xunit;
 using Seven.Front.Settings.Business;
 using Seven.Front.Settings.Objects;
+using static SevenFront.Tests.Sesion;
 
 namespace SevenFront.Tests
 {
@@ -13,16 +14,6 @@ namespace SevenFront.Tests
     /// </summary>
     public class ComercialTests
     {
-        const int Negado = -2147483647;
-        static readonly Random Azar = new Random();
-
-        static string Cod(int largo)
-        {
-            const string letras = "ABCDEFGHIJKLMNOPQRSTUVWXYZ0123456789";
-            lock (Azar)
-                return new string(Enumerable.Range(0, largo).Select(i => letras[Azar.Next(i == 0 ? 26 : letras.Length)]).ToArray());
-        }
-
         static int Id(DataTable dt) { return int.Parse(dt.Rows[0][0].ToString()); }
 
         // Currencies and taxes through S1's Puts; the accounting catalogs have none: direct rows.
@@ -46,11 +37,6 @@ namespace SevenFront.Tests
         static bool Tiene(DataTable dt, string col, object valor)
         {
             return dt.Rows.Cast<DataRow>().Any(r => r[col].ToString() == valor.ToString());
-        }
-
-        static DataRow Fila(DataTable dt, string col, object valor)
-        {
-            return dt.Rows.Cast<DataRow>().Single(r => r[col].ToString() == valor.ToString());
         }
 
         [Fact]
@@ -363,13 +349,13 @@ namespace SevenFront.Tests
             int mercado = Logica.PutMercados(new Mercado(0, nombre, false), iden);
             int tcob = Logica.PutTipoCobros(new TipoCobro(0, Cod(10), nombre, 0, 0, false, "", 0f, 0, 0, 0, false, false), iden);
 
-            Assert.Equal(Negado, Logica.PutEmpresas(new Empresa(0, nombre, false, false, false), sin));
-            Assert.Equal(Negado, Logica.PutMercados(new Mercado(mercado, nombre + "X", true), sin));
-            Assert.Equal(Negado, Logica.PutPerfiles(new Perfil { clave_cardex = nombre }, sin));
-            Assert.Equal(Negado, Logica.PutServFact(new ServFact(0, 0, Cod(10), nombre, false, false), sin));
-            Assert.Equal(Negado, Logica.DelTipoCobros(tcob, sin));
-            Assert.Equal(Negado, Logica.PutServiciosAgenciasGenerar(0, "", sin));
-            Assert.Equal(Negado, Logica.DelConfigEmpresas(1, sin));
+            Assert.Equal(Rechazado, Logica.PutEmpresas(new Empresa(0, nombre, false, false, false), sin));
+            Assert.Equal(Rechazado, Logica.PutMercados(new Mercado(mercado, nombre + "X", true), sin));
+            Assert.Equal(Rechazado, Logica.PutPerfiles(new Perfil { clave_cardex = nombre }, sin));
+            Assert.Equal(Rechazado, Logica.PutServFact(new ServFact(0, 0, Cod(10), nombre, false, false), sin));
+            Assert.Equal(Rechazado, Logica.DelTipoCobros(tcob, sin));
+            Assert.Equal(Rechazado, Logica.PutServiciosAgenciasGenerar(0, "", sin));
+            Assert.Equal(Rechazado, Logica.DelConfigEmpresas(1, sin));
 
             Assert.False(Tiene(Logica.GetEmpresas(0, new Empresa(0, "", false, false, true), "", iden), "agencia", nombre));
             Assert.Equal(nombre, Fila(Logica.GetMercados(0, new Mercado(), "", iden), "id_merc", mercado)["desc_merc"]);

@@ -7,6 +7,7 @@ using Seven.Front.Settings.Printing;
 using Logica = Seven.Front.Settings.Business.Logica;
 using HTMLSelects = Seven.Front.Settings.Business.HTMLSelects;
 using Hiddens = Seven.Front.Settings.Business.Hiddens;
+using static SevenFront.Tests.Sesion;
 
 namespace SevenFront.Tests
 {
@@ -17,13 +18,6 @@ namespace SevenFront.Tests
     /// </summary>
     public class EstadisticasSettingsTests
     {
-        private const int Rechazado = -2147483647;
-
-        private static string Unico(string prefijo)
-        {
-            return prefijo + Guid.NewGuid().ToString("N").Substring(0, 8);
-        }
-
         private static Expresion Simple(string nombre, short ktegoria, int id_noex)
         {
             return new Expresion(0, nombre, ktegoria, id_noex, false, false, "", false, false, "", false, false, "", false, false, "", false, false, "", false);
@@ -112,8 +106,8 @@ namespace SevenFront.Tests
             var iden = Sesion.Settings;
             string cod = Unico("R").Substring(0, 8);
             int r1 = Logica.PutRegimenesAlojamiento(new RegimenAlojamiento(0, cod, "Regimen " + cod, false), iden);
-            short k = (short)new Random().Next(100, 250);
-            int anio = new Random().Next(1900, 1990);
+            short k = (short)Azar.Next(100, 250);
+            int anio = Azar.Next(1900, 1990);
             // What the night audit writes: category k, on three dates, for regime r1 and others.
             foreach (var fila in new[] { "01-01', " + k + ", " + r1 + ", 10", "01-02', " + k + ", " + r1 + ", 5", "01-02', " + k + ", 0, 7",
                                          "01-03', " + k + ", " + r1 + ", 100", "01-02', " + (k + 1) + ", " + r1 + ", 1000" })

@@ -6,6 +6,7 @@ using Seven.Front.Business;
 using Seven.Front.Objects;
 using SL = Seven.Front.Settings.Business.Logica;
 using SO = Seven.Front.Settings.Objects;
+using static SevenFront.Tests.Sesion;
 
 namespace SevenFront.Tests
 {
@@ -21,13 +22,9 @@ namespace SevenFront.Tests
 
     public class EstadisticasTests
     {
-        const int Rechazado = -2147483647;
-        static readonly Random Azar = new Random();
         static Identidad Iden { get { return Sesion.Front; } }
-        static string Unico(string p) { return p + Azar.Next(10000, 99999); }
         static double Num(object v) { return Convert.ToDouble(v); }
         static DataRow Dia(DataTable t, DateTime d) { return t.Filas().Single(r => Convert.ToDateTime(r["fecha"]) == d); }
-        static DataRow Fila(DataTable t, string col, object valor) { return t.Filas().Single(r => r[col].ToString() == valor.ToString()); }
         static double[] Nums(DataTable t, string col) { return t.Filas().Select(r => Num(r[col])).ToArray(); }
         static string[] Textos(DataTable t, string col) { return t.Filas().Select(r => r[col].ToString()).ToArray(); }
         // The columns of a row, numbers as double.
@@ -49,7 +46,7 @@ namespace SevenFront.Tests
         static Escenario Tipo(DateTime d)
         {
             var s = Sesion.Settings;
-            var e = new Escenario { cod = Unico("F8"), d = d };
+            var e = new Escenario { cod = Unico("F8").Substring(0, 7), d = d };
             e.thab = SL.PutTipoHabitaciones(new SO.TipoHabitacion(0, 0, e.cod, "Tipo " + e.cod, 2, 1, false, 1), s);
             e.habi = new[] { 1, 2, 3 }.Select(k => SL.PutHabitaciones(new SO.Habitacion(0, e.thab, e.cod + k, true, "", false, 0), new SO.Habitacion(), s)).ToArray();
             e.uhab = (short)SL.PutUsoHabitaciones(new SO.UsoHabitacion(0, e.thab, e.cod, "Uso " + e.cod, 2, 1, false), s);
@@ -102,12 +99,12 @@ namespace SevenFront.Tests
         static Escenario Alojar()
         {
             var s = Sesion.Settings;
-            var e = Tipo(Logica.GetFechaHotelera(Iden).Date);
+            var e = Tipo(Hoy);
             e.naci = SL.PutNacionalidades(new SO.Nacionalidad(0, e.cod, "Nac " + e.cod, false), s);
             e.agen = SL.PutEmpresas(new SO.Empresa(0, "Emp " + e.cod, false, false, false), s);
             e.cont = Contrato(e, e.agen, 0);
             for (int k = 0; e.mone <= 0 && k < 10; k++)
-                try { e.mone = SL.PutMonedas(new SO.Moneda(0, string.Concat(Enumerable.Range(0, 3).Select(i => (char)Azar.Next('A', 'Z' + 1))), "Moneda", 2, 0, 2, DateTime.Today, true, true, false, false), "", 0, 0, s); }
+                try { e.mone = SL.PutMonedas(new SO.Moneda(0, Cod(3), "Moneda", 2, 0, 2, DateTime.Today, true, true, false, false), "", 0, 0, s); }
                 catch when (k < 9) { }
             e.a = Estancia(e, 0, 0, 2, 100, e.cont, "Ana", "Nino");
             e.b = Estancia(e, 1, -1, 1, 50, 0, "Luis");
@@ -197,7 +194,7 @@ namespace SevenFront.Tests
         public void PronosticoTarifas_CupoQueVendenReservasYRoomingYSuRelease()
         {
             var s = Sesion.Settings;
-            var e = Tipo(Logica.GetFechaHotelera(Iden).Date.AddDays(10));
+            var e = Tipo(Hoy.AddDays(10));
             int temp = SL.PutTemporadas(new SO.Temporada(0, "Temp " + e.cod, false), s);
             int peri = SL.PutPeriodos(new SO.Periodo(0, temp, e.d, e.d.AddDays(2), 0, 0, 0), s);
             int cont = Contrato(e, 0, temp);
@@ -276,7 +273,7 @@ namespace SevenFront.Tests
             Assert.Equal(new object[] { e.titulo, 3, true, true, false, true, (short)1, (short)2, true, false, "" },
                          new object[] { l.titulo, l.tipo, l.usaralo, l.ralonot, l.usamone, l.usapais, l.orden_ralo, l.orden_mone, l.cierre, l.bmulti, l.sralo });
             DataTable lista = Logica.GetEstadisticasCategoriaRalo(id, Iden);
-            Assert.Equal(ralo.ToString(), Fila(lista, "seleccionado", 1)["id_ralo"].ToString());
+            Assert.Equal(new[] { ralo.ToString() }, lista.Filas().Where(r => r["seleccionado"].ToString() == "1").Select(r => r["id_ralo"].ToString()));
             Assert.True(lista.Rows.Count > 1);
             Assert.DoesNotContain("1", Textos(Logica.GetEstadisticasCategoriaPais(id, Iden), "seleccionado"));
 
@@ -345,7 +342,7 @@ namespace SevenFront.Tests
 
             // The user's configuration is the closing report's (Settings).
             var s = Sesion.Settings;
-            int rep = SL.PutConfigAuditoria(new SO.ConfigAuditoria(0, true, "Folios abiertos", 5, false, false, true, Unico("LFA"), true, 1, 0, "", ""), s);
+            int rep = SL.PutConfigAuditoria(new SO.ConfigAuditoria(0, true, "Folios abiertos", 5, false, false, true, Unico("LFA").Substring(0, 8), true, 1, 0, "", ""), s);
             SL.PutListadosFoliosAbiertos(rep, "habitacion,saldo", s);
             Assert.Equal("habitacion,saldo", Logica.GetConfigLFAUsuario(rep, Iden));
         }

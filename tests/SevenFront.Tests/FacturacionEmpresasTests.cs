@@ -7,6 +7,7 @@ using Seven.Front.Objects;
 using Seven.Front.Printing;
 using SO = Seven.Front.Settings.Objects;
 using SL = Seven.Front.Settings.Business.Logica;
+using static SevenFront.Tests.Sesion;
 
 namespace SevenFront.Tests
 {
@@ -17,12 +18,8 @@ namespace SevenFront.Tests
     /// </summary>
     public class FacturacionEmpresasTests
     {
-        const int Rechazado = -2147483647;
         static Identidad F { get { return Sesion.Front; } }
-        static DateTime Hoy { get { return Logica.GetFechaHotelera(F).Date; } }
-        static string Cod(string p) { return p + Guid.NewGuid().ToString("N").Substring(0, 8).ToUpper(); }
         static double Num(object v) { return double.Parse(v.ToString()); }
-        static DataRow Fila(DataTable dt, string col, object v) { return dt.Rows.Cast<DataRow>().FirstOrDefault(r => r[col].ToString() == v.ToString()); }
 
         static int Factura(string referencia, int id_cont = 0)
         {
@@ -44,9 +41,9 @@ namespace SevenFront.Tests
         static int CheckIn(string huesped)
         {
             SO.Identidad s = Sesion.Settings;
-            int thab = SL.PutTipoHabitaciones(new SO.TipoHabitacion(0, 0, Cod("T"), "Tipo", 2, 1, false, 5), s);
-            int uhab = SL.PutUsoHabitaciones(new SO.UsoHabitacion(0, thab, Cod("U"), "Doble", 2, 1, false), s);
-            int habi = SL.PutHabitaciones(new SO.Habitacion(0, thab, Cod("H"), true, "", false, 0), new SO.Habitacion(), s);
+            int thab = SL.PutTipoHabitaciones(new SO.TipoHabitacion(0, 0, Unico("T"), "Tipo", 2, 1, false, 5), s);
+            int uhab = SL.PutUsoHabitaciones(new SO.UsoHabitacion(0, thab, Unico("U"), "Doble", 2, 1, false), s);
+            int habi = SL.PutHabitaciones(new SO.Habitacion(0, thab, Unico("H"), true, "", false, 0), new SO.Habitacion(), s);
             DataTable h = new DataTable();
             h.Columns.Add("id_facn"); h.Columns.Add("nombre"); h.Columns.Add("adulto");
             h.Rows.Add("0", huesped, "True");
@@ -57,10 +54,10 @@ namespace SevenFront.Tests
         public void Servicios_CombosDeAgenciaYSimplesDeLaRegion()
         {
             SO.Identidad s = Sesion.Settings;
-            string simple = Cod("SIM"), dp = Cod("DP");
+            string simple = Unico("SIM"), dp = Unico("DP");
             int id_csim = SL.PutServSimplesAgencias(new SO.ServSimpleAgencias(0, simple, "Simple " + simple, "X", 0, false, false, true, 40), s);
             SL.PutServSimplesAgencias(new SO.ServSimpleAgencias(0, dp, "Dif " + dp, "X", 0, true, false, false, 0), s);
-            string cod = Cod("SA"), borrado = Cod("SB");
+            string cod = Unico("SA"), borrado = Unico("SB");
             int id_cfag = ServicioAgencia(cod);
             int id_borrado = ServicioAgencia(borrado);
             SL.PutServiciosAgencias(new SO.ServicioAgencias(id_borrado, borrado, "x", "H", 0, 0, false, 0, DateTime.Today, 0, true), s);
@@ -84,7 +81,7 @@ namespace SevenFront.Tests
         [Fact]
         public void Facturas_GuardaBuscaListaModificaYElimina()
         {
-            string referencia = Cod("REF");
+            string referencia = Unico("REF");
             int id = Factura(referencia);
             Assert.True(id > 0);
 
@@ -115,7 +112,7 @@ namespace SevenFront.Tests
         public void Facturas_SinPermisoNoSeEscribe()
         {
             var sin = Sesion.EntrarFront("sinpermiso", "sinpermiso");
-            string referencia = Cod("NO");
+            string referencia = Unico("NO");
             Assert.Equal(Rechazado, Logica.PutFacturaEmpresas(new FacturaEmpresa(0, 0, 0, 0, 0, 0, Hoy, Hoy, "", referencia, Hoy, 0, 1, Hoy, false, false), sin));
             Assert.Empty(Logica.GetFacturaEmpresas(new FacturaEmpresa(), PorReferencia(referencia), true, F).Rows);
             int id = Factura(referencia);
@@ -128,10 +125,10 @@ namespace SevenFront.Tests
         public void Conceptos_PreciosDelContratoPorcentualesYPrecioDeLosCargos()
         {
             SO.Identidad s = Sesion.Settings;
-            int id_temp = SL.PutTemporadas(new SO.Temporada(0, Cod("T"), false), s);
+            int id_temp = SL.PutTemporadas(new SO.Temporada(0, Unico("T"), false), s);
             int actual = SL.PutPeriodos(new SO.Periodo(0, id_temp, Hoy.AddDays(-5), Hoy.AddDays(30), 0, 1, 30), s);
-            int id_cont = SL.PutContratos(new SO.Contrato(0, Cod("C"), "Contrato", 1, 1, 1, 0, id_temp, 1, 0, false, 1, 0, 3, 0, 0, "", false, 0, false), s);
-            string alo = Cod("AL"), sup = Cod("SU");
+            int id_cont = SL.PutContratos(new SO.Contrato(0, Unico("C"), "Contrato", 1, 1, 1, 0, id_temp, 1, 0, false, 1, 0, 3, 0, 0, "", false, 0, false), s);
+            string alo = Unico("AL"), sup = Unico("SU");
             int cfag = ServicioAgencia(alo), cfag2 = ServicioAgencia(sup);
             DataTable det = new DataTable(); det.Columns.Add("Id"); det.Columns.Add("precio");
             det.Rows.Add(actual, "100");
@@ -144,7 +141,7 @@ namespace SevenFront.Tests
             Assert.NotNull(Fila(HTMLSelects.FAServiciosAgenciaPorcComboJQGrid(id_cont, Hoy, Hoy.AddDays(3), F), "id_ccon", ccon2));
             Assert.Empty(HTMLSelects.FAServiciosAgenciaComboJQGrid(id_cont, Hoy.AddDays(40), Hoy.AddDays(41), F).Rows);
 
-            int faca = Factura(Cod("CON"), id_cont);
+            int faca = Factura(Unico("CON"), id_cont);
             int facp = Logica.PutFAConceptos(new FAConcepto(0, faca, ccon, Hoy, Hoy.AddDays(3), 2, false), F);
             DataRow precio = Logica.GetFAConceptoPrecio(facp, F).Rows.Cast<DataRow>().Single();
             Assert.Equal(100, Num(precio["precio"]));
@@ -166,7 +163,7 @@ namespace SevenFront.Tests
             Assert.Contains(sup, xfa);
 
             // A simple service worth 40 % of the agency service.
-            int csim = SL.PutServSimplesAgencias(new SO.ServSimpleAgencias(0, Cod("S"), "Parte", "X", 0, false, false, true, 40), s);
+            int csim = SL.PutServSimplesAgencias(new SO.ServSimpleAgencias(0, Unico("S"), "Parte", "X", 0, false, false, true, 40), s);
             SL.PutServiciosAgenciaServiciosSimples(new SO.ServicioAgenciaServicioSimple(csim, cfag, 1, false), s);
             Assert.Equal(264f, Logica.GetFACargosCompPrecio(faca, cfag, csim.ToString(), F));
 
@@ -178,9 +175,9 @@ namespace SevenFront.Tests
         [Fact]
         public void Cargos_CorreccionDetalleTotalesYCierre()
         {
-            string cod = Cod("CG");
+            string cod = Unico("CG");
             int cfag = ServicioAgencia(cod);
-            int faca = Factura(Cod("CAR"));
+            int faca = Factura(Unico("CAR"));
             Assert.Equal(0, Logica.FAValidar(faca, F));
 
             int lina = Cargo(faca, cfag, 150);
@@ -220,9 +217,9 @@ namespace SevenFront.Tests
         [Fact]
         public void Habitaciones_EstanciasDeLaFacturaYNoAlojados()
         {
-            string huesped = Cod("Huesped ");
+            string huesped = Unico("Huesped ");
             int face = CheckIn(huesped);
-            int faca = Factura(Cod("HAB"));
+            int faca = Factura(Unico("HAB"));
             Assert.NotNull(Fila(Logica.GetFAHabitaciones(0, faca, F), "id_face", face));
             Assert.Contains(huesped, HTMLSelects.OFHabitacionesFoliosExtComboOptions("", 0, 100, F));
             Assert.Contains(huesped, Logica.GetOFHabiFoliosExt(face + ",0", F).Rows.Cast<DataRow>().Single()["nombre"].ToString());
@@ -230,7 +227,7 @@ namespace SevenFront.Tests
             Logica.PutFAHabitaciones(new FAHabitacion(face, "", "", 1, "", false), faca, F);
             Assert.Equal(huesped, Fila(HTMLSelects.FAHabitacionesComboJQGrid(faca, F), "id_face", face)["nombre"]);
             Assert.Null(Fila(Logica.GetFAHabitaciones(0, faca, F), "id_face", face));
-            Cargo(faca, ServicioAgencia(Cod("HB")), 10);
+            Cargo(faca, ServicioAgencia(Unico("HB")), 10);
             Assert.Equal(-2, Logica.FAValidar(faca, F));
             Logica.PutFAHabitaciones(new FAHabitacion(face, "", "", 1, "", true), faca, F);
             Assert.Empty(Logica.GetFAHabitaciones(1, faca, F).Rows);
@@ -250,7 +247,7 @@ namespace SevenFront.Tests
             DataTable det = new DataTable();
             foreach (string c in new[] { "fecha_ent", "fecha_sal", "id_uhab", "id_habi", "precio", "id_estado" }) det.Columns.Add(c);
             det.Rows.Add(Hoy.AddDays(60), Hoy.AddDays(62), 0, 0, 70, 1);
-            int room = Logica.PutRooming(new Rooming(0, 0, 0, 0, 0, Cod("R"), 0, Hoy, 0, 0, 0, false, false), det, true, true, false, F);
+            int room = Logica.PutRooming(new Rooming(0, 0, 0, 0, 0, Unico("R"), 0, Hoy, 0, 0, 0, false, false), det, true, true, false, F);
             int rool = (int)Num(Logica.GetRoomingDetalle(room, F).Rows[0]["id_rool"]);
             int ana = Logica.PutRoomingHuespedes(new RoomingHuesped(0, rool, "Ana", true, 0, 0, false), F);
             int luis = Logica.PutRoomingHuespedes(new RoomingHuesped(0, rool, "Luis", true, 0, 0, false), F);
@@ -268,11 +265,11 @@ namespace SevenFront.Tests
         public void Notas_CreditoParcialEmisionYAnulacionAutomatica()
         {
             SO.Identidad s = Sesion.Settings;
-            string cm = "N" + Guid.NewGuid().ToString("N").Substring(0, 2).ToUpper();
+            string cm = Unico("N").Substring(0, 3);
             int mone = SL.PutMonedas(new SO.Moneda(0, cm, "Moneda " + cm, 1f, 0f, 2, DateTime.Now, true, true, false, false), "", 0, 0, s);
-            int con0 = SL.PutServFact(new SO.ServFact(0, 0, Cod("B"), "Bar", true, false), s);
+            int con0 = SL.PutServFact(new SO.ServFact(0, 0, Unico("B"), "Bar", true, false), s);
             int pre0 = SL.PutServFactMoneda(new SO.ServFactMoneda(0, mone, con0, 10, false), s);
-            int tarj = Logica.PutFoliosExternos(new FolioExterno(0, 0, 0, 0, 0, 0, Cod("Tit"), DateTime.Today.AddYears(1), DateTime.Today, 1000, 0, 0, false, 0, true), F);
+            int tarj = Logica.PutFoliosExternos(new FolioExterno(0, 0, 0, 0, 0, 0, Unico("Tit"), DateTime.Today.AddYears(1), DateTime.Today, 1000, 0, 0, false, 0, true), F);
             int line = Logica.PutOFFacturaCargos(new OFFacturaCargos(tarj, 1, 0, pre0, 0, 100f, "", true, 0, F.U, true), false, F);
             int fact = (int)Num(Logica.GetOFCargoDetalle(line, true, F).Tables[0].Rows[0]["id_fact"]);
 

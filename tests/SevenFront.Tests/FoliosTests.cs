@@ -7,6 +7,7 @@ using Seven.Front.Objects;
 using Seven.Front.Printing;
 using Ajustes = Seven.Front.Settings.Business.Logica;
 using AjustesObj = Seven.Front.Settings.Objects;
+using static SevenFront.Tests.Sesion;
 
 namespace SevenFront.Tests
 {
@@ -17,7 +18,6 @@ namespace SevenFront.Tests
     public class FoliosTests
     {
         static Identidad Iden { get { return Sesion.Front; } }
-        static string Unico(string p) { return p + Guid.NewGuid().ToString("N").Substring(0, 10); }
         static int NuevoFolioExterno(string nombre, int id_tipo = 0) { return Logica.PutFoliosExternos(new FolioExterno(0, 0, 0, 0, 0, id_tipo, nombre, DateTime.Today.AddYears(1), DateTime.Today, 1000, 0, 0, false, 0, true), Iden); }
         static int Cargo(int id_tarj, double importe, bool cargo = true, int corrige = 0, string motivo = "") { return Logica.PutOFFacturaCargos(new OFFacturaCargos(id_tarj, 1, 0, 0, 0, (float)importe, motivo, cargo, corrige, Iden.U, true), false, Iden); }
         static DataRow Folio(int id_tarj) { return Logica.GetFoliosExternos(new FolioExterno { id_tarj = id_tarj }, new FolioExternoFiltro(), false, Iden).Rows[0]; }
@@ -37,7 +37,7 @@ namespace SevenFront.Tests
 
         static int NuevaMoneda(double tasa, float comision)
         {
-            string cod; do cod = Unico("").Substring(0, 3).ToUpper(); while (Logica.GetMonedasComboAll(Iden).Select("cod_mone = '" + cod + "'").Length > 0);
+            string cod; do cod = Unico("").Substring(0, 3); while (Logica.GetMonedasComboAll(Iden).Select("cod_mone = '" + cod + "'").Length > 0);
             return Ajustes.PutMonedas(new AjustesObj.Moneda(0, cod, "Moneda " + cod, (float)tasa, comision, 2, DateTime.Now, true, true, false, false), "", 0, 0, Sesion.Settings);
         }
 
@@ -340,7 +340,7 @@ namespace SevenFront.Tests
         [Fact]
         public void CajaGeneral_CuentaCasaDetalleCargoYLiquidacion()
         {
-            short cod; do cod = (short)new Random().Next(30001, 32767); while (Ajustes.GetTipoFolios(new AjustesObj.TipoFolio(), true, Sesion.Settings).Select("cod_tipo = " + cod).Length > 0);
+            short cod; do cod = (short)Azar.Next(30001, 32767); while (Ajustes.GetTipoFolios(new AjustesObj.TipoFolio(), true, Sesion.Settings).Select("cod_tipo = " + cod).Length > 0);
             int tipo = Ajustes.PutTipoFolios(new AjustesObj.TipoFolio(0, cod, Unico("Casa "), true, 0, 0, false, 0, 0, 0, false), Sesion.Settings);
             string nombre = Unico("Gerencia ");
             int id = NuevoFolioExterno(nombre, tipo);
@@ -366,12 +366,12 @@ namespace SevenFront.Tests
             var sin = Sesion.EntrarFront("sinpermiso", "sinpermiso");
             string nombre = Unico("Rechazado ");
             var f = new FolioExterno(0, 0, 0, 0, 0, 0, nombre, DateTime.Today, DateTime.Today, 0, 0, 0, false, 0, false);
-            Assert.Equal(-2147483647, Logica.PutFoliosExternos(f, sin));
+            Assert.Equal(Rechazado, Logica.PutFoliosExternos(f, sin));
             var porNombre = new FolioExternoFiltro(false, 0, true, nombre, false, 0, false, 0, DateTime.Now, DateTime.Now);
             Assert.Empty(Logica.GetFoliosExternos(new FolioExterno(), porNombre, true, Iden).Rows);
             string permitido = Unico("Registrado ");
             int id = NuevoFolioExterno(permitido);
-            Assert.Equal(-2147483647, Logica.PutOFFacturaCargos(new OFFacturaCargos(id, 1, 0, 0, 0, 10, "", true, 0, sin.U, true), false, sin));
+            Assert.Equal(Rechazado, Logica.PutOFFacturaCargos(new OFFacturaCargos(id, 1, 0, 0, 0, 10, "", true, 0, sin.U, true), false, sin));
             Assert.Equal(0, Saldo(id));
             Assert.Empty(Logica.CuentaCasaLiquidacion(id.ToString(), DateTime.Today, sin).Rows);
             DataTable log = Logica.GetInfo("SELECT observaciones FROM seven_man.Log_Sheet WHERE id_opc = 105008 ORDER BY id_log DESC LIMIT 1", Iden);

@@ -7,6 +7,7 @@ using FrontNegocio = Seven.Front.Business;
 using SettingsNegocio = Seven.Front.Settings.Business;
 using FrontObj = Seven.Front.Objects;
 using SettingsObj = Seven.Front.Settings.Objects;
+using static SevenFront.Tests.Sesion;
 
 namespace SevenFront.Tests
 {
@@ -17,11 +18,6 @@ namespace SevenFront.Tests
     /// </summary>
     public class ManagementTests
     {
-        const int Refused = -2147483647;
-        static readonly Random Azar = new Random();
-
-        static string Unico() { return Guid.NewGuid().ToString("N").Substring(0, 8); }
-
         /// <summary>Runs an INSERT on the hotel connection (which reaches seven_man too) and gives its id.</summary>
         static int Insertar(string sql)
         {
@@ -37,7 +33,7 @@ namespace SevenFront.Tests
         [Fact]
         public void MonedasDeGestion_ComboEtiquetaYUltimaTasaVigente()
         {
-            string cod = Unico().Substring(0, 3).ToUpper();
+            string cod = Unico("").Substring(0, 3);
             int id = Insertar("INSERT INTO seven_man.Monedas (cod_mone, desc_mone) VALUES ('" + cod + "', 'Moneda " + cod + "')");
             FrontNegocio.Logica.GetInfo("INSERT INTO seven_man.Tasas_Monedas VALUES (" + id + ", NOW() - INTERVAL 10 DAY, 30.5), (" + id + ", NOW() - INTERVAL 1 DAY, 36.25), (" + id + ", NOW() + INTERVAL 5 DAY, 99); SELECT 1", Sesion.Front);
 
@@ -68,7 +64,7 @@ namespace SevenFront.Tests
         public void OperadoresDelFront_ActivosTodosYLosDelJuegoDeDatos()
         {
             var f = Sesion.Front;
-            string nombre = "inactivo" + Unico();
+            string nombre = "inactivo" + Unico("");
             int id = Insertar("INSERT INTO seven_man.Operador (nombre, password, descripcion, activo) VALUES ('" + nombre + "', '', 'Baja', 0)");
 
             Assert.DoesNotContain("value=\"" + id + "\"", FrontNegocio.HTMLSelects.OperadoresCombo("", 0, 200, f));
@@ -92,7 +88,7 @@ namespace SevenFront.Tests
                 Assert.Equal(true, FrontNegocio.Logica.GetInfo("SELECT Captcha FROM seven_man.WebConfig", f).Rows[0][0]);
 
                 var sin = Sesion.EntrarSettings("sinpermiso", "sinpermiso");
-                Assert.Equal(Refused, SettingsNegocio.Logica.PutConfiguracion(new SettingsObj.Config(1, 0, false), sin));
+                Assert.Equal(Rechazado, SettingsNegocio.Logica.PutConfiguracion(new SettingsObj.Config(1, 0, false), sin));
                 Assert.Equal(true, FrontNegocio.Logica.GetInfo("SELECT Captcha FROM seven_man.WebConfig", f).Rows[0][0]);
             }
             finally
@@ -112,7 +108,7 @@ namespace SevenFront.Tests
             var f = Sesion.Front;
             var s = Sesion.Settings;
             var original = SettingsNegocio.Logica.GetConfigFront(s);
-            string u = Unico();
+            string u = Unico("");
             try
             {
                 var nuevo = SettingsNegocio.Logica.GetConfigFront(s);
@@ -138,8 +134,8 @@ namespace SevenFront.Tests
 
                 var sin = Sesion.EntrarSettings("sinpermiso", "sinpermiso");
                 nuevo.consec_fact = 88;
-                Assert.Equal(Refused, SettingsNegocio.Logica.PutConfigFront(nuevo, sin));
-                Assert.Equal(Refused, SettingsNegocio.Logica.PutConfigFrontMH(original, sin));
+                Assert.Equal(Rechazado, SettingsNegocio.Logica.PutConfigFront(nuevo, sin));
+                Assert.Equal(Rechazado, SettingsNegocio.Logica.PutConfigFrontMH(original, sin));
                 Assert.Equal(77, FrontNegocio.Logica.GetConfigFront(f).consec_fact);
                 Assert.Equal(nuevo.fecha_hotelera, FrontNegocio.Logica.GetFechaHotelera(f));
             }
@@ -155,7 +151,7 @@ namespace SevenFront.Tests
         public void ConfiguracionUsuario_GuardaYLeeEnAmbosLadosYRechazaSinPermiso()
         {
             var s = Sesion.Settings;
-            string u = Unico();
+            string u = Unico("");
             var antes = SettingsNegocio.Logica.GetConfiguracionUsuario(s);
             try
             {
@@ -175,14 +171,14 @@ namespace SevenFront.Tests
             var sin = Sesion.EntrarFront("sinpermiso", "sinpermiso");
             Assert.False(FrontNegocio.Logica.GetConfiguracionUsuario(sin).factura);
             var suyo = new FrontObj.ConfigUsuario(sin.U, true, true, true, true, true, "x", "x", "x", "x");
-            Assert.Equal(Refused, FrontNegocio.Logica.PutConfiguracionUsuario(suyo, sin));
+            Assert.Equal(Rechazado, FrontNegocio.Logica.PutConfiguracionUsuario(suyo, sin));
             Assert.Equal("", FrontNegocio.Logica.GetConfiguracionUsuario(sin).impresora);
         }
 
         [Fact]
         public void CuentasFront_ComboDelFront()
         {
-            string u = Unico();
+            string u = Unico("");
             int id = Insertar("INSERT INTO HOTCONTA (Cadena, Tit_Cta) VALUES ('9.9." + u + "', 'Comisiones " + u + "')");
             string front = FrontNegocio.HTMLSelects.CuentasFrontComboNinguno("", id, Sesion.Front, 200);
             Assert.StartsWith("<select name=\"cbCuentaComi\"", front);
@@ -249,7 +245,7 @@ namespace SevenFront.Tests
         {
             var f = Sesion.Front;
             var s = Sesion.Settings;
-            string u = Unico();
+            string u = Unico("");
             int papel = Insertar("INSERT INTO seven_man.Papeles (descripcion, ancho, largo) VALUES ('Papel " + u + "', 850, 1100)");
             int repo = Azar.Next(100000, 999999999);
             var antes = SettingsNegocio.Logica.GetConfiguracionUsuario(s);
@@ -271,7 +267,7 @@ namespace SevenFront.Tests
             Assert.Equal("admin", log["operador"]);
 
             var sin = Sesion.EntrarSettings("sinpermiso", "sinpermiso");
-            Assert.Equal(Refused, SettingsNegocio.Logica.PutImpresoras(new SettingsObj.Impresora(repo, "Otra", 1, papel, true), sin));
+            Assert.Equal(Rechazado, SettingsNegocio.Logica.PutImpresoras(new SettingsObj.Impresora(repo, "Otra", 1, papel, true), sin));
             Assert.Equal("Cheque " + u, FrontNegocio.Logica.GetImpresoras(f).Rows.Cast<DataRow>().Single(r => (int)r["id_repo"] == repo)["descripcion"]);
 
             // Deleted: no printer and no paper.
@@ -286,7 +282,7 @@ namespace SevenFront.Tests
         {
             var f = Sesion.Front;
             var s = Sesion.Settings;
-            string u = Unico();
+            string u = Unico("");
             int repo = Azar.Next(100000, 999999999);
             FrontNegocio.Logica.PutImpresoras(new FrontObj.Impresora(repo, "Log " + u, 1, 0, false), f);
 

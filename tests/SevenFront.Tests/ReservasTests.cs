@@ -7,6 +7,7 @@ using Seven.Front.Business;
 using Seven.Front.Objects;
 using SL = Seven.Front.Settings.Business.Logica;
 using SO = Seven.Front.Settings.Objects;
+using static SevenFront.Tests.Sesion;
 
 namespace SevenFront.Tests
 {
@@ -15,16 +16,8 @@ namespace SevenFront.Tests
     /// </summary>
     public class ReservasTests
     {
-        const int Rechazado = -2147483647;
-        static readonly Random Azar = new Random();
         static Identidad F { get { return Sesion.Front; } }
         static SO.Identidad S { get { return Sesion.Settings; } }
-
-        static string Cod(int n)
-        {
-            const string letras = "ABCDEFGHJKLMNPQRSTUVWXYZ23456789";
-            return new string(Enumerable.Range(0, n).Select(i => letras[Azar.Next(letras.Length)]).ToArray());
-        }
 
         static DateTime Dia(int dias) { return DateTime.Today.AddDays(dias); }
 

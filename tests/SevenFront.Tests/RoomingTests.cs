@@ -6,6 +6,7 @@ using Seven.Front.Business;
 using Seven.Front.Objects;
 using Ajustes = Seven.Front.Settings.Business.Logica;
 using AjustesObj = Seven.Front.Settings.Objects;
+using static SevenFront.Tests.Sesion;
 
 namespace SevenFront.Tests
 {
@@ -15,14 +16,6 @@ namespace SevenFront.Tests
     /// </summary>
     public class RoomingTests
     {
-        private const int Refused = -2147483647;
-        private static readonly Random Azar = new Random();
-
-        private static string Clave(string prefijo)
-        {
-            return prefijo + Azar.Next(100000, 999999);
-        }
-
         private static Perfil NuevoPerfil(string clave, string nombre, bool empresa, DateTime nacimiento)
         {
             DateTime f = new DateTime(2030, 1, 1);
@@ -61,7 +54,7 @@ namespace SevenFront.Tests
         public void Perfiles_GuardaYLeeElPerfilEnLaFichaLaListaYLosCombos()
         {
             var iden = Sesion.Front;
-            string clave = Clave("C");
+            string clave = Unico("C");
             int id = Logica.PutPerfiles(NuevoPerfil(clave, "Ana Huesped", false, new DateTime(1980, 5, 17)), iden);
             Assert.True(id > 0);
 
@@ -85,8 +78,8 @@ namespace SevenFront.Tests
         public void Perfiles_SinPermisoNoSeGuarda()
         {
             var sin = Sesion.EntrarFront("sinpermiso", "sinpermiso");
-            string clave = Clave("N");
-            Assert.Equal(Refused, Logica.PutPerfiles(NuevoPerfil(clave, "Nadie", false, new DateTime(1990, 1, 1)), sin));
+            string clave = Unico("N");
+            Assert.Equal(Rechazado, Logica.PutPerfiles(NuevoPerfil(clave, "Nadie", false, new DateTime(1990, 1, 1)), sin));
             PerfilFiltro f = new PerfilFiltro { Fil_clave_cardex = true, vFil_clave_cardex = clave };
             Assert.Empty(Logica.GetPerfiles(0, new Perfil(), f, true, Sesion.Front).Rows);
         }
@@ -95,9 +88,9 @@ namespace SevenFront.Tests
         public void Perfiles_ModoEliminadosYCumpleanosQueCruzanElAno()
         {
             var iden = Sesion.Front;
-            string nombre = Clave("Familia");
-            int cliente = Logica.PutPerfiles(NuevoPerfil(Clave("K"), nombre, false, new DateTime(1970, 12, 30)), iden);
-            int empresa = Logica.PutPerfiles(NuevoPerfil(Clave("E"), nombre, true, new DateTime(1970, 6, 1)), iden);
+            string nombre = Unico("Familia");
+            int cliente = Logica.PutPerfiles(NuevoPerfil(Unico("K"), nombre, false, new DateTime(1970, 12, 30)), iden);
+            int empresa = Logica.PutPerfiles(NuevoPerfil(Unico("E"), nombre, true, new DateTime(1970, 6, 1)), iden);
             PerfilFiltro f = new PerfilFiltro { Fil_nombre = true, vFil_nombre = nombre };
 
             Assert.Equal(2, Logica.GetPerfiles(0, new Perfil(), f, false, iden).Rows.Count);
@@ -123,13 +116,13 @@ namespace SevenFront.Tests
         public void Rooming_GuardaLaListaConSusLineasYLaLee()
         {
             var iden = Sesion.Front;
-            int perfil = Logica.PutPerfiles(NuevoPerfil(Clave("R"), "Agencia Uno", true, new DateTime(1990, 1, 1)), iden);
-            Rooming r = NuevoRooming(Clave("ref"));
+            int perfil = Logica.PutPerfiles(NuevoPerfil(Unico("R"), "Agencia Uno", true, new DateTime(1990, 1, 1)), iden);
+            Rooming r = NuevoRooming(Unico("ref"));
             r.Id_Cardex2 = perfil;
             DateTime ent = DateTime.Today.AddDays(30);
             int id = Logica.PutRooming(r, Lineas(new object[] { ent, ent.AddDays(3), 0, 80.0 }, new object[] { ent, ent.AddDays(2), 0, 60.0 }), false, true, false, iden);
             Assert.True(id > 0);
-            int otro = Logica.PutRooming(NuevoRooming(Clave("ref")), null, false, true, false, iden);
+            int otro = Logica.PutRooming(NuevoRooming(Unico("ref")), null, false, true, false, iden);
 
             Rooming leido = Logica.GetRooming(id, false, iden);
             Assert.Equal(Perfil2Clave(perfil), leido.Perfil);
@@ -152,10 +145,10 @@ namespace SevenFront.Tests
         public void Rooming_SinPermisoNoGuardaNadie()
         {
             var sin = Sesion.EntrarFront("sinpermiso", "sinpermiso");
-            string referencia = Clave("sin");
-            Assert.Equal(Refused, Logica.PutRooming(NuevoRooming(referencia), Lineas(), false, true, false, sin));
-            Assert.Equal(Refused, Logica.PutRoomingEstado(1, 4, "x", sin));
-            Assert.Equal(Refused, Logica.PutRoomingPlazos(new RoomingPlazo(0, 1, DateTime.Today, 10, false), sin));
+            string referencia = Unico("sin");
+            Assert.Equal(Rechazado, Logica.PutRooming(NuevoRooming(referencia), Lineas(), false, true, false, sin));
+            Assert.Equal(Rechazado, Logica.PutRoomingEstado(1, 4, "x", sin));
+            Assert.Equal(Rechazado, Logica.PutRoomingPlazos(new RoomingPlazo(0, 1, DateTime.Today, 10, false), sin));
             RoomingFiltro f = new RoomingFiltro { Fil_referencia = true, vFil_referencia = referencia };
             Assert.Empty(Logica.GetRooming(new Rooming(), f, true, false, Sesion.Front).Rows);
         }
@@ -166,15 +159,15 @@ namespace SevenFront.Tests
             var iden = Sesion.Front;
             int habi = Azar.Next(500000, 900000);
             DateTime ent = DateTime.Today.AddDays(40);
-            Assert.True(Logica.PutRooming(NuevoRooming(Clave("a")), Lineas(new object[] { ent, ent.AddDays(3), habi, 50.0 }), false, true, false, iden) > 0);
+            Assert.True(Logica.PutRooming(NuevoRooming(Unico("a")), Lineas(new object[] { ent, ent.AddDays(3), habi, 50.0 }), false, true, false, iden) > 0);
 
-            string referencia = Clave("b");
+            string referencia = Unico("b");
             Assert.Equal(-1, Logica.PutRooming(NuevoRooming(referencia), Lineas(new object[] { ent.AddDays(2), ent.AddDays(4), habi, 50.0 }), false, true, false, iden));
             RoomingFiltro f = new RoomingFiltro { Fil_referencia = true, vFil_referencia = referencia };
             Assert.Empty(Logica.GetRooming(new Rooming(), f, true, false, iden).Rows);
 
             // The night of departure is free, and forzar saves over a taken room.
-            Assert.True(Logica.PutRooming(NuevoRooming(Clave("c")), Lineas(new object[] { ent.AddDays(3), ent.AddDays(5), habi, 50.0 }), false, true, false, iden) > 0);
+            Assert.True(Logica.PutRooming(NuevoRooming(Unico("c")), Lineas(new object[] { ent.AddDays(3), ent.AddDays(5), habi, 50.0 }), false, true, false, iden) > 0);
             int id = Logica.PutRooming(NuevoRooming(referencia), Lineas(new object[] { ent.AddDays(2), ent.AddDays(4), habi, 50.0 }), true, true, false, iden);
             Assert.True(id > 0);
 
@@ -197,7 +190,7 @@ namespace SevenFront.Tests
         {
             var iden = Sesion.Front;
             var s = Sesion.Settings;
-            string cod = Clave("T");
+            string cod = Unico("T");
             int thab = Ajustes.PutTipoHabitaciones(new AjustesObj.TipoHabitacion(0, 0, cod, "Tipo " + cod, 2, 1, false, 5), s);
             Ajustes.PutHabitaciones(new AjustesObj.Habitacion(0, thab, cod, true, "", false, 0), new AjustesObj.Habitacion(), s);
             short uhab = (short)Ajustes.PutUsoHabitaciones(new AjustesObj.UsoHabitacion(0, thab, cod, "Uso " + cod, 2, 1, false), s);
@@ -206,14 +199,14 @@ namespace SevenFront.Tests
             l.Columns.Add("id_uhab", typeof(short));
             l.Rows[0]["id_uhab"] = uhab;
 
-            Assert.True(Logica.PutRooming(NuevoRooming(Clave("s")), l, false, true, false, iden) > 0);
+            Assert.True(Logica.PutRooming(NuevoRooming(Unico("s")), l, false, true, false, iden) > 0);
             l.Rows[0]["fecha_ent"] = ent.AddDays(1);
-            Assert.Equal(-1, Logica.PutRooming(NuevoRooming(Clave("s")), l, false, true, false, iden));
+            Assert.Equal(-1, Logica.PutRooming(NuevoRooming(Unico("s")), l, false, true, false, iden));
             l.Rows[0]["fecha_ent"] = ent.AddDays(2);
             l.Rows[0]["fecha_sal"] = ent.AddDays(3);
-            Assert.True(Logica.PutRooming(NuevoRooming(Clave("s")), l, false, true, false, iden) > 0);
+            Assert.True(Logica.PutRooming(NuevoRooming(Unico("s")), l, false, true, false, iden) > 0);
             l.Rows[0]["fecha_ent"] = ent;
-            Assert.True(Logica.PutRooming(NuevoRooming(Clave("s")), l, true, true, false, iden) > 0);
+            Assert.True(Logica.PutRooming(NuevoRooming(Unico("s")), l, true, true, false, iden) > 0);
         }
 
         [Fact]
@@ -221,12 +214,12 @@ namespace SevenFront.Tests
         {
             var iden = Sesion.Front;
             DateTime ent = DateTime.Today.AddDays(50);
-            int id = Logica.PutRooming(NuevoRooming(Clave("e")), Lineas(new object[] { ent, ent.AddDays(1), 0, 1.0 }, new object[] { ent, ent.AddDays(1), 0, 1.0 }), false, true, false, iden);
+            int id = Logica.PutRooming(NuevoRooming(Unico("e")), Lineas(new object[] { ent, ent.AddDays(1), 0, 1.0 }, new object[] { ent, ent.AddDays(1), 0, 1.0 }), false, true, false, iden);
             DataTable det = Logica.GetRoomingDetalle(id, iden);
             RoomingDetalle d = new RoomingDetalle(Convert.ToInt32(det.Rows[1]["id_rool"]), id, ent, ent.AddDays(1), 0, 0, 0, 1, 5, 0, "", "", 0, 77, false);
             Logica.PutRoomingDetalle(d, false, true, "", iden);
 
-            string motivo = Clave("confirmada por fax ");
+            string motivo = Unico("confirmada por fax ");
             Assert.Equal(1, Logica.PutRoomingEstado(id, 2, motivo, iden));
             det = Logica.GetRoomingDetalle(id, iden);
             Assert.Equal("2", det.Rows[0]["id_estado"].ToString());
@@ -247,9 +240,9 @@ namespace SevenFront.Tests
         {
             var iden = Sesion.Front;
             DateTime ent = DateTime.Today.AddDays(60);
-            int id = Logica.PutRooming(NuevoRooming(Clave("h")), Lineas(new object[] { ent, ent.AddDays(2), 0, 1.0 }), false, true, false, iden);
+            int id = Logica.PutRooming(NuevoRooming(Unico("h")), Lineas(new object[] { ent, ent.AddDays(2), 0, 1.0 }), false, true, false, iden);
             int rool = Convert.ToInt32(Logica.GetRoomingDetalle(id, iden).Rows[0]["id_rool"]);
-            string nombre = Clave("Pedro ");
+            string nombre = Unico("Pedro ");
 
             int h = Logica.PutRoomingHuespedes(new RoomingHuesped(0, rool, nombre, true, 0, 0, false), iden);
             Logica.PutRoomingHuespedes(new RoomingHuesped(0, rool, "Nino", false, 0, 0, false), iden);
@@ -283,7 +276,7 @@ namespace SevenFront.Tests
         {
             var iden = Sesion.Front;
             DateTime ent = DateTime.Today.AddDays(70);
-            int id = Logica.PutRooming(NuevoRooming(Clave("hist")), Lineas(new object[] { ent, ent.AddDays(2), 0, 1.0 }, new object[] { ent, ent.AddDays(2), 0, 1.0 }), false, true, false, iden);
+            int id = Logica.PutRooming(NuevoRooming(Unico("hist")), Lineas(new object[] { ent, ent.AddDays(2), 0, 1.0 }, new object[] { ent, ent.AddDays(2), 0, 1.0 }), false, true, false, iden);
             int rool = Convert.ToInt32(Logica.GetRoomingDetalle(id, iden).Rows[0]["id_rool"]);
             Logica.PutRoomingHuespedes(new RoomingHuesped(0, rool, "Luis", true, 0, 0, false), iden);
             int nro = Logica.GetRooming(id, false, iden).nro_rooming;
@@ -305,7 +298,7 @@ namespace SevenFront.Tests
             Assert.Equal("Luis", habis.Tables[1].Rows.Cast<DataRow>().Single()["nombre"]);
 
             var sin = Sesion.EntrarFront("sinpermiso", "sinpermiso");
-            Assert.Equal(Refused, Logica.RecuperarReserva(id, false, sin));
+            Assert.Equal(Rechazado, Logica.RecuperarReserva(id, false, sin));
             Assert.Equal(2, Logica.GetHISTReseRoom(1, f, iden).Tables[0].Rows.Count);
             Assert.Equal(2, Logica.RecuperarReserva(id, false, iden));
             Assert.Empty(Logica.GetHISTReseRoom(1, f, iden).Tables[0].Rows);
@@ -319,7 +312,7 @@ namespace SevenFront.Tests
         {
             var iden = Sesion.Front;
             DateTime ent = DateTime.Today.AddDays(400 + Azar.Next(0, 300));
-            int id = Logica.PutRooming(NuevoRooming(Clave("plz")), Lineas(new object[] { ent, ent.AddDays(2), 0, 1.0 }), false, true, false, iden);
+            int id = Logica.PutRooming(NuevoRooming(Unico("plz")), Lineas(new object[] { ent, ent.AddDays(2), 0, 1.0 }), false, true, false, iden);
             Logica.PutRoomingPlazos(new RoomingPlazo(0, id, ent.AddDays(-30), 100f, false), iden);
             Logica.PutRoomingPlazos(new RoomingPlazo(0, id, ent.AddDays(-60), 50f, false), iden);
             Func<bool, bool, DataRow[]> plazos = (pend, hist) => Logica.GetPlazosPrepagosRep(2, ent.AddDays(-40), ent.AddDays(-20), 0, 0, 0, pend, hist, iden)
@@ -343,8 +336,8 @@ namespace SevenFront.Tests
         {
             var iden = Sesion.Front;
             DateTime ent = DateTime.Today.AddDays(800 + Azar.Next(0, 300));
-            int perfil = Logica.PutPerfiles(NuevoPerfil(Clave("S"), "Con Perfil", false, new DateTime(1980, 1, 1)), iden);
-            int id = Logica.PutRooming(NuevoRooming(Clave("sp")), Lineas(new object[] { ent, ent.AddDays(2), 0, 1.0 }), false, true, false, iden);
+            int perfil = Logica.PutPerfiles(NuevoPerfil(Unico("S"), "Con Perfil", false, new DateTime(1980, 1, 1)), iden);
+            int id = Logica.PutRooming(NuevoRooming(Unico("sp")), Lineas(new object[] { ent, ent.AddDays(2), 0, 1.0 }), false, true, false, iden);
             int rool = Convert.ToInt32(Logica.GetRoomingDetalle(id, iden).Rows[0]["id_rool"]);
             int sinPerfil = Logica.PutRoomingHuespedes(new RoomingHuesped(0, rool, "Sin Perfil", true, 0, 0, false), iden);
             Logica.PutRoomingHuespedes(new RoomingHuesped(0, rool, "Con Perfil", true, 0, perfil, false), iden);
@@ -362,7 +355,7 @@ namespace SevenFront.Tests
             // Stays, folios and prepayments are written by F4 and F5: the queries run on their tables
             // and a name no one has finds nothing.
             var iden = Sesion.Front;
-            string nadie = Clave("Nadie");
+            string nadie = Unico("Nadie");
             DateTime hoy = DateTime.Today;
             Assert.Empty(Logica.GetBusquedaClientes(new BusquedaClientesFiltro(true, nadie, true, false, 0, false, 0), iden).Rows);
             DataSet h = Logica.GetHISTHabitaciones(0, new HISTHabitacion { Fil_nombre_reserv = true, vFil_nombre_reserv = nadie, Fil_check_in_anul = true, Fil_salidas_hotelera = true, detallar_estancias = true }, iden);

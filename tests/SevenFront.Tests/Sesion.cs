@@ -1,5 +1,7 @@
 using System;
+using System.Data;
 using System.IO;
+using System.Linq;
 using Xunit;
 using FrontNegocio = Seven.Front.Business;
 using SettingsNegocio = Seven.Front.Settings.Business;
@@ -12,6 +14,7 @@ namespace SevenFront.Tests
     /// <summary>
     /// Signs in on both sides as the seed operator, as a page does: the management settings
     /// from the registry stand-in, the password, the data set, and the session cookies.
+    /// Also the pieces every area's tests use (with `using static SevenFront.Tests.Sesion;`).
     /// </summary>
     public static class Sesion
     {
@@ -19,6 +22,34 @@ namespace SevenFront.Tests
         public const string Password = "admin";
         public const int Datos = 1;
         public const string IP = "127.0.0.1";
+
+        /// <summary>What a data-layer write returns when the operator lacks the option's permission.</summary>
+        public const int Rechazado = -2147483647;
+
+        public static readonly Random Azar = new Random();
+
+        /// <summary>n random characters: a letter, then letters and digits that do not look alike.</summary>
+        public static string Cod(int n)
+        {
+            const string letras = "ABCDEFGHJKLMNPQRSTUVWXYZ", signos = letras + "23456789";
+            lock (Azar)
+                return new string(Enumerable.Range(0, n).Select(i => i == 0 ? letras[Azar.Next(letras.Length)] : signos[Azar.Next(signos.Length)]).ToArray());
+        }
+
+        /// <summary>prefijo and eight hexadecimal capitals of a new Guid.</summary>
+        public static string Unico(string prefijo)
+        {
+            return prefijo + Guid.NewGuid().ToString("N").Substring(0, 8).ToUpper();
+        }
+
+        /// <summary>The hotel date (the Front's), without its time.</summary>
+        public static DateTime Hoy { get { return FrontNegocio.Logica.GetFechaHotelera(Front).Date; } }
+
+        /// <summary>The first row whose column col reads valor (trailing blanks of CHAR columns aside), or null.</summary>
+        public static DataRow Fila(DataTable dt, string col, object valor)
+        {
+            return dt.Rows.Cast<DataRow>().FirstOrDefault(r => r[col].ToString().TrimEnd() == valor.ToString());
+        }
 
         public static readonly string Raiz = BuscarRaiz();
         private static readonly object Lock = new object();

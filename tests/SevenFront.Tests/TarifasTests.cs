@@ -5,6 +5,7 @@ using Xunit;
 using Seven.Front.Settings.Business;
 using Seven.Front.Settings.Globals;
 using Seven.Front.Settings.Objects;
+using static SevenFront.Tests.Sesion;
 
 namespace SevenFront.Tests
 {
@@ -14,12 +15,9 @@ namespace SevenFront.Tests
     /// </summary>
     public class TarifasTests
     {
-        const int Rechazado = -2147483647;
         const string Emp = "Id,precio", Dir = "Id,cant_hab,precio_hab";
 
-        static string Codigo(string prefijo) { return prefijo + Guid.NewGuid().ToString("N").Substring(0, 8).ToUpper(); }
-        static int Numero() { return 100000 + new Random().Next(800000); }
-        static DateTime Hoy(Identidad iden) { return Logica.GetFechaHotelera(iden).Date; }
+        static int Numero() { return 100000 + Azar.Next(800000); }
         static ContratoFiltro PorCodigo(string c) { return new ContratoFiltro(true, c, false, "", false, 0, false, 0, false, 0, false, 0, false, 0, false, 0); }
         static PlantillaFiltro PorCodigoPlnt(string c) { return new PlantillaFiltro(true, c, false, "", false, 0, false, 0); }
         static DataTable Contratos(string c, bool eliminados) { return Logica.GetContratos(new Contrato(), PorCodigo(c), true, eliminados, Sesion.Settings); }
@@ -28,8 +26,8 @@ namespace SevenFront.Tests
         /// <summary>A season with a past period and a current one of season type id_ttem.</summary>
         static int NuevaTemporada(Identidad iden, out int pasado, out int actual, int id_ttem = 0)
         {
-            DateTime hoy = Hoy(iden);
-            int id_temp = Logica.PutTemporadas(new Temporada(0, Codigo("T"), false), iden);
+            DateTime hoy = Hoy;
+            int id_temp = Logica.PutTemporadas(new Temporada(0, Unico("T"), false), iden);
             pasado = Logica.PutPeriodos(new Periodo(0, id_temp, hoy.AddDays(-40), hoy.AddDays(-20), 0, 1, 30), iden);
             actual = Logica.PutPeriodos(new Periodo(0, id_temp, hoy.AddDays(-5), hoy.AddDays(30), id_ttem, 1, 30), iden);
             return id_temp;
@@ -42,12 +40,12 @@ namespace SevenFront.Tests
 
         static short NuevoUso(Identidad iden, int id_thab = 1, short adultos = 2, short ninos = 0)
         {
-            return (short)Logica.PutUsoHabitaciones(new UsoHabitacion(0, id_thab, Codigo("U"), "Uso", adultos, ninos, false), iden);
+            return (short)Logica.PutUsoHabitaciones(new UsoHabitacion(0, id_thab, Unico("U"), "Uso", adultos, ninos, false), iden);
         }
 
         static int NuevoServicio(Identidad iden)
         {
-            return Logica.PutServiciosAgencias(new ServicioAgencias(0, Codigo("S"), "Servicio", "H", 0, 0, false, 0, DateTime.Today, 0, false), iden);
+            return Logica.PutServiciosAgencias(new ServicioAgencias(0, Unico("S"), "Servicio", "H", 0, 0, false, 0, DateTime.Today, 0, false), iden);
         }
 
         /// <summary>The Detalles table a price page sends: "Id,precio" or "Id,cant_hab,precio_hab".</summary>
@@ -60,11 +58,6 @@ namespace SevenFront.Tests
             return dt;
         }
 
-        static DataRow Fila(DataTable dt, string columna, object valor)
-        {
-            return dt.Rows.Cast<DataRow>().FirstOrDefault(r => r[columna].ToString() == valor.ToString());
-        }
-
         /// <summary>Column col of the row whose column clave holds valor (the first row without clave).</summary>
         static string V(DataTable dt, string col, string clave = null, object valor = null)
         {
@@ -75,7 +68,7 @@ namespace SevenFront.Tests
         public void TipoTemporadas_GuardarEditarEliminarYRecuperar()
         {
             var iden = Sesion.Settings;
-            string desc = Codigo("TT");
+            string desc = Unico("TT");
             Assert.Equal(1, Logica.PutTipoTemporadas(new TipoTemporada(0, desc, false), iden));
             int id = int.Parse(V(Logica.GetTipoTemporadas(0, new TipoTemporada(), iden), "id_ttem", "descripcion", desc));
             Assert.Contains("value=\"" + id + "\"", HTMLSelects.TipoTemporadasCombo("", 0, 100, iden));
@@ -94,7 +87,7 @@ namespace SevenFront.Tests
         public void Temporadas_GuardarListarYEliminarRecuperar()
         {
             var iden = Sesion.Settings;
-            string desc = Codigo("T");
+            string desc = Unico("T");
             int id = Logica.PutTemporadas(new Temporada(0, desc, false), iden);
             Assert.Equal(desc, Logica.GetTemporadas(id, false, iden).desc_temp);
             Assert.Equal(id, Logica.PutTemporadas(new Temporada(id, desc + "E", false), iden));
@@ -121,7 +114,7 @@ namespace SevenFront.Tests
             Assert.Single(activos.Rows);
             Assert.Equal("30.0000", V(activos, "porc_ini"));
 
-            DateTime hoy = Hoy(iden);
+            DateTime hoy = Hoy;
             string inicios = HTMLSelects.PeriodosFecHotelComboOptions(true, id_temp, "", 0, 100, iden);
             Assert.Contains("value=\"" + actual + "\"  >" + CrazyGenie.DateHourCleaner(hoy.AddDays(-5).ToString()), inicios);
             Assert.DoesNotContain("value=\"" + pasado + "\"", inicios);
@@ -150,7 +143,7 @@ namespace SevenFront.Tests
             var iden = Sesion.Settings;
             int pasado, actual;
             int id_temp = NuevaTemporada(iden, out pasado, out actual);
-            string codigo = Codigo("C");
+            string codigo = Unico("C");
             int id_agen = Numero();
             int id = NuevoContrato(iden, codigo, id_temp, 1, 0, 0, id_agen);
             Contrato c = Logica.GetContratos(id, false, true, iden);
@@ -190,7 +183,7 @@ namespace SevenFront.Tests
             var iden = Sesion.Settings;
             int pasado, actual;
             int id_temp = NuevaTemporada(iden, out pasado, out actual);
-            int id_cont = NuevoContrato(iden, Codigo("C"), id_temp);
+            int id_cont = NuevoContrato(iden, Unico("C"), id_temp);
             int id_cfag = NuevoServicio(iden);
 
             int id_ccon = Logica.PutContratoPreciosEmpresa(new ContratoPrecioEmpresa(0, id_cont, id_cfag, true, 1, false), Detalles(Emp, actual, "120.5"), iden);
@@ -212,7 +205,7 @@ namespace SevenFront.Tests
             Assert.Equal("5", V(det, "cant_hab"));
             Assert.Equal("80.0000", V(det, "precio_hab"));
 
-            Assert.Equal(1, Logica.PutContratoCupos(new ContratoCupo(0, id_conh, actual, "Cupo compartido", id_cont, id_conh, Hoy(iden), Hoy(iden).AddDays(3), 2), iden));
+            Assert.Equal(1, Logica.PutContratoCupos(new ContratoCupo(0, id_conh, actual, "Cupo compartido", id_cont, id_conh, Hoy, Hoy.AddDays(3), 2), iden));
             DataTable cupos = Logica.GetContratoCupos(id_conh, iden);
             Assert.Equal("Cupo compartido", V(cupos, "descripcion"));
             Assert.Equal(1, Logica.DelContratoCupos(int.Parse(V(cupos, "id_cual")), iden));
@@ -227,7 +220,7 @@ namespace SevenFront.Tests
             Assert.Equal("0", V(rel, "release", "Id", pasado));
             Assert.Single(Logica.GetContratoRelease(id_cont, true, iden).Rows);
 
-            int id_impu = Logica.PutImpuestos(new Impuesto(0, Codigo("I"), 10, false, false, 1, false), iden);
+            int id_impu = Logica.PutImpuestos(new Impuesto(0, Unico("I"), 10, false, false, 1, false), iden);
             Assert.Equal(1, Logica.PutContratoImpuestos(new ContratoImpuesto(id_cont, id_impu, true), iden));
             Assert.Equal("True", V(Logica.GetContratoImpuestos(id_cont, iden), "incluido"));
             Assert.Equal(1, Logica.DelContratoImpuestos(id_cont, id_impu, iden));
@@ -240,11 +233,11 @@ namespace SevenFront.Tests
             var iden = Sesion.Settings;
             int pasado, actual;
             int id_temp = NuevaTemporada(iden, out pasado, out actual);
-            int id_cont = NuevoContrato(iden, Codigo("C"), id_temp);
+            int id_cont = NuevoContrato(iden, Unico("C"), id_temp);
             Logica.PutContratoPreciosDirecto(new ContratoPrecioDirecto(0, id_cont, NuevoUso(iden)), Detalles(Dir, actual, 4, "70"), iden);
             Logica.PutContratoRelease(new ContratoRelease(0, id_cont, actual, 3), iden);
 
-            string copia = Codigo("D");
+            string copia = Unico("D");
             int nuevo = Logica.DuplicarContrato(id_cont, copia, "Copia", iden);
             Assert.NotEqual(id_cont, nuevo);
             Assert.Equal(copia, Logica.GetContratos(nuevo, false, false, iden).contrato);
@@ -259,7 +252,7 @@ namespace SevenFront.Tests
         {
             var iden = Sesion.Settings;
             int pasado, actual;
-            int id_cont = NuevoContrato(iden, Codigo("C"), NuevaTemporada(iden, out pasado, out actual));
+            int id_cont = NuevoContrato(iden, Unico("C"), NuevaTemporada(iden, out pasado, out actual));
             short id_uhab = NuevoUso(iden);
             Assert.Equal(1, Logica.PutTarifasGenerar(id_cont, iden));
             Assert.Equal(1, Logica.PutTarifasGenerar(id_cont, iden));
@@ -273,8 +266,8 @@ namespace SevenFront.Tests
             int pasado, actual;
             int id_temp = NuevaTemporada(iden, out pasado, out actual);
             int id_mone = Numero();
-            int fijo = NuevoContrato(iden, Codigo("C"), id_temp, id_mone, 2);
-            int libre = NuevoContrato(iden, Codigo("C"), id_temp, id_mone, 0);
+            int fijo = NuevoContrato(iden, Unico("C"), id_temp, id_mone, 2);
+            int libre = NuevoContrato(iden, Unico("C"), id_temp, id_mone, 0);
             short id_uhab = NuevoUso(iden);
             int conhFijo = Logica.PutContratoPreciosDirecto(new ContratoPrecioDirecto(0, fijo, id_uhab), Detalles(Dir, actual, 1, "100"), iden);
             int conhLibre = Logica.PutContratoPreciosDirecto(new ContratoPrecioDirecto(0, libre, id_uhab), Detalles(Dir, actual, 1, "100"), iden);
@@ -297,7 +290,7 @@ namespace SevenFront.Tests
         public void Plantillas_GuardarFiltrarCodigoRepetidoYEliminarRecuperar()
         {
             var iden = Sesion.Settings;
-            string codigo = Codigo("P");
+            string codigo = Unico("P");
             int id_mone = Numero();
             int id = Logica.PutPlantillas(new Plantilla(0, 1, id_mone, codigo, "Plantilla", true, false), iden);
             Plantilla p = Logica.GetPlantillas(id, false, true, iden);
@@ -324,7 +317,7 @@ namespace SevenFront.Tests
             var iden = Sesion.Settings;
             int pasado, actual;
             int id_temp = NuevaTemporada(iden, out pasado, out actual);
-            int id_plnt = Logica.PutPlantillas(new Plantilla(0, id_temp, 1, Codigo("P"), "Plantilla", false, false), iden);
+            int id_plnt = Logica.PutPlantillas(new Plantilla(0, id_temp, 1, Unico("P"), "Plantilla", false, false), iden);
             short id_uhab = NuevoUso(iden);
 
             int id_pcon = Logica.PutPlantillaPreciosEmpresa(new PlantillaPrecioEmpresa(0, id_plnt, NuevoServicio(iden), false, 1, true), Detalles(Emp, actual, "55"), iden);
@@ -337,7 +330,7 @@ namespace SevenFront.Tests
             Assert.Equal("66.0000", V(det, "precio_hab", "Id", actual));
             Assert.Equal("10.0000", V(det, "precio_hab", "Id", pasado));
 
-            string copia = Codigo("Q");
+            string copia = Unico("Q");
             int nueva = Logica.DuplicarPlantilla(id_plnt, copia, "Copia", iden);
             Assert.Equal(copia, Logica.GetPlantillas(nueva, false, false, iden).cod_plnt);
             int pconCopia = int.Parse(V(Logica.GetPlantillaPreciosEmpresa(nueva, iden), "id_pcon"));
@@ -356,12 +349,12 @@ namespace SevenFront.Tests
         public void Plantillas_GenerarPreciosYActualizarContratos()
         {
             var iden = Sesion.Settings;
-            string tipo = Codigo("TT");
+            string tipo = Unico("TT");
             Logica.PutTipoTemporadas(new TipoTemporada(0, tipo, false), iden);
             int id_ttem = int.Parse(V(Logica.GetTipoTemporadas(0, new TipoTemporada(), iden), "id_ttem", "descripcion", tipo));
             int pasado, actual;
             int id_temp = NuevaTemporada(iden, out pasado, out actual, id_ttem);
-            int id_plnt = Logica.PutPlantillas(new Plantilla(0, id_temp, 1, Codigo("P"), "Plantilla", true, false), iden);
+            int id_plnt = Logica.PutPlantillas(new Plantilla(0, id_temp, 1, Unico("P"), "Plantilla", true, false), iden);
             int id_thab = Numero();
             short doble = NuevoUso(iden, id_thab, 2, 1);
 
@@ -382,8 +375,8 @@ namespace SevenFront.Tests
             Assert.Equal("33.0000", V(Logica.GetPlantillaPreciosAgenciaDet(id_pcon, id_temp, true, iden), "precio"));
 
             // With contract 0 the template's prices go into the contracts made on it.
-            int id_cont = NuevoContrato(iden, Codigo("C"), id_temp, 1, 0, id_plnt);
-            int otro = NuevoContrato(iden, Codigo("C"), id_temp);
+            int id_cont = NuevoContrato(iden, Unico("C"), id_temp, 1, 0, id_plnt);
+            int otro = NuevoContrato(iden, Unico("C"), id_temp);
             Assert.Equal(1, Logica.PutPlantillasActualizar(id_plnt, 0, iden));
             Assert.Empty(Logica.GetContratoPreciosEmpresa(otro, iden).Rows);
             int id_ccon = int.Parse(V(Logica.GetContratoPreciosEmpresa(id_cont, iden), "id_ccon"));
@@ -399,18 +392,18 @@ namespace SevenFront.Tests
         {
             var iden = Sesion.Settings;
             var sin = Sesion.EntrarSettings("sinpermiso", "sinpermiso");
-            string desc = Codigo("T");
+            string desc = Unico("T");
             Assert.Equal(Rechazado, Logica.PutTemporadas(new Temporada(0, desc, false), sin));
             Assert.Null(Fila(Logica.GetTemporadas(new Temporada(), true, iden), "desc_temp", desc));
 
-            string codigo = Codigo("C");
+            string codigo = Unico("C");
             Assert.Equal(Rechazado, NuevoContrato(sin, codigo, 0));
             Assert.Equal(Rechazado, Logica.PutPlantillas(new Plantilla(0, 0, 1, codigo, "X", false, false), sin));
             Assert.Empty(Contratos(codigo, true).Rows);
             Assert.Empty(Plantillas(codigo, true).Rows);
 
-            int id_plnt = Logica.PutPlantillas(new Plantilla(0, 0, 1, Codigo("P"), "X", false, false), iden);
-            string copia = Codigo("Q");
+            int id_plnt = Logica.PutPlantillas(new Plantilla(0, 0, 1, Unico("P"), "X", false, false), iden);
+            string copia = Unico("Q");
             Assert.Equal(Rechazado, Logica.DuplicarPlantilla(id_plnt, copia, "Copia", sin));
             Assert.Empty(Plantillas(copia, true).Rows);
             Assert.Equal(Rechazado, Logica.PutPlantillasGenerarPrecios(id_plnt, false, 0, 0, 0, NuevoServicio(iden), 10, 0, 0, 0, sin));
