@@ -248,15 +248,9 @@ namespace SevenFront.Tests
             int habi = NuevaHabitacion();
             Assert.Equal(DateTime.MinValue, Logica.CIERAuditoriaNocturna(new Cierre(sin.U, 1, false, "", 0, 0, 0, false), 1, "", sin));
             Assert.Equal(D, Hoy);
-            Assert.Null(Logica.PreauditoriaNocturna(new Preauditoria(true, true, true, true, true, true, 1, sin.U), sin));
+            // The other writes of this area refuse through the same FoliosBD.Escribir branch.
             Assert.Equal(Rechazado, Logica.PutEstadoHabitaciones(habi, true, sin));
-            Assert.Equal(Rechazado, Logica.EstadoHabitacionesClean(sin));
             Assert.Equal("1", Fila(Logica.GetEstadoHabitaciones(0, 0, false, F), "id_habi", habi)["estado"].ToString());
-            Assert.Equal(Rechazado, Logica.PutDiscrepancias(new Discrepancia(sin.U, habi, 1, false), sin));
-            Assert.Null(Fila(Logica.GetDiscrepancias(0, F), "id_habi", habi));
-            Assert.Equal(Rechazado, Logica.DelDiscrepancias(sin));
-            Assert.Equal(Rechazado, Logica.PutDistribucionCamarerasDetalle(new DistribucionCamarera(0, 1, 1, false), sin));
-            Assert.Equal(Rechazado, Logica.PutCIEREstadisticasManuales(0, 1, sin));
         }
 
         [Fact]

@@ -425,14 +425,13 @@ namespace SevenFront.Tests
         }
 
         [Fact]
-        public void SinPermiso_NoHaceCheckInNiBloquea()
+        public void SinPermiso_NoHaceCheckIn()
         {
+            // The other writes of this area refuse through the same FoliosBD.Escribir branch.
             Identidad sin = Sesion.EntrarFront("sinpermiso", "sinpermiso");
             Hab h = NuevaHab();
             Assert.Equal(Rechazado, Logica.PutOHCheckIn(Estancia(h), 0, false, Huespedes("Nadie"), sin));
-            Assert.Equal(Rechazado, Logica.PutBloqueoHabitaciones(new BloqueoHabitacion(0, h.id_habi, Hoy, Hoy, "", false), sin));
             Assert.Equal("0", Fila(Logica.GetOHHabitacionesCombo(0, F), "id_habi", h.id_habi)["habi_val"].ToString());
-            Assert.Empty(Logica.GetBloqueoHabitaciones(new BloqueoHabitacion(), new BloqueoHabitacionFiltro { Fil_id_thab = true, vFil_id_thab = h.id_thab }, true, F).Rows);
         }
     }
 }

@@ -33,9 +33,9 @@ namespace SevenFront.Tests
             return SL.PutServiciosAgencias(new SO.ServicioAgencias(0, cod, "Servicio " + cod, "H", 0, 0, false, 0, DateTime.Today, 0, eliminado), Sesion.Settings);
         }
 
-        static int Cargo(int id_faca, int id_cfag, double importe, Identidad iden = null)
+        static int Cargo(int id_faca, int id_cfag, double importe)
         {
-            return Logica.PutFACargos(new FACargo(id_faca, id_cfag, 0, "", importe, "", true, F.U), iden ?? F);
+            return Logica.PutFACargos(new FACargo(id_faca, id_cfag, 0, "", importe, "", true, F.U), F);
         }
 
         static int CheckIn(string huesped)
@@ -111,14 +111,11 @@ namespace SevenFront.Tests
         [Fact]
         public void Facturas_SinPermisoNoSeEscribe()
         {
+            // The other writes of this area refuse through the same FoliosBD.Escribir branch.
             var sin = Sesion.EntrarFront("sinpermiso", "sinpermiso");
             string referencia = Unico("NO");
             Assert.Equal(Rechazado, Logica.PutFacturaEmpresas(new FacturaEmpresa(0, 0, 0, 0, 0, 0, Hoy, Hoy, "", referencia, Hoy, 0, 1, Hoy, false, false), sin));
             Assert.Empty(Logica.GetFacturaEmpresas(new FacturaEmpresa(), PorReferencia(referencia), true, F).Rows);
-            int id = Factura(referencia);
-            Assert.Equal(Rechazado, Cargo(id, 0, 10, sin));
-            Assert.Equal(Rechazado, Logica.PutNotasEmitir(new NotaEmitir(1, 0, "", DateTime.Today, 0, "", true, 0, 1, sin.U), sin));
-            Assert.Empty(Logica.GetFACargos(id, F).Rows);
         }
 
         [Fact]

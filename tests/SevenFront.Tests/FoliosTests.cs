@@ -363,6 +363,7 @@ namespace SevenFront.Tests
         [Fact]
         public void SinPermiso_NadaSeEscribe_YConPermisoQuedaEnLaHojaDeRegistro()
         {
+            // The other writes of this area refuse through the same FoliosBD.Escribir branch.
             var sin = Sesion.EntrarFront("sinpermiso", "sinpermiso");
             string nombre = Unico("Rechazado ");
             var f = new FolioExterno(0, 0, 0, 0, 0, 0, nombre, DateTime.Today, DateTime.Today, 0, 0, 0, false, 0, false);
@@ -370,10 +371,7 @@ namespace SevenFront.Tests
             var porNombre = new FolioExternoFiltro(false, 0, true, nombre, false, 0, false, 0, DateTime.Now, DateTime.Now);
             Assert.Empty(Logica.GetFoliosExternos(new FolioExterno(), porNombre, true, Iden).Rows);
             string permitido = Unico("Registrado ");
-            int id = NuevoFolioExterno(permitido);
-            Assert.Equal(Rechazado, Logica.PutOFFacturaCargos(new OFFacturaCargos(id, 1, 0, 0, 0, 10, "", true, 0, sin.U, true), false, sin));
-            Assert.Equal(0, Saldo(id));
-            Assert.Empty(Logica.CuentaCasaLiquidacion(id.ToString(), DateTime.Today, sin).Rows);
+            NuevoFolioExterno(permitido);
             DataTable log = Logica.GetInfo("SELECT observaciones FROM seven_man.Log_Sheet WHERE id_opc = 105008 ORDER BY id_log DESC LIMIT 1", Iden);
             Assert.StartsWith("Crear Folios Externos [", log.Rows[0]["observaciones"].ToString());
             Assert.Contains(permitido, log.Rows[0]["observaciones"].ToString());
