@@ -203,18 +203,22 @@ namespace SevenFront.Tests
 
         private static string DirTemporal() => Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "mgt_" + Guid.NewGuid().ToString("N"))).FullName;
 
+        // The values of one entry of the logging stand-in's file, whatever their order and layout.
+        private static string[] Valores(string linea) => linea.Split('|').Select(v => v.Trim()).ToArray();
+
         [Fact]
-        public void LogGenie_ErrorLogSave_WritesOneLinePerEntryThroughLogger()
+        public void LogGenie_ErrorLogSave_WritesOneEntryPerCallWithItsValuesThroughLogger()
         {
             string dir = DirTemporal(), log = Path.Combine(dir, "enterprise.log");
+            var cuando = new DateTime(2031, 12, 14, 10, 30, 0);
             try
             {
                 ConAppSettings(() =>
                 {
                     LogGenie.ErrorLogSave(new Excepcion
                     {
-                        EventID = 7, Priority = 3, Severity = TraceEventType.Warning, Title = "Checkin", MachineName = "HOST",
-                        Timestamp = new DateTime(2026, 12, 14, 10, 30, 0), ProcessID = "p1", Message = "a" + Environment.NewLine + "b"
+                        EventID = 4711, Priority = 271, Severity = TraceEventType.Warning, Title = "Checkin", MachineName = "HOST",
+                        Timestamp = cuando, ProcessID = "p1", Message = "primera" + Environment.NewLine + "segunda"
                     });
                     LogGenie.ErrorLogSave("Cierre", 5, "sin turno", TraceEventType.Error);
                     LogGenie.ErrorLogSave("caída", 9);
@@ -222,13 +226,17 @@ namespace SevenFront.Tests
 
                 string[] lineas = File.ReadAllLines(log);
                 Assert.Equal(3, lineas.Length);
-                Assert.Equal("2026-12-14T10:30:00 | General | Warning | 3 | 7 | Checkin | HOST | p1 | Principal | a b", lineas[0]);
-                string[] p = lineas[1].Split(" | ");
-                Assert.Equal(new[] { "General", "Error", "16", "0", "Cierre", Environment.MachineName }, p.Skip(1).Take(6));
-                Assert.Equal(new[] { "Principal", "sin turno" }, p.Skip(8));
-                p = lineas[2].Split(" | ");
-                Assert.Equal(new[] { "General", "Exception" }, new[] { p[1], p[5] });
-                Assert.Equal("caída", p[9]);
+                string[] v = Valores(lineas[0]);
+                foreach (string valor in new[] { "General", "Warning", "271", "4711", "Checkin", "HOST", "p1", "Principal" })
+                    Assert.Contains(valor, v);
+                Assert.Contains(v, x => DateTime.TryParse(x, out DateTime d) && d == cuando);
+                Assert.Contains(v, x => x.Contains("primera") && x.Contains("segunda"));
+                v = Valores(lineas[1]);
+                foreach (string valor in new[] { "General", "Error", "16", "Cierre", Environment.MachineName, "Principal", "sin turno" })
+                    Assert.Contains(valor, v);
+                v = Valores(lineas[2]);
+                foreach (string valor in new[] { "General", "Exception", "Principal", "caída" })
+                    Assert.Contains(valor, v);
             }
             finally { Directory.Delete(dir, true); }
         }

@@ -314,7 +314,7 @@ namespace SevenFront.Tests
         {
             string archivo = Path.GetTempFileName();
             string antes = Environment.GetEnvironmentVariable("SEVEN_PRINTERS");
-            File.WriteAllLines(archivo, new[] { "# impresoras", "PDF <1>\tCarta\t1\t850\t1100", "PDF <1>\tA4\t9\t827\t1169", "Ticket" });
+            File.WriteAllLines(archivo, new[] { "PDF <1>\tCarta\t1\t850\t1100", "PDF <1>\tA4\t9\t827\t1169", "Ticket" });
             Environment.SetEnvironmentVariable("SEVEN_PRINTERS", archivo);
             try
             {

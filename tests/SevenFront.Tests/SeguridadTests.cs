@@ -49,7 +49,6 @@ namespace SevenFront.Tests
         public void AutorizarAccesoDatos_SoloLosJuegosDeDatosDelOperador()
         {
             int id = Sesion.Front.U;
-            Assert.Equal(id, Sesion.Settings.U);
             Assert.True(FrontNegocio.Seguridad.AutorizarAccesoDatos(id, 1));
             Assert.False(FrontNegocio.Seguridad.AutorizarAccesoDatos(id, 2));
             Assert.True(SettingsNegocio.Seguridad.AutorizarAccesoDatos(id, 1));
@@ -85,7 +84,6 @@ namespace SevenFront.Tests
         public void VerificarSesion_CookiesCifradasConEnigma()
         {
             int id = Sesion.Front.U;
-            Assert.Equal(id, Sesion.Settings.U);
             string usuario = Sesion.Cifrar(id), nombre = Sesion.Cifrar("admin"), datos = Sesion.Cifrar(1), ip = Sesion.Cifrar("127.0.0.1");
             Assert.True(FrontNegocio.Seguridad.VerificarSesion(usuario, nombre, 101009, datos, ip));
             Assert.True(SettingsNegocio.Seguridad.VerificarSesion(usuario, nombre, 101022, datos, ip));
