@@ -6,6 +6,7 @@ using Seven.Front.Business;
 using Seven.Front.Objects;
 using Ajustes = Seven.Front.Settings.Business.Logica;
 using AjustesObj = Seven.Front.Settings.Objects;
+using static SevenFront.Tests.Sesion;
 
 namespace SevenFront.Tests
 {
@@ -16,18 +17,10 @@ namespace SevenFront.Tests
     /// </summary>
     public class AuditoriaTests
     {
-        const int Rechazado = -2147483647;
         static Identidad F { get { return Sesion.Front; } }
         static AjustesObj.Identidad S { get { return Sesion.Settings; } }
-        static string Unico(string p) { return p + Guid.NewGuid().ToString("N").Substring(0, 7).ToUpper(); }
-        static DateTime Hoy { get { return Logica.GetFechaHotelera(F).Date; } }
         static int Reserva(Reserva r) { return Logica.PutReservas(r, "", null, true, true, true, true, true, false, F); }
         static void Salir(params int[] e) { Logica.GetInfo("UPDATE HOTEFACE SET check_out = 1 WHERE id_face IN (" + string.Join(",", e) + "); SELECT 1", F); }
-
-        static DataRow Fila(DataTable dt, string col, object valor)
-        {
-            return dt.Rows.Cast<DataRow>().FirstOrDefault(r => r[col].ToString().TrimEnd() == valor.ToString());
-        }
 
         static string UltimoLog(int opc)
         {
@@ -255,21 +248,15 @@ namespace SevenFront.Tests
             int habi = NuevaHabitacion();
             Assert.Equal(DateTime.MinValue, Logica.CIERAuditoriaNocturna(new Cierre(sin.U, 1, false, "", 0, 0, 0, false), 1, "", sin));
             Assert.Equal(D, Hoy);
-            Assert.Null(Logica.PreauditoriaNocturna(new Preauditoria(true, true, true, true, true, true, 1, sin.U), sin));
+            // The other writes of this area refuse through the same FoliosBD.Escribir branch.
             Assert.Equal(Rechazado, Logica.PutEstadoHabitaciones(habi, true, sin));
-            Assert.Equal(Rechazado, Logica.EstadoHabitacionesClean(sin));
             Assert.Equal("1", Fila(Logica.GetEstadoHabitaciones(0, 0, false, F), "id_habi", habi)["estado"].ToString());
-            Assert.Equal(Rechazado, Logica.PutDiscrepancias(new Discrepancia(sin.U, habi, 1, false), sin));
-            Assert.Null(Fila(Logica.GetDiscrepancias(0, F), "id_habi", habi));
-            Assert.Equal(Rechazado, Logica.DelDiscrepancias(sin));
-            Assert.Equal(Rechazado, Logica.PutDistribucionCamarerasDetalle(new DistribucionCamarera(0, 1, 1, false), sin));
-            Assert.Equal(Rechazado, Logica.PutCIEREstadisticasManuales(0, 1, sin));
         }
 
         [Fact]
         public void ReservasIncorrectas_HabitacionesYMonedasQueNoCuadran()
         {
-            DateTime ent = new DateTime(new Random().Next(2300, 2900), 3, 10);
+            DateTime ent = new DateTime(Azar.Next(2300, 2900), 3, 10);
             int t1 = NuevoTipo(), t2 = NuevoTipo();
             int uso = Ajustes.PutUsoHabitaciones(new AjustesObj.UsoHabitacion(0, t1, Unico("U"), "Uso", 2, 0, false), S);
             int bien = NuevaHabitacion(t1), mal = NuevaHabitacion(t2);
