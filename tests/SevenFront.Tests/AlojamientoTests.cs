@@ -321,6 +321,7 @@ namespace SevenFront.Tests
 
             Logica.PutCamareras(new Camarera(id, nombre, true), S);
             Assert.Null(Fila(Logica.GetCamareras(0, new Camarera(), "", S), "id_cama", id));
+            Assert.Null(Fila(Logica.GetCamarerasCombo(S), "id_cama", id));
             Logica.PutCamareras(new Camarera(id, nombre, true), S);
             Assert.NotNull(Fila(Logica.GetCamareras(1, new Camarera(), id.ToString(), S), "id_cama", id));
         }

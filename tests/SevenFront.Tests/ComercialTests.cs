@@ -149,6 +149,7 @@ namespace SevenFront.Tests
             ConfigEmpresa leida = Logica.GetConfigEmpresas(id, false, iden);
             Assert.Equal("Hotel " + emp, leida.Nombre_Hotel);
             Assert.Equal(20, leida.NRecibo);
+            Assert.Equal("www", leida.SitioWeb);
             Assert.Equal("Contable " + emp, Fila(Logica.RepConfigEmpresas(new ConfigEmpresa(), false, iden), "IdEmpresa", id)["tit_emp"]);
 
             Assert.Equal(1, Logica.DelConfigEmpresas(id, iden));
@@ -211,8 +212,8 @@ namespace SevenFront.Tests
 
             int mone = Moneda(iden);
             int pre0 = Logica.PutServFactMoneda(new ServFactMoneda(0, mone, id, 25, false), iden);
-            Assert.Equal(pre0, Logica.PutServFactMoneda(new ServFactMoneda(0, mone, id, 30, false), iden));
-            Assert.Equal(30m, Convert.ToDecimal(Fila(Logica.GetServFactMoneda(id, iden), "id_pre0", pre0)["precio"]));
+            Assert.Equal(pre0, Logica.PutServFactMoneda(new ServFactMoneda(0, mone, id, 30.75, false), iden));
+            Assert.Equal(30.75m, Convert.ToDecimal(Fila(Logica.GetServFactMoneda(id, iden), "id_pre0", pre0)["precio"]));
             Assert.True(Tiene(HTMLSelects.MonedasXServFacturacionComboJQGrid(id, "", 0, iden), "id_pre0", pre0));
 
             int impu = Impuesto(iden, "IVA " + cod);

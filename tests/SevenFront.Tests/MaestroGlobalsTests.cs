@@ -242,6 +242,17 @@ namespace SevenFront.Tests
         }
 
         [Fact]
+        public void LogGenie_ErrorLogSave_MissingLogFolder_CarriesOnThroughTheEventLog()
+        {
+            string log = Path.Combine(Path.GetTempPath(), "mgt_" + Guid.NewGuid().ToString("N"), "enterprise.log");
+            string eventos = Path.Combine(AppContext.BaseDirectory, "EventLog.log");
+            long antes = File.Exists(eventos) ? new FileInfo(eventos).Length : 0;
+            ConAppSettings(() => LogGenie.ErrorLogSave("caída", 9), ("enterprise_log", log));
+            Assert.False(File.Exists(log));
+            Assert.Contains("Helper.ErrorLogSave", File.ReadAllText(eventos).Substring((int)antes));
+        }
+
+        [Fact]
         public void LogGenie_LogIntoFile_WritesOnlyWithEnableTrace_AndBacksUpAtKbyteslog()
         {
             string dir = DirTemporal(), log = Path.Combine(dir, "sub", "trace.log"), bak = Path.Combine(dir, "bak");

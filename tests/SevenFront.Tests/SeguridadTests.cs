@@ -75,6 +75,8 @@ namespace SevenFront.Tests
             Assert.Equal(1, SettingsNegocio.Seguridad.EstablecerConfiguracion(settings.U, 1));
             Assert.Equal("seven_hotel", Seven.Front.Objects.MainCache.GetCache(front.U).SEVEN_MAIN_DB);
             Assert.Equal("seven_hotel", Seven.Front.Settings.Objects.MainCache.GetCache(settings.U).SEVEN_IPM_DB);
+            Assert.StartsWith("127.0.0.1", SettingsNegocio.Logica.GetSevenIPMODBC(settings));
+            Assert.Equal(FrontNegocio.Logica.GetSevenIPMODBC(front), SettingsNegocio.Logica.GetSevenIPMODBC(settings));
             Assert.Equal("Hotel Seven", FrontNegocio.Logica.GetInfo("SELECT NombreEmpresa FROM HOTEWCON", front).Rows[0][0]);
             Assert.Equal("Hotel Seven", SettingsNegocio.Logica.GetInfo("SELECT NombreEmpresa FROM HOTEWCON", settings).Rows[0][0]);
             Assert.Throws<IndexOutOfRangeException>(() => SettingsNegocio.Seguridad.EstablecerConfiguracion(settings.U, 99));

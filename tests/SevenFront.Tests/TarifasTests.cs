@@ -219,6 +219,8 @@ namespace SevenFront.Tests
             Assert.Equal("7", V(rel, "release", "Id", actual));
             Assert.Equal("0", V(rel, "release", "Id", pasado));
             Assert.Single(Logica.GetContratoRelease(id_cont, true, iden).Rows);
+            Assert.Equal(1, Logica.DelContratoRelease(id_cont, actual, iden));
+            Assert.Equal("0", V(Logica.GetContratoRelease(id_cont, false, iden), "release", "Id", actual));
 
             int id_impu = Logica.PutImpuestos(new Impuesto(0, Unico("I"), 10, false, false, 1, false), iden);
             Assert.Equal(1, Logica.PutContratoImpuestos(new ContratoImpuesto(id_cont, id_impu, true), iden));
