@@ -11,17 +11,13 @@ namespace Seven.Front.Data
         // Las listas de los combos: las variantes simples muestran las filas vivas (eliminado = 0),
         // las ...All también las eliminadas, y las ...Reverse las mismas filas en orden descendente
         // (el combo "hasta" de un rango, cb...Rev, al lado del "desde").
-        private static DataTable CatalogoConsultar(string Consulta, Identidad iden)
-        {
-            return FoliosBD.Consulta(new SqlCommand(Consulta), iden);
-        }
 
         #region Vuelos
         public static DataTable GetVuelosEntradaCombo(Identidad iden)
         {
             try
             {
-                return CatalogoConsultar("SELECT * FROM HOTEVUEL WHERE eliminado = 0 AND llegada = 1 ORDER BY vuelo", iden);
+                return GetInfo("SELECT * FROM HOTEVUEL WHERE eliminado = 0 AND llegada = 1 ORDER BY vuelo", iden);
             }
             catch
             {
@@ -33,7 +29,7 @@ namespace Seven.Front.Data
         {
             try
             {
-                return CatalogoConsultar("SELECT * FROM HOTEVUEL WHERE eliminado = 0 AND llegada = 0 ORDER BY vuelo", iden);
+                return GetInfo("SELECT * FROM HOTEVUEL WHERE eliminado = 0 AND llegada = 0 ORDER BY vuelo", iden);
             }
             catch
             {
@@ -47,7 +43,7 @@ namespace Seven.Front.Data
         {
             try
             {
-                return CatalogoConsultar("SELECT * FROM HOTENACI WHERE eliminado = 0 ORDER BY nacionalidad", iden);
+                return GetInfo("SELECT * FROM HOTENACI WHERE eliminado = 0 ORDER BY nacionalidad", iden);
             }
             catch
             {
@@ -59,7 +55,7 @@ namespace Seven.Front.Data
         {
             try
             {
-                return CatalogoConsultar("SELECT * FROM HOTEHABI WHERE eliminado = 0 ORDER BY habitacion", iden);
+                return GetInfo("SELECT * FROM HOTEHABI WHERE eliminado = 0 ORDER BY habitacion", iden);
             }
             catch
             {
@@ -71,7 +67,7 @@ namespace Seven.Front.Data
         {
             try
             {
-                return CatalogoConsultar("SELECT * FROM HOTEHABI WHERE eliminado = 0 ORDER BY habitacion DESC", iden);
+                return GetInfo("SELECT * FROM HOTEHABI WHERE eliminado = 0 ORDER BY habitacion DESC", iden);
             }
             catch
             {
@@ -83,7 +79,7 @@ namespace Seven.Front.Data
         {
             try
             {
-                return CatalogoConsultar("SELECT * FROM HOTEHABI ORDER BY habitacion", iden);
+                return GetInfo("SELECT * FROM HOTEHABI ORDER BY habitacion", iden);
             }
             catch
             {
@@ -95,7 +91,7 @@ namespace Seven.Front.Data
         {
             try
             {
-                return CatalogoConsultar("SELECT * FROM HOTEHABI ORDER BY habitacion DESC", iden);
+                return GetInfo("SELECT * FROM HOTEHABI ORDER BY habitacion DESC", iden);
             }
             catch
             {
@@ -107,7 +103,7 @@ namespace Seven.Front.Data
         {
             try
             {
-                return CatalogoConsultar("SELECT * FROM HOTETHAB WHERE eliminado = 0 ORDER BY orden_visual, tipo_hab", iden);
+                return GetInfo("SELECT * FROM HOTETHAB WHERE eliminado = 0 ORDER BY orden_visual, tipo_hab", iden);
             }
             catch
             {
@@ -119,7 +115,7 @@ namespace Seven.Front.Data
         {
             try
             {
-                return CatalogoConsultar("SELECT * FROM HOTETHAB ORDER BY orden_visual, tipo_hab", iden);
+                return GetInfo("SELECT * FROM HOTETHAB ORDER BY orden_visual, tipo_hab", iden);
             }
             catch
             {
@@ -131,7 +127,7 @@ namespace Seven.Front.Data
         {
             try
             {
-                return CatalogoConsultar("SELECT * FROM HOTEUHAB WHERE eliminado = 0 ORDER BY uso_hab", iden);
+                return GetInfo("SELECT * FROM HOTEUHAB WHERE eliminado = 0 ORDER BY uso_hab", iden);
             }
             catch
             {
@@ -143,7 +139,7 @@ namespace Seven.Front.Data
         {
             try
             {
-                return CatalogoConsultar("SELECT * FROM HOTEUHAB ORDER BY uso_hab", iden);
+                return GetInfo("SELECT * FROM HOTEUHAB ORDER BY uso_hab", iden);
             }
             catch
             {
@@ -156,7 +152,7 @@ namespace Seven.Front.Data
         {
             try
             {
-                return CatalogoConsultar("SELECT * FROM HOTEGRUP WHERE eliminado = 0 ORDER BY desc_grup", iden);
+                return GetInfo("SELECT * FROM HOTEGRUP WHERE eliminado = 0 ORDER BY desc_grup", iden);
             }
             catch
             {
@@ -168,7 +164,7 @@ namespace Seven.Front.Data
         {
             try
             {
-                return CatalogoConsultar("SELECT * FROM HOTERANG WHERE eliminado = 0 ORDER BY codigo_rango", iden);
+                return GetInfo("SELECT * FROM HOTERANG WHERE eliminado = 0 ORDER BY codigo_rango", iden);
             }
             catch
             {
@@ -180,7 +176,7 @@ namespace Seven.Front.Data
         {
             try
             {
-                return CatalogoConsultar("SELECT * FROM HOTECAHA WHERE eliminado = 0 ORDER BY desc_c_hab", iden);
+                return GetInfo("SELECT * FROM HOTECAHA WHERE eliminado = 0 ORDER BY desc_c_hab", iden);
             }
             catch
             {
@@ -194,7 +190,7 @@ namespace Seven.Front.Data
         {
             try
             {
-                return CatalogoConsultar("SELECT * FROM HOTECON0 WHERE eliminado = 0 ORDER BY cod_con0", iden);
+                return GetInfo("SELECT * FROM HOTECON0 WHERE eliminado = 0 ORDER BY cod_con0", iden);
             }
             catch
             {
@@ -206,7 +202,7 @@ namespace Seven.Front.Data
         {
             try
             {
-                return CatalogoConsultar("SELECT * FROM HOTECON0 WHERE eliminado = 0 ORDER BY cod_con0 DESC", iden);
+                return GetInfo("SELECT * FROM HOTECON0 WHERE eliminado = 0 ORDER BY cod_con0 DESC", iden);
             }
             catch
             {
@@ -218,7 +214,7 @@ namespace Seven.Front.Data
         {
             try
             {
-                return CatalogoConsultar("SELECT * FROM HOTECON0 ORDER BY cod_con0", iden);
+                return GetInfo("SELECT * FROM HOTECON0 ORDER BY cod_con0", iden);
             }
             catch
             {
@@ -230,7 +226,7 @@ namespace Seven.Front.Data
         {
             try
             {
-                return CatalogoConsultar("SELECT * FROM HOTECON0 ORDER BY cod_con0 DESC", iden);
+                return GetInfo("SELECT * FROM HOTECON0 ORDER BY cod_con0 DESC", iden);
             }
             catch
             {
@@ -294,7 +290,7 @@ namespace Seven.Front.Data
         {
             try
             {
-                return CatalogoConsultar("SELECT * FROM HOTETIPO WHERE eliminado = 0 ORDER BY cod_tipo", iden);
+                return GetInfo("SELECT * FROM HOTETIPO WHERE eliminado = 0 ORDER BY cod_tipo", iden);
             }
             catch
             {
@@ -320,7 +316,7 @@ namespace Seven.Front.Data
         {
             try
             {
-                return CatalogoConsultar("SELECT * FROM HOTEENDG ORDER BY cod_endg", iden);
+                return GetInfo("SELECT * FROM HOTEENDG ORDER BY cod_endg", iden);
             }
             catch
             {
@@ -334,7 +330,7 @@ namespace Seven.Front.Data
         {
             try
             {
-                return CatalogoConsultar("SELECT * FROM HOTEAGEN WHERE eliminado = 0 ORDER BY agencia", iden);
+                return GetInfo("SELECT * FROM HOTEAGEN WHERE eliminado = 0 ORDER BY agencia", iden);
             }
             catch
             {
@@ -346,7 +342,7 @@ namespace Seven.Front.Data
         {
             try
             {
-                return CatalogoConsultar("SELECT * FROM HOTEAGEN ORDER BY agencia", iden);
+                return GetInfo("SELECT * FROM HOTEAGEN ORDER BY agencia", iden);
             }
             catch
             {
@@ -358,7 +354,7 @@ namespace Seven.Front.Data
         {
             try
             {
-                return CatalogoConsultar("SELECT * FROM HOTEMERC WHERE eliminado = 0 ORDER BY desc_merc", iden);
+                return GetInfo("SELECT * FROM HOTEMERC WHERE eliminado = 0 ORDER BY desc_merc", iden);
             }
             catch
             {
@@ -370,7 +366,7 @@ namespace Seven.Front.Data
         {
             try
             {
-                return CatalogoConsultar("SELECT * FROM HOTEMERC ORDER BY desc_merc", iden);
+                return GetInfo("SELECT * FROM HOTEMERC ORDER BY desc_merc", iden);
             }
             catch
             {
@@ -383,7 +379,7 @@ namespace Seven.Front.Data
         {
             try
             {
-                return CatalogoConsultar("SELECT * FROM HOTEDISP WHERE activo = 1 ORDER BY orden_visual, desc_disp", iden);
+                return GetInfo("SELECT * FROM HOTEDISP WHERE activo = 1 ORDER BY orden_visual, desc_disp", iden);
             }
             catch
             {
@@ -400,7 +396,7 @@ namespace Seven.Front.Data
         {
             try
             {
-                return CatalogoConsultar("SELECT * FROM HOTETARJ WHERE eliminado = 0 ORDER BY num_tarj", iden);
+                return GetInfo("SELECT * FROM HOTETARJ WHERE eliminado = 0 ORDER BY num_tarj", iden);
             }
             catch
             {
@@ -412,7 +408,7 @@ namespace Seven.Front.Data
         {
             try
             {
-                return CatalogoConsultar("SELECT * FROM HOTETARJ WHERE eliminado = 0 ORDER BY num_tarj DESC", iden);
+                return GetInfo("SELECT * FROM HOTETARJ WHERE eliminado = 0 ORDER BY num_tarj DESC", iden);
             }
             catch
             {
@@ -424,7 +420,7 @@ namespace Seven.Front.Data
         {
             try
             {
-                return CatalogoConsultar(FoliosExternosNoCC + " AND ta.eliminado = 0 ORDER BY ta.num_tarj", iden);
+                return GetInfo(FoliosExternosNoCC + " AND ta.eliminado = 0 ORDER BY ta.num_tarj", iden);
             }
             catch
             {
@@ -436,7 +432,7 @@ namespace Seven.Front.Data
         {
             try
             {
-                return CatalogoConsultar(FoliosExternosNoCC + " AND ta.eliminado = 0 ORDER BY ta.num_tarj DESC", iden);
+                return GetInfo(FoliosExternosNoCC + " AND ta.eliminado = 0 ORDER BY ta.num_tarj DESC", iden);
             }
             catch
             {
@@ -448,7 +444,7 @@ namespace Seven.Front.Data
         {
             try
             {
-                return CatalogoConsultar("SELECT * FROM HOTETARJ ORDER BY num_tarj", iden);
+                return GetInfo("SELECT * FROM HOTETARJ ORDER BY num_tarj", iden);
             }
             catch
             {
@@ -460,7 +456,7 @@ namespace Seven.Front.Data
         {
             try
             {
-                return CatalogoConsultar("SELECT * FROM HOTETARJ ORDER BY num_tarj DESC", iden);
+                return GetInfo("SELECT * FROM HOTETARJ ORDER BY num_tarj DESC", iden);
             }
             catch
             {
@@ -472,7 +468,7 @@ namespace Seven.Front.Data
         {
             try
             {
-                return CatalogoConsultar(FoliosExternosNoCC + " ORDER BY ta.num_tarj", iden);
+                return GetInfo(FoliosExternosNoCC + " ORDER BY ta.num_tarj", iden);
             }
             catch
             {
@@ -484,7 +480,7 @@ namespace Seven.Front.Data
         {
             try
             {
-                return CatalogoConsultar(FoliosExternosNoCC + " ORDER BY ta.num_tarj DESC", iden);
+                return GetInfo(FoliosExternosNoCC + " ORDER BY ta.num_tarj DESC", iden);
             }
             catch
             {
@@ -499,7 +495,7 @@ namespace Seven.Front.Data
         {
             try
             {
-                return CatalogoConsultar("SELECT DISTINCT grupo FROM HOTEHABI WHERE eliminado = 0 AND grupo <> '' ORDER BY grupo", iden);
+                return GetInfo("SELECT DISTINCT grupo FROM HOTEHABI WHERE eliminado = 0 AND grupo <> '' ORDER BY grupo", iden);
             }
             catch
             {
@@ -522,7 +518,7 @@ namespace Seven.Front.Data
                 DataTable def = FoliosBD.Consulta(cmd, iden);
                 if (def.Rows.Count == 0)
                     return new DataTable();
-                return CatalogoConsultar(def.Rows[0]["consulta"].ToString(), iden);
+                return GetInfo(def.Rows[0]["consulta"].ToString(), iden);
             }
             catch
             {
