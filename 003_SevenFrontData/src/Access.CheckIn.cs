@@ -825,7 +825,7 @@ namespace Seven.Front.Data
         /// <summary>
         /// The stays in the house, with room, type, use, first guest, guests, contract, currency,
         /// group, document and operator. Each Fil_ of elemento2 adds its criterion (dates by day in
-        /// the modes of RoomingFecha; nationality and name hold for one of the guests).
+        /// the modes of FoliosBD.FiltroFecha; nationality and name hold for one of the guests).
         /// </summary>
         public static DataTable GetOHCheckInFiltro(OHCheckInFiltro elemento2, Identidad iden)
         {
@@ -844,9 +844,15 @@ namespace Seven.Front.Data
                     " LEFT JOIN HOTERESE r ON r.id_rese = f.id_rese LEFT JOIN HOTEROOM m ON m.id_room = f.id_room " +
                     " LEFT JOIN " + ReseOperadores() + " op ON op.id_oper = f.id_oper WHERE " + CheckInEnCasa;
                 if (p.Fil_fecha_ent)
-                    RoomingFecha(ref sql, cmd, "f.fecha_ent", p.Fil_fecha_ent_modo, p.vFil_fecha_ent, p.vFil_fecha_ent2, "@fecha_ent");
+                {
+                    sql += " AND f.fecha_ent >= @d_fecha_ent AND f.fecha_ent < @h_fecha_ent";
+                    FoliosBD.FiltroFecha(cmd, "fecha_ent", true, p.Fil_fecha_ent_modo, p.vFil_fecha_ent, p.vFil_fecha_ent2);
+                }
                 if (p.Fil_fecha_sal)
-                    RoomingFecha(ref sql, cmd, "f.fecha_sal", p.Fil_fecha_sal_modo, p.vFil_fecha_sal, p.vFil_fecha_sal2, "@fecha_sal");
+                {
+                    sql += " AND f.fecha_sal >= @d_fecha_sal AND f.fecha_sal < @h_fecha_sal";
+                    FoliosBD.FiltroFecha(cmd, "fecha_sal", true, p.Fil_fecha_sal_modo, p.vFil_fecha_sal, p.vFil_fecha_sal2);
+                }
                 RoomingEntero(ref sql, cmd, p.Fil_id_grup, "f.id_grup", p.vFil_id_grup, "@id_grup");
                 RoomingEntero(ref sql, cmd, p.Fil_nro_reserva, "r.nro_reserva", p.vFil_nro_reserva, "@nro_reserva");
                 RoomingEntero(ref sql, cmd, p.Fil_nro_rooming, "m.nro_rooming", p.vFil_nro_rooming, "@nro_rooming");
@@ -1374,7 +1380,7 @@ namespace Seven.Front.Data
         /// <summary>
         /// Room blocks with room, type and floor (the room's grupo): block elemento.id_ford, or
         /// every one when 0; the deleted ones only with Eliminado. Each Fil_ of p1 adds its
-        /// criterion (dates by day in the modes of RoomingFecha).
+        /// criterion (dates by day in the modes of FoliosBD.FiltroFecha).
         /// </summary>
         public static DataTable GetBloqueoHabitaciones(BloqueoHabitacion elemento, BloqueoHabitacionFiltro p1, bool Eliminado, Identidad iden)
         {
@@ -1392,9 +1398,15 @@ namespace Seven.Front.Data
                     cmd.Parameters.Add("@piso", SqlDbType.VarChar, 2).Value = p1.vFil_piso ?? "";
                 }
                 if (p1.Fil_fecha_desde)
-                    RoomingFecha(ref sql, cmd, "b.fecha_desde", p1.Fil_fecha_desde_modo, p1.vFil_fecha_desde, p1.vFil_fecha_desde2, "@fecha_desde");
+                {
+                    sql += " AND b.fecha_desde >= @d_fecha_desde AND b.fecha_desde < @h_fecha_desde";
+                    FoliosBD.FiltroFecha(cmd, "fecha_desde", true, p1.Fil_fecha_desde_modo, p1.vFil_fecha_desde, p1.vFil_fecha_desde2);
+                }
                 if (p1.Fil_fecha_hasta)
-                    RoomingFecha(ref sql, cmd, "b.fecha_hasta", p1.Fil_fecha_hasta_modo, p1.vFil_fecha_hasta, p1.vFil_fecha_hasta2, "@fecha_hasta");
+                {
+                    sql += " AND b.fecha_hasta >= @d_fecha_hasta AND b.fecha_hasta < @h_fecha_hasta";
+                    FoliosBD.FiltroFecha(cmd, "fecha_hasta", true, p1.Fil_fecha_hasta_modo, p1.vFil_fecha_hasta, p1.vFil_fecha_hasta2);
+                }
                 RoomingTexto(ref sql, cmd, p1.Fil_observaciones, "b.observaciones", p1.vFil_observaciones);
                 cmd.CommandText = sql + " ORDER BY b.fecha_desde, h.habitacion";
                 cmd.Parameters.Add("@id_ford", SqlDbType.Int).Value = elemento.id_ford;

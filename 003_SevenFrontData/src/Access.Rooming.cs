@@ -102,7 +102,10 @@ namespace Seven.Front.Data
                     cmd.Parameters.Add("@id_naci", SqlDbType.Int).Value = p2.vFil_id_naci;
                 }
                 if (p2.Fil_fecha_nac)
-                    RoomingFecha(ref w, cmd, "fecha_nac", p2.Fil_fecha_nac_modo, p2.vFil_fecha_nac, p2.vFil_fecha_nac2, "@fnac");
+                {
+                    w += " AND fecha_nac >= @d_fnac AND fecha_nac < @h_fnac";
+                    FoliosBD.FiltroFecha(cmd, "fnac", true, p2.Fil_fecha_nac_modo, p2.vFil_fecha_nac, p2.vFil_fecha_nac2);
+                }
                 if (p2.Fil_vip)
                 {
                     w += " AND vip = @vip";
@@ -347,12 +350,21 @@ namespace Seven.Front.Data
                 if (p1.Fil_prepago)
                     w += p1.vFil_prepago ? " AND r.id_dega <> 0" : " AND r.id_dega = 0";
                 if (p1.Fil_fecha_reserv)
-                    RoomingFecha(ref w, cmd, "r.fecha_rooming", p1.Fil_fecha_reserv_modo, p1.vFil_fecha_reserv, p1.vFil_fecha_reserv2, "@f_fecha_reserv");
+                {
+                    w += " AND r.fecha_rooming >= @d_f_fecha_reserv AND r.fecha_rooming < @h_f_fecha_reserv";
+                    FoliosBD.FiltroFecha(cmd, "f_fecha_reserv", true, p1.Fil_fecha_reserv_modo, p1.vFil_fecha_reserv, p1.vFil_fecha_reserv2);
+                }
 
                 if (p1.Fil_fecha_ent)
-                    RoomingFecha(ref l, cmd, "l.fecha_ent", p1.Fil_fecha_ent_modo, p1.vFil_fecha_ent, p1.vFil_fecha_ent2, "@f_fecha_ent");
+                {
+                    l += " AND l.fecha_ent >= @d_f_fecha_ent AND l.fecha_ent < @h_f_fecha_ent";
+                    FoliosBD.FiltroFecha(cmd, "f_fecha_ent", true, p1.Fil_fecha_ent_modo, p1.vFil_fecha_ent, p1.vFil_fecha_ent2);
+                }
                 if (p1.Fil_fecha_sal)
-                    RoomingFecha(ref l, cmd, "l.fecha_sal", p1.Fil_fecha_sal_modo, p1.vFil_fecha_sal, p1.vFil_fecha_sal2, "@f_fecha_sal");
+                {
+                    l += " AND l.fecha_sal >= @d_f_fecha_sal AND l.fecha_sal < @h_f_fecha_sal";
+                    FoliosBD.FiltroFecha(cmd, "f_fecha_sal", true, p1.Fil_fecha_sal_modo, p1.vFil_fecha_sal, p1.vFil_fecha_sal2);
+                }
                 if (p1.Fil_estancia)
                 {
                     l += " AND l.fecha_ent <= @f_estancia AND l.fecha_sal > @f_estancia";
@@ -914,13 +926,25 @@ namespace Seven.Front.Data
                 RoomingTexto(ref w, cmd, elemento.Fil_documento_ext, "d.documento_ext", elemento.vFil_documento_ext);
                 RoomingTexto(ref w, cmd, elemento.Fil_referencia, "d.referencia", elemento.vFil_referencia);
                 if (elemento.Fil_fecha_recepcion)
-                    RoomingFecha(ref w, cmd, "d.Fecha_recepcion", 3, elemento.vFil_fecha_recepcion, elemento.vFil_fecha_recepcion2, "@f_recepcion");
+                {
+                    w += " AND d.Fecha_recepcion >= @d_f_recepcion AND d.Fecha_recepcion < @h_f_recepcion";
+                    FoliosBD.FiltroFecha(cmd, "f_recepcion", true, 3, elemento.vFil_fecha_recepcion, elemento.vFil_fecha_recepcion2);
+                }
                 if (elemento.Fil_fecha_asignacion)
-                    RoomingFecha(ref w, cmd, "d.fecha_asignacion", 3, elemento.vFil_fecha_asignacion, elemento.vFil_fecha_asignacion2, "@f_asignacion");
+                {
+                    w += " AND d.fecha_asignacion >= @d_f_asignacion AND d.fecha_asignacion < @h_f_asignacion";
+                    FoliosBD.FiltroFecha(cmd, "f_asignacion", true, 3, elemento.vFil_fecha_asignacion, elemento.vFil_fecha_asignacion2);
+                }
                 if (elemento.Fil_fecha_caducidad)
-                    RoomingFecha(ref w, cmd, "d.fecha_caducidad", 3, elemento.vFil_fecha_caducidad, elemento.vFil_fecha_caducidad2, "@f_caducidad");
+                {
+                    w += " AND d.fecha_caducidad >= @d_f_caducidad AND d.fecha_caducidad < @h_f_caducidad";
+                    FoliosBD.FiltroFecha(cmd, "f_caducidad", true, 3, elemento.vFil_fecha_caducidad, elemento.vFil_fecha_caducidad2);
+                }
                 if (elemento.Fil_fecha_anulacion)
-                    RoomingFecha(ref w, cmd, "d.fecha_anulacion", 3, elemento.vFil_fecha_anulacion, elemento.vFil_fecha_anulacion2, "@f_anulacion");
+                {
+                    w += " AND d.fecha_anulacion >= @d_f_anulacion AND d.fecha_anulacion < @h_f_anulacion";
+                    FoliosBD.FiltroFecha(cmd, "f_anulacion", true, 3, elemento.vFil_fecha_anulacion, elemento.vFil_fecha_anulacion2);
+                }
                 if (elemento.Fil_fecha_activos)
                 {
                     w += " AND d.Fecha_recepcion < @f_activos_2 AND d.fecha_caducidad >= @f_activos AND (d.fecha_anulacion IS NULL OR d.fecha_anulacion >= @f_activos_2)";
@@ -979,13 +1003,25 @@ namespace Seven.Front.Data
                 }
                 string fechas = rese ? "r" : "l";
                 if (elemento.Fil_fecha_ent)
-                    RoomingFecha(ref w, cmd, fechas + ".fecha_ent", 3, elemento.vFil_fecha_ent, elemento.vFil_fecha_ent2, "@f_ent");
+                {
+                    w += " AND " + fechas + ".fecha_ent >= @d_f_ent AND " + fechas + ".fecha_ent < @h_f_ent";
+                    FoliosBD.FiltroFecha(cmd, "f_ent", true, 3, elemento.vFil_fecha_ent, elemento.vFil_fecha_ent2);
+                }
                 if (elemento.Fil_fecha_sal)
-                    RoomingFecha(ref w, cmd, fechas + ".fecha_sal", 3, elemento.vFil_fecha_sal, elemento.vFil_fecha_sal2, "@f_sal");
+                {
+                    w += " AND " + fechas + ".fecha_sal >= @d_f_sal AND " + fechas + ".fecha_sal < @h_f_sal";
+                    FoliosBD.FiltroFecha(cmd, "f_sal", true, 3, elemento.vFil_fecha_sal, elemento.vFil_fecha_sal2);
+                }
                 if (elemento.Fil_fecha_anul && rese)
-                    RoomingFecha(ref w, cmd, "r.fecha_anulada", 3, elemento.vFil_fecha_anul, elemento.vFil_fecha_anul2, "@f_anul");
+                {
+                    w += " AND r.fecha_anulada >= @d_f_anul AND r.fecha_anulada < @h_f_anul";
+                    FoliosBD.FiltroFecha(cmd, "f_anul", true, 3, elemento.vFil_fecha_anul, elemento.vFil_fecha_anul2);
+                }
                 if (elemento.Fil_fecha_reserva)
-                    RoomingFecha(ref w, cmd, rese ? "r.fecha_reserv" : "m.fecha_rooming", 3, elemento.vFil_fecha_reserva, elemento.vFil_fecha_reserva2, "@f_rese");
+                {
+                    w += rese ? " AND r.fecha_reserv >= @d_f_rese AND r.fecha_reserv < @h_f_rese" : " AND m.fecha_rooming >= @d_f_rese AND m.fecha_rooming < @h_f_rese";
+                    FoliosBD.FiltroFecha(cmd, "f_rese", true, 3, elemento.vFil_fecha_reserva, elemento.vFil_fecha_reserva2);
+                }
                 RoomingEntero(ref w, cmd, elemento.Fil_id_venta, cab + ".id_venta", elemento.vFil_id_venta, "@id_venta");
                 RoomingEntero(ref w, cmd, elemento.Fil_id_agen, "t.id_agen", elemento.vFil_id_agen, "@id_agen");
                 RoomingEntero(ref w, cmd, elemento.Fil_id_merc, "t.id_merc", elemento.vFil_id_merc, "@id_merc");
@@ -1103,9 +1139,15 @@ namespace Seven.Front.Data
                     cmd.Parameters.Add("@id_habi2", SqlDbType.Int).Value = elemento.vFil_id_habi2;
                 }
                 if (elemento.Fil_fecha_ent)
-                    RoomingFecha(ref w, cmd, "f.fecha_ent", 3, elemento.vFil_fecha_ent, elemento.vFil_fecha_ent2, "@f_ent");
+                {
+                    w += " AND f.fecha_ent >= @d_f_ent AND f.fecha_ent < @h_f_ent";
+                    FoliosBD.FiltroFecha(cmd, "f_ent", true, 3, elemento.vFil_fecha_ent, elemento.vFil_fecha_ent2);
+                }
                 if (elemento.Fil_fecha_sal)
-                    RoomingFecha(ref w, cmd, "f.fecha_sal", 3, elemento.vFil_fecha_sal, elemento.vFil_fecha_sal2, "@f_sal");
+                {
+                    w += " AND f.fecha_sal >= @d_f_sal AND f.fecha_sal < @h_f_sal";
+                    FoliosBD.FiltroFecha(cmd, "f_sal", true, 3, elemento.vFil_fecha_sal, elemento.vFil_fecha_sal2);
+                }
                 if (elemento.Fil_fecha_estancia)
                 {
                     w += " AND f.fecha_ent < @f_est2 AND f.fecha_sal >= @f_est";
@@ -1209,9 +1251,15 @@ namespace Seven.Front.Data
                 RoomingEntero(ref w, cmd, elemento.Fil_id_naci, "n.id_naci", elemento.vFil_id_naci, "@id_naci");
                 RoomingEntero(ref w, cmd, elemento.Fil_id_cont, "f.id_cont", elemento.vFil_id_cont, "@id_cont");
                 if (elemento.Fil_fecha_ent)
-                    RoomingFecha(ref w, cmd, "n.fecha_ent", 3, elemento.vFil_fecha_ent, elemento.vFil_fecha_ent2, "@f_ent");
+                {
+                    w += " AND n.fecha_ent >= @d_f_ent AND n.fecha_ent < @h_f_ent";
+                    FoliosBD.FiltroFecha(cmd, "f_ent", true, 3, elemento.vFil_fecha_ent, elemento.vFil_fecha_ent2);
+                }
                 if (elemento.Fil_fecha_sal)
-                    RoomingFecha(ref w, cmd, "n.fecha_sal", 3, elemento.vFil_fecha_sal, elemento.vFil_fecha_sal2, "@f_sal");
+                {
+                    w += " AND n.fecha_sal >= @d_f_sal AND n.fecha_sal < @h_f_sal";
+                    FoliosBD.FiltroFecha(cmd, "f_sal", true, 3, elemento.vFil_fecha_sal, elemento.vFil_fecha_sal2);
+                }
                 if (elemento.Fil_adulto)
                     w += elemento.vFil_adulto ? " AND n.adulto = 1" : " AND n.adulto = 0";
                 if (elemento.Fil_genero)
@@ -1257,9 +1305,15 @@ namespace Seven.Front.Data
                 }
                 k = k.Substring(2);
                 if (elemento.Fil_fecha_ent)
-                    RoomingFecha(ref w, cmd, "f.fecha_ent", 3, elemento.vFil_fecha_ent, elemento.vFil_fecha_ent2, "@f_ent");
+                {
+                    w += " AND f.fecha_ent >= @d_f_ent AND f.fecha_ent < @h_f_ent";
+                    FoliosBD.FiltroFecha(cmd, "f_ent", true, 3, elemento.vFil_fecha_ent, elemento.vFil_fecha_ent2);
+                }
                 if (elemento.Fil_fecha_sal)
-                    RoomingFecha(ref w, cmd, "f.fecha_sal", 3, elemento.vFil_fecha_sal, elemento.vFil_fecha_sal2, "@f_sal");
+                {
+                    w += " AND f.fecha_sal >= @d_f_sal AND f.fecha_sal < @h_f_sal";
+                    FoliosBD.FiltroFecha(cmd, "f_sal", true, 3, elemento.vFil_fecha_sal, elemento.vFil_fecha_sal2);
+                }
                 cmd.Parameters.Add("@estancias", SqlDbType.Int).Value = elemento.Fil_estancias ? elemento.vFil_estancias : 2;
                 cmd.CommandText = "SELECT " + k + ", COUNT(DISTINCT f.id_face) AS estancias, MIN(f.fecha_ent) AS primera_entrada, MAX(f.fecha_sal) AS ultima_salida " +
                                   " FROM HOTEFACN n INNER JOIN HOTEFACE f ON f.id_face = n.id_face LEFT JOIN HOTECARDEX c ON c.id_cardex = n.id_cardex" + w +
@@ -1284,8 +1338,8 @@ namespace Seven.Front.Data
             try
             {
                 SqlCommand cmd = new SqlCommand("");
-                string w = " WHERE 1 = 1";
-                RoomingFecha(ref w, cmd, "s.fecha_oper", 3, elemento.vFil_fecha, elemento.vFil_fecha2, "@fecha");
+                string w = " WHERE s.fecha_oper >= @d_fecha AND s.fecha_oper < @h_fecha";
+                FoliosBD.FiltroFecha(cmd, "fecha", true, 3, elemento.vFil_fecha, elemento.vFil_fecha2);
                 if (elemento.Fil_nro_folio)
                 {
                     w += " AND (fo.nro_cheque BETWEEN @nro_folio AND @nro_folio2 OR fd.nro_cheque BETWEEN @nro_folio AND @nro_folio2)";
@@ -1321,7 +1375,10 @@ namespace Seven.Front.Data
                 SqlCommand cmd = new SqlCommand("");
                 string w = " WHERE 1 = 1";
                 if (elemento.Fil_fecha_cambio)
-                    RoomingFecha(ref w, cmd, "c.fecha_cambio", 3, elemento.vFil_fecha_cambio, elemento.vFil_fecha_cambio2, "@f_cambio");
+                {
+                    w += " AND c.fecha_cambio >= @d_f_cambio AND c.fecha_cambio < @h_f_cambio";
+                    FoliosBD.FiltroFecha(cmd, "f_cambio", true, 3, elemento.vFil_fecha_cambio, elemento.vFil_fecha_cambio2);
+                }
                 if (elemento.Fil_id_habi)
                 {
                     w += " AND (c.id_habi_ori BETWEEN @id_habi AND @id_habi2 OR c.id_habi_des BETWEEN @id_habi AND @id_habi2)";
@@ -1329,9 +1386,15 @@ namespace Seven.Front.Data
                     cmd.Parameters.Add("@id_habi2", SqlDbType.Int).Value = elemento.vFil_id_habi2;
                 }
                 if (elemento.Fil_fecha_ent)
-                    RoomingFecha(ref w, cmd, "f.fecha_ent", 3, elemento.vFil_fecha_ent, elemento.vFil_fecha_ent2, "@f_ent");
+                {
+                    w += " AND f.fecha_ent >= @d_f_ent AND f.fecha_ent < @h_f_ent";
+                    FoliosBD.FiltroFecha(cmd, "f_ent", true, 3, elemento.vFil_fecha_ent, elemento.vFil_fecha_ent2);
+                }
                 if (elemento.Fil_fecha_sal)
-                    RoomingFecha(ref w, cmd, "f.fecha_sal", 3, elemento.vFil_fecha_sal, elemento.vFil_fecha_sal2, "@f_sal");
+                {
+                    w += " AND f.fecha_sal >= @d_f_sal AND f.fecha_sal < @h_f_sal";
+                    FoliosBD.FiltroFecha(cmd, "f_sal", true, 3, elemento.vFil_fecha_sal, elemento.vFil_fecha_sal2);
+                }
                 RoomingEntero(ref w, cmd, elemento.Fil_id_cont, "f.id_cont", elemento.vFil_id_cont, "@id_cont");
                 RoomingEntero(ref w, cmd, elemento.Fil_id_ralo, "f.id_ralo", elemento.vFil_id_ralo, "@id_ralo");
                 RoomingEntero(ref w, cmd, elemento.Fil_id_dcto, "f.id_dcto", elemento.vFil_id_dcto, "@id_dcto");
@@ -1375,12 +1438,16 @@ namespace Seven.Front.Data
                                             " WHERE h.eliminado = 0 AND l.eliminado = 0 AND m.eliminado = 0 AND l.id_estado IN (1, 2, 3) AND h.id_cardex = 0",
                                             " WHERE n.eliminado = 0 AND f.eliminado = 0 AND n.id_cardex = 0" };
                 string[] a = new string[] { "r", "l", "n" };
+                if (elemento2.Fil_fecha_ent)
+                    FoliosBD.FiltroFecha(cmd, "f_ent", true, 3, elemento2.vFil_fecha_ent, elemento2.vFil_fecha_ent2);
+                if (elemento2.Fil_fecha_sal)
+                    FoliosBD.FiltroFecha(cmd, "f_sal", true, 3, elemento2.vFil_fecha_sal, elemento2.vFil_fecha_sal2);
                 for (int i = 0; i < 3; i++)
                 {
                     if (elemento2.Fil_fecha_ent)
-                        RoomingFecha(ref w[i], cmd, a[i] + ".fecha_ent", 3, elemento2.vFil_fecha_ent, elemento2.vFil_fecha_ent2, "@f_ent" + i);
+                        w[i] += " AND " + a[i] + ".fecha_ent >= @d_f_ent AND " + a[i] + ".fecha_ent < @h_f_ent";
                     if (elemento2.Fil_fecha_sal)
-                        RoomingFecha(ref w[i], cmd, a[i] + ".fecha_sal", 3, elemento2.vFil_fecha_sal, elemento2.vFil_fecha_sal2, "@f_sal" + i);
+                        w[i] += " AND " + a[i] + ".fecha_sal >= @d_f_sal AND " + a[i] + ".fecha_sal < @h_f_sal";
                 }
                 cmd.CommandText = "SELECT r.id_rese, r.nro_reserva, r.nombre, r.nomb_reserv, r.fecha_ent, r.fecha_sal, r.id_estado, r.id_naci FROM HOTERESE r" + w[0] +
                                   " ORDER BY r.fecha_ent, r.nro_reserva; " +
@@ -1460,21 +1527,6 @@ namespace Seven.Front.Data
                 return;
             w += " AND " + col + " = " + p;
             cmd.Parameters.Add(p, SqlDbType.Int).Value = valor;
-        }
-
-        // Date criteria by day: modo 0 that day, 1 from d1, 2 until d1, 3 (or any other) from d1 to d2.
-        private static void RoomingFecha(ref string w, SqlCommand cmd, string col, int modo, DateTime d1, DateTime d2, string p)
-        {
-            if (modo != 2)
-            {
-                w += " AND " + col + " >= " + p;
-                cmd.Parameters.Add(p, SqlDbType.DateTime).Value = d1.Date;
-            }
-            if (modo != 1)
-            {
-                w += " AND " + col + " < " + p + "_2";
-                cmd.Parameters.Add(p + "_2", SqlDbType.DateTime).Value = (modo == 0 || modo == 2 ? d1 : d2).Date.AddDays(1);
-            }
         }
 
         private static void RoomingCargo(SqlCommand cmd, int id, int id_rool, int id_serv, DateTime fecha_desde, DateTime fecha_hasta, short cantidad, float precio, int Id_Ralo, bool eliminado)
