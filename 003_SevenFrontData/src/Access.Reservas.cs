@@ -28,38 +28,50 @@ namespace Seven.Front.Data
             return int.Parse(FoliosBD.Tabla(cmd, conn, tran).Rows[0]["nro_reserva"].ToString());
         }
 
-        // Rooms of a type that the live reservations (solicitadas and confirmadas) and rooming
-        // lines ask for on each night of the stay of reservation id_rese, against the live rooms
-        // of that type. A row comes back for each type and night where more are asked for than
-        // there are rooms.
-        private static DataTable ReseSobreventa(int id_rese, SqlConnection conn, SqlTransaction tran)
+        // For one night (@noche_2 is the day after it), the live rooms of the type of room use @id_uhab and
+        // the rooms of that type the solicitadas and confirmadas reservations and the rooming lines other
+        // than @id_rool ask for.
+        private const string ReseSobreventaSql =
+            "SELECT (SELECT COUNT(*) FROM HOTEHABI h WHERE h.id_thab = u.id_thab AND h.eliminado = 0) AS habitaciones, " +
+            " (SELECT ISNULL(SUM(l.cant_habi), 0) FROM HOTELRES l INNER JOIN HOTERESE r ON r.id_rese = l.id_rese INNER JOIN HOTEUHAB x ON x.id_uhab = l.id_uhab " +
+            "   WHERE x.id_thab = u.id_thab AND l.eliminado = 0 AND r.eliminado = 0 AND r.id_estado IN (1, 2) AND r.fecha_ent < @noche_2 AND r.fecha_sal >= @noche_2) + " +
+            " (SELECT COUNT(*) FROM HOTEROOL l INNER JOIN HOTEROOM m ON m.id_room = l.id_room INNER JOIN HOTEUHAB x ON x.id_uhab = l.id_uhab " +
+            "   WHERE x.id_thab = u.id_thab AND l.eliminado = 0 AND m.eliminado = 0 AND l.id_estado IN (1, 2) AND l.id_rool <> @id_rool " +
+            "   AND l.fecha_ent < @noche_2 AND l.fecha_sal >= @noche_2) AS pedidas " +
+            " FROM HOTEUHAB u WHERE u.id_uhab = @id_uhab";
+
+        // True when, on the night noche, the rooms of the type of room use id_uhab asked for (those of
+        // ReseSobreventaSql plus propias not saved yet) are more than the live rooms of that type.
+        private static bool ReseSobreventaNoche(int id_uhab, int id_rool, int propias, DateTime noche, SqlConnection conn, SqlTransaction tran)
         {
-            SqlCommand cmd = new SqlCommand(
-                "WITH RECURSIVE noches (d) AS ( " +
-                "    SELECT DATE(fecha_ent) FROM HOTERESE WHERE id_rese = @id_rese " +
-                "    UNION ALL " +
-                "    SELECT DATE_ADD(d, INTERVAL 1 DAY) FROM noches " +
-                "    WHERE DATE_ADD(d, INTERVAL 1 DAY) < (SELECT DATE(fecha_sal) FROM HOTERESE WHERE id_rese = @id_rese)) " +
-                "SELECT * FROM ( " +
-                "  SELECT t.id_thab, n.d AS fecha, " +
-                "    (SELECT COUNT(*) FROM HOTEHABI h WHERE h.id_thab = t.id_thab AND h.eliminado = 0) AS habitaciones, " +
-                "    (SELECT IFNULL(SUM(l.cant_habi), 0) FROM HOTELRES l " +
-                "       INNER JOIN HOTERESE r ON r.id_rese = l.id_rese " +
-                "       INNER JOIN HOTEUHAB u ON u.id_uhab = l.id_uhab " +
-                "     WHERE u.id_thab = t.id_thab AND l.eliminado = 0 AND r.eliminado = 0 AND r.id_estado IN (1, 2) " +
-                "       AND DATE(r.fecha_ent) <= n.d AND DATE(r.fecha_sal) > n.d) + " +
-                "    (SELECT COUNT(*) FROM HOTEROOL rl " +
-                "       INNER JOIN HOTEROOM rm ON rm.id_room = rl.id_room " +
-                "       INNER JOIN HOTEUHAB u ON u.id_uhab = rl.id_uhab " +
-                "     WHERE u.id_thab = t.id_thab AND rl.eliminado = 0 AND rm.eliminado = 0 AND rl.id_estado IN (1, 2) " +
-                "       AND DATE(rl.fecha_ent) <= n.d AND DATE(rl.fecha_sal) > n.d) AS pedidas " +
-                "  FROM noches n " +
-                "  CROSS JOIN (SELECT DISTINCT u.id_thab FROM HOTELRES l INNER JOIN HOTEUHAB u ON u.id_uhab = l.id_uhab " +
-                "              WHERE l.id_rese = @id_rese AND l.eliminado = 0) t " +
-                "  WHERE EXISTS (SELECT 1 FROM HOTERESE r WHERE r.id_rese = @id_rese AND r.eliminado = 0 AND r.id_estado IN (1, 2)) " +
-                ") x WHERE pedidas > habitaciones");
+            SqlCommand cmd = new SqlCommand(ReseSobreventaSql);
+            cmd.Parameters.Add("@id_uhab", SqlDbType.Int).Value = id_uhab;
+            cmd.Parameters.Add("@id_rool", SqlDbType.Int).Value = id_rool;
+            cmd.Parameters.Add("@noche_2", SqlDbType.DateTime).Value = noche.AddDays(1);
+            DataTable t = FoliosBD.Tabla(cmd, conn, tran);
+            return t.Rows.Count > 0 && int.Parse(t.Rows[0]["pedidas"].ToString()) + propias > int.Parse(t.Rows[0]["habitaciones"].ToString());
+        }
+
+        // True when reservation id_rese is live, solicitada or confirmada, and on some night of its stay
+        // (its entry day at least) the rooms of the type of one of its live lines asked for are more than
+        // the live rooms of that type; the reservation is saved, so its own rooms are among them.
+        private static bool ReseSobreventa(int id_rese, SqlConnection conn, SqlTransaction tran)
+        {
+            SqlCommand cmd = new SqlCommand("SELECT DISTINCT l.id_uhab, r.fecha_ent, r.fecha_sal FROM HOTERESE r INNER JOIN HOTELRES l ON l.id_rese = r.id_rese " +
+                                            " WHERE r.id_rese = @id_rese AND r.eliminado = 0 AND r.id_estado IN (1, 2) AND l.eliminado = 0");
             cmd.Parameters.Add("@id_rese", SqlDbType.Int).Value = id_rese;
-            return FoliosBD.Tabla(cmd, conn, tran);
+            foreach (DataRow rw in FoliosBD.Tabla(cmd, conn, tran).Rows)
+            {
+                DateTime noche = Convert.ToDateTime(rw["fecha_ent"]).Date;
+                DateTime salida = Convert.ToDateTime(rw["fecha_sal"]).Date;
+                do
+                {
+                    if (ReseSobreventaNoche(int.Parse(rw["id_uhab"].ToString()), 0, 0, noche, conn, tran))
+                        return true;
+                    noche = noche.AddDays(1);
+                } while (noche < salida);
+            }
+            return false;
         }
         #endregion
 
@@ -678,7 +690,7 @@ namespace Seven.Front.Data
                             }
                         }
 
-                        if (!forzar && ReseSobreventa(ret, MainLink, trans).Rows.Count > 0)
+                        if (!forzar && ReseSobreventa(ret, MainLink, trans))
                         {
                             trans.Rollback();
                             MainLink.Close();
@@ -893,7 +905,7 @@ namespace Seven.Front.Data
                         cmd.Parameters.Add("@eliminado", SqlDbType.Bit).Value = elemento.eliminado;
                         ret = int.Parse(FoliosBD.Tabla(cmd, MainLink, trans).Rows[0]["Id"].ToString());
 
-                        if (!forzar && !elemento.eliminado && ReseSobreventa(elemento.id_rese, MainLink, trans).Rows.Count > 0)
+                        if (!forzar && !elemento.eliminado && ReseSobreventa(elemento.id_rese, MainLink, trans))
                         {
                             trans.Rollback();
                             MainLink.Close();

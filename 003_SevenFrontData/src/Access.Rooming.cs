@@ -1467,17 +1467,6 @@ namespace Seven.Front.Data
         #endregion
 
         #region Rooming: auxiliares
-        // For one night (@noche), the live rooms of the type of room use @id_uhab and the rooms of that
-        // type the solicitadas and confirmadas reservations and other rooming lines ask for.
-        private const string RoomingSobreventaSql =
-            "SELECT (SELECT COUNT(*) FROM HOTEHABI h WHERE h.id_thab = u.id_thab AND h.eliminado = 0) AS habitaciones, " +
-            " (SELECT ISNULL(SUM(l.cant_habi), 0) FROM HOTELRES l INNER JOIN HOTERESE r ON r.id_rese = l.id_rese INNER JOIN HOTEUHAB x ON x.id_uhab = l.id_uhab " +
-            "   WHERE x.id_thab = u.id_thab AND l.eliminado = 0 AND r.eliminado = 0 AND r.id_estado IN (1, 2) AND r.fecha_ent < @noche_2 AND r.fecha_sal >= @noche_2) + " +
-            " (SELECT COUNT(*) FROM HOTEROOL l INNER JOIN HOTEROOM m ON m.id_room = l.id_room INNER JOIN HOTEUHAB x ON x.id_uhab = l.id_uhab " +
-            "   WHERE x.id_thab = u.id_thab AND l.eliminado = 0 AND m.eliminado = 0 AND l.id_estado IN (1, 2) AND l.id_rool <> @id_rool " +
-            "   AND l.fecha_ent < @noche_2 AND l.fecha_sal >= @noche_2) AS pedidas " +
-            " FROM HOTEUHAB u WHERE u.id_uhab = @id_uhab";
-
         // The hotel date and the release days of the contract's period that holds the entry date.
         private const string RoomingReleaseSql =
             "SELECT (SELECT TOP 1 fecha_hotelera FROM HOTETABL) AS fecha_hotelera, " +
@@ -1611,13 +1600,7 @@ namespace Seven.Front.Data
             {
                 for (DateTime noche = d.fecha_ent.Date; noche < d.fecha_sal.Date; noche = noche.AddDays(1))
                 {
-                    SqlCommand cmd = new SqlCommand(RoomingSobreventaSql);
-                    cmd.Parameters.Add("@id_uhab", SqlDbType.Int).Value = d.id_uhab;
-                    cmd.Parameters.Add("@id_rool", SqlDbType.Int).Value = d.id_rool;
-                    cmd.Parameters.Add("@noche", SqlDbType.DateTime).Value = noche;
-                    cmd.Parameters.Add("@noche_2", SqlDbType.DateTime).Value = noche.AddDays(1);
-                    DataTable t = FoliosBD.Tabla(cmd, conn, tran);
-                    if (t.Rows.Count > 0 && int.Parse(t.Rows[0]["pedidas"].ToString()) + 1 > int.Parse(t.Rows[0]["habitaciones"].ToString()))
+                    if (ReseSobreventaNoche(d.id_uhab, d.id_rool, 1, noche, conn, tran))
                         return -1;
                 }
             }
