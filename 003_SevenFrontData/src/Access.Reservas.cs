@@ -668,7 +668,7 @@ namespace Seven.Front.Data
                                 cmd.Parameters.Add("@precio_hab", SqlDbType.Float).Value = double.Parse(rw["precio_hab"].ToString());
                                 cmd.Parameters.Add("@id_habi", SqlDbType.Int).Value = int.Parse(rw["id_habi"].ToString());
                                 cmd.Parameters.Add("@eliminado", SqlDbType.Bit).Value = bool.Parse(rw["eliminado"].ToString());
-                                RoomingEjecutar(cmd, MainLink, trans);
+                                FoliosBD.Tabla(cmd, MainLink, trans);
                             }
                         }
 
@@ -686,7 +686,7 @@ namespace Seven.Front.Data
                                 cmd = new SqlCommand("UPDATE HOTELRES SET precio_hab = @precio_hab WHERE id_lres = @id_lres");
                                 cmd.Parameters.Add("@precio_hab", SqlDbType.Float).Value = precio;
                                 cmd.Parameters.Add("@id_lres", SqlDbType.Int).Value = int.Parse(rw["id_lres"].ToString());
-                                RoomingEjecutar(cmd, MainLink, trans);
+                                FoliosBD.Tabla(cmd, MainLink, trans);
                             }
                         }
 
@@ -805,7 +805,7 @@ namespace Seven.Front.Data
                                     cmd.Parameters.Add("@id_rool", SqlDbType.Int).Value = id_rool;
                                     cmd.Parameters.Add("@id_rese", SqlDbType.Int).Value = id_rese;
                                     cmd.Parameters.Add("@id_lres", SqlDbType.Int).Value = int.Parse(l["id_lres"].ToString());
-                                    RoomingEjecutar(cmd, MainLink, trans);
+                                    FoliosBD.Tabla(cmd, MainLink, trans);
                                 }
                                 primera = false;
                             }
@@ -816,7 +816,7 @@ namespace Seven.Front.Data
                                              "UPDATE HOTERESE SET id_estado = 6, id_room = @id_room WHERE id_rese = @id_rese");
                         cmd.Parameters.Add("@id_room", SqlDbType.Int).Value = ret;
                         cmd.Parameters.Add("@id_rese", SqlDbType.Int).Value = id_rese;
-                        RoomingEjecutar(cmd, MainLink, trans);
+                        FoliosBD.Tabla(cmd, MainLink, trans);
 
                         External.PutSevenManLogSheet(1010, "Pasar Reserva [" + r["nro_reserva"].ToString() + "] a Rooming List [" + nro_rooming + "]", MainLink, trans, iden);
 
@@ -1256,7 +1256,7 @@ namespace Seven.Front.Data
 
                         cmd = new SqlCommand("UPDATE " + tabla + " SET eliminado = 1 WHERE " + id + " = @id AND eliminado = 0");
                         cmd.Parameters.Add("@id", SqlDbType.Int).Value = id_elem;
-                        RoomingEjecutar(cmd, MainLink, trans);
+                        FoliosBD.Tabla(cmd, MainLink, trans);
 
                         ret = 0;
                         if (r["id_peri"] != DBNull.Value)
@@ -1927,7 +1927,7 @@ namespace Seven.Front.Data
                             cmd = new SqlCommand("UPDATE HOTEROOL SET id_habi = @id_habi WHERE id_rool = @id_elem");
                         cmd.Parameters.Add("@id_habi", SqlDbType.Int).Value = elemento.id_habi;
                         cmd.Parameters.Add("@id_elem", SqlDbType.Int).Value = elemento.id_elem;
-                        RoomingEjecutar(cmd, MainLink, trans);
+                        FoliosBD.Tabla(cmd, MainLink, trans);
 
                         External.PutSevenManLogSheet(1010, (elemento.id_habi == 0 ? "Quitar Habitación de " : "Asignar Habitación [" + ocupada["habitacion"].ToString() + "] a ") +
                                                      linea["numero"].ToString(), MainLink, trans, iden);

@@ -184,7 +184,8 @@ namespace Seven.Front.Data
                                                  " nombre_empresa, objeto_social, nombre_gerente, nombre, lugar_nacimiento, profesion, tipo_doc, sexo, venc_pas, tarj_cred, venc_tarj, eliminado) VALUES " +
                                                  " (@es_empresa, @id_mone, @id_cuenta, @id_dcto, @clave_cardex, @direccion, @fecha_nac, @precio_especial, @empresa, " +
                                                  " @dni_cif, @vip, @E_mail, @localidad, @ciudad, @zip_code, @provincia, @observaciones, @id_naci, @id_idio, @telefonos, @fax, @referencia, @siglas, " +
-                                                 " @nombre_empresa, @objeto_social, @nombre_gerente, @nombre, @lugar_nacimiento, @profesion, @tipo_doc, @sexo, @venc_pas, @tarj_cred, @venc_tarj, @eliminado)");
+                                                 " @nombre_empresa, @objeto_social, @nombre_gerente, @nombre, @lugar_nacimiento, @profesion, @tipo_doc, @sexo, @venc_pas, @tarj_cred, @venc_tarj, @eliminado); " +
+                                                 "SELECT LAST_INSERT_ID() AS Id");
                         else
                             cmd = new SqlCommand("UPDATE HOTECARDEX SET es_empresa = @es_empresa, id_mone = @id_mone, id_cuenta = @id_cuenta, id_dcto = @id_dcto, " +
                                                  " clave_cardex = @clave_cardex, direccion = @direccion, fecha_nac = @fecha_nac, precio_especial = @precio_especial, empresa = @empresa, " +
@@ -229,7 +230,9 @@ namespace Seven.Front.Data
                         cmd.Parameters.Add("@tarj_cred", SqlDbType.VarChar, 30).Value = elemento.tarj_cred ?? "";
                         cmd.Parameters.Add("@venc_tarj", SqlDbType.DateTime).Value = elemento.venc_tarj;
                         cmd.Parameters.Add("@eliminado", SqlDbType.Bit).Value = elemento.eliminado;
-                        ret = elemento.id_cardex == 0 ? RoomingInsertar(cmd, MainLink, trans) : RoomingEjecutar(cmd, MainLink, trans) > 0 ? elemento.id_cardex : 0;
+                        cmd.Connection = MainLink;
+                        cmd.Transaction = trans;
+                        ret = elemento.id_cardex == 0 ? FoliosBD.Id(cmd, MainLink, trans) : cmd.ExecuteNonQuery() > 0 ? elemento.id_cardex : 0;
 
                         string AccAction = elemento.eliminado ? "Eliminar" : elemento.id_cardex == 0 ? "Crear" : "Editar";
                         External.PutSevenManLogSheet(104002, AccAction + " Perfiles [" + elemento.clave_cardex + "]", MainLink, trans, iden);
@@ -483,7 +486,8 @@ namespace Seven.Front.Data
                             nro = FoliosBD.Consecutivo("consec_rooming", MainLink, trans);
                             id_oper = iden.U;
                             cmd = new SqlCommand("INSERT INTO HOTEROOM (id_dega, id_grup, id_cont, id_origen, referencia, nro_rooming, fecha_rooming, id_venta, id_oper, Id_Cardex2, KActivo, eliminado) " +
-                                                 " VALUES (@id_dega, @id_grup, @id_cont, @id_origen, @referencia, @nro_rooming, @fecha_rooming, @id_venta, @id_oper, @Id_Cardex2, @KActivo, @eliminado)");
+                                                 " VALUES (@id_dega, @id_grup, @id_cont, @id_origen, @referencia, @nro_rooming, @fecha_rooming, @id_venta, @id_oper, @Id_Cardex2, @KActivo, @eliminado); " +
+                                                 "SELECT LAST_INSERT_ID() AS Id");
                         }
                         else
                             cmd = new SqlCommand("UPDATE HOTEROOM SET id_dega = @id_dega, id_grup = @id_grup, id_cont = @id_cont, id_origen = @id_origen, referencia = @referencia, " +
@@ -503,10 +507,10 @@ namespace Seven.Front.Data
                         cmd.Parameters.Add("@KActivo", SqlDbType.Bit).Value = elemento.KActivo;
                         cmd.Parameters.Add("@eliminado", SqlDbType.Bit).Value = elemento.eliminado;
                         if (elemento.id_room == 0)
-                            ret = RoomingInsertar(cmd, MainLink, trans);
+                            ret = FoliosBD.Id(cmd, MainLink, trans);
                         else
                         {
-                            RoomingEjecutar(cmd, MainLink, trans);
+                            FoliosBD.Tabla(cmd, MainLink, trans);
                             ret = elemento.id_room;
                             nro = int.Parse(FoliosBD.Tabla(FoliosBD.Comando("SELECT nro_rooming FROM HOTEROOM WHERE id_room = @id", "@id", ret), MainLink, trans).Rows[0]["nro_rooming"].ToString());
                         }
@@ -581,7 +585,9 @@ namespace Seven.Front.Data
                     {
                         SqlCommand cmd = FoliosBD.Comando("UPDATE HOTEROOL SET id_estado = @id_estado WHERE id_room = @id AND eliminado = 0 AND id_estado <> 5 AND id_face = 0", "@id", id_room);
                         cmd.Parameters.Add("@id_estado", SqlDbType.SmallInt).Value = id_estado;
-                        ret = RoomingEjecutar(cmd, MainLink, trans);
+                        cmd.Connection = MainLink;
+                        cmd.Transaction = trans;
+                        ret = cmd.ExecuteNonQuery();
 
                         DataTable t = FoliosBD.Tabla(FoliosBD.Comando("SELECT nro_rooming FROM HOTEROOM WHERE id_room = @id", "@id", id_room), MainLink, trans);
                         string nro = t.Rows.Count > 0 ? t.Rows[0]["nro_rooming"].ToString() : id_room.ToString();
@@ -708,7 +714,7 @@ namespace Seven.Front.Data
             try
             {
                 SqlCommand cmd = new SqlCommand(elemento.id_roon == 0
-                    ? "INSERT INTO HOTEROON (id_rool, nombre, adulto, id_naci, id_cardex, eliminado) VALUES (@id_rool, @nombre, @adulto, @id_naci, @id_cardex, @eliminado)"
+                    ? "INSERT INTO HOTEROON (id_rool, nombre, adulto, id_naci, id_cardex, eliminado) VALUES (@id_rool, @nombre, @adulto, @id_naci, @id_cardex, @eliminado); SELECT LAST_INSERT_ID() AS Id"
                     : "UPDATE HOTEROON SET id_rool = @id_rool, nombre = @nombre, adulto = @adulto, id_naci = @id_naci, id_cardex = @id_cardex, eliminado = @eliminado WHERE id_roon = @id");
                 cmd.Parameters.Add("@id", SqlDbType.Int).Value = elemento.id_roon;
                 cmd.Parameters.Add("@id_rool", SqlDbType.Int).Value = elemento.id_rool;
@@ -748,7 +754,7 @@ namespace Seven.Front.Data
             try
             {
                 SqlCommand cmd = new SqlCommand(elemento.id_rlau == 0
-                    ? "INSERT INTO HOTERLAU (id_rool, id_con0, fecha_desde, fecha_hasta, cantidad, precio, Id_Ralo, eliminado) VALUES (@id_rool, @id_serv, @fecha_desde, @fecha_hasta, @cantidad, @precio, @Id_Ralo, @eliminado)"
+                    ? "INSERT INTO HOTERLAU (id_rool, id_con0, fecha_desde, fecha_hasta, cantidad, precio, Id_Ralo, eliminado) VALUES (@id_rool, @id_serv, @fecha_desde, @fecha_hasta, @cantidad, @precio, @Id_Ralo, @eliminado); SELECT LAST_INSERT_ID() AS Id"
                     : "UPDATE HOTERLAU SET id_rool = @id_rool, id_con0 = @id_serv, fecha_desde = @fecha_desde, fecha_hasta = @fecha_hasta, cantidad = @cantidad, precio = @precio, Id_Ralo = @Id_Ralo, eliminado = @eliminado WHERE id_rlau = @id");
                 RoomingCargo(cmd, elemento.id_rlau, elemento.id_rool, elemento.id_con0, elemento.fecha_desde, elemento.fecha_hasta, elemento.cantidad, elemento.precio, elemento.Id_Ralo, elemento.eliminado);
                 return RoomingGuardar(cmd, elemento.id_rlau, elemento.eliminado, "Rooming Cargos Directos [" + elemento.id_rool + "-" + elemento.id_con0 + "]", iden);
@@ -782,7 +788,7 @@ namespace Seven.Front.Data
             try
             {
                 SqlCommand cmd = new SqlCommand(elemento.id_rlag == 0
-                    ? "INSERT INTO HOTERLAG (id_rool, id_cfag, fecha_desde, fecha_hasta, cantidad, precio, Id_Ralo, eliminado) VALUES (@id_rool, @id_serv, @fecha_desde, @fecha_hasta, @cantidad, @precio, @Id_Ralo, @eliminado)"
+                    ? "INSERT INTO HOTERLAG (id_rool, id_cfag, fecha_desde, fecha_hasta, cantidad, precio, Id_Ralo, eliminado) VALUES (@id_rool, @id_serv, @fecha_desde, @fecha_hasta, @cantidad, @precio, @Id_Ralo, @eliminado); SELECT LAST_INSERT_ID() AS Id"
                     : "UPDATE HOTERLAG SET id_rool = @id_rool, id_cfag = @id_serv, fecha_desde = @fecha_desde, fecha_hasta = @fecha_hasta, cantidad = @cantidad, precio = @precio, Id_Ralo = @Id_Ralo, eliminado = @eliminado WHERE id_rlag = @id");
                 RoomingCargo(cmd, elemento.id_rlag, elemento.id_rool, elemento.id_cfag, elemento.fecha_desde, elemento.fecha_hasta, elemento.cantidad, elemento.precio, elemento.Id_Ralo, elemento.eliminado);
                 return RoomingGuardar(cmd, elemento.id_rlag, elemento.eliminado, "Rooming Cargos Agencia [" + elemento.id_rool + "-" + elemento.id_cfag + "]", iden);
@@ -810,7 +816,7 @@ namespace Seven.Front.Data
             try
             {
                 SqlCommand cmd = new SqlCommand(elemento.id_roga == 0
-                    ? "INSERT INTO HOTEROGA (id_room, fecha_plazo, importe, eliminado) VALUES (@id_room, @fecha_plazo, @importe, @eliminado)"
+                    ? "INSERT INTO HOTEROGA (id_room, fecha_plazo, importe, eliminado) VALUES (@id_room, @fecha_plazo, @importe, @eliminado); SELECT LAST_INSERT_ID() AS Id"
                     : "UPDATE HOTEROGA SET id_room = @id_room, fecha_plazo = @fecha_plazo, importe = @importe, eliminado = @eliminado WHERE id_roga = @id");
                 cmd.Parameters.Add("@id", SqlDbType.Int).Value = elemento.id_roga;
                 cmd.Parameters.Add("@id_room", SqlDbType.Int).Value = elemento.id_room;
@@ -1085,9 +1091,12 @@ namespace Seven.Front.Data
                     trans = MainLink.BeginTransaction();
                     try
                     {
-                        ret = RoomingEjecutar(FoliosBD.Comando(tipo
+                        SqlCommand cmd = FoliosBD.Comando(tipo
                             ? "UPDATE HOTERESE SET id_estado = 2, fecha_anulada = '1900-01-01', oper_anulada = 0, motivo = '' WHERE id_rese = @id AND eliminado = 0 AND id_estado IN (4, 8)"
-                            : "UPDATE HOTEROOL SET id_estado = 2 WHERE id_room = @id AND eliminado = 0 AND id_estado IN (4, 8)", "@id", id_elem), MainLink, trans);
+                            : "UPDATE HOTEROOL SET id_estado = 2 WHERE id_room = @id AND eliminado = 0 AND id_estado IN (4, 8)", "@id", id_elem);
+                        cmd.Connection = MainLink;
+                        cmd.Transaction = trans;
+                        ret = cmd.ExecuteNonQuery();
                         DataTable t = FoliosBD.Tabla(FoliosBD.Comando(tipo ? "SELECT nro_reserva AS numero FROM HOTERESE WHERE id_rese = @id" : "SELECT nro_rooming AS numero FROM HOTEROOM WHERE id_room = @id", "@id", id_elem), MainLink, trans);
                         string nro = t.Rows.Count > 0 ? t.Rows[0]["numero"].ToString() : id_elem.ToString();
                         if (ret > 0)
@@ -1488,20 +1497,6 @@ namespace Seven.Front.Data
             return w + ")";
         }
 
-        private static int RoomingEjecutar(SqlCommand cmd, SqlConnection conn, SqlTransaction tran)
-        {
-            cmd.Connection = conn;
-            cmd.Transaction = tran;
-            return cmd.ExecuteNonQuery();
-        }
-
-        // Runs an INSERT and returns the id it gave the row.
-        private static int RoomingInsertar(SqlCommand cmd, SqlConnection conn, SqlTransaction tran)
-        {
-            cmd.CommandText += "; SELECT LAST_INSERT_ID() AS Id";
-            return FoliosBD.Id(cmd, conn, tran);
-        }
-
         private static void RoomingTexto(ref string w, SqlCommand cmd, bool fil, string col, string valor)
         {
             if (!fil)
@@ -1539,9 +1534,9 @@ namespace Seven.Front.Data
             {
                 int nuevo = id;
                 if (id == 0)
-                    nuevo = RoomingInsertar(cmd, MainLink, trans);
+                    nuevo = FoliosBD.Id(cmd, MainLink, trans);
                 else
-                    RoomingEjecutar(cmd, MainLink, trans);
+                    FoliosBD.Tabla(cmd, MainLink, trans);
 
                 string AccAction = eliminado ? "Eliminar" : id == 0 ? "Crear" : "Editar";
                 External.PutSevenManLogSheet(1010, AccAction + " " + texto, MainLink, trans, iden);
@@ -1618,7 +1613,7 @@ namespace Seven.Front.Data
 
             SqlCommand c = new SqlCommand(d.id_rool == 0
                 ? "INSERT INTO HOTEROOL (id_room, fecha_ent, fecha_sal, id_uhab, id_ralo, id_habi, precio, id_estado, id_vuelsal, observaciones, referencia, id_vuelent, id_face, eliminado) " +
-                  " VALUES (@id_room, @fecha_ent, @fecha_sal, @id_uhab, @id_ralo, @id_habi, @precio, @id_estado, @id_vuelsal, @observaciones, @referencia, @id_vuelent, @id_face, @eliminado)"
+                  " VALUES (@id_room, @fecha_ent, @fecha_sal, @id_uhab, @id_ralo, @id_habi, @precio, @id_estado, @id_vuelsal, @observaciones, @referencia, @id_vuelent, @id_face, @eliminado); SELECT LAST_INSERT_ID() AS Id"
                 : "UPDATE HOTEROOL SET id_room = @id_room, fecha_ent = @fecha_ent, fecha_sal = @fecha_sal, id_uhab = @id_uhab, id_ralo = @id_ralo, id_habi = @id_habi, " +
                   " precio = @precio, id_estado = @id_estado, id_vuelsal = @id_vuelsal, observaciones = @observaciones, referencia = @referencia, " +
                   " id_vuelent = @id_vuelent, id_face = @id_face, eliminado = @eliminado WHERE id_rool = @id_rool");
@@ -1638,8 +1633,8 @@ namespace Seven.Front.Data
             c.Parameters.Add("@id_face", SqlDbType.Int).Value = d.id_face;
             c.Parameters.Add("@eliminado", SqlDbType.Bit).Value = d.eliminado;
             if (d.id_rool == 0)
-                return RoomingInsertar(c, conn, tran);
-            RoomingEjecutar(c, conn, tran);
+                return FoliosBD.Id(c, conn, tran);
+            FoliosBD.Tabla(c, conn, tran);
             return d.id_rool;
         }
         #endregion
