@@ -16,12 +16,12 @@ namespace Seven.Front.Data
     public partial class Access
     {
         // Una estancia está en la casa la noche @D si vive, no salió y entró ese día o antes.
-        private const string EnCasaF7 = " e.eliminado = 0 AND e.check_out = 0 AND DATE(e.fecha_ent) <= @D ";
+        private const string EnCasaF7 = FoliosBD.EnCasa + "AND DATE(e.fecha_ent) <= @D ";
 
         // @D es la fecha hotelera en curso.
         private static SqlCommand ComandoF7(string sql)
         {
-            return new SqlCommand(sql.Replace("@D ", CheckInFechaHotelera + " "));
+            return new SqlCommand(sql.Replace("@D ", FoliosBD.DiaHotelero + " "));
         }
 
         // Los procesos de la auditoría con la configuración de su reporte; para completar con WHERE.
@@ -58,7 +58,7 @@ namespace Seven.Front.Data
                 "FROM (SELECT h.id_habi, h.habitacion, h.grupo, h.id_thab, ISNULL(t.tipo_hab, '') AS tipo_hab, ISNULL(t.desc_t_hab, '') AS desc_t_hab, h.limpia, " +
                 "  CASE WHEN e.id_face IS NULL THEN 0 ELSE 1 END AS ocupada, " +
                 "  CASE WHEN EXISTS (SELECT 1 FROM HOTEFORD b WHERE b.id_habi = h.id_habi AND b.eliminado = 0 AND DATE(b.fecha_desde) <= @D AND DATE(b.fecha_hasta) >= @D ) THEN 1 ELSE 0 END AS bloqueada, " +
-                "  ISNULL(e.id_face, 0) AS id_face, CASE WHEN e.id_face IS NULL THEN '' ELSE " + FacturacionBD.SqlPrimerHuesped + " END AS huesped, e.fecha_ent, e.fecha_sal " +
+                "  ISNULL(e.id_face, 0) AS id_face, CASE WHEN e.id_face IS NULL THEN '' ELSE " + FoliosBD.PrimerHuesped + " END AS huesped, e.fecha_ent, e.fecha_sal " +
                 " FROM HOTEHABI h LEFT JOIN HOTETHAB t ON t.id_thab = h.id_thab " +
                 "  LEFT JOIN HOTEFACE e ON e.id_face = (SELECT MIN(e.id_face) FROM HOTEFACE e WHERE e.id_habi = h.id_habi AND " + EnCasaF7 + ") " +
                 " WHERE h.eliminado = 0) s " +
@@ -250,11 +250,11 @@ namespace Seven.Front.Data
                 SqlCommand cmd = ComandoF7(
                     "SELECT f.id_faca, f.referencia, ISNULL(COALESCE(NULLIF(k.nombre_empresa, ''), k.nombre), '') AS cliente, f.fecha_desde, f.fecha_hasta, f.fecha_faca " +
                     "FROM HOTEFACA f LEFT JOIN HOTECARDEX k ON k.id_cardex = f.id_cardex WHERE @faca = 1 AND f.eliminado = 0 AND DATE(f.fecha_faca) = @D ORDER BY f.id_faca; " +
-                    "SELECT e.id_face, ISNULL(h.habitacion, '') AS habitacion, " + FacturacionBD.SqlPrimerHuesped + " AS huesped, e.fecha_ent, e.fecha_sal, e.precio, ISNULL(m.cod_mone, '') AS cod_mone, " +
+                    "SELECT e.id_face, ISNULL(h.habitacion, '') AS habitacion, " + FoliosBD.PrimerHuesped + " AS huesped, e.fecha_ent, e.fecha_sal, e.precio, ISNULL(m.cod_mone, '') AS cod_mone, " +
                     " ISNULL((SELECT ROUND(SUM(l.importe * l.tasa), 2) FROM HOTEFACT x INNER JOIN HOTELINE l ON l.id_fact = x.id_fact AND l.id_hfac = 0 AND l.eliminado = 0 " +
                     "   WHERE x.id_face = e.id_face AND x.folio_ext = 0 AND x.eliminado = 0), 0) AS saldo " +
                     "FROM HOTEFACE e LEFT JOIN HOTEHABI h ON h.id_habi = e.id_habi LEFT JOIN SICLAMON m ON m.id_mone = e.id_mone WHERE @aloj = 1 AND " + EnCasaF7 + "ORDER BY h.habitacion, e.id_face; " +
-                    "SELECT e.id_face, ISNULL(h.habitacion, '') AS habitacion, " + FacturacionBD.SqlPrimerHuesped + " AS huesped, e.fecha_ent, e.fecha_sal " +
+                    "SELECT e.id_face, ISNULL(h.habitacion, '') AS habitacion, " + FoliosBD.PrimerHuesped + " AS huesped, e.fecha_ent, e.fecha_sal " +
                     "FROM HOTEFACE e LEFT JOIN HOTEHABI h ON h.id_habi = e.id_habi WHERE @pror = 1 AND " + EnCasaF7 + "AND DATE(e.fecha_sal) <= @D ORDER BY h.habitacion, e.id_face; " +
                     "SELECT b.id_ford, ISNULL(h.habitacion, '') AS habitacion, b.fecha_desde, b.fecha_hasta, b.observaciones, " +
                     " CASE WHEN EXISTS (SELECT 1 FROM HOTEFACE e WHERE e.id_habi = b.id_habi AND " + EnCasaF7 + ") THEN 1 ELSE 0 END AS ocupada " +
@@ -449,7 +449,7 @@ namespace Seven.Front.Data
 
             // Cargos automáticos, estado de las habitaciones, cifras del día.
             string estancias = "SELECT e.id_face, e.id_habi, e.adosada_a, e.id_ralo, e.id_mone, e.id_uhab, e.id_cont, e.fecha_ent, e.precio, ISNULL(m.tasa, 1) AS tasa, " +
-                               " ISNULL((SELECT n.id_naci FROM HOTEFACN n WHERE n.id_face = e.id_face AND n.eliminado = 0 ORDER BY n.id_facn LIMIT 1), 0) AS id_naci " +
+                               " ISNULL((SELECT TOP 1 n.id_naci" + FoliosBD.HuespedesEstancia + "), 0) AS id_naci " +
                                "FROM HOTEFACE e LEFT JOIN SICLAMON m ON m.id_mone = e.id_mone WHERE " + EnCasaF7;
             string ejes = "s.id_ralo, s.id_mone, s.id_uhab, s.id_cont, s.id_naci";
             cmd = new SqlCommand(
@@ -554,7 +554,7 @@ namespace Seven.Front.Data
         public static DataTable GetCIERDescuentoHabitaciones(Identidad iden)
         {
             return FoliosBD.Consulta(ComandoF7(
-                "SELECT e.id_face, e.id_habi, ISNULL(h.habitacion, '') AS habitacion, " + FacturacionBD.SqlPrimerHuesped + " AS huesped, e.precio, e.id_mone, ISNULL(m.cod_mone, '') AS cod_mone, " +
+                "SELECT e.id_face, e.id_habi, ISNULL(h.habitacion, '') AS habitacion, " + FoliosBD.PrimerHuesped + " AS huesped, e.precio, e.id_mone, ISNULL(m.cod_mone, '') AS cod_mone, " +
                 " e.id_dcto, ISNULL(d.desc_dcto, '') AS desc_dcto, ISNULL(d.porc_dcto, 0) AS porc_dcto " +
                 "FROM HOTEFACE e LEFT JOIN HOTEHABI h ON h.id_habi = e.id_habi LEFT JOIN SICLAMON m ON m.id_mone = e.id_mone " +
                 " LEFT JOIN HOTEDESC d ON d.id_dcto = e.id_dcto AND d.eliminado = 0 " +
@@ -608,7 +608,7 @@ namespace Seven.Front.Data
                 " INNER JOIN HOTEFACT f ON f.id_fact = l.id_fact LEFT JOIN HOTEFACE e ON f.folio_ext = 0 AND e.id_face = f.id_face LEFT JOIN HOTEHABI h ON h.id_habi = e.id_habi " +
                 " LEFT JOIN HOTECON0 c ON c.id_con0 = l.id_con0 LEFT JOIN SICLAMON m ON m.id_mone = l.id_mone " +
                 "WHERE z.id_zeje = @id_zeje AND @id_list IN (0, 1) ORDER BY h.habitacion, l.id_line; " +
-                "SELECT e.id_face, ISNULL(h.habitacion, '') AS habitacion, " + FacturacionBD.SqlPrimerHuesped + " AS huesped, e.fecha_ent, e.fecha_sal, e.precio, ISNULL(m.cod_mone, '') AS cod_mone, " +
+                "SELECT e.id_face, ISNULL(h.habitacion, '') AS habitacion, " + FoliosBD.PrimerHuesped + " AS huesped, e.fecha_ent, e.fecha_sal, e.precio, ISNULL(m.cod_mone, '') AS cod_mone, " +
                 " ISNULL(u.uso_hab, '') AS uso_hab, ISNULL(r.cod_ralo, '') AS cod_ralo " +
                 "FROM HOTEZEJE z INNER JOIN HOTEFACE e ON e.eliminado = 0 AND DATE(e.fecha_ent) <= DATE(z.fecha_hotelera) AND (DATE(e.fecha_sal) > DATE(z.fecha_hotelera) OR e.check_out = 0) " +
                 " LEFT JOIN HOTEHABI h ON h.id_habi = e.id_habi LEFT JOIN SICLAMON m ON m.id_mone = e.id_mone LEFT JOIN HOTEUHAB u ON u.id_uhab = e.id_uhab " +

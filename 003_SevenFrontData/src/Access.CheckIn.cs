@@ -16,13 +16,10 @@ namespace Seven.Front.Data
     public partial class Access
     {
         #region Utilidades de CheckIn
-        private const string CheckInFechaHotelera = "(SELECT DATE(fecha_hotelera) FROM HOTETABL LIMIT 1)";
-        private const string CheckInEnCasa = " f.eliminado = 0 AND f.check_out = 0 ";
-        private const string CheckInTitular = "(SELECT n.nombre FROM HOTEFACN n WHERE n.id_face = f.id_face AND n.eliminado = 0 ORDER BY n.id_facn LIMIT 1)";
 
         // What holds a room and from when to when (hasta not included), with its availability state.
         private const string CheckInOcupacion =
-            "SELECT f.id_habi, DATE(f.fecha_ent) AS desde, DATE(f.fecha_sal) AS hasta, 6 AS estado FROM HOTEFACE f WHERE " + CheckInEnCasa +
+            "SELECT e.id_habi, DATE(e.fecha_ent) AS desde, DATE(e.fecha_sal) AS hasta, 6 AS estado FROM HOTEFACE e WHERE " + FoliosBD.EnCasa +
             "UNION ALL SELECT b.id_habi, DATE(b.fecha_desde), DATE_ADD(DATE(b.fecha_hasta), INTERVAL 1 DAY), 4 FROM HOTEFORD b WHERE b.eliminado = 0 " +
             "UNION ALL SELECT l.id_habi, DATE(r.fecha_ent), DATE(r.fecha_sal), r.id_estado FROM HOTELRES l INNER JOIN HOTERESE r ON r.id_rese = l.id_rese " +
             "  WHERE l.id_habi <> 0 AND l.eliminado = 0 AND r.eliminado = 0 AND r.id_estado IN (1, 2, 3) " +
@@ -35,8 +32,8 @@ namespace Seven.Front.Data
         private static int CheckInHabitacionLibre(int id_habi, DateTime desde, DateTime hasta, int id_face, int id_ford, SqlConnection conn, SqlTransaction tran)
         {
             SqlCommand cmd = new SqlCommand("SELECT " +
-                " (SELECT COUNT(*) FROM HOTEFACE f WHERE " + CheckInEnCasa + " AND f.id_habi = @id_habi AND f.id_face <> @id_face " +
-                "   AND DATE(f.fecha_ent) < DATE(@hasta) AND DATE(f.fecha_sal) > DATE(@desde)) AS ocupada, " +
+                " (SELECT COUNT(*) FROM HOTEFACE e WHERE " + FoliosBD.EnCasa + " AND e.id_habi = @id_habi AND e.id_face <> @id_face " +
+                "   AND DATE(e.fecha_ent) < DATE(@hasta) AND DATE(e.fecha_sal) > DATE(@desde)) AS ocupada, " +
                 " (SELECT COUNT(*) FROM HOTEFORD b WHERE b.eliminado = 0 AND b.id_habi = @id_habi AND b.id_ford <> @id_ford " +
                 "   AND DATE(b.fecha_desde) < DATE(@hasta) AND DATE(b.fecha_hasta) >= DATE(@desde)) AS bloqueada");
             cmd.Parameters.Add("@id_habi", SqlDbType.Int).Value = id_habi;
@@ -147,7 +144,7 @@ namespace Seven.Front.Data
                     " CASE WHEN @id_face <> 0 THEN IFNULL((SELECT precio FROM HOTEFACE WHERE id_face = @id_face), 0) " +
                     "      ELSE IFNULL((SELECT d.precio_hab FROM HOTECONH h INNER JOIN HOTECONH_DET d ON d.id_conh = h.id_conh " +
                     "        INNER JOIN HOTEPERI p ON p.id_peri = d.id_peri INNER JOIN HOTECONT c ON c.id_cont = h.id_cont AND c.id_temp = p.id_temp " +
-                    "        WHERE h.id_cont = @id_cont AND h.id_uhab = @id_uhab AND " + CheckInFechaHotelera + " BETWEEN DATE(p.fecha_desde) AND DATE(p.fecha_hasta) LIMIT 1), 0) END " +
+                    "        WHERE h.id_cont = @id_cont AND h.id_uhab = @id_uhab AND " + FoliosBD.DiaHotelero + " BETWEEN DATE(p.fecha_desde) AND DATE(p.fecha_hasta) LIMIT 1), 0) END " +
                     " * (1 + IFNULL((SELECT SUM(i.porc_impu) FROM HOTECIMP ci INNER JOIN SICLAIMP i ON i.id_impu = ci.id_impu " +
                     "        WHERE ci.id_cont = @id_cont AND ci.incluido = 0 AND i.eliminado = 0), 0) / 100) AS precio");
                 cmd.Parameters.Add("@id_face", SqlDbType.Int).Value = id_face;
@@ -220,8 +217,8 @@ namespace Seven.Front.Data
         {
             try
             {
-                SqlCommand cmd = new SqlCommand("SELECT f.id_face, h.habitacion FROM HOTEFACE f INNER JOIN HOTEHABI h ON h.id_habi = f.id_habi " +
-                    " WHERE " + CheckInEnCasa + " AND f.id_face <> @id_face AND f.adosada_a = 0 ORDER BY h.habitacion");
+                SqlCommand cmd = new SqlCommand("SELECT e.id_face, h.habitacion FROM HOTEFACE e INNER JOIN HOTEHABI h ON h.id_habi = e.id_habi " +
+                    " WHERE " + FoliosBD.EnCasa + " AND e.id_face <> @id_face AND e.adosada_a = 0 ORDER BY h.habitacion");
                 cmd.Parameters.Add("@id_face", SqlDbType.Int).Value = id_face;
                 return FoliosBD.Consulta(cmd, iden);
             }
@@ -239,9 +236,9 @@ namespace Seven.Front.Data
         {
             try
             {
-                SqlCommand cmd = new SqlCommand("SELECT h.id_habi, h.habitacion, h.id_thab, IFNULL(f.id_face, 0) AS habi_val, IFNULL(" + CheckInTitular + ", '') AS nombre " +
-                    " FROM HOTEHABI h LEFT JOIN HOTEFACE f ON f.id_habi = h.id_habi AND " + CheckInEnCasa +
-                    " WHERE h.eliminado = 0 AND CASE @Modo WHEN 1 THEN f.id_face IS NOT NULL WHEN 2 THEN f.id_face IS NULL ELSE 1 END " +
+                SqlCommand cmd = new SqlCommand("SELECT h.id_habi, h.habitacion, h.id_thab, IFNULL(e.id_face, 0) AS habi_val, " + FoliosBD.PrimerHuesped + " AS nombre " +
+                    " FROM HOTEHABI h LEFT JOIN HOTEFACE e ON e.id_habi = h.id_habi AND " + FoliosBD.EnCasa +
+                    " WHERE h.eliminado = 0 AND CASE @Modo WHEN 1 THEN e.id_face IS NOT NULL WHEN 2 THEN e.id_face IS NULL ELSE 1 END " +
                     " ORDER BY h.habitacion");
                 cmd.Parameters.Add("@Modo", SqlDbType.Int).Value = Modo;
                 return FoliosBD.Consulta(cmd, iden);
@@ -354,8 +351,8 @@ namespace Seven.Front.Data
         {
             try
             {
-                SqlCommand cmd = new SqlCommand("SELECT f.id_face, f.id_habi, h.habitacion, f.fecha_ent, f.fecha_sal, IFNULL(" + CheckInTitular + ", '') AS huesped " +
-                    " FROM HOTEFACE f INNER JOIN HOTEHABI h ON h.id_habi = f.id_habi WHERE " + CheckInEnCasa + " AND f.adosada_a = @id_face ORDER BY h.habitacion");
+                SqlCommand cmd = new SqlCommand("SELECT e.id_face, e.id_habi, h.habitacion, e.fecha_ent, e.fecha_sal, " + FoliosBD.PrimerHuesped + " AS huesped " +
+                    " FROM HOTEFACE e INNER JOIN HOTEHABI h ON h.id_habi = e.id_habi WHERE " + FoliosBD.EnCasa + " AND e.adosada_a = @id_face ORDER BY h.habitacion");
                 cmd.Parameters.Add("@id_face", SqlDbType.Int).Value = id_face;
                 return FoliosBD.Consulta(cmd, iden);
             }
@@ -375,19 +372,19 @@ namespace Seven.Front.Data
         {
             try
             {
-                SqlCommand cmd = new SqlCommand("SELECT f.*, h.habitacion, IFNULL(r.nro_reserva, 0) AS nro_reserva, IFNULL(m.nro_rooming, 0) AS nro_rooming, " +
+                SqlCommand cmd = new SqlCommand("SELECT e.*, h.habitacion, IFNULL(r.nro_reserva, 0) AS nro_reserva, IFNULL(m.nro_rooming, 0) AS nro_rooming, " +
                     " IFNULL(op.nombre, '') AS operador, " +
                     " CASE WHEN r.id_rese IS NOT NULL THEN CONCAT('RE ', r.nro_reserva) WHEN m.id_room IS NOT NULL THEN CONCAT('RL ', m.nro_rooming) ELSE '' END AS origen_reg, " +
                     " CASE WHEN a.directo = 0 THEN 1 ELSE 0 END AS FacturaAgencia, " +
-                    " IFNULL((SELECT SUM(d.importe) FROM HOTEDEGA d WHERE d.asignada_a = 3 AND d.id_refer = f.id_face AND d.eliminado = 0), 0) AS Prepagado, " +
+                    " IFNULL((SELECT SUM(d.importe) FROM HOTEDEGA d WHERE d.asignada_a = 3 AND d.id_refer = e.id_face AND d.eliminado = 0), 0) AS Prepagado, " +
                     " IFNULL((SELECT SUM(l.importe) FROM HOTELINE l INNER JOIN HOTEFACT x ON x.id_fact = l.id_fact " +
-                    "   WHERE x.id_face = f.id_face AND x.folio_ext = 0 AND x.eliminado = 0 AND l.eliminado = 0 AND l.id_hfac = 0), 0) AS ImporteFacturas, " +
-                    " IFNULL(mo.cod_mone, '') AS cod_mone, IFNULL(g.desc_grup, '') AS desc_grup, IFNULL(" + CheckInTitular + ", '') AS lider " +
-                    " FROM HOTEFACE f LEFT JOIN HOTEHABI h ON h.id_habi = f.id_habi LEFT JOIN HOTERESE r ON r.id_rese = f.id_rese " +
-                    " LEFT JOIN HOTEROOM m ON m.id_room = f.id_room LEFT JOIN HOTECONT c ON c.id_cont = f.id_cont LEFT JOIN HOTEAGEN a ON a.id_agen = c.id_agen " +
-                    " LEFT JOIN SICLAMON mo ON mo.id_mone = f.id_mone LEFT JOIN HOTEGRUP g ON g.id_grup = f.id_grup " +
-                    " LEFT JOIN " + ReseOperadores() + " op ON op.id_oper = f.id_oper " +
-                    " WHERE f.id_face = @id_face AND (@ModoEdicion <> 1 OR (" + CheckInEnCasa + "))");
+                    "   WHERE x.id_face = e.id_face AND x.folio_ext = 0 AND x.eliminado = 0 AND l.eliminado = 0 AND l.id_hfac = 0), 0) AS ImporteFacturas, " +
+                    " IFNULL(mo.cod_mone, '') AS cod_mone, IFNULL(g.desc_grup, '') AS desc_grup, " + FoliosBD.PrimerHuesped + " AS lider " +
+                    " FROM HOTEFACE e LEFT JOIN HOTEHABI h ON h.id_habi = e.id_habi LEFT JOIN HOTERESE r ON r.id_rese = e.id_rese " +
+                    " LEFT JOIN HOTEROOM m ON m.id_room = e.id_room LEFT JOIN HOTECONT c ON c.id_cont = e.id_cont LEFT JOIN HOTEAGEN a ON a.id_agen = c.id_agen " +
+                    " LEFT JOIN SICLAMON mo ON mo.id_mone = e.id_mone LEFT JOIN HOTEGRUP g ON g.id_grup = e.id_grup " +
+                    " LEFT JOIN " + ReseOperadores() + " op ON op.id_oper = e.id_oper " +
+                    " WHERE e.id_face = @id_face AND (@ModoEdicion <> 1 OR (" + FoliosBD.EnCasa + "))");
                 cmd.Parameters.Add("@id_face", SqlDbType.Int).Value = elemento.id_face;
                 cmd.Parameters.Add("@ModoEdicion", SqlDbType.Int).Value = ModoEdicion;
                 return FoliosBD.Consulta(cmd, iden);
@@ -583,14 +580,14 @@ namespace Seven.Front.Data
         // requested, confirmed or waiting, entered by then and not yet left.
         private static string CheckInReservaPendiente()
         {
-            return " r.eliminado = 0 AND r.id_estado IN (1, 2, 3) AND DATE(r.fecha_ent) <= " + CheckInFechaHotelera +
-                   " AND DATE(r.fecha_sal) > " + CheckInFechaHotelera + " ";
+            return " r.eliminado = 0 AND r.id_estado IN (1, 2, 3) AND DATE(r.fecha_ent) <= " + FoliosBD.DiaHotelero +
+                   " AND DATE(r.fecha_sal) > " + FoliosBD.DiaHotelero + " ";
         }
 
         private static string CheckInRoomingPendiente()
         {
-            return " l.eliminado = 0 AND m.eliminado = 0 AND l.id_estado IN (1, 2, 3) AND l.id_face = 0 AND DATE(l.fecha_ent) <= " + CheckInFechaHotelera +
-                   " AND DATE(l.fecha_sal) > " + CheckInFechaHotelera + " ";
+            return " l.eliminado = 0 AND m.eliminado = 0 AND l.id_estado IN (1, 2, 3) AND l.id_face = 0 AND DATE(l.fecha_ent) <= " + FoliosBD.DiaHotelero +
+                   " AND DATE(l.fecha_sal) > " + FoliosBD.DiaHotelero + " ";
         }
 
         /// <summary>
@@ -727,8 +724,8 @@ namespace Seven.Front.Data
         {
             try
             {
-                return FoliosBD.Consulta(new SqlCommand("SELECT DISTINCT g.id_grup, g.desc_grup FROM HOTEFACE f INNER JOIN HOTEGRUP g ON g.id_grup = f.id_grup " +
-                    " WHERE " + CheckInEnCasa + " ORDER BY g.desc_grup"), iden);
+                return FoliosBD.Consulta(new SqlCommand("SELECT DISTINCT g.id_grup, g.desc_grup FROM HOTEFACE e INNER JOIN HOTEGRUP g ON g.id_grup = e.id_grup " +
+                    " WHERE " + FoliosBD.EnCasa + " ORDER BY g.desc_grup"), iden);
             }
             catch
             {
@@ -756,7 +753,7 @@ namespace Seven.Front.Data
                     " UNION ALL SELECT CONCAT('RL ', m.nro_rooming), m.nro_rooming, 0, l.id_habi FROM HOTEROOL l INNER JOIN HOTEROOM m ON m.id_room = l.id_room " +
                     "   WHERE l.id_habi <> 0 AND l.eliminado = 0 AND m.eliminado = 0 AND l.id_estado IN (1, 2, 3) AND l.id_face = 0 AND DATE(l.fecha_ent) < DATE(@fecha_sal) AND DATE(l.fecha_sal) > DATE(@fecha_ent))";
                 string sql = "SELECT * FROM (SELECT h.id_habi, h.habitacion, h.id_thab, t.tipo_hab, h.limpia, h.grupo, " +
-                    " IFNULL((SELECT MIN(f.id_face) FROM HOTEFACE f WHERE " + CheckInEnCasa + " AND f.id_habi = h.id_habi AND DATE(f.fecha_ent) < DATE(@fecha_sal) AND DATE(f.fecha_sal) > DATE(@fecha_ent)), 0) AS ocupada, " +
+                    " IFNULL((SELECT MIN(e.id_face) FROM HOTEFACE e WHERE " + FoliosBD.EnCasa + " AND e.id_habi = h.id_habi AND DATE(e.fecha_ent) < DATE(@fecha_sal) AND DATE(e.fecha_sal) > DATE(@fecha_ent)), 0) AS ocupada, " +
                     " (SELECT COUNT(*) FROM HOTEFORD b WHERE b.eliminado = 0 AND b.id_habi = h.id_habi AND DATE(b.fecha_desde) < DATE(@fecha_sal) AND DATE(b.fecha_hasta) >= DATE(@fecha_ent)) AS bloqueada, " +
                     " IFNULL((SELECT MIN(a.numero) FROM " + asignada + " a WHERE a.id_habi = h.id_habi), '') AS asignada, " +
                     " (SELECT COUNT(*) FROM " + asignada + " a WHERE a.id_habi = h.id_habi AND a.tipo = @tipo AND a.nro = @asignadas_a) AS asignada_a " +
@@ -798,7 +795,7 @@ namespace Seven.Front.Data
             try
             {
                 return FoliosBD.Consulta(new SqlCommand("SELECT DISTINCT h.id_habi, h.habitacion FROM HOTESEPA s INNER JOIN HOTEHABI h ON h.id_habi = s.id_habi " +
-                    " WHERE s.eliminado = 0 AND DATE(s.fecha_sal) > " + CheckInFechaHotelera + " ORDER BY h.habitacion"), iden);
+                    " WHERE s.eliminado = 0 AND DATE(s.fecha_sal) > " + FoliosBD.DiaHotelero + " ORDER BY h.habitacion"), iden);
             }
             catch
             {
@@ -813,8 +810,8 @@ namespace Seven.Front.Data
         {
             try
             {
-                return FoliosBD.Consulta(new SqlCommand("SELECT DISTINCT op.id_oper, op.nombre AS operador FROM HOTEFACE f INNER JOIN " + ReseOperadores() +
-                    " op ON op.id_oper = f.id_oper WHERE " + CheckInEnCasa + " ORDER BY op.nombre"), iden);
+                return FoliosBD.Consulta(new SqlCommand("SELECT DISTINCT op.id_oper, op.nombre AS operador FROM HOTEFACE e INNER JOIN " + ReseOperadores() +
+                    " op ON op.id_oper = e.id_oper WHERE " + FoliosBD.EnCasa + " ORDER BY op.nombre"), iden);
             }
             catch
             {
@@ -833,46 +830,46 @@ namespace Seven.Front.Data
             {
                 SqlCommand cmd = new SqlCommand("");
                 OHCheckInFiltro p = elemento2;
-                string sql = "SELECT f.id_face, f.id_habi, h.habitacion, h.id_thab, IFNULL(t.tipo_hab, '') AS tipo_hab, f.id_uhab, IFNULL(u.uso_hab, '') AS uso_hab, " +
-                    " f.fecha_ent, f.fecha_sal, IFNULL(" + CheckInTitular + ", '') AS huesped, " +
-                    " (SELECT COUNT(*) FROM HOTEFACN n WHERE n.id_face = f.id_face AND n.eliminado = 0 AND n.adulto = 1) AS adultos, " +
-                    " (SELECT COUNT(*) FROM HOTEFACN n WHERE n.id_face = f.id_face AND n.eliminado = 0 AND n.adulto = 0) AS ninos, " +
-                    " f.id_cont, IFNULL(c.contrato, '') AS contrato, f.id_mone, IFNULL(mo.cod_mone, '') AS cod_mone, f.precio, f.vip, f.id_grup, IFNULL(g.desc_grup, '') AS desc_grup, " +
-                    " IFNULL(r.nro_reserva, 0) AS nro_reserva, IFNULL(m.nro_rooming, 0) AS nro_rooming, f.adosada_a, f.id_vuel, f.id_origen, f.id_venta, f.id_oper, IFNULL(op.nombre, '') AS operador " +
-                    " FROM HOTEFACE f LEFT JOIN HOTEHABI h ON h.id_habi = f.id_habi LEFT JOIN HOTETHAB t ON t.id_thab = h.id_thab LEFT JOIN HOTEUHAB u ON u.id_uhab = f.id_uhab " +
-                    " LEFT JOIN HOTECONT c ON c.id_cont = f.id_cont LEFT JOIN SICLAMON mo ON mo.id_mone = f.id_mone LEFT JOIN HOTEGRUP g ON g.id_grup = f.id_grup " +
-                    " LEFT JOIN HOTERESE r ON r.id_rese = f.id_rese LEFT JOIN HOTEROOM m ON m.id_room = f.id_room " +
-                    " LEFT JOIN " + ReseOperadores() + " op ON op.id_oper = f.id_oper WHERE " + CheckInEnCasa;
+                string sql = "SELECT e.id_face, e.id_habi, h.habitacion, h.id_thab, IFNULL(t.tipo_hab, '') AS tipo_hab, e.id_uhab, IFNULL(u.uso_hab, '') AS uso_hab, " +
+                    " e.fecha_ent, e.fecha_sal, " + FoliosBD.PrimerHuesped + " AS huesped, " +
+                    " (SELECT COUNT(*) FROM HOTEFACN n WHERE n.id_face = e.id_face AND n.eliminado = 0 AND n.adulto = 1) AS adultos, " +
+                    " (SELECT COUNT(*) FROM HOTEFACN n WHERE n.id_face = e.id_face AND n.eliminado = 0 AND n.adulto = 0) AS ninos, " +
+                    " e.id_cont, IFNULL(c.contrato, '') AS contrato, e.id_mone, IFNULL(mo.cod_mone, '') AS cod_mone, e.precio, e.vip, e.id_grup, IFNULL(g.desc_grup, '') AS desc_grup, " +
+                    " IFNULL(r.nro_reserva, 0) AS nro_reserva, IFNULL(m.nro_rooming, 0) AS nro_rooming, e.adosada_a, e.id_vuel, e.id_origen, e.id_venta, e.id_oper, IFNULL(op.nombre, '') AS operador " +
+                    " FROM HOTEFACE e LEFT JOIN HOTEHABI h ON h.id_habi = e.id_habi LEFT JOIN HOTETHAB t ON t.id_thab = h.id_thab LEFT JOIN HOTEUHAB u ON u.id_uhab = e.id_uhab " +
+                    " LEFT JOIN HOTECONT c ON c.id_cont = e.id_cont LEFT JOIN SICLAMON mo ON mo.id_mone = e.id_mone LEFT JOIN HOTEGRUP g ON g.id_grup = e.id_grup " +
+                    " LEFT JOIN HOTERESE r ON r.id_rese = e.id_rese LEFT JOIN HOTEROOM m ON m.id_room = e.id_room " +
+                    " LEFT JOIN " + ReseOperadores() + " op ON op.id_oper = e.id_oper WHERE " + FoliosBD.EnCasa;
                 if (p.Fil_fecha_ent)
                 {
-                    sql += " AND f.fecha_ent >= @d_fecha_ent AND f.fecha_ent < @h_fecha_ent";
+                    sql += " AND e.fecha_ent >= @d_fecha_ent AND e.fecha_ent < @h_fecha_ent";
                     FoliosBD.FiltroFecha(cmd, "fecha_ent", true, p.Fil_fecha_ent_modo, p.vFil_fecha_ent, p.vFil_fecha_ent2);
                 }
                 if (p.Fil_fecha_sal)
                 {
-                    sql += " AND f.fecha_sal >= @d_fecha_sal AND f.fecha_sal < @h_fecha_sal";
+                    sql += " AND e.fecha_sal >= @d_fecha_sal AND e.fecha_sal < @h_fecha_sal";
                     FoliosBD.FiltroFecha(cmd, "fecha_sal", true, p.Fil_fecha_sal_modo, p.vFil_fecha_sal, p.vFil_fecha_sal2);
                 }
-                RoomingEntero(ref sql, cmd, p.Fil_id_grup, "f.id_grup", p.vFil_id_grup, "@id_grup");
+                RoomingEntero(ref sql, cmd, p.Fil_id_grup, "e.id_grup", p.vFil_id_grup, "@id_grup");
                 RoomingEntero(ref sql, cmd, p.Fil_nro_reserva, "r.nro_reserva", p.vFil_nro_reserva, "@nro_reserva");
                 RoomingEntero(ref sql, cmd, p.Fil_nro_rooming, "m.nro_rooming", p.vFil_nro_rooming, "@nro_rooming");
                 RoomingEntero(ref sql, cmd, p.Fil_id_thab, "h.id_thab", p.vFil_id_thab, "@id_thab");
-                RoomingEntero(ref sql, cmd, p.Fil_id_uhab, "f.id_uhab", p.vFil_id_uhab, "@id_uhab");
-                RoomingEntero(ref sql, cmd, p.Fil_id_vuel, "f.id_vuel", p.vFil_id_vuel, "@id_vuel");
-                RoomingEntero(ref sql, cmd, p.Fil_id_cont, "f.id_cont", p.vFil_id_cont, "@id_cont");
-                RoomingEntero(ref sql, cmd, p.Fil_id_mone, "f.id_mone", p.vFil_id_mone, "@id_mone");
-                RoomingEntero(ref sql, cmd, p.Fil_adosada_a, "f.adosada_a", p.vFil_adosada_a, "@adosada_a");
-                RoomingEntero(ref sql, cmd, p.Fil_id_venta, "f.id_venta", p.vFil_id_venta, "@id_venta");
-                RoomingEntero(ref sql, cmd, p.Fil_id_oper, "f.id_oper", p.vFil_id_oper, "@id_oper");
-                RoomingEntero(ref sql, cmd, p.Fil_id_origen, "f.id_origen", p.vFil_id_origen, "@id_origen");
+                RoomingEntero(ref sql, cmd, p.Fil_id_uhab, "e.id_uhab", p.vFil_id_uhab, "@id_uhab");
+                RoomingEntero(ref sql, cmd, p.Fil_id_vuel, "e.id_vuel", p.vFil_id_vuel, "@id_vuel");
+                RoomingEntero(ref sql, cmd, p.Fil_id_cont, "e.id_cont", p.vFil_id_cont, "@id_cont");
+                RoomingEntero(ref sql, cmd, p.Fil_id_mone, "e.id_mone", p.vFil_id_mone, "@id_mone");
+                RoomingEntero(ref sql, cmd, p.Fil_adosada_a, "e.adosada_a", p.vFil_adosada_a, "@adosada_a");
+                RoomingEntero(ref sql, cmd, p.Fil_id_venta, "e.id_venta", p.vFil_id_venta, "@id_venta");
+                RoomingEntero(ref sql, cmd, p.Fil_id_oper, "e.id_oper", p.vFil_id_oper, "@id_oper");
+                RoomingEntero(ref sql, cmd, p.Fil_id_origen, "e.id_origen", p.vFil_id_origen, "@id_origen");
                 if (p.Fil_vip)
-                    sql += " AND f.vip = " + (p.vFil_vip ? "1" : "0");
+                    sql += " AND e.vip = " + (p.vFil_vip ? "1" : "0");
                 string huesped = "";
                 RoomingEntero(ref huesped, cmd, p.Fil_id_naci, "n.id_naci", p.vFil_id_naci, "@id_naci");
                 RoomingTexto(ref huesped, cmd, p.Fil_nombre, "n.nombre", p.vFil_nombre);
                 if (huesped != "")
-                    sql += " AND EXISTS (SELECT 1 FROM HOTEFACN n WHERE n.id_face = f.id_face AND n.eliminado = 0" + huesped + ")";
-                cmd.CommandText = sql + " ORDER BY h.habitacion, f.id_face";
+                    sql += " AND EXISTS (SELECT 1 FROM HOTEFACN n WHERE n.id_face = e.id_face AND n.eliminado = 0" + huesped + ")";
+                cmd.CommandText = sql + " ORDER BY h.habitacion, e.id_face";
                 return FoliosBD.Consulta(cmd, iden);
             }
             catch
@@ -888,8 +885,8 @@ namespace Seven.Front.Data
         {
             try
             {
-                return FoliosBD.Consulta(new SqlCommand("SELECT DISTINCT o.id_origen AS id_dato, o.Desc_Origen AS descrip FROM HOTEFACE f " +
-                    " INNER JOIN HOTEORIGEN o ON o.id_origen = f.id_origen WHERE " + CheckInEnCasa + " ORDER BY descrip"), iden);
+                return FoliosBD.Consulta(new SqlCommand("SELECT DISTINCT o.id_origen AS id_dato, o.Desc_Origen AS descrip FROM HOTEFACE e " +
+                    " INNER JOIN HOTEORIGEN o ON o.id_origen = e.id_origen WHERE " + FoliosBD.EnCasa + " ORDER BY descrip"), iden);
             }
             catch
             {
@@ -904,8 +901,8 @@ namespace Seven.Front.Data
         {
             try
             {
-                return FoliosBD.Consulta(new SqlCommand("SELECT f.id_face, h.habitacion FROM HOTEFACE f INNER JOIN HOTEHABI h ON h.id_habi = f.id_habi " +
-                    " WHERE " + CheckInEnCasa + " AND EXISTS (SELECT 1 FROM HOTEFACE a WHERE a.adosada_a = f.id_face AND a.eliminado = 0 AND a.check_out = 0) " +
+                return FoliosBD.Consulta(new SqlCommand("SELECT e.id_face, h.habitacion FROM HOTEFACE e INNER JOIN HOTEHABI h ON h.id_habi = e.id_habi " +
+                    " WHERE " + FoliosBD.EnCasa + " AND EXISTS (SELECT 1 FROM HOTEFACE a WHERE a.adosada_a = e.id_face AND a.eliminado = 0 AND a.check_out = 0) " +
                     " ORDER BY h.habitacion"), iden);
             }
             catch
@@ -1154,7 +1151,7 @@ namespace Seven.Front.Data
             {
                 return FoliosBD.Escribir(1010, iden, (MainLink, trans) =>
                 {
-                    SqlCommand cmd = new SqlCommand("SELECT f.id_habi, f.fecha_sal, GREATEST(DATE(f.fecha_ent), " + CheckInFechaHotelera + ") AS desde " +
+                    SqlCommand cmd = new SqlCommand("SELECT f.id_habi, f.fecha_sal, GREATEST(DATE(f.fecha_ent), " + FoliosBD.DiaHotelero + ") AS desde " +
                         " FROM HOTEFACE f WHERE f.id_face = @id_face");
                     cmd.Parameters.Add("@id_face", SqlDbType.Int).Value = id_face;
                     DataRow f = FoliosBD.Tabla(cmd, MainLink, trans).Rows[0];
@@ -1162,7 +1159,7 @@ namespace Seven.Front.Data
                     if (libre < 0)
                         return libre;
                     cmd = new SqlCommand("INSERT INTO HOTECAMB (id_face, fecha_cambio, id_habi_ori, id_habi_des, id_uhab_ori, id_uhab_des, precio_ori, precio_des, motivo, id_oper, fecha_hotelera) " +
-                        " SELECT f.id_face, NOW(), f.id_habi, @id_habi, f.id_uhab, @id_uhab, f.precio, @precio, @motivo, @id_oper, " + CheckInFechaHotelera +
+                        " SELECT f.id_face, NOW(), f.id_habi, @id_habi, f.id_uhab, @id_uhab, f.precio, @precio, @motivo, @id_oper, " + FoliosBD.DiaHotelero +
                         " FROM HOTEFACE f WHERE f.id_face = @id_face; " +
                         "UPDATE HOTEFACE SET id_habi = @id_habi, id_uhab = @id_uhab, precio = @precio WHERE id_face = @id_face");
                     cmd.Parameters.Add("@id_face", SqlDbType.Int).Value = id_face;
@@ -1195,7 +1192,7 @@ namespace Seven.Front.Data
             {
                 SqlCommand cmd = new SqlCommand("SELECT l.id_rool, l.id_room, m.nro_rooming, CONCAT('RL ', m.nro_rooming) AS numero, l.fecha_ent, l.fecha_sal, l.id_estado, " +
                     " l.id_uhab, IFNULL(u.uso_hab, '') AS uso_hab, l.id_ralo, l.precio, l.id_habi, IFNULL(h.habitacion, '') AS habitacion, IFNULL(h.limpia, 0) AS limpia, " +
-                    " IFNULL((SELECT MIN(f.id_face) FROM HOTEFACE f WHERE " + CheckInEnCasa + " AND f.id_habi = l.id_habi AND l.id_habi <> 0), 0) AS ocupada, " +
+                    " IFNULL((SELECT MIN(e.id_face) FROM HOTEFACE e WHERE " + FoliosBD.EnCasa + " AND e.id_habi = l.id_habi AND l.id_habi <> 0), 0) AS ocupada, " +
                     " IFNULL((SELECT n.nombre FROM HOTEROON n WHERE n.id_rool = l.id_rool AND n.eliminado = 0 ORDER BY n.id_roon LIMIT 1), '') AS huesped " +
                     " FROM HOTEROOL l INNER JOIN HOTEROOM m ON m.id_room = l.id_room LEFT JOIN HOTEUHAB u ON u.id_uhab = l.id_uhab LEFT JOIN HOTEHABI h ON h.id_habi = l.id_habi " +
                     " WHERE m.id_grup = @id_grup AND " + CheckInRoomingPendiente() + " ORDER BY m.nro_rooming, h.habitacion, l.id_rool");
@@ -1261,11 +1258,11 @@ namespace Seven.Front.Data
                     "   WHERE b.id_habi = @id_habi AND b.eliminado = 0 AND DATE(b.fecha_desde) <= DATE(@fecha) AND DATE(b.fecha_hasta) >= DATE(@fecha) " +
                     " UNION ALL SELECT 'PA', s.id_sepa, '', s.fecha_ent, s.fecha_sal, '', '', '', 5 FROM HOTESEPA s " +
                     "   WHERE s.id_habi = @id_habi AND s.eliminado = 0 AND DATE(s.fecha_ent) <= DATE(@fecha) AND DATE(s.fecha_sal) > DATE(@fecha) " +
-                    " UNION ALL SELECT 'CI', f.id_face, CASE WHEN r.id_rese IS NOT NULL THEN CONCAT('RE ', r.nro_reserva) WHEN m.id_room IS NOT NULL THEN CONCAT('RL ', m.nro_rooming) ELSE '' END, " +
-                    "   f.fecha_ent, f.fecha_sal, IFNULL(c.contrato, ''), IFNULL(a.cod_ralo, ''), f.observaciones, 6 " +
-                    "   FROM HOTEFACE f LEFT JOIN HOTERESE r ON r.id_rese = f.id_rese LEFT JOIN HOTEROOM m ON m.id_room = f.id_room " +
-                    "   LEFT JOIN HOTECONT c ON c.id_cont = f.id_cont LEFT JOIN HOTERALO a ON a.id_ralo = f.id_ralo " +
-                    "   WHERE f.id_habi = @id_habi AND " + CheckInEnCasa + " AND DATE(f.fecha_ent) <= DATE(@fecha) AND DATE(f.fecha_sal) > DATE(@fecha) " +
+                    " UNION ALL SELECT 'CI', e.id_face, CASE WHEN r.id_rese IS NOT NULL THEN CONCAT('RE ', r.nro_reserva) WHEN m.id_room IS NOT NULL THEN CONCAT('RL ', m.nro_rooming) ELSE '' END, " +
+                    "   e.fecha_ent, e.fecha_sal, IFNULL(c.contrato, ''), IFNULL(a.cod_ralo, ''), e.observaciones, 6 " +
+                    "   FROM HOTEFACE e LEFT JOIN HOTERESE r ON r.id_rese = e.id_rese LEFT JOIN HOTEROOM m ON m.id_room = e.id_room " +
+                    "   LEFT JOIN HOTECONT c ON c.id_cont = e.id_cont LEFT JOIN HOTERALO a ON a.id_ralo = e.id_ralo " +
+                    "   WHERE e.id_habi = @id_habi AND " + FoliosBD.EnCasa + " AND DATE(e.fecha_ent) <= DATE(@fecha) AND DATE(e.fecha_sal) > DATE(@fecha) " +
                     ") d WHERE d.estado = @estado LIMIT 1");
                 cmd.Parameters.Add("@id_habi", SqlDbType.Int).Value = id_habi;
                 cmd.Parameters.Add("@fecha", SqlDbType.DateTime).Value = fecha;
@@ -1433,8 +1430,8 @@ namespace Seven.Front.Data
                     " WHERE h.eliminado = 0 AND (@id_thab = 0 OR h.id_thab = @id_thab) AND (TRIM(@piso) = '' OR TRIM(h.grupo) = TRIM(@piso)) " +
                     " AND NOT EXISTS (SELECT 1 FROM HOTEFORD b WHERE b.id_habi = h.id_habi AND b.eliminado = 0 " +
                     "   AND DATE(b.fecha_desde) <= DATE(@fecha_hasta) AND DATE(b.fecha_hasta) >= DATE(@fecha_desde)) " +
-                    " AND NOT EXISTS (SELECT 1 FROM HOTEFACE f WHERE f.id_habi = h.id_habi AND " + CheckInEnCasa +
-                    "   AND DATE(f.fecha_ent) <= DATE(@fecha_hasta) AND DATE(f.fecha_sal) > DATE(@fecha_desde)) " +
+                    " AND NOT EXISTS (SELECT 1 FROM HOTEFACE e WHERE e.id_habi = h.id_habi AND " + FoliosBD.EnCasa +
+                    "   AND DATE(e.fecha_ent) <= DATE(@fecha_hasta) AND DATE(e.fecha_sal) > DATE(@fecha_desde)) " +
                     " ORDER BY h.habitacion");
                 cmd.Parameters.Add("@id_thab", SqlDbType.Int).Value = id_thab;
                 cmd.Parameters.Add("@piso", SqlDbType.VarChar, 2).Value = piso ?? "";
@@ -1509,7 +1506,7 @@ namespace Seven.Front.Data
                     " IFNULL((SELECT SUM(d.importe) FROM HOTEDEGA d WHERE d.asignada_a = 1 AND d.id_refer = r.id_rese AND d.eliminado = 0), 0) AS prepagado " +
                     " FROM HOTERESE r LEFT JOIN HOTECONT c ON c.id_cont = r.id_cont LEFT JOIN HOTEAGEN a ON a.id_agen = c.id_agen " +
                     " WHERE r.eliminado = 0 AND DATE(r.fecha_ent) BETWEEN DATE(@fec_ini) AND DATE(@fec_fin) " +
-                    "   AND (r.id_estado = 8 OR (r.id_estado IN (1, 2) AND DATE(r.fecha_ent) < " + CheckInFechaHotelera + ")) " +
+                    "   AND (r.id_estado = 8 OR (r.id_estado IN (1, 2) AND DATE(r.fecha_ent) < " + FoliosBD.DiaHotelero + ")) " +
                     " ORDER BY r.fecha_ent, r.nro_reserva; " +
                     "SELECT CONCAT('RL ', m.nro_rooming) AS numero, l.id_rool, m.nro_rooming, " +
                     " IFNULL((SELECT n.nombre FROM HOTEROON n WHERE n.id_rool = l.id_rool AND n.eliminado = 0 ORDER BY n.id_roon LIMIT 1), '') AS nombre, " +
@@ -1518,7 +1515,7 @@ namespace Seven.Front.Data
                     " FROM HOTEROOL l INNER JOIN HOTEROOM m ON m.id_room = l.id_room LEFT JOIN HOTECONT c ON c.id_cont = m.id_cont LEFT JOIN HOTEAGEN a ON a.id_agen = c.id_agen " +
                     " LEFT JOIN HOTEUHAB u ON u.id_uhab = l.id_uhab LEFT JOIN HOTEHABI h ON h.id_habi = l.id_habi " +
                     " WHERE l.eliminado = 0 AND m.eliminado = 0 AND DATE(l.fecha_ent) BETWEEN DATE(@fec_ini) AND DATE(@fec_fin) " +
-                    "   AND (l.id_estado = 8 OR (l.id_estado IN (1, 2) AND l.id_face = 0 AND DATE(l.fecha_ent) < " + CheckInFechaHotelera + ")) " +
+                    "   AND (l.id_estado = 8 OR (l.id_estado IN (1, 2) AND l.id_face = 0 AND DATE(l.fecha_ent) < " + FoliosBD.DiaHotelero + ")) " +
                     " ORDER BY l.fecha_ent, m.nro_rooming, l.id_rool");
                 cmd.Parameters.Add("@fec_ini", SqlDbType.DateTime).Value = fec_ini;
                 cmd.Parameters.Add("@fec_fin", SqlDbType.DateTime).Value = fec_fin;
@@ -1552,7 +1549,7 @@ namespace Seven.Front.Data
                     " LEFT JOIN HOTERALO a ON a.id_ralo = f.id_ralo LEFT JOIN HOTEUHAB u ON u.id_uhab = f.id_uhab " +
                     " WHERE n.eliminado = 0 AND f.eliminado = 0 AND CASE @modo WHEN 0 THEN n.id_facn = @id_facn " +
                     "   WHEN 1 THEN FIND_IN_SET(f.id_face, REPLACE(@elementos, ' ', '')) > 0 " +
-                    "   ELSE f.check_out = 0 AND DATE(f.fecha_ent) = " + CheckInFechaHotelera + " END " +
+                    "   ELSE f.check_out = 0 AND DATE(f.fecha_ent) = " + FoliosBD.DiaHotelero + " END " +
                     " ORDER BY h.habitacion, n.id_facn; " +
                     "SELECT w.NombreEmpresa, t.tarj_reg_1lin, t.fecha_hotelera FROM HOTEWCON w CROSS JOIN HOTETABL t WHERE w.IdConfiguracion = 1 LIMIT 1");
                 cmd.Parameters.Add("@modo", SqlDbType.Int).Value = modo;
@@ -1578,11 +1575,11 @@ namespace Seven.Front.Data
         {
             try
             {
-                string fecha = "(CASE WHEN @zantes = 1 THEN " + CheckInFechaHotelera + " ELSE (SELECT DATE(z.fecha_hotelera) FROM HOTEZEJE z WHERE z.id_zeje = @id_zeje) END)";
+                string fecha = "(CASE WHEN @zantes = 1 THEN " + FoliosBD.DiaHotelero + " ELSE (SELECT DATE(z.fecha_hotelera) FROM HOTEZEJE z WHERE z.id_zeje = @id_zeje) END)";
                 SqlCommand cmd = new SqlCommand("SELECT c.id_camb, c.id_face, c.fecha_cambio, IFNULL(ho.habitacion, '') AS habitacion_ori, IFNULL(hd.habitacion, '') AS habitacion_des, " +
                     " IFNULL(uo.uso_hab, '') AS uso_hab_ori, IFNULL(ud.uso_hab, '') AS uso_hab_des, c.precio_ori, c.precio_des, c.motivo, IFNULL(op.nombre, '') AS operador, " +
-                    " IFNULL(" + CheckInTitular + ", '') AS huesped " +
-                    " FROM HOTECAMB c INNER JOIN HOTEFACE f ON f.id_face = c.id_face LEFT JOIN HOTEHABI ho ON ho.id_habi = c.id_habi_ori LEFT JOIN HOTEHABI hd ON hd.id_habi = c.id_habi_des " +
+                    FoliosBD.PrimerHuesped + " AS huesped " +
+                    " FROM HOTECAMB c INNER JOIN HOTEFACE e ON e.id_face = c.id_face LEFT JOIN HOTEHABI ho ON ho.id_habi = c.id_habi_ori LEFT JOIN HOTEHABI hd ON hd.id_habi = c.id_habi_des " +
                     " LEFT JOIN HOTEUHAB uo ON uo.id_uhab = c.id_uhab_ori LEFT JOIN HOTEUHAB ud ON ud.id_uhab = c.id_uhab_des " +
                     " LEFT JOIN " + ReseOperadores() + " op ON op.id_oper = c.id_oper " +
                     " WHERE DATE(c.fecha_hotelera) = " + fecha + " ORDER BY c.fecha_cambio, c.id_camb; " +

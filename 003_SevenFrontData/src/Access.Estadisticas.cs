@@ -35,7 +35,7 @@ namespace Seven.Front.Data
             " SELECT 1 AS origen, e.id_face AS id_elem, 5 AS id_estado, DATE(e.fecha_ent) AS fecha_ent, DATE(e.fecha_sal) AS fecha_sal, 1 AS cant, " +
             "  e.id_habi, e.id_uhab, e.id_ralo, e.id_cont, e.precio, e.id_mone, " +
             "  (SELECT COUNT(*) FROM HOTEFACN n WHERE n.id_face = e.id_face AND n.eliminado = 0) AS pax, CAST(e.id_face AS CHAR) AS numero, " +
-            "  " + HuespedF8 + " AS nombre " +
+            "  " + FoliosBD.PrimerHuesped + " AS nombre " +
             " FROM HOTEFACE e WHERE e.eliminado = 0 " +
             " UNION ALL " +
             " SELECT 2, r.id_rese, r.id_estado, DATE(r.fecha_ent), DATE(r.fecha_sal), l.cant_habi, l.id_habi, l.id_uhab, l.id_ralo, r.id_cont, l.precio_hab, " +
@@ -57,7 +57,7 @@ namespace Seven.Front.Data
             "cupos AS (SELECT f.fecha, c.id_cont, ch.id_uhab, COALESCE(u.id_thab, 0) AS id_thab, d.cant_hab, d.precio_hab, " +
             " COALESCE((SELECT SUM(x.cant) FROM unidades x WHERE x.id_cont = c.id_cont AND x.id_uhab = ch.id_uhab AND x.id_estado <> 3 " +
             "  AND x.fecha_ent <= f.fecha AND x.fecha_sal > f.fecha), 0) AS vendidas, " +
-            " CASE WHEN DATEDIFF(f.fecha, (SELECT TOP 1 fecha_hotelera FROM HOTETABL)) < COALESCE(cr.[release], 0) THEN 1 ELSE 0 END AS liberado " +
+            " CASE WHEN DATEDIFF(f.fecha, " + FoliosBD.FechaHotelera + ") < COALESCE(cr.[release], 0) THEN 1 ELSE 0 END AS liberado " +
             " FROM fechas f JOIN HOTECONT c ON c.eliminado = 0 " +
             " JOIN HOTEPERI p ON p.id_temp = c.id_temp AND f.fecha >= DATE(p.fecha_desde) AND f.fecha <= DATE(p.fecha_hasta) " +
             " JOIN HOTECONH ch ON ch.id_cont = c.id_cont JOIN HOTECONH_DET d ON d.id_conh = ch.id_conh AND d.id_peri = p.id_peri " +
@@ -65,15 +65,12 @@ namespace Seven.Front.Data
 
         // La fecha de una auditoría (HOTEZEJE) o, sin ella, la fecha hotelera.
         private const string DiaF8 =
-            "dia AS (SELECT DATE(COALESCE((SELECT z.fecha_hotelera FROM HOTEZEJE z WHERE z.id_zeje = @id_zeje), (SELECT TOP 1 t.fecha_hotelera FROM HOTETABL t))) AS d)";
+            "dia AS (SELECT DATE(COALESCE((SELECT z.fecha_hotelera FROM HOTEZEJE z WHERE z.id_zeje = @id_zeje), " + FoliosBD.FechaHotelera + ")) AS d)";
 
         // Cargos, abonos y saldo de las líneas abiertas de cada folio (saldo_base en la moneda base).
         private const string SumasFolioF8 =
             "(SELECT l.id_fact, SUM(CASE WHEN l.importe > 0 THEN l.importe ELSE 0 END) AS cargos, SUM(CASE WHEN l.importe < 0 THEN -l.importe ELSE 0 END) AS abonos, " +
             " SUM(l.importe) AS saldo, SUM(l.importe * l.tasa) AS saldo_base FROM HOTELINE l WHERE l.id_hfac = 0 AND l.eliminado = 0 GROUP BY l.id_fact)";
-
-        // Primer huésped de la estancia e.
-        private const string HuespedF8 = "COALESCE((SELECT TOP 1 n.nombre FROM HOTEFACN n WHERE n.id_face = e.id_face AND n.eliminado = 0 ORDER BY n.id_facn), '')";
 
         // Primer huésped de la línea de rooming l o, sin huéspedes, la referencia de su lista o.
         private const string HuespedRoolF8 = "COALESCE((SELECT TOP 1 n.nombre FROM HOTEROON n WHERE n.id_rool = l.id_rool AND n.eliminado = 0 ORDER BY n.id_roon), o.referencia)";
@@ -868,13 +865,13 @@ namespace Seven.Front.Data
             {
                 string cargos =
                     "SELECT 1 AS origen, CASE WHEN f.folio_ext = 1 THEN CAST(COALESCE(t.num_tarj, 0) AS CHAR) ELSE COALESCE(h.habitacion, '') END AS numero, " +
-                    " CASE WHEN f.folio_ext = 1 THEN COALESCE(t.nombre_titular, '') ELSE " + HuespedF8 + " END AS nombre, " +
+                    " CASE WHEN f.folio_ext = 1 THEN COALESCE(t.nombre_titular, '') ELSE " + FoliosBD.PrimerHuesped + " END AS nombre, " +
                     " DATE(i.fecha_desde) AS desde, DATE(i.fecha_hasta) AS hasta, COALESCE(p.id_con0, 0) AS id_con0, 0 AS id_cfag, COALESCE(c0.id_con1, 0) AS id_con1, " +
                     " COALESCE(c0.cod_con0, '') AS codigo, COALESCE(c0.desc_con0, '') AS descripcion, COALESCE(p.id_mone, f.id_mone) AS id_mone, i.cantidad_linc AS cantidad, i.precio_linc AS precio " +
                     "FROM HOTELINC i JOIN HOTEFACT f ON f.id_fact = i.id_fact AND f.eliminado = 0 " +
                     " LEFT JOIN HOTEFACE e ON f.folio_ext = 0 AND e.id_face = f.id_face LEFT JOIN HOTEHABI h ON h.id_habi = e.id_habi " +
                     " LEFT JOIN HOTETARJ t ON f.folio_ext = 1 AND t.id_tarj = f.id_face LEFT JOIN HOTEPRE0 p ON p.id_pre0 = i.id_pre0 LEFT JOIN HOTECON0 c0 ON c0.id_con0 = p.id_con0 " +
-                    "WHERE i.eliminado = 0 AND ((f.folio_ext = 0 AND e.eliminado = 0 AND e.check_out = 0) OR (f.folio_ext = 1 AND t.eliminado = 0)) " +
+                    "WHERE i.eliminado = 0 AND ((f.folio_ext = 0 AND" + FoliosBD.EnCasa + ") OR (f.folio_ext = 1 AND t.eliminado = 0)) " +
                     "UNION ALL " +
                     "SELECT 2, CAST(r.nro_reserva AS CHAR), r.nombre, DATE(a.fecha_desde), DATE(a.fecha_hasta), a.id_con0, 0, COALESCE(c0.id_con1, 0), " +
                     " COALESCE(c0.cod_con0, ''), COALESCE(c0.desc_con0, ''), COALESCE(ct.id_mone, 0), a.cantidad, a.precio " +
@@ -931,7 +928,7 @@ namespace Seven.Front.Data
             {
                 string cab = "CASE WHEN f.folio_ext = 1 THEN 'FE' ELSE 'H' END AS tipo, " +
                              "CASE WHEN f.folio_ext = 1 THEN CAST(COALESCE(t.num_tarj, 0) AS CHAR) ELSE COALESCE(h.habitacion, '') END AS numero, " +
-                             "CASE WHEN f.folio_ext = 1 THEN COALESCE(t.nombre_titular, '') ELSE " + HuespedF8 + " END AS nombre, f.id_fact, f.orden_fact, COALESCE(m.cod_mone, '') AS cod_mone";
+                             "CASE WHEN f.folio_ext = 1 THEN COALESCE(t.nombre_titular, '') ELSE " + FoliosBD.PrimerHuesped + " END AS nombre, f.id_fact, f.orden_fact, COALESCE(m.cod_mone, '') AS cod_mone";
                 string desde = "FROM HOTELINE l JOIN HOTEFACT f ON f.id_fact = l.id_fact AND f.eliminado = 0 " +
                                " LEFT JOIN HOTEFACE e ON f.folio_ext = 0 AND e.id_face = f.id_face LEFT JOIN HOTEHABI h ON h.id_habi = e.id_habi " +
                                " LEFT JOIN HOTETARJ t ON f.folio_ext = 1 AND t.id_tarj = f.id_face LEFT JOIN HOTECON0 c ON c.id_con0 = l.id_con0 " +
@@ -977,12 +974,12 @@ namespace Seven.Front.Data
         {
             try
             {
-                SqlCommand cmd = new SqlCommand("SELECT e.id_face, COALESCE(h.habitacion, '') AS habitacion, " + HuespedF8 + " AS nombre, e.fecha_ent, e.fecha_sal, " +
+                SqlCommand cmd = new SqlCommand("SELECT e.id_face, COALESCE(h.habitacion, '') AS habitacion, " + FoliosBD.PrimerHuesped + " AS nombre, e.fecha_ent, e.fecha_sal, " +
                     " ROUND(SUM(l.importe * l.tasa), 2) AS saldo " +
                     "FROM HOTEFACE e LEFT JOIN HOTEHABI h ON h.id_habi = e.id_habi JOIN HOTEFACT f ON f.folio_ext = 0 AND f.id_face = e.id_face AND f.eliminado = 0 " +
                     " JOIN HOTELINE l ON l.id_fact = f.id_fact AND l.id_hfac = 0 AND l.eliminado = 0 " +
                     " LEFT JOIN HOTECONT c ON c.id_cont = e.id_cont LEFT JOIN HOTEAGEN a ON a.id_agen = c.id_agen " +
-                    "WHERE e.eliminado = 0 AND e.check_out = 0 AND (@SoloTariDir = 0 OR e.id_cont = 0 OR a.directo = 1) AND (@IncluirTarjCred = 1 OR e.tar_cred = '') " +
+                    "WHERE" + FoliosBD.EnCasa + "AND (@SoloTariDir = 0 OR e.id_cont = 0 OR a.directo = 1) AND (@IncluirTarjCred = 1 OR e.tar_cred = '') " +
                     "GROUP BY e.id_face, h.habitacion, e.fecha_ent, e.fecha_sal HAVING ROUND(SUM(l.importe * l.tasa), 2) >= @ImporteMin ORDER BY habitacion");
                 cmd.Parameters.Add("@ImporteMin", SqlDbType.Float).Value = ImporteMin;
                 cmd.Parameters.Add("@SoloTariDir", SqlDbType.Int).Value = SoloTariDir;
@@ -1203,7 +1200,7 @@ namespace Seven.Front.Data
                 SqlCommand cmd = new SqlCommand("");
                 string filtro = FiltroOcupF8(cmd, elemento2, null, true);
                 string dia = Tipo == 1 ? " e.eliminado = 0 AND DATE(e.fecha_ent) = dia.d " : Tipo == 2 ? " e.eliminado = 0 AND DATE(e.fecha_sal) = dia.d " : EnCasaF8;
-                cmd.CommandText = "WITH " + DiaF8 + ", est AS (SELECT e.id_face, e.id_habi, e.id_ralo, e.fecha_ent, e.fecha_sal, e.precio, e.id_mone, " + HuespedF8 + " AS nombre, " +
+                cmd.CommandText = "WITH " + DiaF8 + ", est AS (SELECT e.id_face, e.id_habi, e.id_ralo, e.fecha_ent, e.fecha_sal, e.precio, e.id_mone, " + FoliosBD.PrimerHuesped + " AS nombre, " +
                     AdultosF8("e.id_face", true) + " AS adultos, " + AdultosF8("e.id_face", false) + " AS ninos " +
                     " FROM HOTEFACE e CROSS JOIN dia LEFT JOIN HOTEHABI h ON h.id_habi = e.id_habi WHERE " + dia + filtro + ") " + (Totalizado == 1
                     ? "SELECT s.id_ralo, COALESCE(r.cod_ralo, '') AS cod_ralo, COALESCE(r.desc_ralo, '') AS desc_ralo, COUNT(*) AS habitaciones, SUM(s.adultos) AS adultos, SUM(s.ninos) AS ninos " +
@@ -1242,9 +1239,9 @@ namespace Seven.Front.Data
                 string rool = todos ? "COALESCE(n.nombre, o.referencia)" : HuespedRoolF8;
                 string roolNaci = todos ? "COALESCE(n.id_naci, 0)" : "COALESCE((SELECT TOP 1 n.id_naci FROM HOTEROON n WHERE n.id_rool = l.id_rool AND n.eliminado = 0 ORDER BY n.id_roon), 0)";
                 string roolCardex = todos ? "COALESCE(n.id_cardex, 0)" : "COALESCE((SELECT TOP 1 n.id_cardex FROM HOTEROON n WHERE n.id_rool = l.id_rool AND n.eliminado = 0 ORDER BY n.id_roon), 0)";
-                string face = todos ? "COALESCE(n.nombre, '')" : HuespedF8;
-                string faceNaci = todos ? "COALESCE(n.id_naci, 0)" : "COALESCE((SELECT TOP 1 n.id_naci FROM HOTEFACN n WHERE n.id_face = e.id_face AND n.eliminado = 0 ORDER BY n.id_facn), 0)";
-                string faceCardex = todos ? "COALESCE(n.id_cardex, 0)" : "COALESCE((SELECT TOP 1 n.id_cardex FROM HOTEFACN n WHERE n.id_face = e.id_face AND n.eliminado = 0 ORDER BY n.id_facn), 0)";
+                string face = todos ? "COALESCE(n.nombre, '')" : FoliosBD.PrimerHuesped;
+                string faceNaci = todos ? "COALESCE(n.id_naci, 0)" : "COALESCE((SELECT TOP 1 n.id_naci" + FoliosBD.HuespedesEstancia + "), 0)";
+                string faceCardex = todos ? "COALESCE(n.id_cardex, 0)" : "COALESCE((SELECT TOP 1 n.id_cardex" + FoliosBD.HuespedesEstancia + "), 0)";
                 string llegadas =
                     "SELECT 2 AS origen, l.id_lres AS id_linea, CAST(r.nro_reserva AS CHAR) AS numero, r.nombre, l.id_habi, l.cant_habi AS cant, " +
                     " l.cant_habi * COALESCE(u.max_adultos, 0) AS personas, r.fecha_ent, r.fecha_sal, l.id_uhab, l.id_ralo, r.id_cont, r.id_vuelent AS id_vuel, 0 AS id_grup, " +
@@ -1305,7 +1302,7 @@ namespace Seven.Front.Data
         {
             try
             {
-                SqlCommand cmd = new SqlCommand("SELECT e.id_face, COALESCE(h.habitacion, '') AS habitacion, COALESCE(h.grupo, '') AS piso, " + HuespedF8 + " AS nombre, " +
+                SqlCommand cmd = new SqlCommand("SELECT e.id_face, COALESCE(h.habitacion, '') AS habitacion, COALESCE(h.grupo, '') AS piso, " + FoliosBD.PrimerHuesped + " AS nombre, " +
                     " (SELECT COUNT(*) FROM HOTEFACN n WHERE n.id_face = e.id_face AND n.eliminado = 0) AS personas, e.fecha_ent, e.fecha_sal, e.check_out, " +
                     " COALESCE(c.contrato, '') AS contrato, COALESCE(r.cod_ralo, '') AS cod_ralo, COALESCE(v.vuelo, '') AS vuelo, COALESCE(v.hora, '') AS hora, e.referencia, " +
                     " ROUND(COALESCE(" + SaldoEstanciaF8 + ", 0), 2) AS saldo, " +
@@ -1351,7 +1348,7 @@ namespace Seven.Front.Data
             try
             {
                 SqlCommand cmd = new SqlCommand("SELECT COALESCE(h.habitacion, '') AS habitacion, n.nombre, e.fecha_sal, COALESCE(v.vuelo, '') AS vuelo, COALESCE(v.hora, '') AS hora " +
-                    "FROM (SELECT e.*, " + VueloSalidaF8 + " AS id_vuelsal FROM HOTEFACE e WHERE e.eliminado = 0 AND e.check_out = 0 " +
+                    "FROM (SELECT e.*, " + VueloSalidaF8 + " AS id_vuelsal FROM HOTEFACE e WHERE" + FoliosBD.EnCasa +
                     " AND DATE(e.fecha_sal) >= @fecha_ent AND DATE(e.fecha_sal) <= @fecha_sal) e " +
                     " JOIN HOTEFACN n ON n.id_face = e.id_face AND n.eliminado = 0 LEFT JOIN HOTEHABI h ON h.id_habi = e.id_habi " +
                     " LEFT JOIN HOTEVUEL v ON v.id_vuel = e.id_vuelsal AND e.id_vuelsal <> 0 " +
@@ -1490,7 +1487,7 @@ namespace Seven.Front.Data
                 string saldo = SaldoF8(cmd, p.Fil_saldo, p.Fil_saldo_modo, p.Fil_saldo_op, p.Fil_saldo_mone, p.vFil_saldo, SaldoEstanciaF8);
                 FoliosBD.FiltroFecha(cmd, "fecha_ent", p.Fil_fecha_ent, 3, p.vFil_fecha_ent, p.vFil_fecha_ent2);
                 FoliosBD.FiltroFecha(cmd, "fecha_sal", p.Fil_fecha_sal, 3, p.vFil_fecha_sal, p.vFil_fecha_sal2);
-                cmd.CommandText = "SELECT f.id_fact, f.orden_fact, f.nro_cheque, e.id_face, COALESCE(h.habitacion, '') AS habitacion, " + HuespedF8 + " AS nombre, " +
+                cmd.CommandText = "SELECT f.id_fact, f.orden_fact, f.nro_cheque, e.id_face, COALESCE(h.habitacion, '') AS habitacion, " + FoliosBD.PrimerHuesped + " AS nombre, " +
                     " e.fecha_ent, e.fecha_sal, COALESCE(c.contrato, '') AS contrato, COALESCE(g.desc_grup, '') AS grupo, e.credito, e.sin_equip, e.vip, e.check_out, " +
                     " COALESCE(m.cod_mone, '') AS cod_mone, COALESCE(s.cargos, 0) AS cargos, COALESCE(s.abonos, 0) AS abonos, COALESCE(s.saldo, 0) AS saldo " +
                     FoliosEstanciaF8.Replace("LEFT JOIN SICLAMON", "LEFT JOIN HOTEGRUP g ON g.id_grup = e.id_grup LEFT JOIN SICLAMON") +
@@ -1550,7 +1547,7 @@ namespace Seven.Front.Data
                 FoliosBD.FiltroFecha(cmd, "fecha_conf", p.Fil_fecha_conf, 3, p.vFil_fecha_conf, p.vFil_fecha_conf2);
                 string conf = "COALESCE((SELECT r.fecha_reserv FROM HOTERESE r WHERE r.id_rese = e.id_rese AND e.id_rese <> 0), " +
                               "(SELECT o.fecha_rooming FROM HOTEROOM o WHERE o.id_room = e.id_room AND e.id_room <> 0))";
-                string det = "SELECT c.id_agen, COALESCE(a.agencia, '') AS agencia, f.id_fact, f.orden_fact, e.id_face, COALESCE(h.habitacion, '') AS habitacion, " + HuespedF8 + " AS nombre, " +
+                string det = "SELECT c.id_agen, COALESCE(a.agencia, '') AS agencia, f.id_fact, f.orden_fact, e.id_face, COALESCE(h.habitacion, '') AS habitacion, " + FoliosBD.PrimerHuesped + " AS nombre, " +
                     " e.fecha_ent, e.fecha_sal, " + conf + " AS fecha_conf, c.contrato, f.id_mone, COALESCE(m.cod_mone, '') AS cod_mone, " +
                     " COALESCE(s.cargos, 0) AS cargos, COALESCE(s.abonos, 0) AS abonos, COALESCE(s.saldo, 0) AS saldo " +
                     FoliosEstanciaF8.Replace("LEFT JOIN SICLAMON", "LEFT JOIN HOTEAGEN a ON a.id_agen = c.id_agen LEFT JOIN SICLAMON") + " AND c.id_agen <> 0 " +
@@ -1639,7 +1636,7 @@ namespace Seven.Front.Data
                 string man = "[" + Configuracion.SEVEN_MAN_DB + "].[dbo].";
                 string lineas = "SELECT l.id_line, l.id_fact, l.fecha_hotelera, l.fecha_cargo, CASE WHEN f.folio_ext = 1 THEN 'FE' ELSE 'H' END AS tipo, " +
                     " CASE WHEN f.folio_ext = 1 THEN CAST(COALESCE(t.num_tarj, 0) AS CHAR) ELSE COALESCE(h.habitacion, '') END AS numero, " +
-                    " CASE WHEN f.folio_ext = 1 THEN COALESCE(t.nombre_titular, '') ELSE " + HuespedF8 + " END AS nombre, " +
+                    " CASE WHEN f.folio_ext = 1 THEN COALESCE(t.nombre_titular, '') ELSE " + FoliosBD.PrimerHuesped + " END AS nombre, " +
                     " l.id_con0, l.id_tcob, COALESCE(c.cod_con0, tc.cod_tcob, '') AS codigo, COALESCE(c.desc_con0, tc.desc_tcob, '') AS descripcion, " +
                     " l.importe, l.id_mone, COALESCE(m.cod_mone, '') AS cod_mone, l.tasa, ROUND(l.importe * l.tasa, 2) AS importe_base, l.id_oper, COALESCE(o.nombre, '') AS operador, " +
                     " l.motivo, l.corrige_a " +
@@ -1704,13 +1701,13 @@ namespace Seven.Front.Data
                 SqlCommand cmd = new SqlCommand("");
                 FoliosBD.FiltroFecha(cmd, "fecha_ent", p.Fil_fecha_ent, 3, p.vFil_fecha_ent, p.vFil_fecha_ent2);
                 FoliosBD.FiltroFecha(cmd, "fecha_sal", p.Fil_fecha_sal, 3, p.vFil_fecha_sal, p.vFil_fecha_sal2);
-                cmd.CommandText = "SELECT ms.id_mens, ms.id_face, COALESCE(h.habitacion, '') AS habitacion, " + HuespedF8 + " AS huesped, ms.de, ms.texto, ms.responder_a, " +
+                cmd.CommandText = "SELECT ms.id_mens, ms.id_face, COALESCE(h.habitacion, '') AS habitacion, " + FoliosBD.PrimerHuesped + " AS huesped, ms.de, ms.texto, ms.responder_a, " +
                     " ms.fecha_hora, e.fecha_ent, e.fecha_sal, e.check_out, COALESCE(o1.nombre, '') AS operador, COALESCE(o2.nombre, '') AS operador_mod, " +
                     " COALESCE(o3.nombre, '') AS operador_eli, ms.eliminado " +
                     "FROM HOTEMENS ms LEFT JOIN HOTEFACE e ON e.id_face = ms.id_face LEFT JOIN HOTEHABI h ON h.id_habi = e.id_habi " +
                     " LEFT JOIN " + man + "[Operador] o1 ON o1.id_oper = ms.id_oper LEFT JOIN " + man + "[Operador] o2 ON o2.id_oper = ms.id_oper_mod " +
                     " LEFT JOIN " + man + "[Operador] o3 ON o3.id_oper = ms.id_oper_eli " +
-                    "WHERE (@id_face = 0 OR ms.id_face = @id_face) AND (@eliminados = 1 OR ms.eliminado = 0) AND (@historicos = 1 OR (e.eliminado = 0 AND e.check_out = 0)) " +
+                    "WHERE (@id_face = 0 OR ms.id_face = @id_face) AND (@eliminados = 1 OR ms.eliminado = 0) AND (@historicos = 1 OR (" + FoliosBD.EnCasa + ")) " +
                     " AND (@Fil_id_habi = 0 OR e.id_habi = @vFil_id_habi) " +
                     " AND (@Fil_huesped = 0 OR EXISTS (SELECT 1 FROM HOTEFACN n WHERE n.id_face = ms.id_face AND n.eliminado = 0 AND n.nombre LIKE @vFil_huesped)) " +
                     " AND (@Fil_fecha_ent = 0 OR (e.fecha_ent >= @d_fecha_ent AND e.fecha_ent < @h_fecha_ent)) AND (@Fil_fecha_sal = 0 OR (e.fecha_sal >= @d_fecha_sal AND e.fecha_sal < @h_fecha_sal)) " +

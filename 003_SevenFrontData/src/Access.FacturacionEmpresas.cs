@@ -83,7 +83,7 @@ namespace Seven.Front.Data
         /// </summary>
         public static DataTable GetOFHabitacionesFoliosExtCombo(Identidad iden)
         {
-            return FoliosBD.Consulta(new SqlCommand(FacturacionBD.SqlEstancias + "WHERE e.eliminado = 0 AND e.check_out = 0 ORDER BY h.habitacion"), iden);
+            return FoliosBD.Consulta(new SqlCommand(FacturacionBD.SqlEstancias + "WHERE" + FoliosBD.EnCasa + "ORDER BY h.habitacion"), iden);
         }
 
         /// <summary>
@@ -366,7 +366,7 @@ namespace Seven.Front.Data
         /// </summary>
         public static DataTable GetFAHabitaciones(int modo, int id_faca, Identidad iden)
         {
-            SqlCommand cmd = new SqlCommand("SELECT e.id_face, COALESCE(h.habitacion, '') AS habitacion, " + FacturacionBD.SqlPrimerHuesped + " AS nombre, " +
+            SqlCommand cmd = new SqlCommand("SELECT e.id_face, COALESCE(h.habitacion, '') AS habitacion, " + FoliosBD.PrimerHuesped + " AS nombre, " +
                                             " (SELECT COUNT(*) FROM HOTEFACN n WHERE n.id_face = e.id_face AND n.eliminado = 0) AS pax, COALESCE(r.cod_ralo, '') AS cod_ralo, " +
                                             " e.fecha_ent, e.fecha_sal, e.id_faca, e.eliminado " +
                                             "FROM HOTEFACE e LEFT JOIN HOTEHABI h ON h.id_habi = e.id_habi LEFT JOIN HOTERALO r ON r.id_ralo = e.id_ralo " +
@@ -516,13 +516,13 @@ namespace Seven.Front.Data
                 if (elemento.cargo)
                 {
                     cmd = new SqlCommand("INSERT INTO HOTELINA (id_faca, id_cfag, simples, importe, fecha_cargo, fecha_hotelera, manual, id_oper, id_terminal, motivo) " +
-                                         "SELECT @id_faca, @id_cfag, @simples, @importe, GETDATE(), (SELECT TOP 1 fecha_hotelera FROM HOTETABL), 1, @id_oper, " + FoliosBD.SqlTerminal + ", @motivo; " +
+                                         "SELECT @id_faca, @id_cfag, @simples, @importe, GETDATE(), " + FoliosBD.FechaHotelera + ", 1, @id_oper, " + FoliosBD.SqlTerminal + ", @motivo; " +
                                          "SELECT LAST_INSERT_ID() AS Id");
                 }
                 else
                 {
                     cmd = new SqlCommand("INSERT INTO HOTELINA (id_faca, id_cfag, simples, importe, fecha_cargo, fecha_hotelera, manual, id_oper, id_terminal, corrige_a, motivo) " +
-                                         "SELECT l.id_faca, l.id_cfag, l.simples, -l.importe, GETDATE(), (SELECT TOP 1 fecha_hotelera FROM HOTETABL), 1, @id_oper, " + FoliosBD.SqlTerminal + ", l.id_lina, @motivo " +
+                                         "SELECT l.id_faca, l.id_cfag, l.simples, -l.importe, GETDATE(), " + FoliosBD.FechaHotelera + ", 1, @id_oper, " + FoliosBD.SqlTerminal + ", l.id_lina, @motivo " +
                                          "FROM HOTELINA l WHERE l.id_lina = @id_lina AND l.id_faca = @id_faca AND l.eliminado = 0 AND l.id_hfac = 0 AND l.corrige_a = 0 " +
                                          " AND NOT EXISTS (SELECT 1 FROM HOTELINA c WHERE c.corrige_a = l.id_lina AND c.eliminado = 0); " +
                                          "SELECT CASE WHEN ROW_COUNT() > 0 THEN LAST_INSERT_ID() ELSE -1 END AS Id");
@@ -588,7 +588,7 @@ namespace Seven.Front.Data
 
                 cmd = new SqlCommand("INSERT INTO HOTEHFAC (nro_folio, factura, nro_factura, id_fact, id_face, folio_ext, nombre, id_cardex, id_mone, tasa, total, fecha, fecha_hotelera, id_oper, motivo) " +
                                      "SELECT COALESCE((SELECT MAX(n.nro_folio) FROM HOTEHFAC n), 0) + 1, 1, @nro_factura, 0, 0, 0, LEFT(COALESCE(NULLIF(k.nombre_empresa, ''), k.nombre, ''), 60), " +
-                                     " a.id_cardex, @id_mone, a.tasa, @total, GETDATE(), (SELECT TOP 1 fecha_hotelera FROM HOTETABL), @id_oper, LEFT(CONCAT('Factura de Empresa ', a.referencia), 255) " +
+                                     " a.id_cardex, @id_mone, a.tasa, @total, GETDATE(), " + FoliosBD.FechaHotelera + ", @id_oper, LEFT(CONCAT('Factura de Empresa ', a.referencia), 255) " +
                                      "FROM HOTEFACA a LEFT JOIN HOTECARDEX k ON k.id_cardex = a.id_cardex WHERE a.id_faca = @id_faca; " +
                                      "SELECT id_hfac AS Id, nro_folio FROM HOTEHFAC WHERE id_hfac = LAST_INSERT_ID()");
                 cmd.Parameters.Add("@id_faca", SqlDbType.Int).Value = elemento.id_faca;
@@ -739,7 +739,7 @@ namespace Seven.Front.Data
                 int nro = FoliosBD.Consecutivo("consec_nota", MainLink, trans);
 
                 cmd = new SqlCommand("INSERT INTO HOTENOTA (nro_nota, id_hfac, credito, automatica, motivo, total, tasa, fecha, fecha_hotelera, id_oper) " +
-                                     "SELECT @nro, @id_hfac, @credito, 0, @motivo, @total, @tasa, GETDATE(), (SELECT TOP 1 fecha_hotelera FROM HOTETABL), @id_oper; " +
+                                     "SELECT @nro, @id_hfac, @credito, 0, @motivo, @total, @tasa, GETDATE(), " + FoliosBD.FechaHotelera + ", @id_oper; " +
                                      "DECLARE @nota INT = LAST_INSERT_ID(); " +
                                      "INSERT INTO HOTENOCO (id_hfac, id_nota, credito, id_tcob, id_cuenta, tarj_cred, fec_venc, entregado, tasa_monpag, aplicado) " +
                                      "SELECT @id_hfac, @nota, @credito, @id_tcob, @id_cuenta, @tarj_cred, @fec_venc, @entregado, @tasa, @total FROM DUAL " +
@@ -875,7 +875,7 @@ namespace Seven.Front.Data
 
                 cmd = new SqlCommand("DELETE FROM HOTELNOT WHERE id_hfac = @id_hfac AND id_nota = 0; DELETE FROM HOTENOCO WHERE id_hfac = @id_hfac AND id_nota = 0; " +
                                      "INSERT INTO HOTENOTA (nro_nota, id_hfac, credito, automatica, motivo, total, tasa, fecha, fecha_hotelera, id_oper) " +
-                                     "SELECT @nro, @id_hfac, 1, 1, 'Anulación automática', @total, @tasa, GETDATE(), (SELECT TOP 1 fecha_hotelera FROM HOTETABL), @id_oper; " +
+                                     "SELECT @nro, @id_hfac, 1, 1, 'Anulación automática', @total, @tasa, GETDATE(), " + FoliosBD.FechaHotelera + ", @id_oper; " +
                                      "DECLARE @nota INT = LAST_INSERT_ID(); " +
                                      "INSERT INTO HOTENOCO (id_hfac, id_nota, credito, id_tcob, id_cuenta, tarj_cred, entregado, tasa_monpag, comision, aplicado) " +
                                      "SELECT @id_hfac, @nota, 1, c.id_tcob, c.id_cuenta, c.tarj_cred, ROUND(c.entregado * @proporcion, 2), c.tasa_monpag, 0, ROUND(c.aplicado * @proporcion, 2) " +
@@ -999,9 +999,7 @@ namespace Seven.Front.Data
                 return cmd;
             }
 
-            internal const string SqlPrimerHuesped = "COALESCE((SELECT n.nombre FROM HOTEFACN n WHERE n.id_face = e.id_face AND n.eliminado = 0 ORDER BY n.id_facn LIMIT 1), '')";
-
-            internal const string SqlEstancias = "SELECT e.id_face, CONCAT(COALESCE(h.habitacion, ''), ' - ', " + SqlPrimerHuesped + ") AS nombre, " +
+            internal const string SqlEstancias = "SELECT e.id_face, CONCAT(COALESCE(h.habitacion, ''), ' - ', " + FoliosBD.PrimerHuesped + ") AS nombre, " +
                                                  " COALESCE(h.habitacion, '') AS habitacion, e.fecha_ent, e.fecha_sal " +
                                                  "FROM HOTEFACE e LEFT JOIN HOTEHABI h ON h.id_habi = e.id_habi ";
 
@@ -1019,7 +1017,7 @@ namespace Seven.Front.Data
 
             internal const string SqlValidar =
                 "SELECT CASE WHEN NOT EXISTS (SELECT 1 FROM HOTEFACA a WHERE a.id_faca = @id_faca AND a.eliminado = 0 AND a.id_hfac = 0) THEN -1 " +
-                " WHEN EXISTS (SELECT 1 FROM HOTEFACE e WHERE e.id_faca = @id_faca AND e.eliminado = 0 AND e.check_out = 0) THEN -2 " +
+                " WHEN EXISTS (SELECT 1 FROM HOTEFACE e WHERE e.id_faca = @id_faca AND" + FoliosBD.EnCasa + ") THEN -2 " +
                 " WHEN NOT EXISTS (SELECT 1 FROM HOTELINA l WHERE l.id_faca = @id_faca AND l.eliminado = 0 AND l.id_hfac = 0) THEN 0 ELSE 1 END AS Id";
 
             // Fin (excluido) de las fechas de un concepto p: un concepto de un día cuenta uno.

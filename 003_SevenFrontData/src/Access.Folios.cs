@@ -410,7 +410,7 @@ namespace Seven.Front.Data
             {
                 SqlCommand cmd = new SqlCommand(elemento.id_lica == 0
                     ? "INSERT INTO HOTELICA (id_oper, id_mone, billete, cantidad, fecha_hotelera, eliminado) " +
-                      "SELECT @id_oper, @id_mone, @billete, @cantidad, (SELECT TOP 1 fecha_hotelera FROM HOTETABL), @eliminado; SELECT LAST_INSERT_ID() AS Id"
+                      "SELECT @id_oper, @id_mone, @billete, @cantidad, " + FoliosBD.FechaHotelera + ", @eliminado; SELECT LAST_INSERT_ID() AS Id"
                     : "UPDATE HOTELICA SET id_mone = @id_mone, billete = @billete, cantidad = @cantidad, eliminado = @eliminado WHERE id_lica = @id_lica; SELECT @id_lica AS Id");
                 cmd.Parameters.Add("@id_lica", SqlDbType.Int).Value = elemento.id_lica;
                 cmd.Parameters.Add("@id_oper", SqlDbType.Int).Value = elemento.id_oper;
@@ -1337,7 +1337,7 @@ namespace Seven.Front.Data
             {
                 SqlCommand cmd = new SqlCommand("INSERT INTO HOTELINE (id_fact, id_pre0, id_con0, id_tcob, id_mone, importe, tasa, fecha_cargo, fecha_hotelera, manual, id_oper, id_terminal, corrige_a, motivo, DepAdelTarj) " +
                                                 "SELECT f.id_fact, @id_pre0, COALESCE((SELECT p.id_con0 FROM HOTEPRE0 p WHERE p.id_pre0 = @id_pre0), @id_con0), @id_tcob, f.id_mone, @importe, " +
-                                                " COALESCE((SELECT m.tasa FROM SICLAMON m WHERE m.id_mone = f.id_mone), 1), GETDATE(), COALESCE(@fecha_hotelera, (SELECT TOP 1 fecha_hotelera FROM HOTETABL)), @manual, @id_oper, " +
+                                                " COALESCE((SELECT m.tasa FROM SICLAMON m WHERE m.id_mone = f.id_mone), 1), GETDATE(), COALESCE(@fecha_hotelera, " + FechaHotelera + "), @manual, @id_oper, " +
                                                 " COALESCE(" + SqlTerminal + ", 0), @corrige_a, @motivo, @DepAdelTarj " +
                                                 "FROM HOTEFACT f WHERE f.id_fact = @id_fact; SELECT LAST_INSERT_ID() AS Id");
                 cmd.Parameters.Add("@id_fact", SqlDbType.Int).Value = id_fact;
@@ -1353,6 +1353,32 @@ namespace Seven.Front.Data
                 cmd.Parameters.Add("@DepAdelTarj", SqlDbType.Bit).Value = DepAdelTarj;
                 return Id(cmd, MainLink, trans);
             }
+
+            /// <summary>
+            /// La fecha hotelera en curso.
+            /// </summary>
+            internal const string FechaHotelera = "(SELECT TOP 1 fecha_hotelera FROM HOTETABL)";
+
+            /// <summary>
+            /// El día de la fecha hotelera en curso, sin la hora.
+            /// </summary>
+            internal const string DiaHotelero = "CAST(" + FechaHotelera + " AS DATE)";
+
+            /// <summary>
+            /// La estancia e está en la casa: viva y sin salida.
+            /// </summary>
+            internal const string EnCasa = " e.eliminado = 0 AND e.check_out = 0 ";
+
+            /// <summary>
+            /// Los huéspedes vivos de la estancia e, el primero (el de menor id_facn) delante: tras
+            /// "(SELECT TOP 1 n.columna" y cerrado el paréntesis, esa columna del primer huésped.
+            /// </summary>
+            internal const string HuespedesEstancia = " FROM HOTEFACN n WHERE n.id_face = e.id_face AND n.eliminado = 0 ORDER BY n.id_facn";
+
+            /// <summary>
+            /// El nombre del primer huésped de la estancia e, o '' si no tiene.
+            /// </summary>
+            internal const string PrimerHuesped = "COALESCE((SELECT TOP 1 n.nombre" + HuespedesEstancia + "), '')";
 
             /// <summary>
             /// La terminal de las líneas y cargos: la de menor id_terminal (NULL si no hay ninguna).
@@ -1392,7 +1418,7 @@ namespace Seven.Front.Data
                     "SELECT COALESCE((SELECT MAX(n.nro_folio) FROM HOTEHFAC n), 0) + 1, @factura, @nro_factura, @nro_recibo, f.id_fact, f.id_face, f.folio_ext, f.Empresa, " +
                     " COALESCE(hb.habitacion, ''), COALESCE(x.nombre_titular, k.nombre, ''), f.id_cardex, f.id_mone, COALESCE(m.tasa, 1), " +
                     " COALESCE((SELECT SUM(l.importe) FROM HOTELINE l WHERE l.id_fact = f.id_fact AND l.id_hfac = 0 AND l.eliminado = 0 AND l.fecha_hotelera < @hasta), 0), " +
-                    " GETDATE(), (SELECT TOP 1 fecha_hotelera FROM HOTETABL), @id_oper " +
+                    " GETDATE(), " + FechaHotelera + ", @id_oper " +
                     "FROM HOTEFACT f LEFT JOIN SICLAMON m ON m.id_mone = f.id_mone LEFT JOIN HOTEFACE e ON f.folio_ext = 0 AND e.id_face = f.id_face " +
                     " LEFT JOIN HOTEHABI hb ON hb.id_habi = e.id_habi LEFT JOIN HOTETARJ x ON f.folio_ext = 1 AND x.id_tarj = f.id_face " +
                     " LEFT JOIN HOTECARDEX k ON k.id_cardex = f.id_cardex WHERE f.id_fact = @id_fact AND f.folio_ext = @folio_ext; " +
@@ -1429,7 +1455,7 @@ namespace Seven.Front.Data
             {
                 SqlCommand cmd = new SqlCommand("SELECT l.id_lica, l.id_oper, l.id_mone, COALESCE(m.cod_mone, '') AS cod_mone, l.billete, l.cantidad, l.billete * l.cantidad AS total, l.eliminado " +
                                                 "FROM HOTELICA l LEFT JOIN SICLAMON m ON m.id_mone = l.id_mone " +
-                                                "WHERE l.id_oper = @id_oper AND l.id_mone = @id_mone AND l.eliminado = 0 AND l.fecha_hotelera = (SELECT TOP 1 fecha_hotelera FROM HOTETABL) " +
+                                                "WHERE l.id_oper = @id_oper AND l.id_mone = @id_mone AND l.eliminado = 0 AND l.fecha_hotelera = " + FechaHotelera + " " +
                                                 "ORDER BY l.billete DESC");
                 cmd.Parameters.Add("@id_oper", SqlDbType.Int).Value = iden.U;
                 cmd.Parameters.Add("@id_mone", SqlDbType.Int).Value = id_mone;

@@ -1433,7 +1433,7 @@ namespace Seven.Front.Data
                     "    + (SELECT COUNT(*) FROM HOTEROOL l INNER JOIN HOTEROOM m ON m.id_room = l.id_room " +
                     "       WHERE m.id_cont = @id_cont AND l.id_uhab = x.id_uhab AND l.eliminado = 0 AND m.eliminado = 0 " +
                     "         AND l.id_estado IN (" + estados + ") AND DATE(l.fecha_ent) <= x.fecha AND DATE(l.fecha_sal) > x.fecha) AS ocupadas, " +
-                    "    CASE WHEN DATEDIFF(x.fecha, (SELECT fecha_hotelera FROM HOTETABL LIMIT 1)) < " +
+                    "    CASE WHEN DATEDIFF(x.fecha, " + FoliosBD.FechaHotelera + ") < " +
                     "              IFNULL((SELECT MAX(cr.`release`) FROM HOTECREL cr INNER JOIN HOTEPERI p ON p.id_peri = cr.id_peri " +
                     "                      WHERE cr.id_cont = @id_cont AND x.fecha BETWEEN DATE(p.fecha_desde) AND DATE(p.fecha_hasta)), 0) " +
                     "         THEN 1 ELSE 0 END AS en_release " +

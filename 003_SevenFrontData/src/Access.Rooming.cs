@@ -271,17 +271,17 @@ namespace Seven.Front.Data
             try
             {
                 SqlCommand cmd = new SqlCommand("");
-                string w = " WHERE n.eliminado = 0 AND f.eliminado = 0 AND f.check_out = 0";
+                string w = " WHERE n.eliminado = 0 AND" + FoliosBD.EnCasa;
                 if (elemento2.Fil_nombre)
                 {
                     w += " AND n.nombre LIKE @nombre";
                     cmd.Parameters.Add("@nombre", SqlDbType.VarChar, 102).Value = (elemento2.principio ? "" : "%") + elemento2.vFil_nombre + "%";
                 }
                 RoomingEntero(ref w, cmd, elemento2.Fil_id_naci, "n.id_naci", elemento2.vFil_id_naci, "@id_naci");
-                RoomingEntero(ref w, cmd, elemento2.Fil_id_habi, "f.id_habi", elemento2.vFil_id_habi, "@id_habi");
-                cmd.CommandText = "SELECT n.id_facn, n.id_face, n.nombre, n.id_naci, na.nacionalidad, na.desc_nac, n.adulto, f.id_habi, hb.habitacion, " +
-                                  " f.fecha_ent, f.fecha_sal, f.vip FROM HOTEFACN n INNER JOIN HOTEFACE f ON f.id_face = n.id_face " +
-                                  " LEFT JOIN HOTEHABI hb ON hb.id_habi = f.id_habi LEFT JOIN HOTENACI na ON na.id_naci = n.id_naci" + w +
+                RoomingEntero(ref w, cmd, elemento2.Fil_id_habi, "e.id_habi", elemento2.vFil_id_habi, "@id_habi");
+                cmd.CommandText = "SELECT n.id_facn, n.id_face, n.nombre, n.id_naci, na.nacionalidad, na.desc_nac, n.adulto, e.id_habi, hb.habitacion, " +
+                                  " e.fecha_ent, e.fecha_sal, e.vip FROM HOTEFACN n INNER JOIN HOTEFACE e ON e.id_face = n.id_face " +
+                                  " LEFT JOIN HOTEHABI hb ON hb.id_habi = e.id_habi LEFT JOIN HOTENACI na ON na.id_naci = n.id_naci" + w +
                                   " ORDER BY n.nombre, hb.habitacion";
                 return FoliosBD.Consulta(cmd, iden);
             }
@@ -1478,7 +1478,7 @@ namespace Seven.Front.Data
         #region Rooming: auxiliares
         // The hotel date and the release days of the contract's period that holds the entry date.
         private const string RoomingReleaseSql =
-            "SELECT (SELECT TOP 1 fecha_hotelera FROM HOTETABL) AS fecha_hotelera, " +
+            "SELECT " + FoliosBD.FechaHotelera + " AS fecha_hotelera, " +
             " (SELECT MAX(r.[release]) FROM HOTECREL r INNER JOIN HOTEPERI p ON p.id_peri = r.id_peri " +
             " WHERE r.id_cont = @id_cont AND p.fecha_desde <= @fecha_ent AND p.fecha_hasta >= @fecha_ent) AS dias";
 
