@@ -28,38 +28,50 @@ namespace Seven.Front.Data
             return int.Parse(FoliosBD.Tabla(cmd, conn, tran).Rows[0]["nro_reserva"].ToString());
         }
 
-        // Rooms of a type that the live reservations (solicitadas and confirmadas) and rooming
-        // lines ask for on each night of the stay of reservation id_rese, against the live rooms
-        // of that type. A row comes back for each type and night where more are asked for than
-        // there are rooms.
-        private static DataTable ReseSobreventa(int id_rese, SqlConnection conn, SqlTransaction tran)
+        // For one night (@noche_2 is the day after it), the live rooms of the type of room use @id_uhab and
+        // the rooms of that type the solicitadas and confirmadas reservations and the rooming lines other
+        // than @id_rool ask for.
+        private const string ReseSobreventaSql =
+            "SELECT (SELECT COUNT(*) FROM HOTEHABI h WHERE h.id_thab = u.id_thab AND h.eliminado = 0) AS habitaciones, " +
+            " (SELECT ISNULL(SUM(l.cant_habi), 0) FROM HOTELRES l INNER JOIN HOTERESE r ON r.id_rese = l.id_rese INNER JOIN HOTEUHAB x ON x.id_uhab = l.id_uhab " +
+            "   WHERE x.id_thab = u.id_thab AND l.eliminado = 0 AND r.eliminado = 0 AND r.id_estado IN (1, 2) AND r.fecha_ent < @noche_2 AND r.fecha_sal >= @noche_2) + " +
+            " (SELECT COUNT(*) FROM HOTEROOL l INNER JOIN HOTEROOM m ON m.id_room = l.id_room INNER JOIN HOTEUHAB x ON x.id_uhab = l.id_uhab " +
+            "   WHERE x.id_thab = u.id_thab AND l.eliminado = 0 AND m.eliminado = 0 AND l.id_estado IN (1, 2) AND l.id_rool <> @id_rool " +
+            "   AND l.fecha_ent < @noche_2 AND l.fecha_sal >= @noche_2) AS pedidas " +
+            " FROM HOTEUHAB u WHERE u.id_uhab = @id_uhab";
+
+        // True when, on the night noche, the rooms of the type of room use id_uhab asked for (those of
+        // ReseSobreventaSql plus propias not saved yet) are more than the live rooms of that type.
+        private static bool ReseSobreventaNoche(int id_uhab, int id_rool, int propias, DateTime noche, SqlConnection conn, SqlTransaction tran)
         {
-            SqlCommand cmd = new SqlCommand(
-                "WITH RECURSIVE noches (d) AS ( " +
-                "    SELECT DATE(fecha_ent) FROM HOTERESE WHERE id_rese = @id_rese " +
-                "    UNION ALL " +
-                "    SELECT DATE_ADD(d, INTERVAL 1 DAY) FROM noches " +
-                "    WHERE DATE_ADD(d, INTERVAL 1 DAY) < (SELECT DATE(fecha_sal) FROM HOTERESE WHERE id_rese = @id_rese)) " +
-                "SELECT * FROM ( " +
-                "  SELECT t.id_thab, n.d AS fecha, " +
-                "    (SELECT COUNT(*) FROM HOTEHABI h WHERE h.id_thab = t.id_thab AND h.eliminado = 0) AS habitaciones, " +
-                "    (SELECT IFNULL(SUM(l.cant_habi), 0) FROM HOTELRES l " +
-                "       INNER JOIN HOTERESE r ON r.id_rese = l.id_rese " +
-                "       INNER JOIN HOTEUHAB u ON u.id_uhab = l.id_uhab " +
-                "     WHERE u.id_thab = t.id_thab AND l.eliminado = 0 AND r.eliminado = 0 AND r.id_estado IN (1, 2) " +
-                "       AND DATE(r.fecha_ent) <= n.d AND DATE(r.fecha_sal) > n.d) + " +
-                "    (SELECT COUNT(*) FROM HOTEROOL rl " +
-                "       INNER JOIN HOTEROOM rm ON rm.id_room = rl.id_room " +
-                "       INNER JOIN HOTEUHAB u ON u.id_uhab = rl.id_uhab " +
-                "     WHERE u.id_thab = t.id_thab AND rl.eliminado = 0 AND rm.eliminado = 0 AND rl.id_estado IN (1, 2) " +
-                "       AND DATE(rl.fecha_ent) <= n.d AND DATE(rl.fecha_sal) > n.d) AS pedidas " +
-                "  FROM noches n " +
-                "  CROSS JOIN (SELECT DISTINCT u.id_thab FROM HOTELRES l INNER JOIN HOTEUHAB u ON u.id_uhab = l.id_uhab " +
-                "              WHERE l.id_rese = @id_rese AND l.eliminado = 0) t " +
-                "  WHERE EXISTS (SELECT 1 FROM HOTERESE r WHERE r.id_rese = @id_rese AND r.eliminado = 0 AND r.id_estado IN (1, 2)) " +
-                ") x WHERE pedidas > habitaciones");
+            SqlCommand cmd = new SqlCommand(ReseSobreventaSql);
+            cmd.Parameters.Add("@id_uhab", SqlDbType.Int).Value = id_uhab;
+            cmd.Parameters.Add("@id_rool", SqlDbType.Int).Value = id_rool;
+            cmd.Parameters.Add("@noche_2", SqlDbType.DateTime).Value = noche.AddDays(1);
+            DataTable t = FoliosBD.Tabla(cmd, conn, tran);
+            return t.Rows.Count > 0 && int.Parse(t.Rows[0]["pedidas"].ToString()) + propias > int.Parse(t.Rows[0]["habitaciones"].ToString());
+        }
+
+        // True when reservation id_rese is live, solicitada or confirmada, and on some night of its stay
+        // (its entry day at least) the rooms of the type of one of its live lines asked for are more than
+        // the live rooms of that type; the reservation is saved, so its own rooms are among them.
+        private static bool ReseSobreventa(int id_rese, SqlConnection conn, SqlTransaction tran)
+        {
+            SqlCommand cmd = new SqlCommand("SELECT DISTINCT l.id_uhab, r.fecha_ent, r.fecha_sal FROM HOTERESE r INNER JOIN HOTELRES l ON l.id_rese = r.id_rese " +
+                                            " WHERE r.id_rese = @id_rese AND r.eliminado = 0 AND r.id_estado IN (1, 2) AND l.eliminado = 0");
             cmd.Parameters.Add("@id_rese", SqlDbType.Int).Value = id_rese;
-            return FoliosBD.Tabla(cmd, conn, tran);
+            foreach (DataRow rw in FoliosBD.Tabla(cmd, conn, tran).Rows)
+            {
+                DateTime noche = Convert.ToDateTime(rw["fecha_ent"]).Date;
+                DateTime salida = Convert.ToDateTime(rw["fecha_sal"]).Date;
+                do
+                {
+                    if (ReseSobreventaNoche(int.Parse(rw["id_uhab"].ToString()), 0, 0, noche, conn, tran))
+                        return true;
+                    noche = noche.AddDays(1);
+                } while (noche < salida);
+            }
+            return false;
         }
         #endregion
 
@@ -385,9 +397,15 @@ namespace Seven.Front.Data
                     cmd.Parameters.Add("@nomb_reserv", SqlDbType.VarChar, 50).Value = elemento2.vFil_nomb_reserv ?? "";
                 }
                 if (elemento2.Fil_fecha_ent)
-                    RoomingFecha(ref sql, cmd, "r.fecha_ent", elemento2.Fil_fecha_ent_modo, elemento2.vFil_fecha_ent, elemento2.vFil_fecha_ent2, "@fecha_ent");
+                {
+                    sql += " AND r.fecha_ent >= @d_fecha_ent AND r.fecha_ent < @h_fecha_ent";
+                    FoliosBD.FiltroFecha(cmd, "fecha_ent", true, elemento2.Fil_fecha_ent_modo, elemento2.vFil_fecha_ent, elemento2.vFil_fecha_ent2);
+                }
                 if (elemento2.Fil_fecha_sal)
-                    RoomingFecha(ref sql, cmd, "r.fecha_sal", elemento2.Fil_fecha_sal_modo, elemento2.vFil_fecha_sal, elemento2.vFil_fecha_sal2, "@fecha_sal");
+                {
+                    sql += " AND r.fecha_sal >= @d_fecha_sal AND r.fecha_sal < @h_fecha_sal";
+                    FoliosBD.FiltroFecha(cmd, "fecha_sal", true, elemento2.Fil_fecha_sal_modo, elemento2.vFil_fecha_sal, elemento2.vFil_fecha_sal2);
+                }
                 if (elemento2.Fil_estancia)
                 {
                     // In the hotel that night: arrived on or before it and leaving after it.
@@ -395,9 +413,15 @@ namespace Seven.Front.Data
                     cmd.Parameters.Add("@estancia", SqlDbType.DateTime).Value = elemento2.vFil_estancia.Date;
                 }
                 if (elemento2.Fil_fecha_reserv)
-                    RoomingFecha(ref sql, cmd, "r.fecha_reserv", elemento2.Fil_fecha_reserv_modo, elemento2.vFil_fecha_reserv, elemento2.vFil_fecha_reserv2, "@fecha_reserv");
+                {
+                    sql += " AND r.fecha_reserv >= @d_fecha_reserv AND r.fecha_reserv < @h_fecha_reserv";
+                    FoliosBD.FiltroFecha(cmd, "fecha_reserv", true, elemento2.Fil_fecha_reserv_modo, elemento2.vFil_fecha_reserv, elemento2.vFil_fecha_reserv2);
+                }
                 if (elemento2.Fil_fecha_anulada)
-                    RoomingFecha(ref sql, cmd, "r.fecha_anulada", elemento2.Fil_fecha_anulada_modo, elemento2.vFil_fecha_anulada, elemento2.vFil_fecha_anulada2, "@fecha_anulada");
+                {
+                    sql += " AND r.fecha_anulada >= @d_fecha_anulada AND r.fecha_anulada < @h_fecha_anulada";
+                    FoliosBD.FiltroFecha(cmd, "fecha_anulada", true, elemento2.Fil_fecha_anulada_modo, elemento2.vFil_fecha_anulada, elemento2.vFil_fecha_anulada2);
+                }
                 if (elemento2.Fil_id_thab)
                 {
                     sql += " AND EXISTS (SELECT 1 FROM HOTELRES y INNER JOIN HOTEUHAB yu ON yu.id_uhab = y.id_uhab " +
@@ -644,7 +668,7 @@ namespace Seven.Front.Data
                                 cmd.Parameters.Add("@precio_hab", SqlDbType.Float).Value = double.Parse(rw["precio_hab"].ToString());
                                 cmd.Parameters.Add("@id_habi", SqlDbType.Int).Value = int.Parse(rw["id_habi"].ToString());
                                 cmd.Parameters.Add("@eliminado", SqlDbType.Bit).Value = bool.Parse(rw["eliminado"].ToString());
-                                RoomingEjecutar(cmd, MainLink, trans);
+                                FoliosBD.Tabla(cmd, MainLink, trans);
                             }
                         }
 
@@ -662,11 +686,11 @@ namespace Seven.Front.Data
                                 cmd = new SqlCommand("UPDATE HOTELRES SET precio_hab = @precio_hab WHERE id_lres = @id_lres");
                                 cmd.Parameters.Add("@precio_hab", SqlDbType.Float).Value = precio;
                                 cmd.Parameters.Add("@id_lres", SqlDbType.Int).Value = int.Parse(rw["id_lres"].ToString());
-                                RoomingEjecutar(cmd, MainLink, trans);
+                                FoliosBD.Tabla(cmd, MainLink, trans);
                             }
                         }
 
-                        if (!forzar && ReseSobreventa(ret, MainLink, trans).Rows.Count > 0)
+                        if (!forzar && ReseSobreventa(ret, MainLink, trans))
                         {
                             trans.Rollback();
                             MainLink.Close();
@@ -781,7 +805,7 @@ namespace Seven.Front.Data
                                     cmd.Parameters.Add("@id_rool", SqlDbType.Int).Value = id_rool;
                                     cmd.Parameters.Add("@id_rese", SqlDbType.Int).Value = id_rese;
                                     cmd.Parameters.Add("@id_lres", SqlDbType.Int).Value = int.Parse(l["id_lres"].ToString());
-                                    RoomingEjecutar(cmd, MainLink, trans);
+                                    FoliosBD.Tabla(cmd, MainLink, trans);
                                 }
                                 primera = false;
                             }
@@ -792,7 +816,7 @@ namespace Seven.Front.Data
                                              "UPDATE HOTERESE SET id_estado = 6, id_room = @id_room WHERE id_rese = @id_rese");
                         cmd.Parameters.Add("@id_room", SqlDbType.Int).Value = ret;
                         cmd.Parameters.Add("@id_rese", SqlDbType.Int).Value = id_rese;
-                        RoomingEjecutar(cmd, MainLink, trans);
+                        FoliosBD.Tabla(cmd, MainLink, trans);
 
                         External.PutSevenManLogSheet(1010, "Pasar Reserva [" + r["nro_reserva"].ToString() + "] a Rooming List [" + nro_rooming + "]", MainLink, trans, iden);
 
@@ -881,7 +905,7 @@ namespace Seven.Front.Data
                         cmd.Parameters.Add("@eliminado", SqlDbType.Bit).Value = elemento.eliminado;
                         ret = int.Parse(FoliosBD.Tabla(cmd, MainLink, trans).Rows[0]["Id"].ToString());
 
-                        if (!forzar && !elemento.eliminado && ReseSobreventa(elemento.id_rese, MainLink, trans).Rows.Count > 0)
+                        if (!forzar && !elemento.eliminado && ReseSobreventa(elemento.id_rese, MainLink, trans))
                         {
                             trans.Rollback();
                             MainLink.Close();
@@ -1232,7 +1256,7 @@ namespace Seven.Front.Data
 
                         cmd = new SqlCommand("UPDATE " + tabla + " SET eliminado = 1 WHERE " + id + " = @id AND eliminado = 0");
                         cmd.Parameters.Add("@id", SqlDbType.Int).Value = id_elem;
-                        RoomingEjecutar(cmd, MainLink, trans);
+                        FoliosBD.Tabla(cmd, MainLink, trans);
 
                         ret = 0;
                         if (r["id_peri"] != DBNull.Value)
@@ -1409,7 +1433,7 @@ namespace Seven.Front.Data
                     "    + (SELECT COUNT(*) FROM HOTEROOL l INNER JOIN HOTEROOM m ON m.id_room = l.id_room " +
                     "       WHERE m.id_cont = @id_cont AND l.id_uhab = x.id_uhab AND l.eliminado = 0 AND m.eliminado = 0 " +
                     "         AND l.id_estado IN (" + estados + ") AND DATE(l.fecha_ent) <= x.fecha AND DATE(l.fecha_sal) > x.fecha) AS ocupadas, " +
-                    "    CASE WHEN DATEDIFF(x.fecha, (SELECT fecha_hotelera FROM HOTETABL LIMIT 1)) < " +
+                    "    CASE WHEN DATEDIFF(x.fecha, " + FoliosBD.FechaHotelera + ") < " +
                     "              IFNULL((SELECT MAX(cr.`release`) FROM HOTECREL cr INNER JOIN HOTEPERI p ON p.id_peri = cr.id_peri " +
                     "                      WHERE cr.id_cont = @id_cont AND x.fecha BETWEEN DATE(p.fecha_desde) AND DATE(p.fecha_hasta)), 0) " +
                     "         THEN 1 ELSE 0 END AS en_release " +
@@ -1464,9 +1488,15 @@ namespace Seven.Front.Data
                     cmd.Parameters.Add("@piso", SqlDbType.VarChar, 9).Value = elemento2.vFil_piso ?? "";
                 }
                 if (elemento2.Fil_fecha_desde)
-                    RoomingFecha(ref sql, cmd, "s.fecha_ent", elemento2.Fil_fecha_desde_modo, elemento2.vFil_fecha_desde, elemento2.vFil_fecha_desde2, "@fecha_desde");
+                {
+                    sql += " AND s.fecha_ent >= @d_fecha_desde AND s.fecha_ent < @h_fecha_desde";
+                    FoliosBD.FiltroFecha(cmd, "fecha_desde", true, elemento2.Fil_fecha_desde_modo, elemento2.vFil_fecha_desde, elemento2.vFil_fecha_desde2);
+                }
                 if (elemento2.Fil_fecha_hasta)
-                    RoomingFecha(ref sql, cmd, "s.fecha_sal", elemento2.Fil_fecha_hasta_modo, elemento2.vFil_fecha_hasta, elemento2.vFil_fecha_hasta2, "@fecha_hasta");
+                {
+                    sql += " AND s.fecha_sal >= @d_fecha_hasta AND s.fecha_sal < @h_fecha_hasta";
+                    FoliosBD.FiltroFecha(cmd, "fecha_hasta", true, elemento2.Fil_fecha_hasta_modo, elemento2.vFil_fecha_hasta, elemento2.vFil_fecha_hasta2);
+                }
                 if (elemento2.Fil_observaciones)
                 {
                     sql += " AND s.nombre LIKE CONCAT('%', @observaciones, '%') ";
@@ -1897,7 +1927,7 @@ namespace Seven.Front.Data
                             cmd = new SqlCommand("UPDATE HOTEROOL SET id_habi = @id_habi WHERE id_rool = @id_elem");
                         cmd.Parameters.Add("@id_habi", SqlDbType.Int).Value = elemento.id_habi;
                         cmd.Parameters.Add("@id_elem", SqlDbType.Int).Value = elemento.id_elem;
-                        RoomingEjecutar(cmd, MainLink, trans);
+                        FoliosBD.Tabla(cmd, MainLink, trans);
 
                         External.PutSevenManLogSheet(1010, (elemento.id_habi == 0 ? "Quitar Habitación de " : "Asignar Habitación [" + ocupada["habitacion"].ToString() + "] a ") +
                                                      linea["numero"].ToString(), MainLink, trans, iden);

@@ -102,7 +102,10 @@ namespace Seven.Front.Data
                     cmd.Parameters.Add("@id_naci", SqlDbType.Int).Value = p2.vFil_id_naci;
                 }
                 if (p2.Fil_fecha_nac)
-                    RoomingFecha(ref w, cmd, "fecha_nac", p2.Fil_fecha_nac_modo, p2.vFil_fecha_nac, p2.vFil_fecha_nac2, "@fnac");
+                {
+                    w += " AND fecha_nac >= @d_fnac AND fecha_nac < @h_fnac";
+                    FoliosBD.FiltroFecha(cmd, "fnac", true, p2.Fil_fecha_nac_modo, p2.vFil_fecha_nac, p2.vFil_fecha_nac2);
+                }
                 if (p2.Fil_vip)
                 {
                     w += " AND vip = @vip";
@@ -181,7 +184,8 @@ namespace Seven.Front.Data
                                                  " nombre_empresa, objeto_social, nombre_gerente, nombre, lugar_nacimiento, profesion, tipo_doc, sexo, venc_pas, tarj_cred, venc_tarj, eliminado) VALUES " +
                                                  " (@es_empresa, @id_mone, @id_cuenta, @id_dcto, @clave_cardex, @direccion, @fecha_nac, @precio_especial, @empresa, " +
                                                  " @dni_cif, @vip, @E_mail, @localidad, @ciudad, @zip_code, @provincia, @observaciones, @id_naci, @id_idio, @telefonos, @fax, @referencia, @siglas, " +
-                                                 " @nombre_empresa, @objeto_social, @nombre_gerente, @nombre, @lugar_nacimiento, @profesion, @tipo_doc, @sexo, @venc_pas, @tarj_cred, @venc_tarj, @eliminado)");
+                                                 " @nombre_empresa, @objeto_social, @nombre_gerente, @nombre, @lugar_nacimiento, @profesion, @tipo_doc, @sexo, @venc_pas, @tarj_cred, @venc_tarj, @eliminado); " +
+                                                 "SELECT LAST_INSERT_ID() AS Id");
                         else
                             cmd = new SqlCommand("UPDATE HOTECARDEX SET es_empresa = @es_empresa, id_mone = @id_mone, id_cuenta = @id_cuenta, id_dcto = @id_dcto, " +
                                                  " clave_cardex = @clave_cardex, direccion = @direccion, fecha_nac = @fecha_nac, precio_especial = @precio_especial, empresa = @empresa, " +
@@ -226,7 +230,9 @@ namespace Seven.Front.Data
                         cmd.Parameters.Add("@tarj_cred", SqlDbType.VarChar, 30).Value = elemento.tarj_cred ?? "";
                         cmd.Parameters.Add("@venc_tarj", SqlDbType.DateTime).Value = elemento.venc_tarj;
                         cmd.Parameters.Add("@eliminado", SqlDbType.Bit).Value = elemento.eliminado;
-                        ret = elemento.id_cardex == 0 ? RoomingInsertar(cmd, MainLink, trans) : RoomingEjecutar(cmd, MainLink, trans) > 0 ? elemento.id_cardex : 0;
+                        cmd.Connection = MainLink;
+                        cmd.Transaction = trans;
+                        ret = elemento.id_cardex == 0 ? FoliosBD.Id(cmd, MainLink, trans) : cmd.ExecuteNonQuery() > 0 ? elemento.id_cardex : 0;
 
                         string AccAction = elemento.eliminado ? "Eliminar" : elemento.id_cardex == 0 ? "Crear" : "Editar";
                         External.PutSevenManLogSheet(104002, AccAction + " Perfiles [" + elemento.clave_cardex + "]", MainLink, trans, iden);
@@ -265,17 +271,17 @@ namespace Seven.Front.Data
             try
             {
                 SqlCommand cmd = new SqlCommand("");
-                string w = " WHERE n.eliminado = 0 AND f.eliminado = 0 AND f.check_out = 0";
+                string w = " WHERE n.eliminado = 0 AND" + FoliosBD.EnCasa;
                 if (elemento2.Fil_nombre)
                 {
                     w += " AND n.nombre LIKE @nombre";
                     cmd.Parameters.Add("@nombre", SqlDbType.VarChar, 102).Value = (elemento2.principio ? "" : "%") + elemento2.vFil_nombre + "%";
                 }
                 RoomingEntero(ref w, cmd, elemento2.Fil_id_naci, "n.id_naci", elemento2.vFil_id_naci, "@id_naci");
-                RoomingEntero(ref w, cmd, elemento2.Fil_id_habi, "f.id_habi", elemento2.vFil_id_habi, "@id_habi");
-                cmd.CommandText = "SELECT n.id_facn, n.id_face, n.nombre, n.id_naci, na.nacionalidad, na.desc_nac, n.adulto, f.id_habi, hb.habitacion, " +
-                                  " f.fecha_ent, f.fecha_sal, f.vip FROM HOTEFACN n INNER JOIN HOTEFACE f ON f.id_face = n.id_face " +
-                                  " LEFT JOIN HOTEHABI hb ON hb.id_habi = f.id_habi LEFT JOIN HOTENACI na ON na.id_naci = n.id_naci" + w +
+                RoomingEntero(ref w, cmd, elemento2.Fil_id_habi, "e.id_habi", elemento2.vFil_id_habi, "@id_habi");
+                cmd.CommandText = "SELECT n.id_facn, n.id_face, n.nombre, n.id_naci, na.nacionalidad, na.desc_nac, n.adulto, e.id_habi, hb.habitacion, " +
+                                  " e.fecha_ent, e.fecha_sal, e.vip FROM HOTEFACN n INNER JOIN HOTEFACE e ON e.id_face = n.id_face " +
+                                  " LEFT JOIN HOTEHABI hb ON hb.id_habi = e.id_habi LEFT JOIN HOTENACI na ON na.id_naci = n.id_naci" + w +
                                   " ORDER BY n.nombre, hb.habitacion";
                 return FoliosBD.Consulta(cmd, iden);
             }
@@ -347,12 +353,21 @@ namespace Seven.Front.Data
                 if (p1.Fil_prepago)
                     w += p1.vFil_prepago ? " AND r.id_dega <> 0" : " AND r.id_dega = 0";
                 if (p1.Fil_fecha_reserv)
-                    RoomingFecha(ref w, cmd, "r.fecha_rooming", p1.Fil_fecha_reserv_modo, p1.vFil_fecha_reserv, p1.vFil_fecha_reserv2, "@f_fecha_reserv");
+                {
+                    w += " AND r.fecha_rooming >= @d_f_fecha_reserv AND r.fecha_rooming < @h_f_fecha_reserv";
+                    FoliosBD.FiltroFecha(cmd, "f_fecha_reserv", true, p1.Fil_fecha_reserv_modo, p1.vFil_fecha_reserv, p1.vFil_fecha_reserv2);
+                }
 
                 if (p1.Fil_fecha_ent)
-                    RoomingFecha(ref l, cmd, "l.fecha_ent", p1.Fil_fecha_ent_modo, p1.vFil_fecha_ent, p1.vFil_fecha_ent2, "@f_fecha_ent");
+                {
+                    l += " AND l.fecha_ent >= @d_f_fecha_ent AND l.fecha_ent < @h_f_fecha_ent";
+                    FoliosBD.FiltroFecha(cmd, "f_fecha_ent", true, p1.Fil_fecha_ent_modo, p1.vFil_fecha_ent, p1.vFil_fecha_ent2);
+                }
                 if (p1.Fil_fecha_sal)
-                    RoomingFecha(ref l, cmd, "l.fecha_sal", p1.Fil_fecha_sal_modo, p1.vFil_fecha_sal, p1.vFil_fecha_sal2, "@f_fecha_sal");
+                {
+                    l += " AND l.fecha_sal >= @d_f_fecha_sal AND l.fecha_sal < @h_f_fecha_sal";
+                    FoliosBD.FiltroFecha(cmd, "f_fecha_sal", true, p1.Fil_fecha_sal_modo, p1.vFil_fecha_sal, p1.vFil_fecha_sal2);
+                }
                 if (p1.Fil_estancia)
                 {
                     l += " AND l.fecha_ent <= @f_estancia AND l.fecha_sal > @f_estancia";
@@ -471,7 +486,8 @@ namespace Seven.Front.Data
                             nro = FoliosBD.Consecutivo("consec_rooming", MainLink, trans);
                             id_oper = iden.U;
                             cmd = new SqlCommand("INSERT INTO HOTEROOM (id_dega, id_grup, id_cont, id_origen, referencia, nro_rooming, fecha_rooming, id_venta, id_oper, Id_Cardex2, KActivo, eliminado) " +
-                                                 " VALUES (@id_dega, @id_grup, @id_cont, @id_origen, @referencia, @nro_rooming, @fecha_rooming, @id_venta, @id_oper, @Id_Cardex2, @KActivo, @eliminado)");
+                                                 " VALUES (@id_dega, @id_grup, @id_cont, @id_origen, @referencia, @nro_rooming, @fecha_rooming, @id_venta, @id_oper, @Id_Cardex2, @KActivo, @eliminado); " +
+                                                 "SELECT LAST_INSERT_ID() AS Id");
                         }
                         else
                             cmd = new SqlCommand("UPDATE HOTEROOM SET id_dega = @id_dega, id_grup = @id_grup, id_cont = @id_cont, id_origen = @id_origen, referencia = @referencia, " +
@@ -491,10 +507,10 @@ namespace Seven.Front.Data
                         cmd.Parameters.Add("@KActivo", SqlDbType.Bit).Value = elemento.KActivo;
                         cmd.Parameters.Add("@eliminado", SqlDbType.Bit).Value = elemento.eliminado;
                         if (elemento.id_room == 0)
-                            ret = RoomingInsertar(cmd, MainLink, trans);
+                            ret = FoliosBD.Id(cmd, MainLink, trans);
                         else
                         {
-                            RoomingEjecutar(cmd, MainLink, trans);
+                            FoliosBD.Tabla(cmd, MainLink, trans);
                             ret = elemento.id_room;
                             nro = int.Parse(FoliosBD.Tabla(FoliosBD.Comando("SELECT nro_rooming FROM HOTEROOM WHERE id_room = @id", "@id", ret), MainLink, trans).Rows[0]["nro_rooming"].ToString());
                         }
@@ -569,7 +585,9 @@ namespace Seven.Front.Data
                     {
                         SqlCommand cmd = FoliosBD.Comando("UPDATE HOTEROOL SET id_estado = @id_estado WHERE id_room = @id AND eliminado = 0 AND id_estado <> 5 AND id_face = 0", "@id", id_room);
                         cmd.Parameters.Add("@id_estado", SqlDbType.SmallInt).Value = id_estado;
-                        ret = RoomingEjecutar(cmd, MainLink, trans);
+                        cmd.Connection = MainLink;
+                        cmd.Transaction = trans;
+                        ret = cmd.ExecuteNonQuery();
 
                         DataTable t = FoliosBD.Tabla(FoliosBD.Comando("SELECT nro_rooming FROM HOTEROOM WHERE id_room = @id", "@id", id_room), MainLink, trans);
                         string nro = t.Rows.Count > 0 ? t.Rows[0]["nro_rooming"].ToString() : id_room.ToString();
@@ -696,7 +714,7 @@ namespace Seven.Front.Data
             try
             {
                 SqlCommand cmd = new SqlCommand(elemento.id_roon == 0
-                    ? "INSERT INTO HOTEROON (id_rool, nombre, adulto, id_naci, id_cardex, eliminado) VALUES (@id_rool, @nombre, @adulto, @id_naci, @id_cardex, @eliminado)"
+                    ? "INSERT INTO HOTEROON (id_rool, nombre, adulto, id_naci, id_cardex, eliminado) VALUES (@id_rool, @nombre, @adulto, @id_naci, @id_cardex, @eliminado); SELECT LAST_INSERT_ID() AS Id"
                     : "UPDATE HOTEROON SET id_rool = @id_rool, nombre = @nombre, adulto = @adulto, id_naci = @id_naci, id_cardex = @id_cardex, eliminado = @eliminado WHERE id_roon = @id");
                 cmd.Parameters.Add("@id", SqlDbType.Int).Value = elemento.id_roon;
                 cmd.Parameters.Add("@id_rool", SqlDbType.Int).Value = elemento.id_rool;
@@ -736,7 +754,7 @@ namespace Seven.Front.Data
             try
             {
                 SqlCommand cmd = new SqlCommand(elemento.id_rlau == 0
-                    ? "INSERT INTO HOTERLAU (id_rool, id_con0, fecha_desde, fecha_hasta, cantidad, precio, Id_Ralo, eliminado) VALUES (@id_rool, @id_serv, @fecha_desde, @fecha_hasta, @cantidad, @precio, @Id_Ralo, @eliminado)"
+                    ? "INSERT INTO HOTERLAU (id_rool, id_con0, fecha_desde, fecha_hasta, cantidad, precio, Id_Ralo, eliminado) VALUES (@id_rool, @id_serv, @fecha_desde, @fecha_hasta, @cantidad, @precio, @Id_Ralo, @eliminado); SELECT LAST_INSERT_ID() AS Id"
                     : "UPDATE HOTERLAU SET id_rool = @id_rool, id_con0 = @id_serv, fecha_desde = @fecha_desde, fecha_hasta = @fecha_hasta, cantidad = @cantidad, precio = @precio, Id_Ralo = @Id_Ralo, eliminado = @eliminado WHERE id_rlau = @id");
                 RoomingCargo(cmd, elemento.id_rlau, elemento.id_rool, elemento.id_con0, elemento.fecha_desde, elemento.fecha_hasta, elemento.cantidad, elemento.precio, elemento.Id_Ralo, elemento.eliminado);
                 return RoomingGuardar(cmd, elemento.id_rlau, elemento.eliminado, "Rooming Cargos Directos [" + elemento.id_rool + "-" + elemento.id_con0 + "]", iden);
@@ -770,7 +788,7 @@ namespace Seven.Front.Data
             try
             {
                 SqlCommand cmd = new SqlCommand(elemento.id_rlag == 0
-                    ? "INSERT INTO HOTERLAG (id_rool, id_cfag, fecha_desde, fecha_hasta, cantidad, precio, Id_Ralo, eliminado) VALUES (@id_rool, @id_serv, @fecha_desde, @fecha_hasta, @cantidad, @precio, @Id_Ralo, @eliminado)"
+                    ? "INSERT INTO HOTERLAG (id_rool, id_cfag, fecha_desde, fecha_hasta, cantidad, precio, Id_Ralo, eliminado) VALUES (@id_rool, @id_serv, @fecha_desde, @fecha_hasta, @cantidad, @precio, @Id_Ralo, @eliminado); SELECT LAST_INSERT_ID() AS Id"
                     : "UPDATE HOTERLAG SET id_rool = @id_rool, id_cfag = @id_serv, fecha_desde = @fecha_desde, fecha_hasta = @fecha_hasta, cantidad = @cantidad, precio = @precio, Id_Ralo = @Id_Ralo, eliminado = @eliminado WHERE id_rlag = @id");
                 RoomingCargo(cmd, elemento.id_rlag, elemento.id_rool, elemento.id_cfag, elemento.fecha_desde, elemento.fecha_hasta, elemento.cantidad, elemento.precio, elemento.Id_Ralo, elemento.eliminado);
                 return RoomingGuardar(cmd, elemento.id_rlag, elemento.eliminado, "Rooming Cargos Agencia [" + elemento.id_rool + "-" + elemento.id_cfag + "]", iden);
@@ -798,7 +816,7 @@ namespace Seven.Front.Data
             try
             {
                 SqlCommand cmd = new SqlCommand(elemento.id_roga == 0
-                    ? "INSERT INTO HOTEROGA (id_room, fecha_plazo, importe, eliminado) VALUES (@id_room, @fecha_plazo, @importe, @eliminado)"
+                    ? "INSERT INTO HOTEROGA (id_room, fecha_plazo, importe, eliminado) VALUES (@id_room, @fecha_plazo, @importe, @eliminado); SELECT LAST_INSERT_ID() AS Id"
                     : "UPDATE HOTEROGA SET id_room = @id_room, fecha_plazo = @fecha_plazo, importe = @importe, eliminado = @eliminado WHERE id_roga = @id");
                 cmd.Parameters.Add("@id", SqlDbType.Int).Value = elemento.id_roga;
                 cmd.Parameters.Add("@id_room", SqlDbType.Int).Value = elemento.id_room;
@@ -914,13 +932,25 @@ namespace Seven.Front.Data
                 RoomingTexto(ref w, cmd, elemento.Fil_documento_ext, "d.documento_ext", elemento.vFil_documento_ext);
                 RoomingTexto(ref w, cmd, elemento.Fil_referencia, "d.referencia", elemento.vFil_referencia);
                 if (elemento.Fil_fecha_recepcion)
-                    RoomingFecha(ref w, cmd, "d.Fecha_recepcion", 3, elemento.vFil_fecha_recepcion, elemento.vFil_fecha_recepcion2, "@f_recepcion");
+                {
+                    w += " AND d.Fecha_recepcion >= @d_f_recepcion AND d.Fecha_recepcion < @h_f_recepcion";
+                    FoliosBD.FiltroFecha(cmd, "f_recepcion", true, 3, elemento.vFil_fecha_recepcion, elemento.vFil_fecha_recepcion2);
+                }
                 if (elemento.Fil_fecha_asignacion)
-                    RoomingFecha(ref w, cmd, "d.fecha_asignacion", 3, elemento.vFil_fecha_asignacion, elemento.vFil_fecha_asignacion2, "@f_asignacion");
+                {
+                    w += " AND d.fecha_asignacion >= @d_f_asignacion AND d.fecha_asignacion < @h_f_asignacion";
+                    FoliosBD.FiltroFecha(cmd, "f_asignacion", true, 3, elemento.vFil_fecha_asignacion, elemento.vFil_fecha_asignacion2);
+                }
                 if (elemento.Fil_fecha_caducidad)
-                    RoomingFecha(ref w, cmd, "d.fecha_caducidad", 3, elemento.vFil_fecha_caducidad, elemento.vFil_fecha_caducidad2, "@f_caducidad");
+                {
+                    w += " AND d.fecha_caducidad >= @d_f_caducidad AND d.fecha_caducidad < @h_f_caducidad";
+                    FoliosBD.FiltroFecha(cmd, "f_caducidad", true, 3, elemento.vFil_fecha_caducidad, elemento.vFil_fecha_caducidad2);
+                }
                 if (elemento.Fil_fecha_anulacion)
-                    RoomingFecha(ref w, cmd, "d.fecha_anulacion", 3, elemento.vFil_fecha_anulacion, elemento.vFil_fecha_anulacion2, "@f_anulacion");
+                {
+                    w += " AND d.fecha_anulacion >= @d_f_anulacion AND d.fecha_anulacion < @h_f_anulacion";
+                    FoliosBD.FiltroFecha(cmd, "f_anulacion", true, 3, elemento.vFil_fecha_anulacion, elemento.vFil_fecha_anulacion2);
+                }
                 if (elemento.Fil_fecha_activos)
                 {
                     w += " AND d.Fecha_recepcion < @f_activos_2 AND d.fecha_caducidad >= @f_activos AND (d.fecha_anulacion IS NULL OR d.fecha_anulacion >= @f_activos_2)";
@@ -979,13 +1009,25 @@ namespace Seven.Front.Data
                 }
                 string fechas = rese ? "r" : "l";
                 if (elemento.Fil_fecha_ent)
-                    RoomingFecha(ref w, cmd, fechas + ".fecha_ent", 3, elemento.vFil_fecha_ent, elemento.vFil_fecha_ent2, "@f_ent");
+                {
+                    w += " AND " + fechas + ".fecha_ent >= @d_f_ent AND " + fechas + ".fecha_ent < @h_f_ent";
+                    FoliosBD.FiltroFecha(cmd, "f_ent", true, 3, elemento.vFil_fecha_ent, elemento.vFil_fecha_ent2);
+                }
                 if (elemento.Fil_fecha_sal)
-                    RoomingFecha(ref w, cmd, fechas + ".fecha_sal", 3, elemento.vFil_fecha_sal, elemento.vFil_fecha_sal2, "@f_sal");
+                {
+                    w += " AND " + fechas + ".fecha_sal >= @d_f_sal AND " + fechas + ".fecha_sal < @h_f_sal";
+                    FoliosBD.FiltroFecha(cmd, "f_sal", true, 3, elemento.vFil_fecha_sal, elemento.vFil_fecha_sal2);
+                }
                 if (elemento.Fil_fecha_anul && rese)
-                    RoomingFecha(ref w, cmd, "r.fecha_anulada", 3, elemento.vFil_fecha_anul, elemento.vFil_fecha_anul2, "@f_anul");
+                {
+                    w += " AND r.fecha_anulada >= @d_f_anul AND r.fecha_anulada < @h_f_anul";
+                    FoliosBD.FiltroFecha(cmd, "f_anul", true, 3, elemento.vFil_fecha_anul, elemento.vFil_fecha_anul2);
+                }
                 if (elemento.Fil_fecha_reserva)
-                    RoomingFecha(ref w, cmd, rese ? "r.fecha_reserv" : "m.fecha_rooming", 3, elemento.vFil_fecha_reserva, elemento.vFil_fecha_reserva2, "@f_rese");
+                {
+                    w += rese ? " AND r.fecha_reserv >= @d_f_rese AND r.fecha_reserv < @h_f_rese" : " AND m.fecha_rooming >= @d_f_rese AND m.fecha_rooming < @h_f_rese";
+                    FoliosBD.FiltroFecha(cmd, "f_rese", true, 3, elemento.vFil_fecha_reserva, elemento.vFil_fecha_reserva2);
+                }
                 RoomingEntero(ref w, cmd, elemento.Fil_id_venta, cab + ".id_venta", elemento.vFil_id_venta, "@id_venta");
                 RoomingEntero(ref w, cmd, elemento.Fil_id_agen, "t.id_agen", elemento.vFil_id_agen, "@id_agen");
                 RoomingEntero(ref w, cmd, elemento.Fil_id_merc, "t.id_merc", elemento.vFil_id_merc, "@id_merc");
@@ -1049,9 +1091,12 @@ namespace Seven.Front.Data
                     trans = MainLink.BeginTransaction();
                     try
                     {
-                        ret = RoomingEjecutar(FoliosBD.Comando(tipo
+                        SqlCommand cmd = FoliosBD.Comando(tipo
                             ? "UPDATE HOTERESE SET id_estado = 2, fecha_anulada = '1900-01-01', oper_anulada = 0, motivo = '' WHERE id_rese = @id AND eliminado = 0 AND id_estado IN (4, 8)"
-                            : "UPDATE HOTEROOL SET id_estado = 2 WHERE id_room = @id AND eliminado = 0 AND id_estado IN (4, 8)", "@id", id_elem), MainLink, trans);
+                            : "UPDATE HOTEROOL SET id_estado = 2 WHERE id_room = @id AND eliminado = 0 AND id_estado IN (4, 8)", "@id", id_elem);
+                        cmd.Connection = MainLink;
+                        cmd.Transaction = trans;
+                        ret = cmd.ExecuteNonQuery();
                         DataTable t = FoliosBD.Tabla(FoliosBD.Comando(tipo ? "SELECT nro_reserva AS numero FROM HOTERESE WHERE id_rese = @id" : "SELECT nro_rooming AS numero FROM HOTEROOM WHERE id_room = @id", "@id", id_elem), MainLink, trans);
                         string nro = t.Rows.Count > 0 ? t.Rows[0]["numero"].ToString() : id_elem.ToString();
                         if (ret > 0)
@@ -1103,9 +1148,15 @@ namespace Seven.Front.Data
                     cmd.Parameters.Add("@id_habi2", SqlDbType.Int).Value = elemento.vFil_id_habi2;
                 }
                 if (elemento.Fil_fecha_ent)
-                    RoomingFecha(ref w, cmd, "f.fecha_ent", 3, elemento.vFil_fecha_ent, elemento.vFil_fecha_ent2, "@f_ent");
+                {
+                    w += " AND f.fecha_ent >= @d_f_ent AND f.fecha_ent < @h_f_ent";
+                    FoliosBD.FiltroFecha(cmd, "f_ent", true, 3, elemento.vFil_fecha_ent, elemento.vFil_fecha_ent2);
+                }
                 if (elemento.Fil_fecha_sal)
-                    RoomingFecha(ref w, cmd, "f.fecha_sal", 3, elemento.vFil_fecha_sal, elemento.vFil_fecha_sal2, "@f_sal");
+                {
+                    w += " AND f.fecha_sal >= @d_f_sal AND f.fecha_sal < @h_f_sal";
+                    FoliosBD.FiltroFecha(cmd, "f_sal", true, 3, elemento.vFil_fecha_sal, elemento.vFil_fecha_sal2);
+                }
                 if (elemento.Fil_fecha_estancia)
                 {
                     w += " AND f.fecha_ent < @f_est2 AND f.fecha_sal >= @f_est";
@@ -1209,9 +1260,15 @@ namespace Seven.Front.Data
                 RoomingEntero(ref w, cmd, elemento.Fil_id_naci, "n.id_naci", elemento.vFil_id_naci, "@id_naci");
                 RoomingEntero(ref w, cmd, elemento.Fil_id_cont, "f.id_cont", elemento.vFil_id_cont, "@id_cont");
                 if (elemento.Fil_fecha_ent)
-                    RoomingFecha(ref w, cmd, "n.fecha_ent", 3, elemento.vFil_fecha_ent, elemento.vFil_fecha_ent2, "@f_ent");
+                {
+                    w += " AND n.fecha_ent >= @d_f_ent AND n.fecha_ent < @h_f_ent";
+                    FoliosBD.FiltroFecha(cmd, "f_ent", true, 3, elemento.vFil_fecha_ent, elemento.vFil_fecha_ent2);
+                }
                 if (elemento.Fil_fecha_sal)
-                    RoomingFecha(ref w, cmd, "n.fecha_sal", 3, elemento.vFil_fecha_sal, elemento.vFil_fecha_sal2, "@f_sal");
+                {
+                    w += " AND n.fecha_sal >= @d_f_sal AND n.fecha_sal < @h_f_sal";
+                    FoliosBD.FiltroFecha(cmd, "f_sal", true, 3, elemento.vFil_fecha_sal, elemento.vFil_fecha_sal2);
+                }
                 if (elemento.Fil_adulto)
                     w += elemento.vFil_adulto ? " AND n.adulto = 1" : " AND n.adulto = 0";
                 if (elemento.Fil_genero)
@@ -1257,9 +1314,15 @@ namespace Seven.Front.Data
                 }
                 k = k.Substring(2);
                 if (elemento.Fil_fecha_ent)
-                    RoomingFecha(ref w, cmd, "f.fecha_ent", 3, elemento.vFil_fecha_ent, elemento.vFil_fecha_ent2, "@f_ent");
+                {
+                    w += " AND f.fecha_ent >= @d_f_ent AND f.fecha_ent < @h_f_ent";
+                    FoliosBD.FiltroFecha(cmd, "f_ent", true, 3, elemento.vFil_fecha_ent, elemento.vFil_fecha_ent2);
+                }
                 if (elemento.Fil_fecha_sal)
-                    RoomingFecha(ref w, cmd, "f.fecha_sal", 3, elemento.vFil_fecha_sal, elemento.vFil_fecha_sal2, "@f_sal");
+                {
+                    w += " AND f.fecha_sal >= @d_f_sal AND f.fecha_sal < @h_f_sal";
+                    FoliosBD.FiltroFecha(cmd, "f_sal", true, 3, elemento.vFil_fecha_sal, elemento.vFil_fecha_sal2);
+                }
                 cmd.Parameters.Add("@estancias", SqlDbType.Int).Value = elemento.Fil_estancias ? elemento.vFil_estancias : 2;
                 cmd.CommandText = "SELECT " + k + ", COUNT(DISTINCT f.id_face) AS estancias, MIN(f.fecha_ent) AS primera_entrada, MAX(f.fecha_sal) AS ultima_salida " +
                                   " FROM HOTEFACN n INNER JOIN HOTEFACE f ON f.id_face = n.id_face LEFT JOIN HOTECARDEX c ON c.id_cardex = n.id_cardex" + w +
@@ -1284,8 +1347,8 @@ namespace Seven.Front.Data
             try
             {
                 SqlCommand cmd = new SqlCommand("");
-                string w = " WHERE 1 = 1";
-                RoomingFecha(ref w, cmd, "s.fecha_oper", 3, elemento.vFil_fecha, elemento.vFil_fecha2, "@fecha");
+                string w = " WHERE s.fecha_oper >= @d_fecha AND s.fecha_oper < @h_fecha";
+                FoliosBD.FiltroFecha(cmd, "fecha", true, 3, elemento.vFil_fecha, elemento.vFil_fecha2);
                 if (elemento.Fil_nro_folio)
                 {
                     w += " AND (fo.nro_cheque BETWEEN @nro_folio AND @nro_folio2 OR fd.nro_cheque BETWEEN @nro_folio AND @nro_folio2)";
@@ -1321,7 +1384,10 @@ namespace Seven.Front.Data
                 SqlCommand cmd = new SqlCommand("");
                 string w = " WHERE 1 = 1";
                 if (elemento.Fil_fecha_cambio)
-                    RoomingFecha(ref w, cmd, "c.fecha_cambio", 3, elemento.vFil_fecha_cambio, elemento.vFil_fecha_cambio2, "@f_cambio");
+                {
+                    w += " AND c.fecha_cambio >= @d_f_cambio AND c.fecha_cambio < @h_f_cambio";
+                    FoliosBD.FiltroFecha(cmd, "f_cambio", true, 3, elemento.vFil_fecha_cambio, elemento.vFil_fecha_cambio2);
+                }
                 if (elemento.Fil_id_habi)
                 {
                     w += " AND (c.id_habi_ori BETWEEN @id_habi AND @id_habi2 OR c.id_habi_des BETWEEN @id_habi AND @id_habi2)";
@@ -1329,9 +1395,15 @@ namespace Seven.Front.Data
                     cmd.Parameters.Add("@id_habi2", SqlDbType.Int).Value = elemento.vFil_id_habi2;
                 }
                 if (elemento.Fil_fecha_ent)
-                    RoomingFecha(ref w, cmd, "f.fecha_ent", 3, elemento.vFil_fecha_ent, elemento.vFil_fecha_ent2, "@f_ent");
+                {
+                    w += " AND f.fecha_ent >= @d_f_ent AND f.fecha_ent < @h_f_ent";
+                    FoliosBD.FiltroFecha(cmd, "f_ent", true, 3, elemento.vFil_fecha_ent, elemento.vFil_fecha_ent2);
+                }
                 if (elemento.Fil_fecha_sal)
-                    RoomingFecha(ref w, cmd, "f.fecha_sal", 3, elemento.vFil_fecha_sal, elemento.vFil_fecha_sal2, "@f_sal");
+                {
+                    w += " AND f.fecha_sal >= @d_f_sal AND f.fecha_sal < @h_f_sal";
+                    FoliosBD.FiltroFecha(cmd, "f_sal", true, 3, elemento.vFil_fecha_sal, elemento.vFil_fecha_sal2);
+                }
                 RoomingEntero(ref w, cmd, elemento.Fil_id_cont, "f.id_cont", elemento.vFil_id_cont, "@id_cont");
                 RoomingEntero(ref w, cmd, elemento.Fil_id_ralo, "f.id_ralo", elemento.vFil_id_ralo, "@id_ralo");
                 RoomingEntero(ref w, cmd, elemento.Fil_id_dcto, "f.id_dcto", elemento.vFil_id_dcto, "@id_dcto");
@@ -1375,12 +1447,16 @@ namespace Seven.Front.Data
                                             " WHERE h.eliminado = 0 AND l.eliminado = 0 AND m.eliminado = 0 AND l.id_estado IN (1, 2, 3) AND h.id_cardex = 0",
                                             " WHERE n.eliminado = 0 AND f.eliminado = 0 AND n.id_cardex = 0" };
                 string[] a = new string[] { "r", "l", "n" };
+                if (elemento2.Fil_fecha_ent)
+                    FoliosBD.FiltroFecha(cmd, "f_ent", true, 3, elemento2.vFil_fecha_ent, elemento2.vFil_fecha_ent2);
+                if (elemento2.Fil_fecha_sal)
+                    FoliosBD.FiltroFecha(cmd, "f_sal", true, 3, elemento2.vFil_fecha_sal, elemento2.vFil_fecha_sal2);
                 for (int i = 0; i < 3; i++)
                 {
                     if (elemento2.Fil_fecha_ent)
-                        RoomingFecha(ref w[i], cmd, a[i] + ".fecha_ent", 3, elemento2.vFil_fecha_ent, elemento2.vFil_fecha_ent2, "@f_ent" + i);
+                        w[i] += " AND " + a[i] + ".fecha_ent >= @d_f_ent AND " + a[i] + ".fecha_ent < @h_f_ent";
                     if (elemento2.Fil_fecha_sal)
-                        RoomingFecha(ref w[i], cmd, a[i] + ".fecha_sal", 3, elemento2.vFil_fecha_sal, elemento2.vFil_fecha_sal2, "@f_sal" + i);
+                        w[i] += " AND " + a[i] + ".fecha_sal >= @d_f_sal AND " + a[i] + ".fecha_sal < @h_f_sal";
                 }
                 cmd.CommandText = "SELECT r.id_rese, r.nro_reserva, r.nombre, r.nomb_reserv, r.fecha_ent, r.fecha_sal, r.id_estado, r.id_naci FROM HOTERESE r" + w[0] +
                                   " ORDER BY r.fecha_ent, r.nro_reserva; " +
@@ -1400,20 +1476,9 @@ namespace Seven.Front.Data
         #endregion
 
         #region Rooming: auxiliares
-        // For one night (@noche), the live rooms of the type of room use @id_uhab and the rooms of that
-        // type the solicitadas and confirmadas reservations and other rooming lines ask for.
-        private const string RoomingSobreventaSql =
-            "SELECT (SELECT COUNT(*) FROM HOTEHABI h WHERE h.id_thab = u.id_thab AND h.eliminado = 0) AS habitaciones, " +
-            " (SELECT ISNULL(SUM(l.cant_habi), 0) FROM HOTELRES l INNER JOIN HOTERESE r ON r.id_rese = l.id_rese INNER JOIN HOTEUHAB x ON x.id_uhab = l.id_uhab " +
-            "   WHERE x.id_thab = u.id_thab AND l.eliminado = 0 AND r.eliminado = 0 AND r.id_estado IN (1, 2) AND r.fecha_ent < @noche_2 AND r.fecha_sal >= @noche_2) + " +
-            " (SELECT COUNT(*) FROM HOTEROOL l INNER JOIN HOTEROOM m ON m.id_room = l.id_room INNER JOIN HOTEUHAB x ON x.id_uhab = l.id_uhab " +
-            "   WHERE x.id_thab = u.id_thab AND l.eliminado = 0 AND m.eliminado = 0 AND l.id_estado IN (1, 2) AND l.id_rool <> @id_rool " +
-            "   AND l.fecha_ent < @noche_2 AND l.fecha_sal >= @noche_2) AS pedidas " +
-            " FROM HOTEUHAB u WHERE u.id_uhab = @id_uhab";
-
         // The hotel date and the release days of the contract's period that holds the entry date.
         private const string RoomingReleaseSql =
-            "SELECT (SELECT TOP 1 fecha_hotelera FROM HOTETABL) AS fecha_hotelera, " +
+            "SELECT " + FoliosBD.FechaHotelera + " AS fecha_hotelera, " +
             " (SELECT MAX(r.[release]) FROM HOTECREL r INNER JOIN HOTEPERI p ON p.id_peri = r.id_peri " +
             " WHERE r.id_cont = @id_cont AND p.fecha_desde <= @fecha_ent AND p.fecha_hasta >= @fecha_ent) AS dias";
 
@@ -1432,20 +1497,6 @@ namespace Seven.Front.Data
             return w + ")";
         }
 
-        private static int RoomingEjecutar(SqlCommand cmd, SqlConnection conn, SqlTransaction tran)
-        {
-            cmd.Connection = conn;
-            cmd.Transaction = tran;
-            return cmd.ExecuteNonQuery();
-        }
-
-        // Runs an INSERT and returns the id it gave the row.
-        private static int RoomingInsertar(SqlCommand cmd, SqlConnection conn, SqlTransaction tran)
-        {
-            cmd.CommandText += "; SELECT LAST_INSERT_ID() AS Id";
-            return FoliosBD.Id(cmd, conn, tran);
-        }
-
         private static void RoomingTexto(ref string w, SqlCommand cmd, bool fil, string col, string valor)
         {
             if (!fil)
@@ -1460,21 +1511,6 @@ namespace Seven.Front.Data
                 return;
             w += " AND " + col + " = " + p;
             cmd.Parameters.Add(p, SqlDbType.Int).Value = valor;
-        }
-
-        // Date criteria by day: modo 0 that day, 1 from d1, 2 until d1, 3 (or any other) from d1 to d2.
-        private static void RoomingFecha(ref string w, SqlCommand cmd, string col, int modo, DateTime d1, DateTime d2, string p)
-        {
-            if (modo != 2)
-            {
-                w += " AND " + col + " >= " + p;
-                cmd.Parameters.Add(p, SqlDbType.DateTime).Value = d1.Date;
-            }
-            if (modo != 1)
-            {
-                w += " AND " + col + " < " + p + "_2";
-                cmd.Parameters.Add(p + "_2", SqlDbType.DateTime).Value = (modo == 0 || modo == 2 ? d1 : d2).Date.AddDays(1);
-            }
         }
 
         private static void RoomingCargo(SqlCommand cmd, int id, int id_rool, int id_serv, DateTime fecha_desde, DateTime fecha_hasta, short cantidad, float precio, int Id_Ralo, bool eliminado)
@@ -1498,9 +1534,9 @@ namespace Seven.Front.Data
             {
                 int nuevo = id;
                 if (id == 0)
-                    nuevo = RoomingInsertar(cmd, MainLink, trans);
+                    nuevo = FoliosBD.Id(cmd, MainLink, trans);
                 else
-                    RoomingEjecutar(cmd, MainLink, trans);
+                    FoliosBD.Tabla(cmd, MainLink, trans);
 
                 string AccAction = eliminado ? "Eliminar" : id == 0 ? "Crear" : "Editar";
                 External.PutSevenManLogSheet(1010, AccAction + " " + texto, MainLink, trans, iden);
@@ -1559,13 +1595,7 @@ namespace Seven.Front.Data
             {
                 for (DateTime noche = d.fecha_ent.Date; noche < d.fecha_sal.Date; noche = noche.AddDays(1))
                 {
-                    SqlCommand cmd = new SqlCommand(RoomingSobreventaSql);
-                    cmd.Parameters.Add("@id_uhab", SqlDbType.Int).Value = d.id_uhab;
-                    cmd.Parameters.Add("@id_rool", SqlDbType.Int).Value = d.id_rool;
-                    cmd.Parameters.Add("@noche", SqlDbType.DateTime).Value = noche;
-                    cmd.Parameters.Add("@noche_2", SqlDbType.DateTime).Value = noche.AddDays(1);
-                    DataTable t = FoliosBD.Tabla(cmd, conn, tran);
-                    if (t.Rows.Count > 0 && int.Parse(t.Rows[0]["pedidas"].ToString()) + 1 > int.Parse(t.Rows[0]["habitaciones"].ToString()))
+                    if (ReseSobreventaNoche(d.id_uhab, d.id_rool, 1, noche, conn, tran))
                         return -1;
                 }
             }
@@ -1583,7 +1613,7 @@ namespace Seven.Front.Data
 
             SqlCommand c = new SqlCommand(d.id_rool == 0
                 ? "INSERT INTO HOTEROOL (id_room, fecha_ent, fecha_sal, id_uhab, id_ralo, id_habi, precio, id_estado, id_vuelsal, observaciones, referencia, id_vuelent, id_face, eliminado) " +
-                  " VALUES (@id_room, @fecha_ent, @fecha_sal, @id_uhab, @id_ralo, @id_habi, @precio, @id_estado, @id_vuelsal, @observaciones, @referencia, @id_vuelent, @id_face, @eliminado)"
+                  " VALUES (@id_room, @fecha_ent, @fecha_sal, @id_uhab, @id_ralo, @id_habi, @precio, @id_estado, @id_vuelsal, @observaciones, @referencia, @id_vuelent, @id_face, @eliminado); SELECT LAST_INSERT_ID() AS Id"
                 : "UPDATE HOTEROOL SET id_room = @id_room, fecha_ent = @fecha_ent, fecha_sal = @fecha_sal, id_uhab = @id_uhab, id_ralo = @id_ralo, id_habi = @id_habi, " +
                   " precio = @precio, id_estado = @id_estado, id_vuelsal = @id_vuelsal, observaciones = @observaciones, referencia = @referencia, " +
                   " id_vuelent = @id_vuelent, id_face = @id_face, eliminado = @eliminado WHERE id_rool = @id_rool");
@@ -1603,8 +1633,8 @@ namespace Seven.Front.Data
             c.Parameters.Add("@id_face", SqlDbType.Int).Value = d.id_face;
             c.Parameters.Add("@eliminado", SqlDbType.Bit).Value = d.eliminado;
             if (d.id_rool == 0)
-                return RoomingInsertar(c, conn, tran);
-            RoomingEjecutar(c, conn, tran);
+                return FoliosBD.Id(c, conn, tran);
+            FoliosBD.Tabla(c, conn, tran);
             return d.id_rool;
         }
         #endregion
