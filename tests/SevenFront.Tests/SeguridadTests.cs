@@ -51,8 +51,8 @@ namespace SevenFront.Tests
             int id = Sesion.Front.U;
             Assert.True(FrontNegocio.Seguridad.AutorizarAccesoDatos(id, 1));
             Assert.False(FrontNegocio.Seguridad.AutorizarAccesoDatos(id, 2));
-            Assert.True(SettingsNegocio.Seguridad.AutorizarAccesoDatos(id, 1));
-            Assert.False(SettingsNegocio.Seguridad.AutorizarAccesoDatos(id, 2));
+            Assert.True(SettingsNegocio.Seguridad.AutorizarAccesoDatos(Sesion.Settings.U, 1));
+            Assert.False(SettingsNegocio.Seguridad.AutorizarAccesoDatos(Sesion.Settings.U, 2));
         }
 
         [Fact]
@@ -88,7 +88,7 @@ namespace SevenFront.Tests
             int id = Sesion.Front.U;
             string usuario = Sesion.Cifrar(id), nombre = Sesion.Cifrar("admin"), datos = Sesion.Cifrar(1), ip = Sesion.Cifrar("127.0.0.1");
             Assert.True(FrontNegocio.Seguridad.VerificarSesion(usuario, nombre, 101009, datos, ip));
-            Assert.True(SettingsNegocio.Seguridad.VerificarSesion(usuario, nombre, 101022, datos, ip));
+            Assert.True(SettingsNegocio.Seguridad.VerificarSesion(Sesion.Cifrar(Sesion.Settings.U), nombre, 101022, datos, ip));
             Assert.Equal("127.0.0.1", Seven.Front.Objects.MainCache.GetCache(id).UsrIP);
             Assert.False(FrontNegocio.Seguridad.VerificarSesion("no es una cookie", nombre, 101009, datos, ip));
             Assert.False(SettingsNegocio.Seguridad.VerificarSesion(usuario, nombre, 101022, Sesion.Cifrar(2), ip));
