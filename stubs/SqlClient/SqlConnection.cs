@@ -31,8 +31,9 @@ namespace System.Data.SqlClient
             return new SqlTransaction(Inner.BeginTransaction());
         }
 
-        // Data Source / Server may be "host", "host,port", "host\instance" or "tcp:host,port";
-        // the instance name has no meaning for MariaDB and is dropped. Unknown keys are ignored.
+        // The keys that Configuracion builds (Data Source, Initial Catalog, User ID, Password).
+        // Data Source may be "host", "host,port", "host\instance" or "tcp:host,port"; the instance
+        // name has no meaning for MariaDB and is dropped. Other keys are ignored.
         internal static string MapConnectionString(string connectionString)
         {
             var source = new DbConnectionStringBuilder { ConnectionString = connectionString ?? "" };
@@ -49,10 +50,6 @@ namespace System.Data.SqlClient
                 switch (key.Trim().ToLowerInvariant())
                 {
                     case "data source":
-                    case "server":
-                    case "address":
-                    case "addr":
-                    case "network address":
                         string host = value.Trim();
                         if (host.StartsWith("tcp:", StringComparison.OrdinalIgnoreCase))
                             host = host.Substring(4);
@@ -71,26 +68,13 @@ namespace System.Data.SqlClient
                         target.Server = host;
                         break;
                     case "initial catalog":
-                    case "database":
                         target.Database = value;
                         break;
                     case "user id":
-                    case "userid":
-                    case "uid":
-                    case "user":
                         target.UserID = value;
                         break;
                     case "password":
-                    case "pwd":
                         target.Password = value;
-                        break;
-                    case "connect timeout":
-                    case "connection timeout":
-                    case "timeout":
-                        target.ConnectionTimeout = uint.Parse(value);
-                        break;
-                    case "pooling":
-                        target.Pooling = bool.Parse(value);
                         break;
                 }
             }
