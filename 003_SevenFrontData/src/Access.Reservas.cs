@@ -82,7 +82,7 @@ namespace Seven.Front.Data
             {
                 // With id_mens 0, the messages of the stay id_face; otherwise message id_mens.
                 SqlCommand cmd = new SqlCommand("SELECT m.id_mens, m.id_face, m.de, m.texto, m.responder_a, m.fecha_hora, m.eliminado, " +
-                    "       IFNULL(o.nombre, '') AS operador, IFNULL(om.nombre, '') AS operador_mod, IFNULL(oe.nombre, '') AS operador_eli " +
+                    "       ISNULL(o.nombre, '') AS operador, ISNULL(om.nombre, '') AS operador_mod, ISNULL(oe.nombre, '') AS operador_eli " +
                     "FROM HOTEMENS m " +
                     "     LEFT JOIN " + ReseOperadores() + " o ON o.id_oper = m.id_oper " +
                     "     LEFT JOIN " + ReseOperadores() + " om ON om.id_oper = m.id_oper_mod " +
@@ -107,7 +107,7 @@ namespace Seven.Front.Data
             {
                 // The messages of the stay elemento.id_face, or of every stay when it is 0, oldest first.
                 SqlCommand cmd = new SqlCommand("SELECT m.id_mens, m.id_face, m.de, m.texto, m.responder_a, m.fecha_hora, m.eliminado, " +
-                    "       IFNULL(o.nombre, '') AS operador, IFNULL(om.nombre, '') AS operador_mod, IFNULL(oe.nombre, '') AS operador_eli " +
+                    "       ISNULL(o.nombre, '') AS operador, ISNULL(om.nombre, '') AS operador_mod, ISNULL(oe.nombre, '') AS operador_eli " +
                     "FROM HOTEMENS m " +
                     "     LEFT JOIN " + ReseOperadores() + " o ON o.id_oper = m.id_oper " +
                     "     LEFT JOIN " + ReseOperadores() + " om ON om.id_oper = m.id_oper_mod " +
@@ -149,7 +149,7 @@ namespace Seven.Front.Data
                         {
                             cmd = new SqlCommand("INSERT INTO HOTEMENS (id_face, de, texto, responder_a, fecha_hora, id_oper, eliminado) " +
                                                  "VALUES (@id_face, @de, @texto, @responder_a, @fecha_hora, @id_oper, 0); " +
-                                                 "SELECT LAST_INSERT_ID() AS Id");
+                                                 "SELECT SCOPE_IDENTITY() AS Id");
                         }
                         else if (elemento.eliminado)
                         {
@@ -259,7 +259,7 @@ namespace Seven.Front.Data
                         SqlCommand cmd;
                         if (elemento.id_grup == 0)
                             cmd = new SqlCommand("INSERT INTO HOTEGRUP (desc_grup, eliminado) VALUES (@desc_grup, @eliminado); " +
-                                                 "SELECT LAST_INSERT_ID() AS Id");
+                                                 "SELECT SCOPE_IDENTITY() AS Id");
                         else
                             cmd = new SqlCommand("UPDATE HOTEGRUP SET desc_grup = @desc_grup, eliminado = @eliminado WHERE id_grup = @id_grup; " +
                                                  "SELECT @id_grup AS Id");
@@ -323,16 +323,17 @@ namespace Seven.Front.Data
         {
             int noches = Math.Max(1, (fecha_sal.Date - fecha_ent.Date).Days);
             SqlCommand cmd = new SqlCommand(
-                "WITH RECURSIVE noches (d) AS ( " +
-                "    SELECT DATE(@fecha_ent) UNION ALL " +
-                "    SELECT DATE_ADD(d, INTERVAL 1 DAY) FROM noches WHERE DATE_ADD(d, INTERVAL 1 DAY) < @fecha_fin) " +
-                "SELECT IFNULL(SUM(IFNULL((SELECT hd.precio_hab FROM HOTECONT c " +
-                "                            INNER JOIN HOTECONH h ON h.id_cont = c.id_cont " +
-                "                            INNER JOIN HOTECONH_DET hd ON hd.id_conh = h.id_conh " +
-                "                            INNER JOIN HOTEPERI p ON p.id_peri = hd.id_peri AND p.id_temp = c.id_temp " +
-                "                          WHERE c.id_cont = @id_cont AND h.id_uhab = @id_uhab " +
-                "                            AND n.d BETWEEN DATE(p.fecha_desde) AND DATE(p.fecha_hasta) LIMIT 1), 0)), 0) AS total " +
-                "FROM noches n");
+                "WITH noches (d) AS ( " +
+                "    SELECT CAST(@fecha_ent AS DATE) UNION ALL " +
+                "    SELECT DATEADD(day, 1, d) FROM noches WHERE DATEADD(day, 1, d) < @fecha_fin) " +
+                "SELECT ISNULL(SUM(y.precio), 0) AS total FROM ( " +
+                "  SELECT ISNULL((SELECT TOP 1 hd.precio_hab FROM HOTECONT c " +
+                "                   INNER JOIN HOTECONH h ON h.id_cont = c.id_cont " +
+                "                   INNER JOIN HOTECONH_DET hd ON hd.id_conh = h.id_conh " +
+                "                   INNER JOIN HOTEPERI p ON p.id_peri = hd.id_peri AND p.id_temp = c.id_temp " +
+                "                 WHERE c.id_cont = @id_cont AND h.id_uhab = @id_uhab " +
+                "                   AND n.d BETWEEN CAST(p.fecha_desde AS DATE) AND CAST(p.fecha_hasta AS DATE)), 0) AS precio " +
+                "  FROM noches n) y");
             cmd.Parameters.Add("@id_cont", SqlDbType.Int).Value = id_cont;
             cmd.Parameters.Add("@id_uhab", SqlDbType.Int).Value = id_uhab;
             cmd.Parameters.Add("@fecha_ent", SqlDbType.DateTime).Value = fecha_ent.Date;
@@ -353,12 +354,12 @@ namespace Seven.Front.Data
                              "       r.fecha_ent, r.fecha_sal, r.nombre, r.nomb_reserv, r.observaciones, r.telef_reserv, r.fecha_reserv, " +
                              "       r.referencia, r.tar_cred, r.id_naci, r.vip, r.fecha_anulada, r.oper_anulada, r.motivo, r.id_origen, " +
                              "       r.email, r.fecha_expTC, r.id_venta, r.id_oper, r.Id_Cardex2, r.KActivo, r.PerfilUso, r.id_room, r.eliminado, " +
-                             "       IFNULL(o.nombre, '') AS operador, IFNULL(org.Desc_Origen, '') AS origen, IFNULL(k.clave_cardex, '') AS Perfil, " +
-                             "       IFNULL(c.contrato, '') AS contrato, " +
-                             "       (SELECT IFNULL(SUM(x.cant_habi), 0) FROM HOTELRES x WHERE x.id_rese = r.id_rese AND x.eliminado = 0) AS cant_hab ";
+                             "       ISNULL(o.nombre, '') AS operador, ISNULL(org.Desc_Origen, '') AS origen, ISNULL(k.clave_cardex, '') AS Perfil, " +
+                             "       ISNULL(c.contrato, '') AS contrato, " +
+                             "       (SELECT ISNULL(SUM(x.cant_habi), 0) FROM HOTELRES x WHERE x.id_rese = r.id_rese AND x.eliminado = 0) AS cant_hab ";
                 if (Reporte)
-                    sql += "     , l.id_lres, l.id_uhab, IFNULL(u.uso_hab, '') AS uso_hab, l.id_ralo, IFNULL(ra.cod_ralo, '') AS cod_ralo, " +
-                           "       l.cant_habi, l.precio_hab, l.id_habi, IFNULL(h.habitacion, '') AS habitacion ";
+                    sql += "     , l.id_lres, l.id_uhab, ISNULL(u.uso_hab, '') AS uso_hab, l.id_ralo, ISNULL(ra.cod_ralo, '') AS cod_ralo, " +
+                           "       l.cant_habi, l.precio_hab, l.id_habi, ISNULL(h.habitacion, '') AS habitacion ";
                 sql += "FROM HOTERESE r " +
                        "     LEFT JOIN " + ReseOperadores() + " o ON o.id_oper = r.id_oper " +
                        "     LEFT JOIN HOTEORIGEN org ON org.id_origen = r.id_origen " +
@@ -409,7 +410,7 @@ namespace Seven.Front.Data
                 if (elemento2.Fil_estancia)
                 {
                     // In the hotel that night: arrived on or before it and leaving after it.
-                    sql += " AND DATE(r.fecha_ent) <= @estancia AND DATE(r.fecha_sal) > @estancia ";
+                    sql += " AND CAST(r.fecha_ent AS DATE) <= @estancia AND CAST(r.fecha_sal AS DATE) > @estancia ";
                     cmd.Parameters.Add("@estancia", SqlDbType.DateTime).Value = elemento2.vFil_estancia.Date;
                 }
                 if (elemento2.Fil_fecha_reserv)
@@ -471,7 +472,7 @@ namespace Seven.Front.Data
                 }
                 if (elemento2.Fil_cant_hab)
                 {
-                    sql += " AND (SELECT IFNULL(SUM(y.cant_habi), 0) FROM HOTELRES y WHERE y.id_rese = r.id_rese AND y.eliminado = 0) = @cant_hab ";
+                    sql += " AND (SELECT ISNULL(SUM(y.cant_habi), 0) FROM HOTELRES y WHERE y.id_rese = r.id_rese AND y.eliminado = 0) = @cant_hab ";
                     cmd.Parameters.Add("@cant_hab", SqlDbType.Int).Value = elemento2.vFil_cant_hab;
                 }
                 if (elemento2.Fil_id_venta)
@@ -531,10 +532,10 @@ namespace Seven.Front.Data
                     "       CASE r.id_estado WHEN 1 THEN 'Solicitada' WHEN 2 THEN 'Confirmada' WHEN 3 THEN 'Lista de Espera' " +
                     "            WHEN 4 THEN 'Anulada' WHEN 5 THEN 'Check-In' WHEN 6 THEN 'Rooming' WHEN 7 THEN 'Traslado' " +
                     "            WHEN 8 THEN 'No Show' ELSE '' END AS estado, " +
-                    "       r.id_cont, IFNULL(c.contrato, '') AS contrato, IFNULL(c.desc_cont, '') AS desc_cont, " +
-                    "       IFNULL(o.nombre, '') AS operador, r.vip, r.eliminado, " +
-                    "       (SELECT IFNULL(SUM(x.cant_habi), 0) FROM HOTELRES x WHERE x.id_rese = r.id_rese AND x.eliminado = 0) AS cant_hab, " +
-                    "       (SELECT IFNULL(SUM(x.cant_habi * x.precio_hab), 0) * DATEDIFF(r.fecha_sal, r.fecha_ent) " +
+                    "       r.id_cont, ISNULL(c.contrato, '') AS contrato, ISNULL(c.desc_cont, '') AS desc_cont, " +
+                    "       ISNULL(o.nombre, '') AS operador, r.vip, r.eliminado, " +
+                    "       (SELECT ISNULL(SUM(x.cant_habi), 0) FROM HOTELRES x WHERE x.id_rese = r.id_rese AND x.eliminado = 0) AS cant_hab, " +
+                    "       (SELECT ISNULL(SUM(x.cant_habi * x.precio_hab), 0) * DATEDIFF(day, r.fecha_ent, r.fecha_sal) " +
                     "          FROM HOTELRES x WHERE x.id_rese = r.id_rese AND x.eliminado = 0) AS importe " +
                     "FROM HOTERESE r " +
                     "     LEFT JOIN HOTECONT c ON c.id_cont = r.id_cont " +
@@ -589,9 +590,9 @@ namespace Seven.Front.Data
                                 "  Id_Cardex2, KActivo, PerfilUso, eliminado) " +
                                 "VALUES (@nro_reserva, @id_cardex, @id_dega, @id_cont, @id_dcto, @id_estado, @id_vuelent, @id_vuelsal, " +
                                 "  @fecha_ent, @fecha_sal, @nombre, @nomb_reserv, @observaciones, @telef_reserv, @fecha_reserv, @referencia, @tar_cred, " +
-                                "  @id_naci, @vip, CASE WHEN @id_estado = 4 THEN NOW() ELSE '1900-01-01' END, CASE WHEN @id_estado = 4 THEN @id_oper ELSE 0 END, " +
+                                "  @id_naci, @vip, CASE WHEN @id_estado = 4 THEN GETDATE() ELSE '1900-01-01' END, CASE WHEN @id_estado = 4 THEN @id_oper ELSE 0 END, " +
                                 "  @motivo, @id_origen, @email, @fecha_expTC, @id_venta, @id_oper, @Id_Cardex2, @KActivo, @PerfilUso, @eliminado); " +
-                                "SELECT LAST_INSERT_ID() AS Id");
+                                "SELECT SCOPE_IDENTITY() AS Id");
                             AccAction = elemento.id_estado == 4 ? "Anular" : "Crear";
                         }
                         else
@@ -605,7 +606,7 @@ namespace Seven.Front.Data
 
                             // The cancellation date and operator are set when the status turns to 4.
                             cmd = new SqlCommand("UPDATE HOTERESE SET " +
-                                "  fecha_anulada = CASE WHEN @id_estado = 4 AND id_estado <> 4 THEN NOW() ELSE fecha_anulada END, " +
+                                "  fecha_anulada = CASE WHEN @id_estado = 4 AND id_estado <> 4 THEN GETDATE() ELSE fecha_anulada END, " +
                                 "  oper_anulada = CASE WHEN @id_estado = 4 AND id_estado <> 4 THEN @id_oper ELSE oper_anulada END, " +
                                 "  id_cardex = @id_cardex, id_dega = @id_dega, id_cont = @id_cont, id_dcto = @id_dcto, id_estado = @id_estado, " +
                                 "  id_vuelent = @id_vuelent, id_vuelsal = @id_vuelsal, fecha_ent = @fecha_ent, fecha_sal = @fecha_sal, " +
@@ -761,9 +762,9 @@ namespace Seven.Front.Data
 
                         cmd = new SqlCommand("INSERT INTO HOTEROOM (id_dega, id_grup, id_cont, id_origen, referencia, nro_rooming, fecha_rooming, " +
                                              "  id_venta, id_oper, Id_Cardex2, KActivo, eliminado) " +
-                                             "SELECT id_dega, 0, id_cont, id_origen, LEFT(referencia, 30), @nro_rooming, NOW(), id_venta, @id_oper, " +
+                                             "SELECT id_dega, 0, id_cont, id_origen, LEFT(referencia, 30), @nro_rooming, GETDATE(), id_venta, @id_oper, " +
                                              "  Id_Cardex2, KActivo, 0 FROM HOTERESE WHERE id_rese = @id_rese; " +
-                                             "SELECT LAST_INSERT_ID() AS Id");
+                                             "SELECT SCOPE_IDENTITY() AS Id");
                         cmd.Parameters.Add("@id_rese", SqlDbType.Int).Value = id_rese;
                         cmd.Parameters.Add("@nro_rooming", SqlDbType.Int).Value = nro_rooming;
                         cmd.Parameters.Add("@id_oper", SqlDbType.Int).Value = iden.U;
@@ -782,7 +783,7 @@ namespace Seven.Front.Data
                                                      "SELECT @id_room, r.fecha_ent, r.fecha_sal, l.id_uhab, l.id_ralo, CASE WHEN @primera_linea = 1 THEN l.id_habi ELSE 0 END, " +
                                                      "  l.precio_hab, r.id_estado, r.id_vuelsal, LEFT(r.observaciones, 255), LEFT(r.referencia, 30), r.id_vuelent, 0, 0 " +
                                                      "FROM HOTELRES l INNER JOIN HOTERESE r ON r.id_rese = l.id_rese WHERE l.id_lres = @id_lres; " +
-                                                     "SELECT LAST_INSERT_ID() AS Id");
+                                                     "SELECT SCOPE_IDENTITY() AS Id");
                                 cmd.Parameters.Add("@id_room", SqlDbType.Int).Value = ret;
                                 cmd.Parameters.Add("@id_lres", SqlDbType.Int).Value = int.Parse(l["id_lres"].ToString());
                                 cmd.Parameters.Add("@primera_linea", SqlDbType.Bit).Value = i == 0;
@@ -847,9 +848,9 @@ namespace Seven.Front.Data
         {
             try
             {
-                SqlCommand cmd = new SqlCommand("SELECT l.id_lres, l.id_rese, l.id_uhab, IFNULL(u.uso_hab, '') AS uso_hab, IFNULL(u.desc_uso_hab, '') AS desc_uso_hab, " +
-                    "       IFNULL(u.id_thab, 0) AS id_thab, l.id_ralo, IFNULL(ra.cod_ralo, '') AS cod_ralo, IFNULL(ra.desc_ralo, '') AS desc_ralo, " +
-                    "       l.cant_habi, l.precio_hab, l.id_habi, IFNULL(h.habitacion, '') AS habitacion, l.eliminado " +
+                SqlCommand cmd = new SqlCommand("SELECT l.id_lres, l.id_rese, l.id_uhab, ISNULL(u.uso_hab, '') AS uso_hab, ISNULL(u.desc_uso_hab, '') AS desc_uso_hab, " +
+                    "       ISNULL(u.id_thab, 0) AS id_thab, l.id_ralo, ISNULL(ra.cod_ralo, '') AS cod_ralo, ISNULL(ra.desc_ralo, '') AS desc_ralo, " +
+                    "       l.cant_habi, l.precio_hab, l.id_habi, ISNULL(h.habitacion, '') AS habitacion, l.eliminado " +
                     "FROM HOTELRES l " +
                     "     LEFT JOIN HOTEUHAB u ON u.id_uhab = l.id_uhab " +
                     "     LEFT JOIN HOTERALO ra ON ra.id_ralo = l.id_ralo " +
@@ -889,7 +890,7 @@ namespace Seven.Front.Data
                         if (elemento.id_lres == 0)
                             cmd = new SqlCommand("INSERT INTO HOTELRES (id_rese, id_uhab, id_ralo, cant_habi, precio_hab, id_habi, eliminado) " +
                                                  "VALUES (@id_rese, @id_uhab, @id_ralo, @cant_habi, @precio_hab, @id_habi, @eliminado); " +
-                                                 "SELECT LAST_INSERT_ID() AS Id");
+                                                 "SELECT SCOPE_IDENTITY() AS Id");
                         else
                             cmd = new SqlCommand("UPDATE HOTELRES SET id_uhab = @id_uhab, id_ralo = @id_ralo, cant_habi = @cant_habi, " +
                                                  "       precio_hab = @precio_hab, id_habi = @id_habi, eliminado = @eliminado " +
@@ -942,9 +943,9 @@ namespace Seven.Front.Data
         {
             try
             {
-                SqlCommand cmd = new SqlCommand("SELECT a.id_reau, a.id_lres, a.id_con0, IFNULL(c.cod_con0, '') AS cod_con0, IFNULL(c.desc_con0, '') AS desc_con0, " +
+                SqlCommand cmd = new SqlCommand("SELECT a.id_reau, a.id_lres, a.id_con0, ISNULL(c.cod_con0, '') AS cod_con0, ISNULL(c.desc_con0, '') AS desc_con0, " +
                     "       a.fecha_desde, a.fecha_hasta, a.cantidad, a.precio, a.Id_Ralo, a.eliminado, " +
-                    "       a.cantidad * a.precio * (DATEDIFF(a.fecha_hasta, a.fecha_desde) + 1) AS importe " +
+                    "       a.cantidad * a.precio * (DATEDIFF(day, a.fecha_desde, a.fecha_hasta) + 1) AS importe " +
                     "FROM HOTEREAU a LEFT JOIN HOTECON0 c ON c.id_con0 = a.id_con0 " +
                     "WHERE a.id_lres = @id_lres AND a.eliminado = 0 " +
                     "ORDER BY a.fecha_desde, a.id_reau");
@@ -971,9 +972,9 @@ namespace Seven.Front.Data
         {
             try
             {
-                SqlCommand cmd = new SqlCommand("SELECT a.id_reag, a.id_lres, a.id_cfag, IFNULL(c.cod_cfag, '') AS cod_cfag, IFNULL(c.desc_cfag, '') AS desc_cfag, " +
+                SqlCommand cmd = new SqlCommand("SELECT a.id_reag, a.id_lres, a.id_cfag, ISNULL(c.cod_cfag, '') AS cod_cfag, ISNULL(c.desc_cfag, '') AS desc_cfag, " +
                     "       a.fecha_desde, a.fecha_hasta, a.cantidad, a.precio, a.Id_Ralo, a.eliminado, " +
-                    "       a.cantidad * a.precio * (DATEDIFF(a.fecha_hasta, a.fecha_desde) + 1) AS importe " +
+                    "       a.cantidad * a.precio * (DATEDIFF(day, a.fecha_desde, a.fecha_hasta) + 1) AS importe " +
                     "FROM HOTEREAG a LEFT JOIN HOTECFAG c ON c.id_cfag = a.id_cfag " +
                     "WHERE a.id_lres = @id_lres AND a.eliminado = 0 " +
                     "ORDER BY a.fecha_desde, a.id_reag");
@@ -1018,7 +1019,7 @@ namespace Seven.Front.Data
                         if (valor_id == 0)
                             cmd = new SqlCommand("INSERT INTO " + tabla + " (id_lres, " + id_serv + ", fecha_desde, fecha_hasta, cantidad, precio, Id_Ralo, eliminado) " +
                                                  "VALUES (@id_lres, @id_serv, @fecha_desde, @fecha_hasta, @cantidad, @precio, @Id_Ralo, @eliminado); " +
-                                                 "SELECT LAST_INSERT_ID() AS Id");
+                                                 "SELECT SCOPE_IDENTITY() AS Id");
                         else
                             cmd = new SqlCommand("UPDATE " + tabla + " SET " + id_serv + " = @id_serv, fecha_desde = @fecha_desde, fecha_hasta = @fecha_hasta, " +
                                                  "       cantidad = @cantidad, precio = @precio, Id_Ralo = @Id_Ralo, eliminado = @eliminado " +
@@ -1104,7 +1105,7 @@ namespace Seven.Front.Data
                         if (elemento.id_rega == 0)
                             cmd = new SqlCommand("INSERT INTO HOTEREGA (id_rese, fecha_plazo, importe, eliminado) " +
                                                  "VALUES (@id_rese, @fecha_plazo, @importe, @eliminado); " +
-                                                 "SELECT LAST_INSERT_ID() AS Id");
+                                                 "SELECT SCOPE_IDENTITY() AS Id");
                         else
                             cmd = new SqlCommand("UPDATE HOTEREGA SET fecha_plazo = @fecha_plazo, importe = @importe, eliminado = @eliminado " +
                                                  "WHERE id_rega = @id_rega; " +
@@ -1160,22 +1161,23 @@ namespace Seven.Front.Data
                 SqlCommand cmd;
                 if (agencia)
                     cmd = new SqlCommand(
-                        "WITH RECURSIVE dias (d) AS ( " +
-                        "    SELECT DATE(@fecha_desde) UNION ALL " +
-                        "    SELECT DATE_ADD(d, INTERVAL 1 DAY) FROM dias WHERE DATE_ADD(d, INTERVAL 1 DAY) <= DATE(@fecha_hasta)) " +
-                        "SELECT IFNULL(AVG(IFNULL((SELECT cd.precio FROM HOTECONT c " +
-                        "                           INNER JOIN HOTECCON cc ON cc.id_cont = c.id_cont " +
-                        "                           INNER JOIN HOTECCON_DET cd ON cd.id_ccon = cc.id_ccon " +
-                        "                           INNER JOIN HOTEPERI p ON p.id_peri = cd.id_peri AND p.id_temp = c.id_temp " +
-                        "                         WHERE c.id_cont = @id_cont AND cc.id_cfag = @id_serv " +
-                        "                           AND x.d BETWEEN DATE(p.fecha_desde) AND DATE(p.fecha_hasta) LIMIT 1), 0)), 0) AS precio " +
-                        "FROM dias x");
+                        "WITH dias (d) AS ( " +
+                        "    SELECT CAST(@fecha_desde AS DATE) UNION ALL " +
+                        "    SELECT DATEADD(day, 1, d) FROM dias WHERE DATEADD(day, 1, d) <= CAST(@fecha_hasta AS DATE)) " +
+                        "SELECT ISNULL(AVG(y.precio), 0) AS precio FROM ( " +
+                        "  SELECT ISNULL((SELECT TOP 1 cd.precio FROM HOTECONT c " +
+                        "                   INNER JOIN HOTECCON cc ON cc.id_cont = c.id_cont " +
+                        "                   INNER JOIN HOTECCON_DET cd ON cd.id_ccon = cc.id_ccon " +
+                        "                   INNER JOIN HOTEPERI p ON p.id_peri = cd.id_peri AND p.id_temp = c.id_temp " +
+                        "                 WHERE c.id_cont = @id_cont AND cc.id_cfag = @id_serv " +
+                        "                   AND x.d BETWEEN CAST(p.fecha_desde AS DATE) AND CAST(p.fecha_hasta AS DATE)), 0) AS precio " +
+                        "  FROM dias x) y");
                 else
                     cmd = new SqlCommand(
-                        "SELECT IFNULL((SELECT p.precio FROM HOTEPRE0 p " +
+                        "SELECT ISNULL((SELECT TOP 1 p.precio FROM HOTEPRE0 p " +
                         "               WHERE p.id_con0 = @id_serv AND p.eliminado = 0 " +
-                        "                 AND p.id_mone = IFNULL((SELECT c.id_mone FROM HOTECONT c WHERE c.id_cont = @id_cont), " +
-                        "                                        (SELECT t.id_mone FROM HOTETABL t LIMIT 1)) LIMIT 1), 0) AS precio");
+                        "                 AND p.id_mone = ISNULL((SELECT c.id_mone FROM HOTECONT c WHERE c.id_cont = @id_cont), " +
+                        "                                        (SELECT TOP 1 t.id_mone FROM HOTETABL t))), 0) AS precio");
                 cmd.Parameters.Add("@id_cont", SqlDbType.Int).Value = id_cont;
                 cmd.Parameters.Add("@id_serv", SqlDbType.Int).Value = id_serv;
                 cmd.Parameters.Add("@fecha_desde", SqlDbType.DateTime).Value = fecha_desde.Date;
@@ -1223,15 +1225,15 @@ namespace Seven.Front.Data
                             cmd = new SqlCommand(
                                 "SELECT x.*, p.id_peri, p.id_plazoini, p.porc_ini FROM ( " +
                                 "  SELECT r.nro_reserva AS nro, r.id_cont, r.fecha_reserv AS fecha_rese, r.fecha_ent, " +
-                                "    IFNULL((SELECT SUM(l.precio_hab * l.cant_habi) FROM HOTELRES l WHERE l.id_rese = r.id_rese AND l.eliminado = 0), 0) " +
-                                "      * GREATEST(DATEDIFF(r.fecha_sal, r.fecha_ent), 1) + " +
-                                "    IFNULL((SELECT SUM(a.cantidad * a.precio * (DATEDIFF(a.fecha_hasta, a.fecha_desde) + 1)) FROM HOTEREAU a " +
+                                "    ISNULL((SELECT SUM(l.precio_hab * l.cant_habi) FROM HOTELRES l WHERE l.id_rese = r.id_rese AND l.eliminado = 0), 0) " +
+                                "      * GREATEST(DATEDIFF(day, r.fecha_ent, r.fecha_sal), 1) + " +
+                                "    ISNULL((SELECT SUM(a.cantidad * a.precio * (DATEDIFF(day, a.fecha_desde, a.fecha_hasta) + 1)) FROM HOTEREAU a " +
                                 "            INNER JOIN HOTELRES l ON l.id_lres = a.id_lres WHERE l.id_rese = r.id_rese AND l.eliminado = 0 AND a.eliminado = 0), 0) + " +
-                                "    IFNULL((SELECT SUM(a.cantidad * a.precio * (DATEDIFF(a.fecha_hasta, a.fecha_desde) + 1)) FROM HOTEREAG a " +
+                                "    ISNULL((SELECT SUM(a.cantidad * a.precio * (DATEDIFF(day, a.fecha_desde, a.fecha_hasta) + 1)) FROM HOTEREAG a " +
                                 "            INNER JOIN HOTELRES l ON l.id_lres = a.id_lres WHERE l.id_rese = r.id_rese AND l.eliminado = 0 AND a.eliminado = 0), 0) AS total " +
                                 "  FROM HOTERESE r WHERE r.id_rese = @id) x " +
                                 "  LEFT JOIN HOTECONT c ON c.id_cont = x.id_cont " +
-                                "  LEFT JOIN HOTEPERI p ON p.id_temp = c.id_temp AND DATE(x.fecha_ent) BETWEEN DATE(p.fecha_desde) AND DATE(p.fecha_hasta)");
+                                "  LEFT JOIN HOTEPERI p ON p.id_temp = c.id_temp AND CAST(x.fecha_ent AS DATE) BETWEEN CAST(p.fecha_desde AS DATE) AND CAST(p.fecha_hasta AS DATE)");
                         }
                         else
                         {
@@ -1241,15 +1243,15 @@ namespace Seven.Front.Data
                                 "SELECT x.*, p.id_peri, p.id_plazoini, p.porc_ini FROM ( " +
                                 "  SELECT m.nro_rooming AS nro, m.id_cont, m.fecha_rooming AS fecha_rese, " +
                                 "    (SELECT MIN(l.fecha_ent) FROM HOTEROOL l WHERE l.id_room = m.id_room AND l.eliminado = 0) AS fecha_ent, " +
-                                "    IFNULL((SELECT SUM(l.precio * GREATEST(DATEDIFF(l.fecha_sal, l.fecha_ent), 1)) FROM HOTEROOL l " +
+                                "    ISNULL((SELECT SUM(l.precio * GREATEST(DATEDIFF(day, l.fecha_ent, l.fecha_sal), 1)) FROM HOTEROOL l " +
                                 "            WHERE l.id_room = m.id_room AND l.eliminado = 0), 0) + " +
-                                "    IFNULL((SELECT SUM(a.cantidad * a.precio * (DATEDIFF(a.fecha_hasta, a.fecha_desde) + 1)) FROM HOTERLAU a " +
+                                "    ISNULL((SELECT SUM(a.cantidad * a.precio * (DATEDIFF(day, a.fecha_desde, a.fecha_hasta) + 1)) FROM HOTERLAU a " +
                                 "            INNER JOIN HOTEROOL l ON l.id_rool = a.id_rool WHERE l.id_room = m.id_room AND l.eliminado = 0 AND a.eliminado = 0), 0) + " +
-                                "    IFNULL((SELECT SUM(a.cantidad * a.precio * (DATEDIFF(a.fecha_hasta, a.fecha_desde) + 1)) FROM HOTERLAG a " +
+                                "    ISNULL((SELECT SUM(a.cantidad * a.precio * (DATEDIFF(day, a.fecha_desde, a.fecha_hasta) + 1)) FROM HOTERLAG a " +
                                 "            INNER JOIN HOTEROOL l ON l.id_rool = a.id_rool WHERE l.id_room = m.id_room AND l.eliminado = 0 AND a.eliminado = 0), 0) AS total " +
                                 "  FROM HOTEROOM m WHERE m.id_room = @id) x " +
                                 "  LEFT JOIN HOTECONT c ON c.id_cont = x.id_cont " +
-                                "  LEFT JOIN HOTEPERI p ON p.id_temp = c.id_temp AND DATE(x.fecha_ent) BETWEEN DATE(p.fecha_desde) AND DATE(p.fecha_hasta)");
+                                "  LEFT JOIN HOTEPERI p ON p.id_temp = c.id_temp AND CAST(x.fecha_ent AS DATE) BETWEEN CAST(p.fecha_desde AS DATE) AND CAST(p.fecha_hasta AS DATE)");
                         }
                         cmd.Parameters.Add("@id", SqlDbType.Int).Value = id_elem;
                         DataRow r = FoliosBD.Tabla(cmd, MainLink, trans).Rows[0];
@@ -1271,7 +1273,7 @@ namespace Seven.Front.Data
                             if (porc_ini > 0)
                                 sql = "INSERT INTO " + tabla + " (" + id + ", fecha_plazo, importe, eliminado) VALUES (@id, @fecha_ini, ROUND(@total * @porc_ini / 100, 2), 0); ";
                             sql += "INSERT INTO " + tabla + " (" + id + ", fecha_plazo, importe, eliminado) " +
-                                   "SELECT @id, CASE WHEN desde_fec_rese = 1 THEN DATE_ADD(@fecha_rese, INTERVAL dias DAY) ELSE DATE_SUB(@fecha_ent, INTERVAL dias DAY) END, " +
+                                   "SELECT @id, CASE WHEN desde_fec_rese = 1 THEN DATEADD(day, dias, @fecha_rese) ELSE DATEADD(day, -dias, @fecha_ent) END, " +
                                    "       ROUND(@total * porciento / 100, 2), 0 " +
                                    "FROM HOTEPERI_PLAZO WHERE id_peri = @id_peri ORDER BY id_plazo; " +
                                    "SELECT COUNT(*) AS Total FROM " + tabla + " WHERE " + id + " = @id AND eliminado = 0";
@@ -1338,7 +1340,7 @@ namespace Seven.Front.Data
                         {
                             cmd = new SqlCommand("INSERT INTO HOTELRES (id_rese, id_uhab, id_ralo, cant_habi, precio_hab, id_habi, eliminado) " +
                                                  "SELECT id_rese, id_uhab, id_ralo, cant_habi, precio_hab, 0, 0 FROM HOTELRES WHERE id_lres = @id_elem; " +
-                                                 "SELECT LAST_INSERT_ID() AS Id");
+                                                 "SELECT SCOPE_IDENTITY() AS Id");
                             cmd.Parameters.Add("@id_elem", SqlDbType.Int).Value = id_elem;
                             ret = int.Parse(FoliosBD.Tabla(cmd, MainLink, trans).Rows[0]["Id"].ToString());
 
@@ -1355,7 +1357,7 @@ namespace Seven.Front.Data
                                                  "  id_vuelsal, observaciones, referencia, id_vuelent, id_face, eliminado) " +
                                                  "SELECT id_room, fecha_ent, fecha_sal, id_uhab, id_ralo, 0, precio, id_estado, " +
                                                  "  id_vuelsal, observaciones, referencia, id_vuelent, 0, 0 FROM HOTEROOL WHERE id_rool = @id_elem; " +
-                                                 "SELECT LAST_INSERT_ID() AS Id");
+                                                 "SELECT SCOPE_IDENTITY() AS Id");
                             cmd.Parameters.Add("@id_elem", SqlDbType.Int).Value = id_elem;
                             ret = int.Parse(FoliosBD.Tabla(cmd, MainLink, trans).Rows[0]["Id"].ToString());
 
@@ -1413,35 +1415,35 @@ namespace Seven.Front.Data
                 string estados = (Solicitadas ? ",1" : "") + (Confirmadas ? ",2" : "") + (ListaEsp ? ",3" : "");
                 estados = estados == "" ? "0" : estados.Substring(1);
                 SqlCommand cmd = new SqlCommand(
-                    "SELECT h.id_conh, h.id_uhab, IFNULL(u.uso_hab, '') AS uso_hab, IFNULL(u.desc_uso_hab, '') AS desc_uso_hab " +
+                    "SELECT h.id_conh, h.id_uhab, ISNULL(u.uso_hab, '') AS uso_hab, ISNULL(u.desc_uso_hab, '') AS desc_uso_hab " +
                     "FROM HOTECONH h LEFT JOIN HOTEUHAB u ON u.id_uhab = h.id_uhab " +
                     "WHERE h.id_cont = @id_cont ORDER BY u.uso_hab, h.id_conh; " +
-                    "WITH RECURSIVE dias (d) AS ( " +
-                    "    SELECT DATE(@FecIni) UNION ALL " +
-                    "    SELECT DATE_ADD(d, INTERVAL 1 DAY) FROM dias WHERE DATE_ADD(d, INTERVAL 1 DAY) <= DATE(@FecFin)) " +
+                    "WITH dias (d) AS ( " +
+                    "    SELECT CAST(@FecIni AS DATE) UNION ALL " +
+                    "    SELECT DATEADD(day, 1, d) FROM dias WHERE DATEADD(day, 1, d) <= CAST(@FecFin AS DATE)) " +
                     "SELECT y.*, CASE WHEN @Release = 1 AND y.en_release = 1 THEN 0 ELSE y.cupo - y.ocupadas END AS disponibles FROM ( " +
                     "  SELECT x.*, " +
-                    "    IFNULL((SELECT hd.cant_hab FROM HOTECONH_DET hd INNER JOIN HOTEPERI p ON p.id_peri = hd.id_peri AND p.id_temp = x.id_temp " +
-                    "            WHERE hd.id_conh = x.id_conh AND x.fecha BETWEEN DATE(p.fecha_desde) AND DATE(p.fecha_hasta) LIMIT 1), 0) " +
-                    "    - IFNULL((SELECT SUM(q.cant_hab) FROM HOTECUAL q WHERE q.id_conh = x.id_conh " +
-                    "              AND x.fecha BETWEEN DATE(q.fecha_desde) AND DATE(q.fecha_hasta)), 0) " +
-                    "    + IFNULL((SELECT SUM(q.cant_hab) FROM HOTECUAL q WHERE q.id_conh_dest = x.id_conh " +
-                    "              AND x.fecha BETWEEN DATE(q.fecha_desde) AND DATE(q.fecha_hasta)), 0) AS cupo, " +
-                    "    IFNULL((SELECT SUM(l.cant_habi) FROM HOTELRES l INNER JOIN HOTERESE r ON r.id_rese = l.id_rese " +
+                    "    ISNULL((SELECT TOP 1 hd.cant_hab FROM HOTECONH_DET hd INNER JOIN HOTEPERI p ON p.id_peri = hd.id_peri AND p.id_temp = x.id_temp " +
+                    "            WHERE hd.id_conh = x.id_conh AND x.fecha BETWEEN CAST(p.fecha_desde AS DATE) AND CAST(p.fecha_hasta AS DATE)), 0) " +
+                    "    - ISNULL((SELECT SUM(q.cant_hab) FROM HOTECUAL q WHERE q.id_conh = x.id_conh " +
+                    "              AND x.fecha BETWEEN CAST(q.fecha_desde AS DATE) AND CAST(q.fecha_hasta AS DATE)), 0) " +
+                    "    + ISNULL((SELECT SUM(q.cant_hab) FROM HOTECUAL q WHERE q.id_conh_dest = x.id_conh " +
+                    "              AND x.fecha BETWEEN CAST(q.fecha_desde AS DATE) AND CAST(q.fecha_hasta AS DATE)), 0) AS cupo, " +
+                    "    ISNULL((SELECT SUM(l.cant_habi) FROM HOTELRES l INNER JOIN HOTERESE r ON r.id_rese = l.id_rese " +
                     "            WHERE r.id_cont = @id_cont AND l.id_uhab = x.id_uhab AND l.eliminado = 0 AND r.eliminado = 0 " +
-                    "              AND r.id_estado IN (" + estados + ") AND DATE(r.fecha_ent) <= x.fecha AND DATE(r.fecha_sal) > x.fecha), 0) " +
+                    "              AND r.id_estado IN (" + estados + ") AND CAST(r.fecha_ent AS DATE) <= x.fecha AND CAST(r.fecha_sal AS DATE) > x.fecha), 0) " +
                     "    + (SELECT COUNT(*) FROM HOTEROOL l INNER JOIN HOTEROOM m ON m.id_room = l.id_room " +
                     "       WHERE m.id_cont = @id_cont AND l.id_uhab = x.id_uhab AND l.eliminado = 0 AND m.eliminado = 0 " +
-                    "         AND l.id_estado IN (" + estados + ") AND DATE(l.fecha_ent) <= x.fecha AND DATE(l.fecha_sal) > x.fecha) AS ocupadas, " +
-                    "    CASE WHEN DATEDIFF(x.fecha, " + FoliosBD.FechaHotelera + ") < " +
-                    "              IFNULL((SELECT MAX(cr.`release`) FROM HOTECREL cr INNER JOIN HOTEPERI p ON p.id_peri = cr.id_peri " +
-                    "                      WHERE cr.id_cont = @id_cont AND x.fecha BETWEEN DATE(p.fecha_desde) AND DATE(p.fecha_hasta)), 0) " +
+                    "         AND l.id_estado IN (" + estados + ") AND CAST(l.fecha_ent AS DATE) <= x.fecha AND CAST(l.fecha_sal AS DATE) > x.fecha) AS ocupadas, " +
+                    "    CASE WHEN DATEDIFF(day, " + FoliosBD.FechaHotelera + ", x.fecha) < " +
+                    "              ISNULL((SELECT MAX(cr.[release]) FROM HOTECREL cr INNER JOIN HOTEPERI p ON p.id_peri = cr.id_peri " +
+                    "                      WHERE cr.id_cont = @id_cont AND x.fecha BETWEEN CAST(p.fecha_desde AS DATE) AND CAST(p.fecha_hasta AS DATE)), 0) " +
                     "         THEN 1 ELSE 0 END AS en_release " +
-                    "  FROM (SELECT h.id_conh, h.id_uhab, IFNULL(u.uso_hab, '') AS uso_hab, c.id_temp, n.d AS fecha " +
+                    "  FROM (SELECT h.id_conh, h.id_uhab, ISNULL(u.uso_hab, '') AS uso_hab, c.id_temp, n.d AS fecha " +
                     "        FROM HOTECONH h INNER JOIN HOTECONT c ON c.id_cont = h.id_cont " +
                     "             LEFT JOIN HOTEUHAB u ON u.id_uhab = h.id_uhab CROSS JOIN dias n " +
                     "        WHERE h.id_cont = @id_cont) x " +
-                    ") y ORDER BY y.uso_hab, y.id_conh, y.fecha");
+                    ") y ORDER BY y.uso_hab, y.id_conh, y.fecha OPTION (MAXRECURSION 0)");
                 cmd.Parameters.Add("@id_cont", SqlDbType.Int).Value = id_cont;
                 cmd.Parameters.Add("@FecIni", SqlDbType.DateTime).Value = FecIni.Date;
                 cmd.Parameters.Add("@FecFin", SqlDbType.DateTime).Value = FecFin.Date;
@@ -1470,8 +1472,8 @@ namespace Seven.Front.Data
             try
             {
                 SqlCommand cmd = new SqlCommand("");
-                string sql = "SELECT s.id_sepa, s.id_habi, IFNULL(h.habitacion, '') AS habitacion, IFNULL(h.id_thab, 0) AS id_thab, " +
-                             "       IFNULL(t.tipo_hab, '') AS tipo_hab, s.fecha_ent, s.fecha_sal, s.nombre, s.eliminado " +
+                string sql = "SELECT s.id_sepa, s.id_habi, ISNULL(h.habitacion, '') AS habitacion, ISNULL(h.id_thab, 0) AS id_thab, " +
+                             "       ISNULL(t.tipo_hab, '') AS tipo_hab, s.fecha_ent, s.fecha_sal, s.nombre, s.eliminado " +
                              "FROM HOTESEPA s " +
                              "     LEFT JOIN HOTEHABI h ON h.id_habi = s.id_habi " +
                              "     LEFT JOIN HOTETHAB t ON t.id_thab = h.id_thab " +
@@ -1539,7 +1541,7 @@ namespace Seven.Front.Data
                         {
                             cmd = new SqlCommand("SELECT COUNT(*) AS Total FROM HOTESEPA s " +
                                                  "WHERE s.id_habi = @id_habi AND s.id_sepa <> @id_sepa AND s.eliminado = 0 " +
-                                                 "  AND DATE(s.fecha_ent) < DATE(@fecha_sal) AND DATE(s.fecha_sal) > DATE(@fecha_ent) " +
+                                                 "  AND CAST(s.fecha_ent AS DATE) < CAST(@fecha_sal AS DATE) AND CAST(s.fecha_sal AS DATE) > CAST(@fecha_ent AS DATE) " +
                                                  "  AND NOT EXISTS (SELECT 1 FROM ConfiguracionUsuario c WHERE c.IdOperador = @id_oper AND c.permitir_doblepreasignacion = 1)");
                             cmd.Parameters.Add("@id_habi", SqlDbType.Int).Value = elemento.id_habi;
                             cmd.Parameters.Add("@id_sepa", SqlDbType.Int).Value = elemento.id_sepa;
@@ -1557,7 +1559,7 @@ namespace Seven.Front.Data
                         if (elemento.id_sepa == 0)
                             cmd = new SqlCommand("INSERT INTO HOTESEPA (id_habi, fecha_ent, fecha_sal, nombre, eliminado) " +
                                                  "VALUES (@id_habi, @fecha_ent, @fecha_sal, @nombre, @eliminado); " +
-                                                 "SELECT LAST_INSERT_ID() AS Id");
+                                                 "SELECT SCOPE_IDENTITY() AS Id");
                         else
                             cmd = new SqlCommand("UPDATE HOTESEPA SET id_habi = @id_habi, fecha_ent = @fecha_ent, fecha_sal = @fecha_sal, " +
                                                  "       nombre = @nombre, eliminado = @eliminado WHERE id_sepa = @id_sepa; " +
@@ -1610,7 +1612,7 @@ namespace Seven.Front.Data
         {
             try
             {
-                SqlCommand cmd = new SqlCommand("SELECT r.*, IFNULL((SELECT NombreEmpresa FROM HOTEWCON WHERE IdConfiguracion = 1), '') AS NombreEmpresa " +
+                SqlCommand cmd = new SqlCommand("SELECT r.*, ISNULL((SELECT NombreEmpresa FROM HOTEWCON WHERE IdConfiguracion = 1), '') AS NombreEmpresa " +
                                                 "FROM HOTERESE r WHERE r.id_rese = @id_rese");
                 cmd.Parameters.Add("@id_rese", SqlDbType.Int).Value = IdRese;
                 DataRow r = FoliosBD.Consulta(cmd, iden).Rows[0];
@@ -1662,15 +1664,15 @@ namespace Seven.Front.Data
         {
             try
             {
-                SqlCommand cmd = new SqlCommand("SELECT m.*, IFNULL(g.desc_grup, '') AS desc_grup, " +
-                                                "       IFNULL((SELECT NombreEmpresa FROM HOTEWCON WHERE IdConfiguracion = 1), '') AS NombreEmpresa " +
+                SqlCommand cmd = new SqlCommand("SELECT m.*, ISNULL(g.desc_grup, '') AS desc_grup, " +
+                                                "       ISNULL((SELECT NombreEmpresa FROM HOTEWCON WHERE IdConfiguracion = 1), '') AS NombreEmpresa " +
                                                 "FROM HOTEROOM m LEFT JOIN HOTEGRUP g ON g.id_grup = m.id_grup WHERE m.id_room = @id_room");
                 cmd.Parameters.Add("@id_room", SqlDbType.Int).Value = IdRoom;
                 DataRow m = FoliosBD.Consulta(cmd, iden).Rows[0];
 
-                cmd = new SqlCommand("SELECT l.fecha_ent, l.fecha_sal, IFNULL(u.desc_uso_hab, '') AS desc_uso_hab, IFNULL(ra.desc_ralo, '') AS desc_ralo, " +
-                                     "       IFNULL(h.habitacion, '') AS habitacion, " +
-                                     "       IFNULL((SELECT GROUP_CONCAT(n.nombre ORDER BY n.id_roon SEPARATOR ', ') FROM HOTEROON n " +
+                cmd = new SqlCommand("SELECT l.fecha_ent, l.fecha_sal, ISNULL(u.desc_uso_hab, '') AS desc_uso_hab, ISNULL(ra.desc_ralo, '') AS desc_ralo, " +
+                                     "       ISNULL(h.habitacion, '') AS habitacion, " +
+                                     "       ISNULL((SELECT STRING_AGG(n.nombre, ', ') WITHIN GROUP (ORDER BY n.id_roon) FROM HOTEROON n " +
                                      "               WHERE n.id_rool = l.id_rool AND n.eliminado = 0), '') AS huespedes " +
                                      "FROM HOTEROOL l " +
                                      "     LEFT JOIN HOTEUHAB u ON u.id_uhab = l.id_uhab " +
@@ -1735,7 +1737,7 @@ namespace Seven.Front.Data
         {
             try
             {
-                SqlCommand cmd = new SqlCommand("SELECT m.nro_rooming, IFNULL(k.E_mail, '') AS email FROM HOTEROOM m " +
+                SqlCommand cmd = new SqlCommand("SELECT m.nro_rooming, ISNULL(k.E_mail, '') AS email FROM HOTEROOM m " +
                                                 "LEFT JOIN HOTECARDEX k ON k.id_cardex = m.Id_Cardex2 WHERE m.id_room = @id");
                 cmd.Parameters.Add("@id", SqlDbType.Int).Value = id_room;
                 DataRow r = FoliosBD.Consulta(cmd, iden).Rows[0];
@@ -1785,8 +1787,8 @@ namespace Seven.Front.Data
                         return -1;
                     }
 
-                    cmd = new SqlCommand("INSERT INTO HOTEENVI (tipo, id_elem, email, fecha_envio, id_oper) VALUES (@tipo, @id_elem, @email, NOW(), @id_oper); " +
-                                         "SELECT IFNULL((SELECT NombreEmpresa FROM HOTEWCON WHERE IdConfiguracion = 1), '') AS NombreEmpresa");
+                    cmd = new SqlCommand("INSERT INTO HOTEENVI (tipo, id_elem, email, fecha_envio, id_oper) VALUES (@tipo, @id_elem, @email, GETDATE(), @id_oper); " +
+                                         "SELECT ISNULL((SELECT NombreEmpresa FROM HOTEWCON WHERE IdConfiguracion = 1), '') AS NombreEmpresa");
                     cmd.Parameters.Add("@tipo", SqlDbType.Int).Value = tipo;
                     cmd.Parameters.Add("@id_elem", SqlDbType.Int).Value = id_elem;
                     cmd.Parameters.Add("@email", SqlDbType.VarChar, 100).Value = email.Trim();
@@ -1840,23 +1842,23 @@ namespace Seven.Front.Data
                 SqlCommand cmd = new SqlCommand(
                     "SELECT * FROM ( " +
                     "SELECT 1 AS tipo, l.id_lres AS id_elem, CONCAT('RE ', r.nro_reserva) AS numero, r.nombre, r.fecha_ent, r.fecha_sal, " +
-                    "       r.id_estado, l.id_uhab, IFNULL(u.uso_hab, '') AS uso_hab, IFNULL(u.id_thab, 0) AS id_thab, IFNULL(t.tipo_hab, '') AS tipo_hab, " +
-                    "       l.id_ralo, l.cant_habi, l.id_habi, IFNULL(h.habitacion, '') AS habitacion " +
+                    "       r.id_estado, l.id_uhab, ISNULL(u.uso_hab, '') AS uso_hab, ISNULL(u.id_thab, 0) AS id_thab, ISNULL(t.tipo_hab, '') AS tipo_hab, " +
+                    "       l.id_ralo, l.cant_habi, l.id_habi, ISNULL(h.habitacion, '') AS habitacion " +
                     "FROM HOTELRES l INNER JOIN HOTERESE r ON r.id_rese = l.id_rese " +
                     "     LEFT JOIN HOTEUHAB u ON u.id_uhab = l.id_uhab LEFT JOIN HOTETHAB t ON t.id_thab = u.id_thab " +
                     "     LEFT JOIN HOTEHABI h ON h.id_habi = l.id_habi " +
                     "WHERE l.eliminado = 0 AND r.eliminado = 0 AND r.id_estado IN (1, 2, 3) " +
-                    "  AND DATE(r.fecha_ent) BETWEEN DATE(@fec_ent_ini) AND DATE(@fec_ent_fin) " +
+                    "  AND CAST(r.fecha_ent AS DATE) BETWEEN CAST(@fec_ent_ini AS DATE) AND CAST(@fec_ent_fin AS DATE) " +
                     "UNION ALL " +
                     "SELECT 0, l.id_rool, CONCAT('RL ', m.nro_rooming), " +
-                    "       IFNULL((SELECT n.nombre FROM HOTEROON n WHERE n.id_rool = l.id_rool AND n.eliminado = 0 ORDER BY n.id_roon LIMIT 1), ''), " +
-                    "       l.fecha_ent, l.fecha_sal, l.id_estado, l.id_uhab, IFNULL(u.uso_hab, ''), IFNULL(u.id_thab, 0), IFNULL(t.tipo_hab, ''), " +
-                    "       l.id_ralo, 1, l.id_habi, IFNULL(h.habitacion, '') " +
+                    "       ISNULL((SELECT TOP 1 n.nombre FROM HOTEROON n WHERE n.id_rool = l.id_rool AND n.eliminado = 0 ORDER BY n.id_roon), ''), " +
+                    "       l.fecha_ent, l.fecha_sal, l.id_estado, l.id_uhab, ISNULL(u.uso_hab, ''), ISNULL(u.id_thab, 0), ISNULL(t.tipo_hab, ''), " +
+                    "       l.id_ralo, 1, l.id_habi, ISNULL(h.habitacion, '') " +
                     "FROM HOTEROOL l INNER JOIN HOTEROOM m ON m.id_room = l.id_room " +
                     "     LEFT JOIN HOTEUHAB u ON u.id_uhab = l.id_uhab LEFT JOIN HOTETHAB t ON t.id_thab = u.id_thab " +
                     "     LEFT JOIN HOTEHABI h ON h.id_habi = l.id_habi " +
                     "WHERE l.eliminado = 0 AND m.eliminado = 0 AND l.id_estado IN (1, 2, 3) " +
-                    "  AND DATE(l.fecha_ent) BETWEEN DATE(@fec_ent_ini) AND DATE(@fec_ent_fin) " +
+                    "  AND CAST(l.fecha_ent AS DATE) BETWEEN CAST(@fec_ent_ini AS DATE) AND CAST(@fec_ent_fin AS DATE) " +
                     ") x ORDER BY fecha_ent, tipo DESC, numero, id_elem");
                 cmd.Parameters.Add("@fec_ent_ini", SqlDbType.DateTime).Value = fec_ent_ini;
                 cmd.Parameters.Add("@fec_ent_fin", SqlDbType.DateTime).Value = fec_ent_fin;
@@ -1903,11 +1905,11 @@ namespace Seven.Front.Data
                         cmd = new SqlCommand("SELECT " +
                             " (SELECT COUNT(*) FROM HOTELRES l INNER JOIN HOTERESE r ON r.id_rese = l.id_rese " +
                             "  WHERE l.id_habi = @id_habi AND NOT (@tipo = 1 AND l.id_lres = @id_elem) AND l.eliminado = 0 AND r.eliminado = 0 " +
-                            "    AND r.id_estado IN (1, 2, 3) AND DATE(r.fecha_ent) < DATE(@fecha_sal) AND DATE(r.fecha_sal) > DATE(@fecha_ent)) + " +
+                            "    AND r.id_estado IN (1, 2, 3) AND CAST(r.fecha_ent AS DATE) < CAST(@fecha_sal AS DATE) AND CAST(r.fecha_sal AS DATE) > CAST(@fecha_ent AS DATE)) + " +
                             " (SELECT COUNT(*) FROM HOTEROOL l INNER JOIN HOTEROOM m ON m.id_room = l.id_room " +
                             "  WHERE l.id_habi = @id_habi AND NOT (@tipo = 0 AND l.id_rool = @id_elem) AND l.eliminado = 0 AND m.eliminado = 0 " +
-                            "    AND l.id_estado IN (1, 2, 3) AND DATE(l.fecha_ent) < DATE(@fecha_sal) AND DATE(l.fecha_sal) > DATE(@fecha_ent)) AS Total, " +
-                            " IFNULL((SELECT habitacion FROM HOTEHABI WHERE id_habi = @id_habi), '') AS habitacion");
+                            "    AND l.id_estado IN (1, 2, 3) AND CAST(l.fecha_ent AS DATE) < CAST(@fecha_sal AS DATE) AND CAST(l.fecha_sal AS DATE) > CAST(@fecha_ent AS DATE)) AS Total, " +
+                            " ISNULL((SELECT habitacion FROM HOTEHABI WHERE id_habi = @id_habi), '') AS habitacion");
                         cmd.Parameters.Add("@id_habi", SqlDbType.Int).Value = elemento.id_habi;
                         cmd.Parameters.Add("@tipo", SqlDbType.Int).Value = elemento.tipo;
                         cmd.Parameters.Add("@id_elem", SqlDbType.Int).Value = elemento.id_elem;
