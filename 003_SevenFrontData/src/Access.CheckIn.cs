@@ -19,13 +19,13 @@ namespace Seven.Front.Data
 
         // What holds a room and from when to when (hasta not included), with its availability state.
         private const string CheckInOcupacion =
-            "SELECT e.id_habi, DATE(e.fecha_ent) AS desde, DATE(e.fecha_sal) AS hasta, 6 AS estado FROM HOTEFACE e WHERE " + FoliosBD.EnCasa +
-            "UNION ALL SELECT b.id_habi, DATE(b.fecha_desde), DATE_ADD(DATE(b.fecha_hasta), INTERVAL 1 DAY), 4 FROM HOTEFORD b WHERE b.eliminado = 0 " +
-            "UNION ALL SELECT l.id_habi, DATE(r.fecha_ent), DATE(r.fecha_sal), r.id_estado FROM HOTELRES l INNER JOIN HOTERESE r ON r.id_rese = l.id_rese " +
+            "SELECT e.id_habi, CAST(e.fecha_ent AS DATE) AS desde, CAST(e.fecha_sal AS DATE) AS hasta, 6 AS estado FROM HOTEFACE e WHERE " + FoliosBD.EnCasa +
+            "UNION ALL SELECT b.id_habi, CAST(b.fecha_desde AS DATE), DATEADD(day, 1, CAST(b.fecha_hasta AS DATE)), 4 FROM HOTEFORD b WHERE b.eliminado = 0 " +
+            "UNION ALL SELECT l.id_habi, CAST(r.fecha_ent AS DATE), CAST(r.fecha_sal AS DATE), r.id_estado FROM HOTELRES l INNER JOIN HOTERESE r ON r.id_rese = l.id_rese " +
             "  WHERE l.id_habi <> 0 AND l.eliminado = 0 AND r.eliminado = 0 AND r.id_estado IN (1, 2, 3) " +
-            "UNION ALL SELECT l.id_habi, DATE(l.fecha_ent), DATE(l.fecha_sal), l.id_estado FROM HOTEROOL l INNER JOIN HOTEROOM m ON m.id_room = l.id_room " +
+            "UNION ALL SELECT l.id_habi, CAST(l.fecha_ent AS DATE), CAST(l.fecha_sal AS DATE), l.id_estado FROM HOTEROOL l INNER JOIN HOTEROOM m ON m.id_room = l.id_room " +
             "  WHERE l.id_habi <> 0 AND l.eliminado = 0 AND m.eliminado = 0 AND l.id_estado IN (1, 2, 3) " +
-            "UNION ALL SELECT s.id_habi, DATE(s.fecha_ent), DATE(s.fecha_sal), 5 FROM HOTESEPA s WHERE s.eliminado = 0";
+            "UNION ALL SELECT s.id_habi, CAST(s.fecha_ent AS DATE), CAST(s.fecha_sal AS DATE), 5 FROM HOTESEPA s WHERE s.eliminado = 0";
 
         // -1 when another stay in the house (not id_face) holds room id_habi on some night from desde to
         // the night before hasta, -2 when another block (not id_ford) holds it on one of them, 0 when free.
@@ -33,9 +33,9 @@ namespace Seven.Front.Data
         {
             SqlCommand cmd = new SqlCommand("SELECT " +
                 " (SELECT COUNT(*) FROM HOTEFACE e WHERE " + FoliosBD.EnCasa + " AND e.id_habi = @id_habi AND e.id_face <> @id_face " +
-                "   AND DATE(e.fecha_ent) < DATE(@hasta) AND DATE(e.fecha_sal) > DATE(@desde)) AS ocupada, " +
+                "   AND CAST(e.fecha_ent AS DATE) < CAST(@hasta AS DATE) AND CAST(e.fecha_sal AS DATE) > CAST(@desde AS DATE)) AS ocupada, " +
                 " (SELECT COUNT(*) FROM HOTEFORD b WHERE b.eliminado = 0 AND b.id_habi = @id_habi AND b.id_ford <> @id_ford " +
-                "   AND DATE(b.fecha_desde) < DATE(@hasta) AND DATE(b.fecha_hasta) >= DATE(@desde)) AS bloqueada");
+                "   AND CAST(b.fecha_desde AS DATE) < CAST(@hasta AS DATE) AND CAST(b.fecha_hasta AS DATE) >= CAST(@desde AS DATE)) AS bloqueada");
             cmd.Parameters.Add("@id_habi", SqlDbType.Int).Value = id_habi;
             cmd.Parameters.Add("@id_face", SqlDbType.Int).Value = id_face;
             cmd.Parameters.Add("@id_ford", SqlDbType.Int).Value = id_ford;
@@ -47,7 +47,7 @@ namespace Seven.Front.Data
 
         private static string CheckInHabitacion(int id_habi, SqlConnection conn, SqlTransaction tran)
         {
-            SqlCommand cmd = new SqlCommand("SELECT IFNULL((SELECT habitacion FROM HOTEHABI WHERE id_habi = @id_habi), '') AS habitacion");
+            SqlCommand cmd = new SqlCommand("SELECT ISNULL((SELECT habitacion FROM HOTEHABI WHERE id_habi = @id_habi), '') AS habitacion");
             cmd.Parameters.Add("@id_habi", SqlDbType.Int).Value = id_habi;
             return FoliosBD.Tabla(cmd, conn, tran).Rows[0]["habitacion"].ToString();
         }
@@ -58,13 +58,13 @@ namespace Seven.Front.Data
         private static int CheckInGuardarHuesped(OHHuesped h, bool nuevo, SqlConnection conn, SqlTransaction tran)
         {
             SqlCommand cmd;
-            string entrada = "IFNULL(@fecha_ent, (SELECT x.fecha_ent FROM HOTEFACE x WHERE x.id_face = @id_face))";
-            string salida = "IFNULL(@fecha_sal, (SELECT x.fecha_sal FROM HOTEFACE x WHERE x.id_face = @id_face))";
+            string entrada = "ISNULL(@fecha_ent, (SELECT x.fecha_ent FROM HOTEFACE x WHERE x.id_face = @id_face))";
+            string salida = "ISNULL(@fecha_sal, (SELECT x.fecha_sal FROM HOTEFACE x WHERE x.id_face = @id_face))";
             if (nuevo)
                 cmd = new SqlCommand("INSERT INTO HOTEFACN (id_face, nombre, id_naci, id_cardex, dni_cif, adulto, sexo, fecha_nac, localidad, ciudad, direccion, " +
                     " zip_code, provincia, tipo_doc, venc_pas, fecha_ent, fecha_sal, eliminado) VALUES (@id_face, @nombre, @id_naci, @id_cardex, @dni_cif, " +
                     " @adulto, @sexo, @fecha_nac, @localidad, @ciudad, @direccion, @zip_code, @provincia, @tipo_doc, @venc_pas, " + entrada + ", " + salida + ", 0); " +
-                    "SELECT LAST_INSERT_ID() AS Id");
+                    "SELECT SCOPE_IDENTITY() AS Id");
             else if (h.eliminado)
                 cmd = new SqlCommand("UPDATE HOTEFACN SET eliminado = 1 WHERE id_facn = @id_facn; SELECT @id_facn AS Id");
             else
@@ -141,11 +141,11 @@ namespace Seven.Front.Data
             try
             {
                 SqlCommand cmd = new SqlCommand("SELECT " +
-                    " CASE WHEN @id_face <> 0 THEN IFNULL((SELECT precio FROM HOTEFACE WHERE id_face = @id_face), 0) " +
-                    "      ELSE IFNULL((SELECT d.precio_hab FROM HOTECONH h INNER JOIN HOTECONH_DET d ON d.id_conh = h.id_conh " +
+                    " CASE WHEN @id_face <> 0 THEN ISNULL((SELECT precio FROM HOTEFACE WHERE id_face = @id_face), 0) " +
+                    "      ELSE ISNULL((SELECT TOP 1 d.precio_hab FROM HOTECONH h INNER JOIN HOTECONH_DET d ON d.id_conh = h.id_conh " +
                     "        INNER JOIN HOTEPERI p ON p.id_peri = d.id_peri INNER JOIN HOTECONT c ON c.id_cont = h.id_cont AND c.id_temp = p.id_temp " +
-                    "        WHERE h.id_cont = @id_cont AND h.id_uhab = @id_uhab AND " + FoliosBD.DiaHotelero + " BETWEEN DATE(p.fecha_desde) AND DATE(p.fecha_hasta) LIMIT 1), 0) END " +
-                    " * (1 + IFNULL((SELECT SUM(i.porc_impu) FROM HOTECIMP ci INNER JOIN SICLAIMP i ON i.id_impu = ci.id_impu " +
+                    "        WHERE h.id_cont = @id_cont AND h.id_uhab = @id_uhab AND " + FoliosBD.DiaHotelero + " BETWEEN CAST(p.fecha_desde AS DATE) AND CAST(p.fecha_hasta AS DATE)), 0) END " +
+                    " * (1 + ISNULL((SELECT SUM(i.porc_impu) FROM HOTECIMP ci INNER JOIN SICLAIMP i ON i.id_impu = ci.id_impu " +
                     "        WHERE ci.id_cont = @id_cont AND ci.incluido = 0 AND i.eliminado = 0), 0) / 100) AS precio");
                 cmd.Parameters.Add("@id_face", SqlDbType.Int).Value = id_face;
                 cmd.Parameters.Add("@id_cont", SqlDbType.Int).Value = id_cont;
@@ -166,7 +166,7 @@ namespace Seven.Front.Data
         {
             try
             {
-                SqlCommand cmd = new SqlCommand("SELECT c.id_cont, IFNULL(a.agencia, '') AS agencia, IFNULL(a.directo, 0) AS directo, c.id_mone, c.id_naci " +
+                SqlCommand cmd = new SqlCommand("SELECT c.id_cont, ISNULL(a.agencia, '') AS agencia, ISNULL(a.directo, 0) AS directo, c.id_mone, c.id_naci " +
                     " FROM HOTECONT c LEFT JOIN HOTEAGEN a ON a.id_agen = c.id_agen " +
                     " WHERE c.eliminado = 0 AND (@id_cont = 0 OR c.id_cont = @id_cont) ORDER BY c.contrato");
                 cmd.Parameters.Add("@id_cont", SqlDbType.Int).Value = id_cont;
@@ -236,9 +236,9 @@ namespace Seven.Front.Data
         {
             try
             {
-                SqlCommand cmd = new SqlCommand("SELECT h.id_habi, h.habitacion, h.id_thab, IFNULL(e.id_face, 0) AS habi_val, " + FoliosBD.PrimerHuesped + " AS nombre " +
+                SqlCommand cmd = new SqlCommand("SELECT h.id_habi, h.habitacion, h.id_thab, ISNULL(e.id_face, 0) AS habi_val, " + FoliosBD.PrimerHuesped + " AS nombre " +
                     " FROM HOTEHABI h LEFT JOIN HOTEFACE e ON e.id_habi = h.id_habi AND " + FoliosBD.EnCasa +
-                    " WHERE h.eliminado = 0 AND CASE @Modo WHEN 1 THEN e.id_face IS NOT NULL WHEN 2 THEN e.id_face IS NULL ELSE 1 END " +
+                    " WHERE h.eliminado = 0 AND (@Modo <> 1 OR e.id_face IS NOT NULL) AND (@Modo <> 2 OR e.id_face IS NULL) " +
                     " ORDER BY h.habitacion");
                 cmd.Parameters.Add("@Modo", SqlDbType.Int).Value = Modo;
                 return FoliosBD.Consulta(cmd, iden);
@@ -268,7 +268,7 @@ namespace Seven.Front.Data
         {
             try
             {
-                SqlCommand cmd = new SqlCommand("SELECT IFNULL((SELECT id_habi FROM HOTEHABI WHERE habitacion = @habitacion AND eliminado = 0 LIMIT 1), 0) AS id_habi");
+                SqlCommand cmd = new SqlCommand("SELECT ISNULL((SELECT TOP 1 id_habi FROM HOTEHABI WHERE habitacion = @habitacion AND eliminado = 0), 0) AS id_habi");
                 cmd.Parameters.Add("@habitacion", SqlDbType.VarChar, 9).Value = habitacion ?? "";
                 return int.Parse(FoliosBD.Consulta(cmd, iden).Rows[0]["id_habi"].ToString());
             }
@@ -304,9 +304,9 @@ namespace Seven.Front.Data
         {
             try
             {
-                SqlCommand cmd = new SqlCommand("SELECT n.id_facn, n.id_face, n.nombre, n.id_naci, IFNULL(na.nacionalidad, '') AS nacionalidad, " +
-                    " IFNULL(na.desc_nac, '') AS desc_nac, n.id_cardex, n.dni_cif, n.adulto, n.sexo, IFNULL(n.fecha_nac, CAST('1900-01-01' AS DATETIME)) AS fecha_nac, " +
-                    " n.localidad, n.ciudad, n.direccion, n.zip_code, n.provincia, n.tipo_doc, IFNULL(n.venc_pas, CAST('1900-01-01' AS DATETIME)) AS venc_pas, " +
+                SqlCommand cmd = new SqlCommand("SELECT n.id_facn, n.id_face, n.nombre, n.id_naci, ISNULL(na.nacionalidad, '') AS nacionalidad, " +
+                    " ISNULL(na.desc_nac, '') AS desc_nac, n.id_cardex, n.dni_cif, n.adulto, n.sexo, ISNULL(n.fecha_nac, CAST('1900-01-01' AS DATETIME)) AS fecha_nac, " +
+                    " n.localidad, n.ciudad, n.direccion, n.zip_code, n.provincia, n.tipo_doc, ISNULL(n.venc_pas, CAST('1900-01-01' AS DATETIME)) AS venc_pas, " +
                     " n.fecha_ent, n.fecha_sal, n.eliminado " +
                     " FROM HOTEFACN n LEFT JOIN HOTENACI na ON na.id_naci = n.id_naci " +
                     " WHERE n.id_face = @id_face AND (@ModoEdicion <> 1 OR n.eliminado = 0) ORDER BY n.id_facn");
@@ -372,14 +372,14 @@ namespace Seven.Front.Data
         {
             try
             {
-                SqlCommand cmd = new SqlCommand("SELECT e.*, h.habitacion, IFNULL(r.nro_reserva, 0) AS nro_reserva, IFNULL(m.nro_rooming, 0) AS nro_rooming, " +
-                    " IFNULL(op.nombre, '') AS operador, " +
+                SqlCommand cmd = new SqlCommand("SELECT e.*, h.habitacion, ISNULL(r.nro_reserva, 0) AS nro_reserva, ISNULL(m.nro_rooming, 0) AS nro_rooming, " +
+                    " ISNULL(op.nombre, '') AS operador, " +
                     " CASE WHEN r.id_rese IS NOT NULL THEN CONCAT('RE ', r.nro_reserva) WHEN m.id_room IS NOT NULL THEN CONCAT('RL ', m.nro_rooming) ELSE '' END AS origen_reg, " +
                     " CASE WHEN a.directo = 0 THEN 1 ELSE 0 END AS FacturaAgencia, " +
-                    " IFNULL((SELECT SUM(d.importe) FROM HOTEDEGA d WHERE d.asignada_a = 3 AND d.id_refer = e.id_face AND d.eliminado = 0), 0) AS Prepagado, " +
-                    " IFNULL((SELECT SUM(l.importe) FROM HOTELINE l INNER JOIN HOTEFACT x ON x.id_fact = l.id_fact " +
+                    " ISNULL((SELECT SUM(d.importe) FROM HOTEDEGA d WHERE d.asignada_a = 3 AND d.id_refer = e.id_face AND d.eliminado = 0), 0) AS Prepagado, " +
+                    " ISNULL((SELECT SUM(l.importe) FROM HOTELINE l INNER JOIN HOTEFACT x ON x.id_fact = l.id_fact " +
                     "   WHERE x.id_face = e.id_face AND x.folio_ext = 0 AND x.eliminado = 0 AND l.eliminado = 0 AND l.id_hfac = 0), 0) AS ImporteFacturas, " +
-                    " IFNULL(mo.cod_mone, '') AS cod_mone, IFNULL(g.desc_grup, '') AS desc_grup, " + FoliosBD.PrimerHuesped + " AS lider " +
+                    " ISNULL(mo.cod_mone, '') AS cod_mone, ISNULL(g.desc_grup, '') AS desc_grup, " + FoliosBD.PrimerHuesped + " AS lider " +
                     " FROM HOTEFACE e LEFT JOIN HOTEHABI h ON h.id_habi = e.id_habi LEFT JOIN HOTERESE r ON r.id_rese = e.id_rese " +
                     " LEFT JOIN HOTEROOM m ON m.id_room = e.id_room LEFT JOIN HOTECONT c ON c.id_cont = e.id_cont LEFT JOIN HOTEAGEN a ON a.id_agen = c.id_agen " +
                     " LEFT JOIN SICLAMON mo ON mo.id_mone = e.id_mone LEFT JOIN HOTEGRUP g ON g.id_grup = e.id_grup " +
@@ -436,7 +436,7 @@ namespace Seven.Front.Data
                             "observaciones, vip, referencia, tar_cred, sin_equip, credito, id_room, id_rese, id_vuel, id_origen, id_venta, CambiaPrecio";
                         if (ModoEdicion == 0)
                             cmd = new SqlCommand("INSERT INTO HOTEFACE (" + campos + ", id_oper, check_out, eliminado) VALUES (@" + campos.Replace(", ", ", @") +
-                                ", @id_oper, 0, 0); SELECT LAST_INSERT_ID() AS Id");
+                                ", @id_oper, 0, 0); SELECT SCOPE_IDENTITY() AS Id");
                         else
                             cmd = new SqlCommand("UPDATE HOTEFACE SET " + string.Join(", ", Array.ConvertAll(campos.Split(", "), c => c + " = @" + c)) +
                                 " WHERE id_face = @id_face; SELECT @id_face AS Id");
@@ -472,13 +472,13 @@ namespace Seven.Front.Data
                         if (ModoEdicion == 0)
                         {
                             FoliosBD.ObtenerFolio(id_face, 1, false, elemento.id_mone, MainLink, trans);
-                            cmd = new SqlCommand("UPDATE HOTERESE r SET r.id_estado = 5 WHERE r.id_rese = @id_rese AND r.id_estado IN (1, 2, 3) " +
-                                " AND (SELECT COUNT(*) FROM HOTEFACE f WHERE f.id_rese = r.id_rese AND f.eliminado = 0) >= " +
-                                "     (SELECT IFNULL(SUM(l.cant_habi), 0) FROM HOTELRES l WHERE l.id_rese = r.id_rese AND l.eliminado = 0)");
+                            cmd = new SqlCommand("UPDATE HOTERESE SET id_estado = 5 WHERE id_rese = @id_rese AND id_estado IN (1, 2, 3) " +
+                                " AND (SELECT COUNT(*) FROM HOTEFACE f WHERE f.id_rese = HOTERESE.id_rese AND f.eliminado = 0) >= " +
+                                "     (SELECT ISNULL(SUM(l.cant_habi), 0) FROM HOTELRES l WHERE l.id_rese = HOTERESE.id_rese AND l.eliminado = 0)");
                             cmd.Parameters.Add("@id_rese", SqlDbType.Int).Value = elemento.id_rese;
                             FoliosBD.Tabla(cmd, MainLink, trans);
-                            cmd = new SqlCommand("SELECT IFNULL((SELECT l.id_rool FROM HOTEROOL l WHERE l.id_room = @id_room AND l.eliminado = 0 " +
-                                " AND l.id_estado IN (1, 2, 3) AND l.id_face = 0 ORDER BY l.id_habi = @id_habi DESC, l.id_uhab = @id_uhab DESC, l.id_rool LIMIT 1), 0) AS id_rool");
+                            cmd = new SqlCommand("SELECT ISNULL((SELECT TOP 1 l.id_rool FROM HOTEROOL l WHERE l.id_room = @id_room AND l.eliminado = 0 " +
+                                " AND l.id_estado IN (1, 2, 3) AND l.id_face = 0 ORDER BY CASE WHEN l.id_habi = @id_habi THEN 1 ELSE 0 END DESC, CASE WHEN l.id_uhab = @id_uhab THEN 1 ELSE 0 END DESC, l.id_rool), 0) AS id_rool");
                             cmd.Parameters.Add("@id_room", SqlDbType.Int).Value = elemento.id_room;
                             cmd.Parameters.Add("@id_habi", SqlDbType.Int).Value = elemento.id_habi;
                             cmd.Parameters.Add("@id_uhab", SqlDbType.Int).Value = elemento.id_uhab;
@@ -518,21 +518,21 @@ namespace Seven.Front.Data
             {
                 SqlCommand cmd;
                 if (ReservaRL)
-                    cmd = new SqlCommand("SELECT 0 AS id_face, 0 AS adosada_a, r.id_dega, IFNULL(c.id_mone, 0) AS id_mone, 0 AS id_faca, 0 AS id_grup, " +
-                        " l.id_habi, IFNULL(h.habitacion, '') AS habitacion, r.id_dcto, r.id_cont, l.id_ralo, l.id_uhab, r.fecha_ent, r.fecha_sal, " +
+                    cmd = new SqlCommand("SELECT 0 AS id_face, 0 AS adosada_a, r.id_dega, ISNULL(c.id_mone, 0) AS id_mone, 0 AS id_faca, 0 AS id_grup, " +
+                        " l.id_habi, ISNULL(h.habitacion, '') AS habitacion, r.id_dcto, r.id_cont, l.id_ralo, l.id_uhab, r.fecha_ent, r.fecha_sal, " +
                         " l.precio_hab AS precio, r.observaciones, r.vip, r.referencia, r.tar_cred, 0 AS id_room, r.id_rese, r.id_vuelent AS id_vuel, r.id_origen, " +
                         " r.id_venta, r.nro_reserva, 0 AS nro_rooming, CONCAT('RE ', r.nro_reserva) AS origen_reg, r.nombre, r.id_naci, r.id_cardex, l.id_lres, l.cant_habi, " +
-                        " (SELECT IFNULL(SUM(x.cant_habi), 0) FROM HOTELRES x WHERE x.id_rese = r.id_rese AND x.eliminado = 0) - " +
+                        " (SELECT ISNULL(SUM(x.cant_habi), 0) FROM HOTELRES x WHERE x.id_rese = r.id_rese AND x.eliminado = 0) - " +
                         " (SELECT COUNT(*) FROM HOTEFACE f WHERE f.id_rese = r.id_rese AND f.eliminado = 0) AS pendientes " +
                         " FROM HOTERESE r INNER JOIN HOTELRES l ON l.id_rese = r.id_rese AND l.eliminado = 0 " +
                         " LEFT JOIN HOTECONT c ON c.id_cont = r.id_cont LEFT JOIN HOTEHABI h ON h.id_habi = l.id_habi " +
                         " WHERE r.id_rese = @Id ORDER BY l.id_lres");
                 else
-                    cmd = new SqlCommand("SELECT 0 AS id_face, 0 AS adosada_a, m.id_dega, IFNULL(c.id_mone, 0) AS id_mone, 0 AS id_faca, m.id_grup, " +
-                        " l.id_habi, IFNULL(h.habitacion, '') AS habitacion, IFNULL(c.id_dcto, 0) AS id_dcto, m.id_cont, l.id_ralo, l.id_uhab, l.fecha_ent, l.fecha_sal, " +
+                    cmd = new SqlCommand("SELECT 0 AS id_face, 0 AS adosada_a, m.id_dega, ISNULL(c.id_mone, 0) AS id_mone, 0 AS id_faca, m.id_grup, " +
+                        " l.id_habi, ISNULL(h.habitacion, '') AS habitacion, ISNULL(c.id_dcto, 0) AS id_dcto, m.id_cont, l.id_ralo, l.id_uhab, l.fecha_ent, l.fecha_sal, " +
                         " l.precio, l.observaciones, CASE WHEN l.referencia = '' THEN m.referencia ELSE l.referencia END AS referencia, m.id_room, 0 AS id_rese, " +
                         " l.id_vuelent AS id_vuel, m.id_origen, m.id_venta, 0 AS nro_reserva, m.nro_rooming, CONCAT('RL ', m.nro_rooming) AS origen_reg, " +
-                        " IFNULL((SELECT n.nombre FROM HOTEROON n WHERE n.id_rool = l.id_rool AND n.eliminado = 0 ORDER BY n.id_roon LIMIT 1), '') AS nombre, " +
+                        " ISNULL((SELECT TOP 1 n.nombre FROM HOTEROON n WHERE n.id_rool = l.id_rool AND n.eliminado = 0 ORDER BY n.id_roon), '') AS nombre, " +
                         " l.id_rool, l.id_estado, l.id_face AS id_face_hecho " +
                         " FROM HOTEROOL l INNER JOIN HOTEROOM m ON m.id_room = l.id_room " +
                         " LEFT JOIN HOTECONT c ON c.id_cont = m.id_cont LEFT JOIN HOTEHABI h ON h.id_habi = l.id_habi " +
@@ -555,14 +555,14 @@ namespace Seven.Front.Data
         {
             try
             {
-                SqlCommand cmd = new SqlCommand("WITH RECURSIVE noches (fecha) AS ( " +
-                    "   SELECT DATE(fecha_ent) FROM HOTEFACE WHERE id_face = @id_face AND DATE(fecha_ent) < DATE(@fecha_sal) " +
-                    "   UNION ALL SELECT DATE_ADD(fecha, INTERVAL 1 DAY) FROM noches WHERE DATE_ADD(fecha, INTERVAL 1 DAY) < DATE(@fecha_sal)) " +
+                SqlCommand cmd = new SqlCommand("WITH noches (fecha) AS ( " +
+                    "   SELECT CAST(fecha_ent AS DATE) FROM HOTEFACE WHERE id_face = @id_face AND CAST(fecha_ent AS DATE) < CAST(@fecha_sal AS DATE) " +
+                    "   UNION ALL SELECT DATEADD(day, 1, fecha) FROM noches WHERE DATEADD(day, 1, fecha) < CAST(@fecha_sal AS DATE)) " +
                     " SELECT x.fecha, x.precio_tarifa, CASE WHEN @precio > 0 THEN @precio ELSE x.precio_tarifa END AS precio FROM ( " +
-                    "   SELECT n.fecha, IFNULL((SELECT d.precio_hab FROM HOTEFACE f INNER JOIN HOTECONH h ON h.id_cont = @id_cont AND h.id_uhab = f.id_uhab " +
+                    "   SELECT n.fecha, ISNULL((SELECT TOP 1 d.precio_hab FROM HOTEFACE f INNER JOIN HOTECONH h ON h.id_cont = @id_cont AND h.id_uhab = f.id_uhab " +
                     "     INNER JOIN HOTECONH_DET d ON d.id_conh = h.id_conh INNER JOIN HOTEPERI p ON p.id_peri = d.id_peri " +
                     "     INNER JOIN HOTECONT c ON c.id_cont = h.id_cont AND c.id_temp = p.id_temp " +
-                    "     WHERE f.id_face = @id_face AND n.fecha BETWEEN DATE(p.fecha_desde) AND DATE(p.fecha_hasta) LIMIT 1), 0) AS precio_tarifa " +
+                    "     WHERE f.id_face = @id_face AND n.fecha BETWEEN CAST(p.fecha_desde AS DATE) AND CAST(p.fecha_hasta AS DATE)), 0) AS precio_tarifa " +
                     "   FROM noches n) x ORDER BY x.fecha");
                 cmd.Parameters.Add("@id_face", SqlDbType.Int).Value = id_face;
                 cmd.Parameters.Add("@precio", SqlDbType.Money).Value = precio;
@@ -580,14 +580,14 @@ namespace Seven.Front.Data
         // requested, confirmed or waiting, entered by then and not yet left.
         private static string CheckInReservaPendiente()
         {
-            return " r.eliminado = 0 AND r.id_estado IN (1, 2, 3) AND DATE(r.fecha_ent) <= " + FoliosBD.DiaHotelero +
-                   " AND DATE(r.fecha_sal) > " + FoliosBD.DiaHotelero + " ";
+            return " r.eliminado = 0 AND r.id_estado IN (1, 2, 3) AND CAST(r.fecha_ent AS DATE) <= " + FoliosBD.DiaHotelero +
+                   " AND CAST(r.fecha_sal AS DATE) > " + FoliosBD.DiaHotelero + " ";
         }
 
         private static string CheckInRoomingPendiente()
         {
-            return " l.eliminado = 0 AND m.eliminado = 0 AND l.id_estado IN (1, 2, 3) AND l.id_face = 0 AND DATE(l.fecha_ent) <= " + FoliosBD.DiaHotelero +
-                   " AND DATE(l.fecha_sal) > " + FoliosBD.DiaHotelero + " ";
+            return " l.eliminado = 0 AND m.eliminado = 0 AND l.id_estado IN (1, 2, 3) AND l.id_face = 0 AND CAST(l.fecha_ent AS DATE) <= " + FoliosBD.DiaHotelero +
+                   " AND CAST(l.fecha_sal AS DATE) > " + FoliosBD.DiaHotelero + " ";
         }
 
         /// <summary>
@@ -607,8 +607,8 @@ namespace Seven.Front.Data
                 if (ReservaRL)
                 {
                     sql = "SELECT r.id_rese AS id, CONCAT('RE ', r.nro_reserva) AS numero, r.nro_reserva, r.nombre, r.nomb_reserv, r.fecha_ent, r.fecha_sal, " +
-                          " r.id_estado, r.id_cont, IFNULL(c.contrato, '') AS contrato, r.vip, r.referencia, r.id_naci, r.id_origen, r.id_cardex, " +
-                          " (SELECT IFNULL(SUM(x.cant_habi), 0) FROM HOTELRES x WHERE x.id_rese = r.id_rese AND x.eliminado = 0) AS habitaciones, " +
+                          " r.id_estado, r.id_cont, ISNULL(c.contrato, '') AS contrato, r.vip, r.referencia, r.id_naci, r.id_origen, r.id_cardex, " +
+                          " (SELECT ISNULL(SUM(x.cant_habi), 0) FROM HOTELRES x WHERE x.id_rese = r.id_rese AND x.eliminado = 0) AS habitaciones, " +
                           " (SELECT COUNT(*) FROM HOTEFACE f WHERE f.id_rese = r.id_rese AND f.eliminado = 0) AS check_ins " +
                           " FROM HOTERESE r LEFT JOIN HOTECONT c ON c.id_cont = r.id_cont WHERE " + CheckInReservaPendiente();
                     if (Confirmadas)
@@ -628,9 +628,9 @@ namespace Seven.Front.Data
                 else
                 {
                     sql = "SELECT l.id_rool AS id, CONCAT('RL ', m.nro_rooming) AS numero, m.nro_rooming, l.id_room, " +
-                          " IFNULL((SELECT n.nombre FROM HOTEROON n WHERE n.id_rool = l.id_rool AND n.eliminado = 0 ORDER BY n.id_roon LIMIT 1), '') AS nombre, " +
-                          " l.fecha_ent, l.fecha_sal, l.id_estado, m.id_cont, IFNULL(c.contrato, '') AS contrato, m.id_grup, IFNULL(g.desc_grup, '') AS desc_grup, " +
-                          " l.id_uhab, IFNULL(u.uso_hab, '') AS uso_hab, l.id_habi, IFNULL(h.habitacion, '') AS habitacion, " +
+                          " ISNULL((SELECT TOP 1 n.nombre FROM HOTEROON n WHERE n.id_rool = l.id_rool AND n.eliminado = 0 ORDER BY n.id_roon), '') AS nombre, " +
+                          " l.fecha_ent, l.fecha_sal, l.id_estado, m.id_cont, ISNULL(c.contrato, '') AS contrato, m.id_grup, ISNULL(g.desc_grup, '') AS desc_grup, " +
+                          " l.id_uhab, ISNULL(u.uso_hab, '') AS uso_hab, l.id_habi, ISNULL(h.habitacion, '') AS habitacion, " +
                           " CASE WHEN l.referencia = '' THEN m.referencia ELSE l.referencia END AS referencia, m.id_origen " +
                           " FROM HOTEROOL l INNER JOIN HOTEROOM m ON m.id_room = l.id_room LEFT JOIN HOTECONT c ON c.id_cont = m.id_cont " +
                           " LEFT JOIN HOTEGRUP g ON g.id_grup = m.id_grup LEFT JOIN HOTEUHAB u ON u.id_uhab = l.id_uhab LEFT JOIN HOTEHABI h ON h.id_habi = l.id_habi " +
@@ -697,7 +697,7 @@ namespace Seven.Front.Data
                         union = ReservaRL ? " INNER JOIN HOTEGRUP g ON 1 = 0 " : " INNER JOIN HOTEGRUP g ON g.id_grup = m.id_grup ";
                         break;
                     case 5:
-                        campos = "k.id_cardex AS Id, CASE WHEN k.es_empresa THEN k.nombre_empresa ELSE k.nombre END AS Descripcion";
+                        campos = "k.id_cardex AS Id, CASE WHEN k.es_empresa = 1 THEN k.nombre_empresa ELSE k.nombre END AS Descripcion";
                         union = " INNER JOIN HOTECARDEX k ON k.id_cardex = " + (ReservaRL ? "r.id_cardex" : "m.Id_Cardex2") + " ";
                         break;
                     case 6:
@@ -749,13 +749,13 @@ namespace Seven.Front.Data
                 SqlCommand cmd = new SqlCommand("");
                 OHCheckInHabiFiltro p = elemento2;
                 string asignada = "(SELECT CONCAT('RE ', r.nro_reserva) AS numero, r.nro_reserva AS nro, 1 AS tipo, l.id_habi FROM HOTELRES l INNER JOIN HOTERESE r ON r.id_rese = l.id_rese " +
-                    "   WHERE l.id_habi <> 0 AND l.eliminado = 0 AND r.eliminado = 0 AND r.id_estado IN (1, 2, 3) AND DATE(r.fecha_ent) < DATE(@fecha_sal) AND DATE(r.fecha_sal) > DATE(@fecha_ent) " +
+                    "   WHERE l.id_habi <> 0 AND l.eliminado = 0 AND r.eliminado = 0 AND r.id_estado IN (1, 2, 3) AND CAST(r.fecha_ent AS DATE) < CAST(@fecha_sal AS DATE) AND CAST(r.fecha_sal AS DATE) > CAST(@fecha_ent AS DATE) " +
                     " UNION ALL SELECT CONCAT('RL ', m.nro_rooming), m.nro_rooming, 0, l.id_habi FROM HOTEROOL l INNER JOIN HOTEROOM m ON m.id_room = l.id_room " +
-                    "   WHERE l.id_habi <> 0 AND l.eliminado = 0 AND m.eliminado = 0 AND l.id_estado IN (1, 2, 3) AND l.id_face = 0 AND DATE(l.fecha_ent) < DATE(@fecha_sal) AND DATE(l.fecha_sal) > DATE(@fecha_ent))";
+                    "   WHERE l.id_habi <> 0 AND l.eliminado = 0 AND m.eliminado = 0 AND l.id_estado IN (1, 2, 3) AND l.id_face = 0 AND CAST(l.fecha_ent AS DATE) < CAST(@fecha_sal AS DATE) AND CAST(l.fecha_sal AS DATE) > CAST(@fecha_ent AS DATE))";
                 string sql = "SELECT * FROM (SELECT h.id_habi, h.habitacion, h.id_thab, t.tipo_hab, h.limpia, h.grupo, " +
-                    " IFNULL((SELECT MIN(e.id_face) FROM HOTEFACE e WHERE " + FoliosBD.EnCasa + " AND e.id_habi = h.id_habi AND DATE(e.fecha_ent) < DATE(@fecha_sal) AND DATE(e.fecha_sal) > DATE(@fecha_ent)), 0) AS ocupada, " +
-                    " (SELECT COUNT(*) FROM HOTEFORD b WHERE b.eliminado = 0 AND b.id_habi = h.id_habi AND DATE(b.fecha_desde) < DATE(@fecha_sal) AND DATE(b.fecha_hasta) >= DATE(@fecha_ent)) AS bloqueada, " +
-                    " IFNULL((SELECT MIN(a.numero) FROM " + asignada + " a WHERE a.id_habi = h.id_habi), '') AS asignada, " +
+                    " ISNULL((SELECT MIN(e.id_face) FROM HOTEFACE e WHERE " + FoliosBD.EnCasa + " AND e.id_habi = h.id_habi AND CAST(e.fecha_ent AS DATE) < CAST(@fecha_sal AS DATE) AND CAST(e.fecha_sal AS DATE) > CAST(@fecha_ent AS DATE)), 0) AS ocupada, " +
+                    " (SELECT COUNT(*) FROM HOTEFORD b WHERE b.eliminado = 0 AND b.id_habi = h.id_habi AND CAST(b.fecha_desde AS DATE) < CAST(@fecha_sal AS DATE) AND CAST(b.fecha_hasta AS DATE) >= CAST(@fecha_ent AS DATE)) AS bloqueada, " +
+                    " ISNULL((SELECT MIN(a.numero) FROM " + asignada + " a WHERE a.id_habi = h.id_habi), '') AS asignada, " +
                     " (SELECT COUNT(*) FROM " + asignada + " a WHERE a.id_habi = h.id_habi AND a.tipo = @tipo AND a.nro = @asignadas_a) AS asignada_a " +
                     " FROM HOTEHABI h INNER JOIN HOTETHAB t ON t.id_thab = h.id_thab WHERE h.eliminado = 0";
                 RoomingEntero(ref sql, cmd, p.Fil_id_thab, "h.id_thab", p.vFil_id_thab, "@id_thab");
@@ -795,7 +795,7 @@ namespace Seven.Front.Data
             try
             {
                 return FoliosBD.Consulta(new SqlCommand("SELECT DISTINCT h.id_habi, h.habitacion FROM HOTESEPA s INNER JOIN HOTEHABI h ON h.id_habi = s.id_habi " +
-                    " WHERE s.eliminado = 0 AND DATE(s.fecha_sal) > " + FoliosBD.DiaHotelero + " ORDER BY h.habitacion"), iden);
+                    " WHERE s.eliminado = 0 AND CAST(s.fecha_sal AS DATE) > " + FoliosBD.DiaHotelero + " ORDER BY h.habitacion"), iden);
             }
             catch
             {
@@ -830,12 +830,12 @@ namespace Seven.Front.Data
             {
                 SqlCommand cmd = new SqlCommand("");
                 OHCheckInFiltro p = elemento2;
-                string sql = "SELECT e.id_face, e.id_habi, h.habitacion, h.id_thab, IFNULL(t.tipo_hab, '') AS tipo_hab, e.id_uhab, IFNULL(u.uso_hab, '') AS uso_hab, " +
+                string sql = "SELECT e.id_face, e.id_habi, h.habitacion, h.id_thab, ISNULL(t.tipo_hab, '') AS tipo_hab, e.id_uhab, ISNULL(u.uso_hab, '') AS uso_hab, " +
                     " e.fecha_ent, e.fecha_sal, " + FoliosBD.PrimerHuesped + " AS huesped, " +
                     " (SELECT COUNT(*) FROM HOTEFACN n WHERE n.id_face = e.id_face AND n.eliminado = 0 AND n.adulto = 1) AS adultos, " +
                     " (SELECT COUNT(*) FROM HOTEFACN n WHERE n.id_face = e.id_face AND n.eliminado = 0 AND n.adulto = 0) AS ninos, " +
-                    " e.id_cont, IFNULL(c.contrato, '') AS contrato, e.id_mone, IFNULL(mo.cod_mone, '') AS cod_mone, e.precio, e.vip, e.id_grup, IFNULL(g.desc_grup, '') AS desc_grup, " +
-                    " IFNULL(r.nro_reserva, 0) AS nro_reserva, IFNULL(m.nro_rooming, 0) AS nro_rooming, e.adosada_a, e.id_vuel, e.id_origen, e.id_venta, e.id_oper, IFNULL(op.nombre, '') AS operador " +
+                    " e.id_cont, ISNULL(c.contrato, '') AS contrato, e.id_mone, ISNULL(mo.cod_mone, '') AS cod_mone, e.precio, e.vip, e.id_grup, ISNULL(g.desc_grup, '') AS desc_grup, " +
+                    " ISNULL(r.nro_reserva, 0) AS nro_reserva, ISNULL(m.nro_rooming, 0) AS nro_rooming, e.adosada_a, e.id_vuel, e.id_origen, e.id_venta, e.id_oper, ISNULL(op.nombre, '') AS operador " +
                     " FROM HOTEFACE e LEFT JOIN HOTEHABI h ON h.id_habi = e.id_habi LEFT JOIN HOTETHAB t ON t.id_thab = h.id_thab LEFT JOIN HOTEUHAB u ON u.id_uhab = e.id_uhab " +
                     " LEFT JOIN HOTECONT c ON c.id_cont = e.id_cont LEFT JOIN SICLAMON mo ON mo.id_mone = e.id_mone LEFT JOIN HOTEGRUP g ON g.id_grup = e.id_grup " +
                     " LEFT JOIN HOTERESE r ON r.id_rese = e.id_rese LEFT JOIN HOTEROOM m ON m.id_room = e.id_room " +
@@ -921,9 +921,9 @@ namespace Seven.Front.Data
         {
             try
             {
-                SqlCommand cmd = new SqlCommand("SELECT x.id_fact, x.id_face, x.folio_ext, x.orden_fact, x.id_mone, IFNULL(mo.cod_mone, '') AS cod_mone, x.id_cardex, " +
-                    " IFNULL(CASE WHEN k.es_empresa THEN k.nombre_empresa ELSE k.nombre END, '') AS perfil, x.nro_cheque, x.factura, x.Empresa, x.Id_Cardex2, x.KActivo, x.eliminado, " +
-                    " IFNULL((SELECT SUM(l.importe) FROM HOTELINE l WHERE l.id_fact = x.id_fact AND l.eliminado = 0 AND l.id_hfac = 0), 0) AS saldo " +
+                SqlCommand cmd = new SqlCommand("SELECT x.id_fact, x.id_face, x.folio_ext, x.orden_fact, x.id_mone, ISNULL(mo.cod_mone, '') AS cod_mone, x.id_cardex, " +
+                    " ISNULL(CASE WHEN k.es_empresa = 1 THEN k.nombre_empresa ELSE k.nombre END, '') AS perfil, x.nro_cheque, x.factura, x.Empresa, x.Id_Cardex2, x.KActivo, x.eliminado, " +
+                    " ISNULL((SELECT SUM(l.importe) FROM HOTELINE l WHERE l.id_fact = x.id_fact AND l.eliminado = 0 AND l.id_hfac = 0), 0) AS saldo " +
                     " FROM HOTEFACT x LEFT JOIN SICLAMON mo ON mo.id_mone = x.id_mone LEFT JOIN HOTECARDEX k ON k.id_cardex = x.id_cardex " +
                     " WHERE x.id_face = @id_face AND x.folio_ext = @folio_ext AND x.eliminado = 0 ORDER BY x.orden_fact");
                 cmd.Parameters.Add("@id_face", SqlDbType.Int).Value = id_face;
@@ -952,7 +952,7 @@ namespace Seven.Front.Data
                     SqlCommand cmd;
                     if (ret == 0)
                     {
-                        cmd = FoliosBD.Comando("SELECT IFNULL(MAX(orden_fact), 0) + 1 AS orden FROM HOTEFACT WHERE id_face = @id_face AND folio_ext = 0 AND eliminado = 0", "@id_face", elemento.id_face);
+                        cmd = FoliosBD.Comando("SELECT ISNULL(MAX(orden_fact), 0) + 1 AS orden FROM HOTEFACT WHERE id_face = @id_face AND folio_ext = 0 AND eliminado = 0", "@id_face", elemento.id_face);
                         int orden = elemento.orden_fact > 0 ? elemento.orden_fact : int.Parse(FoliosBD.Tabla(cmd, MainLink, trans).Rows[0]["orden"].ToString());
                         ret = FoliosBD.ObtenerFolio(elemento.id_face, orden, false, elemento.id_mone, MainLink, trans);
                     }
@@ -1013,10 +1013,10 @@ namespace Seven.Front.Data
             try
             {
                 SqlCommand cmd = new SqlCommand("SELECT a.id_linc AS Id, a.id_linc, a.id_fact, x.orden_fact, a.fecha_desde, a.fecha_hasta, a.cantidad_linc, a.id_pre0, " +
-                    " IFNULL(c.cod_con0, '') AS cod_con0, IFNULL(c.desc_con0, '') AS desc_con0, a.precio_linc, a.cantidad_linc * a.precio_linc AS importe, a.eliminado " +
+                    " ISNULL(c.cod_con0, '') AS cod_con0, ISNULL(c.desc_con0, '') AS desc_con0, a.precio_linc, a.cantidad_linc * a.precio_linc AS importe, a.eliminado " +
                     " FROM HOTELINC a INNER JOIN HOTEFACT x ON x.id_fact = a.id_fact INNER JOIN HOTEFACT y ON y.id_fact = @id_fact " +
                     " LEFT JOIN HOTEPRE0 p ON p.id_pre0 = a.id_pre0 LEFT JOIN HOTECON0 c ON c.id_con0 = p.id_con0 " +
-                    " WHERE a.eliminado = 0 AND CASE WHEN @Modo = 1 THEN x.id_face = y.id_face AND x.folio_ext = y.folio_ext ELSE a.id_fact = y.id_fact END " +
+                    " WHERE a.eliminado = 0 AND ((@Modo = 1 AND x.id_face = y.id_face AND x.folio_ext = y.folio_ext) OR (@Modo <> 1 AND a.id_fact = y.id_fact)) " +
                     " ORDER BY x.orden_fact, a.fecha_desde, a.id_linc");
                 cmd.Parameters.Add("@Modo", SqlDbType.Int).Value = Modo;
                 cmd.Parameters.Add("@id_fact", SqlDbType.Int).Value = id_fact;
@@ -1044,7 +1044,7 @@ namespace Seven.Front.Data
                     int id_fact = elemento.id_fact == 0 ? FoliosBD.ObtenerFolio(id_face, orden_fact, folio_ext, id_mone, MainLink, trans) : elemento.id_fact;
                     if (elemento.id_linc == 0)
                         cmd = new SqlCommand("INSERT INTO HOTELINC (id_fact, fecha_desde, fecha_hasta, cantidad_linc, id_pre0, precio_linc, eliminado) " +
-                            " VALUES (@id_fact, @fecha_desde, @fecha_hasta, @cantidad_linc, @id_pre0, @precio_linc, 0); SELECT LAST_INSERT_ID() AS Id");
+                            " VALUES (@id_fact, @fecha_desde, @fecha_hasta, @cantidad_linc, @id_pre0, @precio_linc, 0); SELECT SCOPE_IDENTITY() AS Id");
                     else
                         cmd = new SqlCommand("UPDATE HOTELINC SET id_fact = @id_fact, fecha_desde = @fecha_desde, fecha_hasta = @fecha_hasta, cantidad_linc = @cantidad_linc, " +
                             " id_pre0 = @id_pre0, precio_linc = @precio_linc, eliminado = @eliminado WHERE id_linc = @id_linc; SELECT @id_linc AS Id");
@@ -1092,8 +1092,8 @@ namespace Seven.Front.Data
         {
             try
             {
-                SqlCommand cmd = new SqlCommand("SELECT r.id_redi, r.id_face, r.id_pre0, IFNULL(c.cod_con0, '') AS cod_con0, IFNULL(c.desc_con0, '') AS desc_con0, " +
-                    " r.id_fact, IFNULL(x.orden_fact, 0) AS orden_fact, r.eliminado " +
+                SqlCommand cmd = new SqlCommand("SELECT r.id_redi, r.id_face, r.id_pre0, ISNULL(c.cod_con0, '') AS cod_con0, ISNULL(c.desc_con0, '') AS desc_con0, " +
+                    " r.id_fact, ISNULL(x.orden_fact, 0) AS orden_fact, r.eliminado " +
                     " FROM HOTEREDI r LEFT JOIN HOTEPRE0 p ON p.id_pre0 = r.id_pre0 LEFT JOIN HOTECON0 c ON c.id_con0 = p.id_con0 " +
                     " LEFT JOIN HOTEFACT x ON x.id_fact = r.id_fact WHERE r.id_face = @id_face AND r.eliminado = 0 ORDER BY c.cod_con0");
                 cmd.Parameters.Add("@id_face", SqlDbType.Int).Value = id_face;
@@ -1117,7 +1117,7 @@ namespace Seven.Front.Data
                 return FoliosBD.Escribir(1010, iden, (MainLink, trans) =>
                 {
                     SqlCommand cmd = new SqlCommand("UPDATE HOTEREDI SET id_fact = @id_fact, eliminado = @eliminado WHERE id_face = @id_face AND id_pre0 = @id_pre0; " +
-                        "INSERT INTO HOTEREDI (id_face, id_pre0, id_fact, eliminado) SELECT @id_face, @id_pre0, @id_fact, @eliminado FROM DUAL " +
+                        "INSERT INTO HOTEREDI (id_face, id_pre0, id_fact, eliminado) SELECT @id_face, @id_pre0, @id_fact, @eliminado " +
                         " WHERE NOT EXISTS (SELECT 1 FROM HOTEREDI WHERE id_face = @id_face AND id_pre0 = @id_pre0); " +
                         "SELECT id_redi AS Id FROM HOTEREDI WHERE id_face = @id_face AND id_pre0 = @id_pre0");
                     cmd.Parameters.Add("@id_face", SqlDbType.Int).Value = elemento.id_face;
@@ -1151,7 +1151,7 @@ namespace Seven.Front.Data
             {
                 return FoliosBD.Escribir(1010, iden, (MainLink, trans) =>
                 {
-                    SqlCommand cmd = new SqlCommand("SELECT f.id_habi, f.fecha_sal, GREATEST(DATE(f.fecha_ent), " + FoliosBD.DiaHotelero + ") AS desde " +
+                    SqlCommand cmd = new SqlCommand("SELECT f.id_habi, f.fecha_sal, GREATEST(CAST(f.fecha_ent AS DATE), " + FoliosBD.DiaHotelero + ") AS desde " +
                         " FROM HOTEFACE f WHERE f.id_face = @id_face");
                     cmd.Parameters.Add("@id_face", SqlDbType.Int).Value = id_face;
                     DataRow f = FoliosBD.Tabla(cmd, MainLink, trans).Rows[0];
@@ -1159,7 +1159,7 @@ namespace Seven.Front.Data
                     if (libre < 0)
                         return libre;
                     cmd = new SqlCommand("INSERT INTO HOTECAMB (id_face, fecha_cambio, id_habi_ori, id_habi_des, id_uhab_ori, id_uhab_des, precio_ori, precio_des, motivo, id_oper, fecha_hotelera) " +
-                        " SELECT f.id_face, NOW(), f.id_habi, @id_habi, f.id_uhab, @id_uhab, f.precio, @precio, @motivo, @id_oper, " + FoliosBD.DiaHotelero +
+                        " SELECT f.id_face, GETDATE(), f.id_habi, @id_habi, f.id_uhab, @id_uhab, f.precio, @precio, @motivo, @id_oper, " + FoliosBD.DiaHotelero +
                         " FROM HOTEFACE f WHERE f.id_face = @id_face; " +
                         "UPDATE HOTEFACE SET id_habi = @id_habi, id_uhab = @id_uhab, precio = @precio WHERE id_face = @id_face");
                     cmd.Parameters.Add("@id_face", SqlDbType.Int).Value = id_face;
@@ -1191,9 +1191,9 @@ namespace Seven.Front.Data
             try
             {
                 SqlCommand cmd = new SqlCommand("SELECT l.id_rool, l.id_room, m.nro_rooming, CONCAT('RL ', m.nro_rooming) AS numero, l.fecha_ent, l.fecha_sal, l.id_estado, " +
-                    " l.id_uhab, IFNULL(u.uso_hab, '') AS uso_hab, l.id_ralo, l.precio, l.id_habi, IFNULL(h.habitacion, '') AS habitacion, IFNULL(h.limpia, 0) AS limpia, " +
-                    " IFNULL((SELECT MIN(e.id_face) FROM HOTEFACE e WHERE " + FoliosBD.EnCasa + " AND e.id_habi = l.id_habi AND l.id_habi <> 0), 0) AS ocupada, " +
-                    " IFNULL((SELECT n.nombre FROM HOTEROON n WHERE n.id_rool = l.id_rool AND n.eliminado = 0 ORDER BY n.id_roon LIMIT 1), '') AS huesped " +
+                    " l.id_uhab, ISNULL(u.uso_hab, '') AS uso_hab, l.id_ralo, l.precio, l.id_habi, ISNULL(h.habitacion, '') AS habitacion, ISNULL(h.limpia, 0) AS limpia, " +
+                    " ISNULL((SELECT MIN(e.id_face) FROM HOTEFACE e WHERE " + FoliosBD.EnCasa + " AND e.id_habi = l.id_habi AND l.id_habi <> 0), 0) AS ocupada, " +
+                    " ISNULL((SELECT TOP 1 n.nombre FROM HOTEROON n WHERE n.id_rool = l.id_rool AND n.eliminado = 0 ORDER BY n.id_roon), '') AS huesped " +
                     " FROM HOTEROOL l INNER JOIN HOTEROOM m ON m.id_room = l.id_room LEFT JOIN HOTEUHAB u ON u.id_uhab = l.id_uhab LEFT JOIN HOTEHABI h ON h.id_habi = l.id_habi " +
                     " WHERE m.id_grup = @id_grup AND " + CheckInRoomingPendiente() + " ORDER BY m.nro_rooming, h.habitacion, l.id_rool");
                 cmd.Parameters.Add("@id_grup", SqlDbType.Int).Value = id_grup;
@@ -1217,9 +1217,9 @@ namespace Seven.Front.Data
             try
             {
                 SqlCommand cmd = new SqlCommand("SELECT x.ok, l.id_rool, CONCAT('RL ', m.nro_rooming) AS numero, l.id_estado, l.id_face, " +
-                    " IFNULL(h.habitacion, '') AS habitacion, l.fecha_ent, l.fecha_sal, " +
-                    " IFNULL((SELECT n.nombre FROM HOTEROON n WHERE n.id_rool = l.id_rool AND n.eliminado = 0 ORDER BY n.id_roon LIMIT 1), '') AS huesped " +
-                    " FROM (SELECT 1 AS ok UNION ALL SELECT 0) x INNER JOIN HOTEROOL l ON FIND_IN_SET(l.id_rool, REPLACE(CASE WHEN x.ok = 1 THEN @ok ELSE @mal END, ' ', '')) > 0 " +
+                    " ISNULL(h.habitacion, '') AS habitacion, l.fecha_ent, l.fecha_sal, " +
+                    " ISNULL((SELECT TOP 1 n.nombre FROM HOTEROON n WHERE n.id_rool = l.id_rool AND n.eliminado = 0 ORDER BY n.id_roon), '') AS huesped " +
+                    " FROM (SELECT 1 AS ok UNION ALL SELECT 0) x INNER JOIN HOTEROOL l ON CHARINDEX(CONCAT(',', l.id_rool, ','), CONCAT(',', REPLACE(CASE WHEN x.ok = 1 THEN @ok ELSE @mal END, ' ', ''), ',')) > 0 " +
                     " INNER JOIN HOTEROOM m ON m.id_room = l.id_room LEFT JOIN HOTEFACE f ON f.id_face = l.id_face " +
                     " LEFT JOIN HOTEHABI h ON h.id_habi = CASE WHEN f.id_face IS NULL THEN l.id_habi ELSE f.id_habi END " +
                     " ORDER BY x.ok DESC, m.nro_rooming, l.id_rool");
@@ -1246,24 +1246,24 @@ namespace Seven.Front.Data
         {
             try
             {
-                SqlCommand cmd = new SqlCommand("SELECT (SELECT habitacion FROM HOTEHABI WHERE id_habi = @id_habi) AS habitacion, d.* FROM ( " +
+                SqlCommand cmd = new SqlCommand("SELECT TOP 1 (SELECT habitacion FROM HOTEHABI WHERE id_habi = @id_habi) AS habitacion, d.* FROM ( " +
                     " SELECT 'RE' AS tipo, r.id_rese AS id_doc, CONCAT('RE ', r.nro_reserva) AS numero, r.fecha_ent AS fec_ini, r.fecha_sal AS fec_fin, " +
-                    "   IFNULL(c.contrato, '') AS tarifa, IFNULL(a.cod_ralo, '') AS regimen, r.observaciones, r.id_estado AS estado " +
+                    "   ISNULL(c.contrato, '') AS tarifa, ISNULL(a.cod_ralo, '') AS regimen, r.observaciones, r.id_estado AS estado " +
                     "   FROM HOTELRES l INNER JOIN HOTERESE r ON r.id_rese = l.id_rese LEFT JOIN HOTECONT c ON c.id_cont = r.id_cont LEFT JOIN HOTERALO a ON a.id_ralo = l.id_ralo " +
-                    "   WHERE l.id_habi = @id_habi AND l.eliminado = 0 AND r.eliminado = 0 AND r.id_estado IN (1, 2, 3) AND DATE(r.fecha_ent) <= DATE(@fecha) AND DATE(r.fecha_sal) > DATE(@fecha) " +
-                    " UNION ALL SELECT 'RL', l.id_rool, CONCAT('RL ', m.nro_rooming), l.fecha_ent, l.fecha_sal, IFNULL(c.contrato, ''), IFNULL(a.cod_ralo, ''), l.observaciones, l.id_estado " +
+                    "   WHERE l.id_habi = @id_habi AND l.eliminado = 0 AND r.eliminado = 0 AND r.id_estado IN (1, 2, 3) AND CAST(r.fecha_ent AS DATE) <= CAST(@fecha AS DATE) AND CAST(r.fecha_sal AS DATE) > CAST(@fecha AS DATE) " +
+                    " UNION ALL SELECT 'RL', l.id_rool, CONCAT('RL ', m.nro_rooming), l.fecha_ent, l.fecha_sal, ISNULL(c.contrato, ''), ISNULL(a.cod_ralo, ''), l.observaciones, l.id_estado " +
                     "   FROM HOTEROOL l INNER JOIN HOTEROOM m ON m.id_room = l.id_room LEFT JOIN HOTECONT c ON c.id_cont = m.id_cont LEFT JOIN HOTERALO a ON a.id_ralo = l.id_ralo " +
-                    "   WHERE l.id_habi = @id_habi AND l.eliminado = 0 AND m.eliminado = 0 AND l.id_estado IN (1, 2, 3) AND DATE(l.fecha_ent) <= DATE(@fecha) AND DATE(l.fecha_sal) > DATE(@fecha) " +
+                    "   WHERE l.id_habi = @id_habi AND l.eliminado = 0 AND m.eliminado = 0 AND l.id_estado IN (1, 2, 3) AND CAST(l.fecha_ent AS DATE) <= CAST(@fecha AS DATE) AND CAST(l.fecha_sal AS DATE) > CAST(@fecha AS DATE) " +
                     " UNION ALL SELECT 'BL', b.id_ford, '', b.fecha_desde, b.fecha_hasta, '', '', b.observaciones, 4 FROM HOTEFORD b " +
-                    "   WHERE b.id_habi = @id_habi AND b.eliminado = 0 AND DATE(b.fecha_desde) <= DATE(@fecha) AND DATE(b.fecha_hasta) >= DATE(@fecha) " +
+                    "   WHERE b.id_habi = @id_habi AND b.eliminado = 0 AND CAST(b.fecha_desde AS DATE) <= CAST(@fecha AS DATE) AND CAST(b.fecha_hasta AS DATE) >= CAST(@fecha AS DATE) " +
                     " UNION ALL SELECT 'PA', s.id_sepa, '', s.fecha_ent, s.fecha_sal, '', '', '', 5 FROM HOTESEPA s " +
-                    "   WHERE s.id_habi = @id_habi AND s.eliminado = 0 AND DATE(s.fecha_ent) <= DATE(@fecha) AND DATE(s.fecha_sal) > DATE(@fecha) " +
+                    "   WHERE s.id_habi = @id_habi AND s.eliminado = 0 AND CAST(s.fecha_ent AS DATE) <= CAST(@fecha AS DATE) AND CAST(s.fecha_sal AS DATE) > CAST(@fecha AS DATE) " +
                     " UNION ALL SELECT 'CI', e.id_face, CASE WHEN r.id_rese IS NOT NULL THEN CONCAT('RE ', r.nro_reserva) WHEN m.id_room IS NOT NULL THEN CONCAT('RL ', m.nro_rooming) ELSE '' END, " +
-                    "   e.fecha_ent, e.fecha_sal, IFNULL(c.contrato, ''), IFNULL(a.cod_ralo, ''), e.observaciones, 6 " +
+                    "   e.fecha_ent, e.fecha_sal, ISNULL(c.contrato, ''), ISNULL(a.cod_ralo, ''), e.observaciones, 6 " +
                     "   FROM HOTEFACE e LEFT JOIN HOTERESE r ON r.id_rese = e.id_rese LEFT JOIN HOTEROOM m ON m.id_room = e.id_room " +
                     "   LEFT JOIN HOTECONT c ON c.id_cont = e.id_cont LEFT JOIN HOTERALO a ON a.id_ralo = e.id_ralo " +
-                    "   WHERE e.id_habi = @id_habi AND " + FoliosBD.EnCasa + " AND DATE(e.fecha_ent) <= DATE(@fecha) AND DATE(e.fecha_sal) > DATE(@fecha) " +
-                    ") d WHERE d.estado = @estado LIMIT 1");
+                    "   WHERE e.id_habi = @id_habi AND " + FoliosBD.EnCasa + " AND CAST(e.fecha_ent AS DATE) <= CAST(@fecha AS DATE) AND CAST(e.fecha_sal AS DATE) > CAST(@fecha AS DATE) " +
+                    ") d WHERE d.estado = @estado");
                 cmd.Parameters.Add("@id_habi", SqlDbType.Int).Value = id_habi;
                 cmd.Parameters.Add("@fecha", SqlDbType.DateTime).Value = fecha;
                 cmd.Parameters.Add("@estado", SqlDbType.Int).Value = estado;
@@ -1305,17 +1305,17 @@ namespace Seven.Front.Data
                 string habitaciones = "SELECT h.id_habi, h.habitacion, h.id_thab, t.tipo_hab, h.limpia, h.grupo FROM HOTEHABI h INNER JOIN HOTETHAB t ON t.id_thab = h.id_thab " +
                     " WHERE h.eliminado = 0 AND (@id_thab = 0 OR h.id_thab = @id_thab) ";
                 string ordenar = orden ? " ORDER BY h.habitacion" : " ORDER BY t.orden_visual, t.tipo_hab, h.habitacion";
-                string noches = "WITH RECURSIVE noches (fecha) AS (SELECT DATE(@FecIni) UNION ALL SELECT DATE_ADD(fecha, INTERVAL 1 DAY) FROM noches WHERE fecha < DATE(@FecFin)) ";
+                string noches = "WITH noches (fecha) AS (SELECT CAST(@FecIni AS DATE) UNION ALL SELECT DATEADD(day, 1, fecha) FROM noches WHERE fecha < CAST(@FecFin AS DATE)) ";
                 SqlCommand cmd;
                 if (combo)
                     cmd = new SqlCommand(habitaciones + " AND NOT EXISTS (SELECT 1 FROM (" + CheckInOcupacion + ") o " +
-                        " WHERE o.id_habi = h.id_habi AND o.desde <= DATE(@FecFin) AND o.hasta > DATE(@FecIni))" + ordenar);
+                        " WHERE o.id_habi = h.id_habi AND o.desde <= CAST(@FecFin AS DATE) AND o.hasta > CAST(@FecIni AS DATE))" + ordenar);
                 else
                     cmd = new SqlCommand(habitaciones + ordenar + "; " +
                         noches + "SELECT o.id_habi, n.fecha, MAX(CASE o.estado WHEN 6 THEN 60 WHEN 4 THEN 50 WHEN 2 THEN 40 WHEN 1 THEN 30 WHEN 3 THEN 20 ELSE 10 END + o.estado) % 10 AS estado " +
                         " FROM noches n INNER JOIN (" + CheckInOcupacion + ") o ON o.desde <= n.fecha AND o.hasta > n.fecha INNER JOIN HOTEHABI h ON h.id_habi = o.id_habi " +
-                        " WHERE h.eliminado = 0 AND (@id_thab = 0 OR h.id_thab = @id_thab) GROUP BY o.id_habi, n.fecha ORDER BY o.id_habi, n.fecha; " +
-                        noches + "SELECT fecha FROM noches ORDER BY fecha");
+                        " WHERE h.eliminado = 0 AND (@id_thab = 0 OR h.id_thab = @id_thab) GROUP BY o.id_habi, n.fecha ORDER BY o.id_habi, n.fecha OPTION (MAXRECURSION 0); " +
+                        noches + "SELECT fecha FROM noches ORDER BY fecha OPTION (MAXRECURSION 0)");
                 cmd.Parameters.Add("@FecIni", SqlDbType.DateTime).Value = FecIni;
                 cmd.Parameters.Add("@FecFin", SqlDbType.DateTime).Value = FecFin;
                 cmd.Parameters.Add("@id_thab", SqlDbType.Int).Value = id_thab;
@@ -1346,7 +1346,7 @@ namespace Seven.Front.Data
                           " AND l.eliminado = 0 AND m.eliminado = 0 AND l.id_estado IN (1, 2, 3) AND l.id_face = 0";
                     string fechas = reserva == 1 ? "r" : "l";
                     SqlCommand cmd = new SqlCommand("SELECT COUNT(*) AS lineas, (SELECT COUNT(*) FROM (" + CheckInOcupacion + ") o WHERE o.id_habi = @id_habi_des " +
-                        "   AND o.desde < MAX(DATE(" + fechas + ".fecha_sal)) AND o.hasta > MIN(DATE(" + fechas + ".fecha_ent))) AS ocupada" + lineas);
+                        "   AND o.desde < MAX(CAST(" + fechas + ".fecha_sal AS DATE)) AND o.hasta > MIN(CAST(" + fechas + ".fecha_ent AS DATE))) AS ocupada" + lineas);
                     cmd.Parameters.Add("@numero", SqlDbType.Int).Value = numero;
                     cmd.Parameters.Add("@id_habi_ori", SqlDbType.Int).Value = id_habi_ori;
                     cmd.Parameters.Add("@id_habi_des", SqlDbType.Int).Value = id_habi_des;
@@ -1356,7 +1356,9 @@ namespace Seven.Front.Data
                         return 0;
                     if (int.Parse(r["ocupada"].ToString()) > 0)
                         return -1;
-                    cmd = new SqlCommand("UPDATE " + lineas.Substring(6).Replace(" WHERE ", " SET l.id_habi = @id_habi_des WHERE "));
+                    cmd = new SqlCommand(reserva == 1
+                        ? "UPDATE HOTELRES SET id_habi = @id_habi_des WHERE id_lres IN (SELECT l.id_lres" + lineas + ")"
+                        : "UPDATE HOTEROOL SET id_habi = @id_habi_des WHERE id_rool IN (SELECT l.id_rool" + lineas + ")");
                     cmd.Parameters.Add("@numero", SqlDbType.Int).Value = numero;
                     cmd.Parameters.Add("@id_habi_ori", SqlDbType.Int).Value = id_habi_ori;
                     cmd.Parameters.Add("@id_habi_des", SqlDbType.Int).Value = id_habi_des;
@@ -1384,14 +1386,14 @@ namespace Seven.Front.Data
             try
             {
                 SqlCommand cmd = new SqlCommand("");
-                string sql = "SELECT b.id_ford, b.id_habi, IFNULL(h.habitacion, '') AS habitacion, IFNULL(h.id_thab, 0) AS id_thab, IFNULL(t.tipo_hab, '') AS tipo_hab, " +
-                    " IFNULL(h.grupo, '') AS piso, b.fecha_desde, b.fecha_hasta, b.observaciones, b.eliminado " +
+                string sql = "SELECT b.id_ford, b.id_habi, ISNULL(h.habitacion, '') AS habitacion, ISNULL(h.id_thab, 0) AS id_thab, ISNULL(t.tipo_hab, '') AS tipo_hab, " +
+                    " ISNULL(h.grupo, '') AS piso, b.fecha_desde, b.fecha_hasta, b.observaciones, b.eliminado " +
                     " FROM HOTEFORD b LEFT JOIN HOTEHABI h ON h.id_habi = b.id_habi LEFT JOIN HOTETHAB t ON t.id_thab = h.id_thab " +
                     " WHERE (@id_ford = 0 OR b.id_ford = @id_ford) AND (@Eliminado = 1 OR b.eliminado = 0)";
                 RoomingEntero(ref sql, cmd, p1.Fil_id_thab, "h.id_thab", p1.vFil_id_thab, "@id_thab");
                 if (p1.Fil_piso)
                 {
-                    sql += " AND TRIM(h.grupo) = TRIM(@piso)";
+                    sql += " AND LTRIM(RTRIM(h.grupo)) = LTRIM(RTRIM(@piso))";
                     cmd.Parameters.Add("@piso", SqlDbType.VarChar, 2).Value = p1.vFil_piso ?? "";
                 }
                 if (p1.Fil_fecha_desde)
@@ -1427,11 +1429,11 @@ namespace Seven.Front.Data
             {
                 SqlCommand cmd = new SqlCommand("SELECT h.id_habi, h.habitacion, h.id_thab, t.tipo_hab, h.grupo AS piso, h.limpia " +
                     " FROM HOTEHABI h INNER JOIN HOTETHAB t ON t.id_thab = h.id_thab " +
-                    " WHERE h.eliminado = 0 AND (@id_thab = 0 OR h.id_thab = @id_thab) AND (TRIM(@piso) = '' OR TRIM(h.grupo) = TRIM(@piso)) " +
+                    " WHERE h.eliminado = 0 AND (@id_thab = 0 OR h.id_thab = @id_thab) AND (LTRIM(RTRIM(@piso)) = '' OR LTRIM(RTRIM(h.grupo)) = LTRIM(RTRIM(@piso))) " +
                     " AND NOT EXISTS (SELECT 1 FROM HOTEFORD b WHERE b.id_habi = h.id_habi AND b.eliminado = 0 " +
-                    "   AND DATE(b.fecha_desde) <= DATE(@fecha_hasta) AND DATE(b.fecha_hasta) >= DATE(@fecha_desde)) " +
+                    "   AND CAST(b.fecha_desde AS DATE) <= CAST(@fecha_hasta AS DATE) AND CAST(b.fecha_hasta AS DATE) >= CAST(@fecha_desde AS DATE)) " +
                     " AND NOT EXISTS (SELECT 1 FROM HOTEFACE e WHERE e.id_habi = h.id_habi AND " + FoliosBD.EnCasa +
-                    "   AND DATE(e.fecha_ent) <= DATE(@fecha_hasta) AND DATE(e.fecha_sal) > DATE(@fecha_desde)) " +
+                    "   AND CAST(e.fecha_ent AS DATE) <= CAST(@fecha_hasta AS DATE) AND CAST(e.fecha_sal AS DATE) > CAST(@fecha_desde AS DATE)) " +
                     " ORDER BY h.habitacion");
                 cmd.Parameters.Add("@id_thab", SqlDbType.Int).Value = id_thab;
                 cmd.Parameters.Add("@piso", SqlDbType.VarChar, 2).Value = piso ?? "";
@@ -1465,7 +1467,7 @@ namespace Seven.Front.Data
                     SqlCommand cmd;
                     if (elemento.id_ford == 0)
                         cmd = new SqlCommand("INSERT INTO HOTEFORD (id_habi, fecha_desde, fecha_hasta, observaciones, eliminado) " +
-                            " VALUES (@id_habi, @fecha_desde, @fecha_hasta, @observaciones, @eliminado); SELECT LAST_INSERT_ID() AS Id");
+                            " VALUES (@id_habi, @fecha_desde, @fecha_hasta, @observaciones, @eliminado); SELECT SCOPE_IDENTITY() AS Id");
                     else
                         cmd = new SqlCommand("UPDATE HOTEFORD SET id_habi = @id_habi, fecha_desde = @fecha_desde, fecha_hasta = @fecha_hasta, " +
                             " observaciones = @observaciones, eliminado = @eliminado WHERE id_ford = @id_ford; SELECT @id_ford AS Id");
@@ -1501,21 +1503,21 @@ namespace Seven.Front.Data
             try
             {
                 SqlCommand cmd = new SqlCommand("SELECT CONCAT('RE ', r.nro_reserva) AS numero, r.id_rese, r.nro_reserva, r.nombre, r.nomb_reserv, r.fecha_ent, r.fecha_sal, " +
-                    " r.id_estado, IFNULL(c.contrato, '') AS contrato, IFNULL(a.agencia, '') AS agencia, r.referencia, " +
-                    " (SELECT IFNULL(SUM(l.cant_habi), 0) FROM HOTELRES l WHERE l.id_rese = r.id_rese AND l.eliminado = 0) AS habitaciones, " +
-                    " IFNULL((SELECT SUM(d.importe) FROM HOTEDEGA d WHERE d.asignada_a = 1 AND d.id_refer = r.id_rese AND d.eliminado = 0), 0) AS prepagado " +
+                    " r.id_estado, ISNULL(c.contrato, '') AS contrato, ISNULL(a.agencia, '') AS agencia, r.referencia, " +
+                    " (SELECT ISNULL(SUM(l.cant_habi), 0) FROM HOTELRES l WHERE l.id_rese = r.id_rese AND l.eliminado = 0) AS habitaciones, " +
+                    " ISNULL((SELECT SUM(d.importe) FROM HOTEDEGA d WHERE d.asignada_a = 1 AND d.id_refer = r.id_rese AND d.eliminado = 0), 0) AS prepagado " +
                     " FROM HOTERESE r LEFT JOIN HOTECONT c ON c.id_cont = r.id_cont LEFT JOIN HOTEAGEN a ON a.id_agen = c.id_agen " +
-                    " WHERE r.eliminado = 0 AND DATE(r.fecha_ent) BETWEEN DATE(@fec_ini) AND DATE(@fec_fin) " +
-                    "   AND (r.id_estado = 8 OR (r.id_estado IN (1, 2) AND DATE(r.fecha_ent) < " + FoliosBD.DiaHotelero + ")) " +
+                    " WHERE r.eliminado = 0 AND CAST(r.fecha_ent AS DATE) BETWEEN CAST(@fec_ini AS DATE) AND CAST(@fec_fin AS DATE) " +
+                    "   AND (r.id_estado = 8 OR (r.id_estado IN (1, 2) AND CAST(r.fecha_ent AS DATE) < " + FoliosBD.DiaHotelero + ")) " +
                     " ORDER BY r.fecha_ent, r.nro_reserva; " +
                     "SELECT CONCAT('RL ', m.nro_rooming) AS numero, l.id_rool, m.nro_rooming, " +
-                    " IFNULL((SELECT n.nombre FROM HOTEROON n WHERE n.id_rool = l.id_rool AND n.eliminado = 0 ORDER BY n.id_roon LIMIT 1), '') AS nombre, " +
-                    " l.fecha_ent, l.fecha_sal, l.id_estado, IFNULL(c.contrato, '') AS contrato, IFNULL(a.agencia, '') AS agencia, " +
-                    " IFNULL(u.uso_hab, '') AS uso_hab, IFNULL(h.habitacion, '') AS habitacion " +
+                    " ISNULL((SELECT TOP 1 n.nombre FROM HOTEROON n WHERE n.id_rool = l.id_rool AND n.eliminado = 0 ORDER BY n.id_roon), '') AS nombre, " +
+                    " l.fecha_ent, l.fecha_sal, l.id_estado, ISNULL(c.contrato, '') AS contrato, ISNULL(a.agencia, '') AS agencia, " +
+                    " ISNULL(u.uso_hab, '') AS uso_hab, ISNULL(h.habitacion, '') AS habitacion " +
                     " FROM HOTEROOL l INNER JOIN HOTEROOM m ON m.id_room = l.id_room LEFT JOIN HOTECONT c ON c.id_cont = m.id_cont LEFT JOIN HOTEAGEN a ON a.id_agen = c.id_agen " +
                     " LEFT JOIN HOTEUHAB u ON u.id_uhab = l.id_uhab LEFT JOIN HOTEHABI h ON h.id_habi = l.id_habi " +
-                    " WHERE l.eliminado = 0 AND m.eliminado = 0 AND DATE(l.fecha_ent) BETWEEN DATE(@fec_ini) AND DATE(@fec_fin) " +
-                    "   AND (l.id_estado = 8 OR (l.id_estado IN (1, 2) AND l.id_face = 0 AND DATE(l.fecha_ent) < " + FoliosBD.DiaHotelero + ")) " +
+                    " WHERE l.eliminado = 0 AND m.eliminado = 0 AND CAST(l.fecha_ent AS DATE) BETWEEN CAST(@fec_ini AS DATE) AND CAST(@fec_fin AS DATE) " +
+                    "   AND (l.id_estado = 8 OR (l.id_estado IN (1, 2) AND l.id_face = 0 AND CAST(l.fecha_ent AS DATE) < " + FoliosBD.DiaHotelero + ")) " +
                     " ORDER BY l.fecha_ent, m.nro_rooming, l.id_rool");
                 cmd.Parameters.Add("@fec_ini", SqlDbType.DateTime).Value = fec_ini;
                 cmd.Parameters.Add("@fec_fin", SqlDbType.DateTime).Value = fec_fin;
@@ -1539,19 +1541,19 @@ namespace Seven.Front.Data
         {
             try
             {
-                SqlCommand cmd = new SqlCommand("SELECT n.id_facn, n.id_face, n.nombre, IFNULL(na.desc_nac, '') AS nacionalidad, n.dni_cif, n.tipo_doc, n.sexo, n.adulto, " +
-                    " IFNULL(n.fecha_nac, CAST('1900-01-01' AS DATETIME)) AS fecha_nac, n.direccion, n.localidad, n.ciudad, n.zip_code, n.provincia, " +
-                    " IFNULL(n.venc_pas, CAST('1900-01-01' AS DATETIME)) AS venc_pas, IFNULL(h.habitacion, '') AS habitacion, f.fecha_ent, f.fecha_sal, f.precio, " +
-                    " IFNULL(mo.cod_mone, '') AS cod_mone, IFNULL(c.contrato, '') AS contrato, IFNULL(a.cod_ralo, '') AS regimen, IFNULL(u.uso_hab, '') AS uso_hab, " +
+                SqlCommand cmd = new SqlCommand("SELECT n.id_facn, n.id_face, n.nombre, ISNULL(na.desc_nac, '') AS nacionalidad, n.dni_cif, n.tipo_doc, n.sexo, n.adulto, " +
+                    " ISNULL(n.fecha_nac, CAST('1900-01-01' AS DATETIME)) AS fecha_nac, n.direccion, n.localidad, n.ciudad, n.zip_code, n.provincia, " +
+                    " ISNULL(n.venc_pas, CAST('1900-01-01' AS DATETIME)) AS venc_pas, ISNULL(h.habitacion, '') AS habitacion, f.fecha_ent, f.fecha_sal, f.precio, " +
+                    " ISNULL(mo.cod_mone, '') AS cod_mone, ISNULL(c.contrato, '') AS contrato, ISNULL(a.cod_ralo, '') AS regimen, ISNULL(u.uso_hab, '') AS uso_hab, " +
                     " f.vip, f.referencia, f.observaciones " +
                     " FROM HOTEFACN n INNER JOIN HOTEFACE f ON f.id_face = n.id_face LEFT JOIN HOTENACI na ON na.id_naci = n.id_naci " +
                     " LEFT JOIN HOTEHABI h ON h.id_habi = f.id_habi LEFT JOIN SICLAMON mo ON mo.id_mone = f.id_mone LEFT JOIN HOTECONT c ON c.id_cont = f.id_cont " +
                     " LEFT JOIN HOTERALO a ON a.id_ralo = f.id_ralo LEFT JOIN HOTEUHAB u ON u.id_uhab = f.id_uhab " +
-                    " WHERE n.eliminado = 0 AND f.eliminado = 0 AND CASE @modo WHEN 0 THEN n.id_facn = @id_facn " +
-                    "   WHEN 1 THEN FIND_IN_SET(f.id_face, REPLACE(@elementos, ' ', '')) > 0 " +
-                    "   ELSE f.check_out = 0 AND DATE(f.fecha_ent) = " + FoliosBD.DiaHotelero + " END " +
+                    " WHERE n.eliminado = 0 AND f.eliminado = 0 AND ((@modo = 0 AND n.id_facn = @id_facn) " +
+                    "   OR (@modo = 1 AND CHARINDEX(CONCAT(',', f.id_face, ','), CONCAT(',', REPLACE(@elementos, ' ', ''), ',')) > 0) " +
+                    "   OR (@modo NOT IN (0, 1) AND f.check_out = 0 AND CAST(f.fecha_ent AS DATE) = " + FoliosBD.DiaHotelero + ")) " +
                     " ORDER BY h.habitacion, n.id_facn; " +
-                    "SELECT w.NombreEmpresa, t.tarj_reg_1lin, t.fecha_hotelera FROM HOTEWCON w CROSS JOIN HOTETABL t WHERE w.IdConfiguracion = 1 LIMIT 1");
+                    "SELECT TOP 1 w.NombreEmpresa, t.tarj_reg_1lin, t.fecha_hotelera FROM HOTEWCON w CROSS JOIN HOTETABL t WHERE w.IdConfiguracion = 1");
                 cmd.Parameters.Add("@modo", SqlDbType.Int).Value = modo;
                 cmd.Parameters.Add("@elementos", SqlDbType.VarChar, 8000).Value = elementos ?? "";
                 cmd.Parameters.Add("@id_facn", SqlDbType.Int).Value = id_facn;
@@ -1575,14 +1577,14 @@ namespace Seven.Front.Data
         {
             try
             {
-                string fecha = "(CASE WHEN @zantes = 1 THEN " + FoliosBD.DiaHotelero + " ELSE (SELECT DATE(z.fecha_hotelera) FROM HOTEZEJE z WHERE z.id_zeje = @id_zeje) END)";
-                SqlCommand cmd = new SqlCommand("SELECT c.id_camb, c.id_face, c.fecha_cambio, IFNULL(ho.habitacion, '') AS habitacion_ori, IFNULL(hd.habitacion, '') AS habitacion_des, " +
-                    " IFNULL(uo.uso_hab, '') AS uso_hab_ori, IFNULL(ud.uso_hab, '') AS uso_hab_des, c.precio_ori, c.precio_des, c.motivo, IFNULL(op.nombre, '') AS operador, " +
+                string fecha = "(CASE WHEN @zantes = 1 THEN " + FoliosBD.DiaHotelero + " ELSE (SELECT CAST(z.fecha_hotelera AS DATE) FROM HOTEZEJE z WHERE z.id_zeje = @id_zeje) END)";
+                SqlCommand cmd = new SqlCommand("SELECT c.id_camb, c.id_face, c.fecha_cambio, ISNULL(ho.habitacion, '') AS habitacion_ori, ISNULL(hd.habitacion, '') AS habitacion_des, " +
+                    " ISNULL(uo.uso_hab, '') AS uso_hab_ori, ISNULL(ud.uso_hab, '') AS uso_hab_des, c.precio_ori, c.precio_des, c.motivo, ISNULL(op.nombre, '') AS operador, " +
                     FoliosBD.PrimerHuesped + " AS huesped " +
                     " FROM HOTECAMB c INNER JOIN HOTEFACE e ON e.id_face = c.id_face LEFT JOIN HOTEHABI ho ON ho.id_habi = c.id_habi_ori LEFT JOIN HOTEHABI hd ON hd.id_habi = c.id_habi_des " +
                     " LEFT JOIN HOTEUHAB uo ON uo.id_uhab = c.id_uhab_ori LEFT JOIN HOTEUHAB ud ON ud.id_uhab = c.id_uhab_des " +
                     " LEFT JOIN " + ReseOperadores() + " op ON op.id_oper = c.id_oper " +
-                    " WHERE DATE(c.fecha_hotelera) = " + fecha + " ORDER BY c.fecha_cambio, c.id_camb; " +
+                    " WHERE CAST(c.fecha_hotelera AS DATE) = " + fecha + " ORDER BY c.fecha_cambio, c.id_camb; " +
                     "SELECT " + fecha + " AS fecha_hotelera");
                 cmd.Parameters.Add("@id_zeje", SqlDbType.Int).Value = id_zeje;
                 cmd.Parameters.Add("@zantes", SqlDbType.Bit).Value = zantes;
