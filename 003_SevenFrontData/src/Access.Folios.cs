@@ -31,7 +31,7 @@ namespace Seven.Front.Data
                                                 " importe, tasa_ori, tasa_des, comision, importe_des, fecha, id_oper) " +
                                                 "SELECT @numero, @id_face, COALESCE((SELECT e.id_habi FROM HOTEFACE e WHERE e.id_face = @id_face), 0), @habitacion, @huesped, @pasaporte, " +
                                                 " @id_mone_ori, @id_mone_des, @importe, @tasa_ori, @tasa_des, @comision, @importe_des, GETDATE(), @id_oper; " +
-                                                "SELECT LAST_INSERT_ID() AS Id");
+                                                "SELECT SCOPE_IDENTITY() AS Id");
                 cmd.Parameters.Add("@numero", SqlDbType.Int).Value = numero;
                 cmd.Parameters.Add("@id_face", SqlDbType.Int).Value = elemento.id_face;
                 cmd.Parameters.Add("@habitacion", SqlDbType.VarChar, 10).Value = elemento.habitacion ?? "";
@@ -210,7 +210,7 @@ namespace Seven.Front.Data
                     ? "INSERT INTO HOTEFCOB (id_fact, folio_ext, id_cuenta, id_tcob, tarj_cred, mes, ano, entregado, propina, comision, aplicado, vuelto, tasa_monpag, eliminado) " +
                       "SELECT @id_fact, COALESCE((SELECT f.folio_ext FROM HOTEFACT f WHERE f.id_fact = @id_fact), @folio_ext), @id_cuenta, @id_tcob, @tarj_cred, @mes, @ano, " +
                       " @entregado, @propina, @comision, @aplicado, @vuelto, @tasa_monpag, @eliminado; " +
-                      "SELECT LAST_INSERT_ID() AS Id"
+                      "SELECT SCOPE_IDENTITY() AS Id"
                     : "UPDATE HOTEFCOB SET id_fact = @id_fact, id_cuenta = @id_cuenta, id_tcob = @id_tcob, tarj_cred = @tarj_cred, mes = @mes, ano = @ano, " +
                       " entregado = @entregado, propina = @propina, comision = @comision, aplicado = @aplicado, vuelto = @vuelto, tasa_monpag = @tasa_monpag, eliminado = @eliminado " +
                       "WHERE id_fcob = @id_fcob; SELECT @id_fcob AS Id");
@@ -410,7 +410,7 @@ namespace Seven.Front.Data
             {
                 SqlCommand cmd = new SqlCommand(elemento.id_lica == 0
                     ? "INSERT INTO HOTELICA (id_oper, id_mone, billete, cantidad, fecha_hotelera, eliminado) " +
-                      "SELECT @id_oper, @id_mone, @billete, @cantidad, " + FoliosBD.FechaHotelera + ", @eliminado; SELECT LAST_INSERT_ID() AS Id"
+                      "SELECT @id_oper, @id_mone, @billete, @cantidad, " + FoliosBD.FechaHotelera + ", @eliminado; SELECT SCOPE_IDENTITY() AS Id"
                     : "UPDATE HOTELICA SET id_mone = @id_mone, billete = @billete, cantidad = @cantidad, eliminado = @eliminado WHERE id_lica = @id_lica; SELECT @id_lica AS Id");
                 cmd.Parameters.Add("@id_lica", SqlDbType.Int).Value = elemento.id_lica;
                 cmd.Parameters.Add("@id_oper", SqlDbType.Int).Value = elemento.id_oper;
@@ -450,7 +450,7 @@ namespace Seven.Front.Data
                     ? "INSERT INTO HOTETARJ (id_dega, id_cardex, id_dcto, id_cuenta, id_tipo, nombre_titular, fecha_vencim, fecha_emision, limite_cred, num_tarj, factura, eliminado, nro_cheque, credito) " +
                       "SELECT @id_dega, @id_cardex, @id_dcto, @id_cuenta, @id_tipo, @nombre_titular, @fecha_vencim, @fecha_emision, @limite_cred, " +
                       " CASE WHEN @num_tarj = 0 THEN COALESCE(MAX(num_tarj), 0) + 1 ELSE @num_tarj END, @factura, @eliminado, @nro_cheque, @credito FROM HOTETARJ; " +
-                      "SELECT LAST_INSERT_ID() AS Id"
+                      "SELECT SCOPE_IDENTITY() AS Id"
                     : "UPDATE HOTETARJ SET id_dega = @id_dega, id_cardex = @id_cardex, id_dcto = @id_dcto, id_cuenta = @id_cuenta, id_tipo = @id_tipo, nombre_titular = @nombre_titular, " +
                       " fecha_vencim = @fecha_vencim, fecha_emision = @fecha_emision, limite_cred = @limite_cred, num_tarj = @num_tarj, factura = @factura, eliminado = @eliminado, " +
                       " nro_cheque = @nro_cheque, credito = @credito WHERE id_tarj = @id_tarj; SELECT @id_tarj AS Id");
@@ -593,7 +593,7 @@ namespace Seven.Front.Data
                                          " nro_dega, id_endg, id_cont, doc_pa, operador, terminal, tasa_mb_co, id_dato, referencia, fecha_exp_tarj) " +
                                          "VALUES (@id_mone, @tasa, @nombre_depo, @importe, @entregado, @comision, @tarj_cred, @documento_ext, @Fecha_recepcion, @fecha_caducidad, " +
                                          " @nro_dega, @id_endg, @id_cont, @doc_pa, @operador, @terminal, @tasa_mb_co, @id_dato, @referencia, @fecha_exp_tarj); " +
-                                         "SELECT LAST_INSERT_ID() AS Id");
+                                         "SELECT SCOPE_IDENTITY() AS Id");
                     AccAction = "Crear";
                 }
                 else
@@ -648,7 +648,7 @@ namespace Seven.Front.Data
             return FoliosBD.Escribir(105009, iden, (MainLink, trans) =>
             {
                 SqlCommand cmd = new SqlCommand(elemento.id_fdeg == 0
-                    ? "INSERT INTO HOTEFDEG (id_dega, monto, eliminado) VALUES (@id_dega, @monto, @eliminado); SELECT LAST_INSERT_ID() AS Id"
+                    ? "INSERT INTO HOTEFDEG (id_dega, monto, eliminado) VALUES (@id_dega, @monto, @eliminado); SELECT SCOPE_IDENTITY() AS Id"
                     : "UPDATE HOTEFDEG SET monto = @monto, eliminado = @eliminado WHERE id_fdeg = @id_fdeg; SELECT @id_fdeg AS Id");
                 cmd.Parameters.Add("@id_fdeg", SqlDbType.Int).Value = elemento.id_fdeg;
                 cmd.Parameters.Add("@id_dega", SqlDbType.Int).Value = elemento.id_dega;
@@ -762,7 +762,7 @@ namespace Seven.Front.Data
             {
                 SqlCommand cmd = new SqlCommand(elemento.id_corr == 0
                     ? "INSERT INTO HOTECORR (id_hfco, id_hfac, id_cuenta, id_tcob, tarj_cred, entregado, propina, comision, aplicado, vuelto, tasa_monpag, eliminado) " +
-                      "VALUES (@id_hfco, @id_hfac, @id_cuenta, @id_tcob, @tarj_cred, @entregado, @propina, @comision, @aplicado, @vuelto, @tasa_monpag, @eliminado); SELECT LAST_INSERT_ID() AS Id"
+                      "VALUES (@id_hfco, @id_hfac, @id_cuenta, @id_tcob, @tarj_cred, @entregado, @propina, @comision, @aplicado, @vuelto, @tasa_monpag, @eliminado); SELECT SCOPE_IDENTITY() AS Id"
                     : "UPDATE HOTECORR SET id_cuenta = @id_cuenta, id_tcob = @id_tcob, tarj_cred = @tarj_cred, entregado = @entregado, propina = @propina, comision = @comision, " +
                       " aplicado = @aplicado, vuelto = @vuelto, tasa_monpag = @tasa_monpag, eliminado = @eliminado WHERE id_corr = @id_corr; SELECT @id_corr AS Id");
                 cmd.Parameters.Add("@id_corr", SqlDbType.Int).Value = elemento.id_corr;
@@ -1311,7 +1311,7 @@ namespace Seven.Front.Data
                                      "  THEN (SELECT tp.id_mone FROM HOTETARJ x JOIN HOTETIPO tp ON tp.id_tipo = x.id_tipo WHERE x.id_tarj = @id_face) " +
                                      "  ELSE (SELECT e.id_mone FROM HOTEFACE e WHERE e.id_face = @id_face) END, 0), NULLIF(@id_mone, 0), (SELECT TOP 1 id_mone FROM HOTETABL)), " +
                                      " CASE WHEN @folio_ext = 1 THEN COALESCE((SELECT x.id_cardex FROM HOTETARJ x WHERE x.id_tarj = @id_face), 0) ELSE 0 END, @cheque; " +
-                                     "SELECT LAST_INSERT_ID() AS Id");
+                                     "SELECT SCOPE_IDENTITY() AS Id");
                 cmd.Parameters.Add("@id_face", SqlDbType.Int).Value = id_face;
                 cmd.Parameters.Add("@folio_ext", SqlDbType.Bit).Value = folio_ext;
                 cmd.Parameters.Add("@orden", SqlDbType.Int).Value = orden;
@@ -1339,7 +1339,7 @@ namespace Seven.Front.Data
                                                 "SELECT f.id_fact, @id_pre0, COALESCE((SELECT p.id_con0 FROM HOTEPRE0 p WHERE p.id_pre0 = @id_pre0), @id_con0), @id_tcob, f.id_mone, @importe, " +
                                                 " COALESCE((SELECT m.tasa FROM SICLAMON m WHERE m.id_mone = f.id_mone), 1), GETDATE(), COALESCE(@fecha_hotelera, " + FechaHotelera + "), @manual, @id_oper, " +
                                                 " COALESCE(" + SqlTerminal + ", 0), @corrige_a, @motivo, @DepAdelTarj " +
-                                                "FROM HOTEFACT f WHERE f.id_fact = @id_fact; SELECT LAST_INSERT_ID() AS Id");
+                                                "FROM HOTEFACT f WHERE f.id_fact = @id_fact; SELECT SCOPE_IDENTITY() AS Id");
                 cmd.Parameters.Add("@id_fact", SqlDbType.Int).Value = id_fact;
                 cmd.Parameters.Add("@id_pre0", SqlDbType.Int).Value = id_pre0;
                 cmd.Parameters.Add("@id_con0", SqlDbType.Int).Value = id_con0;
@@ -1422,7 +1422,7 @@ namespace Seven.Front.Data
                     "FROM HOTEFACT f LEFT JOIN SICLAMON m ON m.id_mone = f.id_mone LEFT JOIN HOTEFACE e ON f.folio_ext = 0 AND e.id_face = f.id_face " +
                     " LEFT JOIN HOTEHABI hb ON hb.id_habi = e.id_habi LEFT JOIN HOTETARJ x ON f.folio_ext = 1 AND x.id_tarj = f.id_face " +
                     " LEFT JOIN HOTECARDEX k ON k.id_cardex = f.id_cardex WHERE f.id_fact = @id_fact AND f.folio_ext = @folio_ext; " +
-                    "SELECT id_hfac, nro_folio, nro_factura, nro_recibo, total FROM HOTEHFAC WHERE id_hfac = LAST_INSERT_ID() AND id_fact = @id_fact");
+                    "SELECT id_hfac, nro_folio, nro_factura, nro_recibo, total FROM HOTEHFAC WHERE id_hfac = SCOPE_IDENTITY() AND id_fact = @id_fact");
                 cmd.Parameters.Add("@id_fact", SqlDbType.Int).Value = id_fact;
                 cmd.Parameters.Add("@folio_ext", SqlDbType.Bit).Value = folio_ext;
                 cmd.Parameters.Add("@factura", SqlDbType.Bit).Value = factura;
