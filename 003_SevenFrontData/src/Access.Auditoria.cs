@@ -16,7 +16,7 @@ namespace Seven.Front.Data
     public partial class Access
     {
         // Una estancia está en la casa la noche @D si vive, no salió y entró ese día o antes.
-        private const string EnCasaF7 = FoliosBD.EnCasa + "AND DATE(e.fecha_ent) <= @D ";
+        private const string EnCasaF7 = FoliosBD.EnCasa + "AND CAST(e.fecha_ent AS DATE) <= @D ";
 
         // @D es la fecha hotelera en curso.
         private static SqlCommand ComandoF7(string sql)
@@ -57,7 +57,7 @@ namespace Seven.Front.Data
                 " CASE WHEN s.ocupada = 0 AND s.bloqueada = 1 THEN 'Bloqueada' ELSE CONCAT(CASE WHEN s.ocupada = 1 THEN 'Ocupada' ELSE 'Libre' END, CASE WHEN s.limpia = 1 THEN ' limpia' ELSE ' sucia' END) END AS desc_estado " +
                 "FROM (SELECT h.id_habi, h.habitacion, h.grupo, h.id_thab, ISNULL(t.tipo_hab, '') AS tipo_hab, ISNULL(t.desc_t_hab, '') AS desc_t_hab, h.limpia, " +
                 "  CASE WHEN e.id_face IS NULL THEN 0 ELSE 1 END AS ocupada, " +
-                "  CASE WHEN EXISTS (SELECT 1 FROM HOTEFORD b WHERE b.id_habi = h.id_habi AND b.eliminado = 0 AND DATE(b.fecha_desde) <= @D AND DATE(b.fecha_hasta) >= @D ) THEN 1 ELSE 0 END AS bloqueada, " +
+                "  CASE WHEN EXISTS (SELECT 1 FROM HOTEFORD b WHERE b.id_habi = h.id_habi AND b.eliminado = 0 AND CAST(b.fecha_desde AS DATE) <= @D AND CAST(b.fecha_hasta AS DATE) >= @D ) THEN 1 ELSE 0 END AS bloqueada, " +
                 "  ISNULL(e.id_face, 0) AS id_face, CASE WHEN e.id_face IS NULL THEN '' ELSE " + FoliosBD.PrimerHuesped + " END AS huesped, e.fecha_ent, e.fecha_sal " +
                 " FROM HOTEHABI h LEFT JOIN HOTETHAB t ON t.id_thab = h.id_thab " +
                 "  LEFT JOIN HOTEFACE e ON e.id_face = (SELECT MIN(e.id_face) FROM HOTEFACE e WHERE e.id_habi = h.id_habi AND " + EnCasaF7 + ") " +
@@ -171,9 +171,13 @@ namespace Seven.Front.Data
         public static DataTable GetDistribucionCamareras(int Modo, Identidad iden)
         {
             SqlCommand cmd = new SqlCommand(
-                "SELECT c.id_cama, c.nombre_cama, ISNULL(GROUP_CONCAT(DISTINCT TRIM(r.codigo_rango) ORDER BY r.codigo_rango SEPARATOR ', '), '') AS rangos, " +
+                "SELECT c.id_cama, c.nombre_cama, ISNULL(MAX(rg.rangos), '') AS rangos, " +
                 " COUNT(DISTINCT h.id_habi) AS habitaciones, COUNT(DISTINCT CASE WHEN h.limpia = 0 THEN h.id_habi END) AS sucias " +
-                "FROM HOTECAMA c LEFT JOIN HOTERACA a ON a.id_cama = c.id_cama AND a.eliminado = 0 " +
+                "FROM HOTECAMA c LEFT JOIN (SELECT g.id_cama, STRING_AGG(g.codigo_rango, ', ') WITHIN GROUP (ORDER BY g.orden) AS rangos " +
+                "  FROM (SELECT a2.id_cama, TRIM(r2.codigo_rango) AS codigo_rango, MIN(r2.codigo_rango) AS orden FROM HOTERACA a2 " +
+                "   INNER JOIN HOTERANG r2 ON r2.id_rango = a2.id_rango AND r2.eliminado = 0 WHERE a2.eliminado = 0 " +
+                "   GROUP BY a2.id_cama, TRIM(r2.codigo_rango)) g GROUP BY g.id_cama) rg ON rg.id_cama = c.id_cama " +
+                " LEFT JOIN HOTERACA a ON a.id_cama = c.id_cama AND a.eliminado = 0 " +
                 " LEFT JOIN HOTERANG r ON r.id_rango = a.id_rango AND r.eliminado = 0 " +
                 " LEFT JOIN HOTERANGD d ON d.id_rango = r.id_rango LEFT JOIN HOTEHABI h ON h.id_habi = d.id_habi AND h.eliminado = 0 " +
                 "WHERE c.eliminado = 0 GROUP BY c.id_cama, c.nombre_cama HAVING (@Modo <> 1 OR COUNT(r.id_rango) > 0) ORDER BY c.nombre_cama");
@@ -218,7 +222,7 @@ namespace Seven.Front.Data
             return FoliosBD.Escribir(107005, iden, (MainLink, trans) =>
             {
                 SqlCommand cmd = new SqlCommand(elemento.id_raca == 0
-                    ? "INSERT INTO HOTERACA (id_cama, id_rango, eliminado) VALUES (@id_cama, @id_rango, @eliminado); SELECT LAST_INSERT_ID() AS Id"
+                    ? "INSERT INTO HOTERACA (id_cama, id_rango, eliminado) VALUES (@id_cama, @id_rango, @eliminado); SELECT SCOPE_IDENTITY() AS Id"
                     : "UPDATE HOTERACA SET id_cama = @id_cama, id_rango = @id_rango, eliminado = @eliminado WHERE id_raca = @id_raca; SELECT @id_raca AS Id");
                 cmd.Parameters.Add("@id_raca", SqlDbType.Int).Value = elemento.id_raca;
                 cmd.Parameters.Add("@id_cama", SqlDbType.SmallInt).Value = elemento.id_cama;
@@ -249,16 +253,16 @@ namespace Seven.Front.Data
             {
                 SqlCommand cmd = ComandoF7(
                     "SELECT f.id_faca, f.referencia, ISNULL(COALESCE(NULLIF(k.nombre_empresa, ''), k.nombre), '') AS cliente, f.fecha_desde, f.fecha_hasta, f.fecha_faca " +
-                    "FROM HOTEFACA f LEFT JOIN HOTECARDEX k ON k.id_cardex = f.id_cardex WHERE @faca = 1 AND f.eliminado = 0 AND DATE(f.fecha_faca) = @D ORDER BY f.id_faca; " +
+                    "FROM HOTEFACA f LEFT JOIN HOTECARDEX k ON k.id_cardex = f.id_cardex WHERE @faca = 1 AND f.eliminado = 0 AND CAST(f.fecha_faca AS DATE) = @D ORDER BY f.id_faca; " +
                     "SELECT e.id_face, ISNULL(h.habitacion, '') AS habitacion, " + FoliosBD.PrimerHuesped + " AS huesped, e.fecha_ent, e.fecha_sal, e.precio, ISNULL(m.cod_mone, '') AS cod_mone, " +
                     " ISNULL((SELECT ROUND(SUM(l.importe * l.tasa), 2) FROM HOTEFACT x INNER JOIN HOTELINE l ON l.id_fact = x.id_fact AND l.id_hfac = 0 AND l.eliminado = 0 " +
                     "   WHERE x.id_face = e.id_face AND x.folio_ext = 0 AND x.eliminado = 0), 0) AS saldo " +
                     "FROM HOTEFACE e LEFT JOIN HOTEHABI h ON h.id_habi = e.id_habi LEFT JOIN SICLAMON m ON m.id_mone = e.id_mone WHERE @aloj = 1 AND " + EnCasaF7 + "ORDER BY h.habitacion, e.id_face; " +
                     "SELECT e.id_face, ISNULL(h.habitacion, '') AS habitacion, " + FoliosBD.PrimerHuesped + " AS huesped, e.fecha_ent, e.fecha_sal " +
-                    "FROM HOTEFACE e LEFT JOIN HOTEHABI h ON h.id_habi = e.id_habi WHERE @pror = 1 AND " + EnCasaF7 + "AND DATE(e.fecha_sal) <= @D ORDER BY h.habitacion, e.id_face; " +
+                    "FROM HOTEFACE e LEFT JOIN HOTEHABI h ON h.id_habi = e.id_habi WHERE @pror = 1 AND " + EnCasaF7 + "AND CAST(e.fecha_sal AS DATE) <= @D ORDER BY h.habitacion, e.id_face; " +
                     "SELECT b.id_ford, ISNULL(h.habitacion, '') AS habitacion, b.fecha_desde, b.fecha_hasta, b.observaciones, " +
                     " CASE WHEN EXISTS (SELECT 1 FROM HOTEFACE e WHERE e.id_habi = b.id_habi AND " + EnCasaF7 + ") THEN 1 ELSE 0 END AS ocupada " +
-                    "FROM HOTEFORD b LEFT JOIN HOTEHABI h ON h.id_habi = b.id_habi WHERE @ford = 1 AND b.eliminado = 0 AND DATE(b.fecha_desde) <= @D AND DATE(b.fecha_hasta) >= @D ORDER BY h.habitacion; " +
+                    "FROM HOTEFORD b LEFT JOIN HOTEHABI h ON h.id_habi = b.id_habi WHERE @ford = 1 AND b.eliminado = 0 AND CAST(b.fecha_desde AS DATE) <= @D AND CAST(b.fecha_hasta AS DATE) >= @D ORDER BY h.habitacion; " +
                     "SELECT '' AS cod_pvta, 0 AS nro_cheque, '' AS nota, 0 AS importe FROM HOTETABL WHERE 1 = 0; " +
                     "SELECT x.id_tarj, x.num_tarj AS tarjeta, x.nombre_titular AS nombre, f.id_fact, ISNULL(m.cod_mone, '') AS cod_mone, SUM(l.importe) AS saldo " +
                     "FROM HOTETARJ x INNER JOIN HOTETIPO tp ON tp.id_tipo = x.id_tipo AND tp.cuenta_casa = 1 " +
@@ -280,7 +284,7 @@ namespace Seven.Front.Data
 
                 cmd = ComandoF7("INSERT INTO HOTEZPRE (fecha_hotelera, fecha, id_oper, faca, aloj, pror, ford, spos, casa, n_faca, n_aloj, n_pror, n_ford, n_spos, n_casa) " +
                                 "VALUES (@D , GETDATE(), @id_oper, @faca, @aloj, @pror, @ford, @spos, @casa, @n0, @n1, @n2, @n3, @n4, @n5); " +
-                                "SELECT * FROM HOTEZPRE WHERE id_zpre = LAST_INSERT_ID()");
+                                "SELECT * FROM HOTEZPRE WHERE id_zpre = SCOPE_IDENTITY()");
                 cmd.Parameters.Add("@id_oper", SqlDbType.Int).Value = elemento.id_oper;
                 cmd.Parameters.Add("@faca", SqlDbType.Bit).Value = elemento.faca;
                 cmd.Parameters.Add("@aloj", SqlDbType.Bit).Value = elemento.aloj;
@@ -308,7 +312,7 @@ namespace Seven.Front.Data
         {
             SqlCommand cmd = new SqlCommand("SELECT p.*, ISNULL(o.nombre, '') AS operador FROM HOTEZPRE p " +
                                             " LEFT JOIN [" + Configuracion.SEVEN_MAN_DB + "].[dbo].[Operador] o ON o.id_oper = p.id_oper " +
-                                            "WHERE (@todo = 1 OR DATE(p.fecha_hotelera) = DATE(@fecha)) ORDER BY p.fecha DESC, p.id_zpre DESC");
+                                            "WHERE (@todo = 1 OR CAST(p.fecha_hotelera AS DATE) = CAST(@fecha AS DATE)) ORDER BY p.fecha DESC, p.id_zpre DESC");
             cmd.Parameters.Add("@todo", SqlDbType.Bit).Value = todo;
             cmd.Parameters.Add("@fecha", SqlDbType.DateTime).Value = fecha;
             return FoliosBD.ConsultaDS(cmd, iden);
@@ -391,17 +395,17 @@ namespace Seven.Front.Data
         /// </summary>
         private static DateTime CIERCerrarDiaF7(Cierre elemento, SqlConnection MainLink, SqlTransaction trans, Identidad iden)
         {
-            DataRow cfg = FoliosBD.Tabla(new SqlCommand("SELECT DATE(fecha_hotelera) AS fecha_hotelera, consec_cierre, auto_prorroga, limpia_sucia FROM HOTETABL WHERE id_tabl = 1"), MainLink, trans).Rows[0];
+            DataRow cfg = FoliosBD.Tabla(new SqlCommand("SELECT CAST(fecha_hotelera AS DATE) AS fecha_hotelera, consec_cierre, auto_prorroga, limpia_sucia FROM HOTETABL WHERE id_tabl = 1"), MainLink, trans).Rows[0];
             DateTime D = DateTime.Parse(cfg["fecha_hotelera"].ToString()).Date;
             int numero = int.Parse(cfg["consec_cierre"].ToString());
 
             // No shows, prórrogas.
             SqlCommand cmd = new SqlCommand(
-                "UPDATE HOTERESE r SET id_estado = 8, motivo = 'No show' WHERE r.eliminado = 0 AND r.id_estado IN (1, 2) AND DATE(r.fecha_ent) <= @D " +
-                " AND NOT EXISTS (SELECT 1 FROM HOTEFACE e WHERE e.id_rese = r.id_rese AND e.eliminado = 0); " +
-                "UPDATE HOTEFACN n INNER JOIN HOTEFACE e ON e.id_face = n.id_face SET n.fecha_sal = @D1 " +
-                " WHERE @prorroga = 1 AND n.eliminado = 0 AND DATE(n.fecha_sal) <= @D AND " + EnCasaF7 + "AND DATE(e.fecha_sal) <= @D; " +
-                "UPDATE HOTEFACE e SET e.fecha_sal = @D1 WHERE @prorroga = 1 AND " + EnCasaF7 + "AND DATE(e.fecha_sal) <= @D");
+                "UPDATE HOTERESE SET id_estado = 8, motivo = 'No show' WHERE eliminado = 0 AND id_estado IN (1, 2) AND CAST(fecha_ent AS DATE) <= @D " +
+                " AND NOT EXISTS (SELECT 1 FROM HOTEFACE e WHERE e.id_rese = HOTERESE.id_rese AND e.eliminado = 0); " +
+                "UPDATE HOTEFACN SET fecha_sal = @D1 WHERE @prorroga = 1 AND eliminado = 0 AND CAST(fecha_sal AS DATE) <= @D " +
+                " AND EXISTS (SELECT 1 FROM HOTEFACE e WHERE e.id_face = HOTEFACN.id_face AND " + EnCasaF7 + "AND CAST(e.fecha_sal AS DATE) <= @D); " +
+                "UPDATE HOTEFACE SET fecha_sal = @D1 WHERE @prorroga = 1 AND id_face IN (SELECT e.id_face FROM HOTEFACE e WHERE " + EnCasaF7 + "AND CAST(e.fecha_sal AS DATE) <= @D)");
             cmd.Parameters.Add("@D", SqlDbType.DateTime).Value = D;
             cmd.Parameters.Add("@D1", SqlDbType.DateTime).Value = D.AddDays(1);
             cmd.Parameters.Add("@prorroga", SqlDbType.Bit).Value = bool.Parse(cfg["auto_prorroga"].ToString());
@@ -457,16 +461,16 @@ namespace Seven.Front.Data
                 "SELECT a.id_fact, a.id_pre0, ISNULL(p.id_con0, 0), 0, f.id_mone, a.cantidad_linc * a.precio_linc, ISNULL(m.tasa, 1), GETDATE(), @D, 0, @id_oper, COALESCE(" + FoliosBD.SqlTerminal + ", 0), 0, 'Cargo automático', 0 " +
                 "FROM HOTELINC a INNER JOIN HOTEFACT f ON f.id_fact = a.id_fact AND f.folio_ext = 0 AND f.eliminado = 0 INNER JOIN HOTEFACE e ON e.id_face = f.id_face " +
                 " LEFT JOIN HOTEPRE0 p ON p.id_pre0 = a.id_pre0 LEFT JOIN SICLAMON m ON m.id_mone = f.id_mone " +
-                "WHERE a.eliminado = 0 AND DATE(a.fecha_desde) <= @D AND DATE(a.fecha_hasta) >= @D AND " + EnCasaF7 + "ORDER BY a.id_linc; " +
-                "UPDATE HOTEHABI h SET h.limpia = 0 WHERE @limpia_sucia = 1 AND EXISTS (SELECT 1 FROM HOTEFACE e WHERE e.id_habi = h.id_habi AND " + EnCasaF7 + "); " +
-                "DELETE FROM ESTADIAR WHERE DATE(fecha) = @D; " +
+                "WHERE a.eliminado = 0 AND CAST(a.fecha_desde AS DATE) <= @D AND CAST(a.fecha_hasta AS DATE) >= @D AND " + EnCasaF7 + "ORDER BY a.id_linc; " +
+                "UPDATE HOTEHABI SET limpia = 0 WHERE @limpia_sucia = 1 AND EXISTS (SELECT 1 FROM HOTEFACE e WHERE e.id_habi = HOTEHABI.id_habi AND " + EnCasaF7 + "); " +
+                "DELETE FROM ESTADIAR WHERE CAST(fecha AS DATE) = @D; " +
                 "INSERT INTO ESTADIAR (fecha, ktegoria, id_ralo, id_mone, id_uhab, id_cont, id_naci, valor) " +
                 "SELECT @D, 1, " + ejes + ", COUNT(*) FROM (" + estancias + ") s WHERE s.adosada_a = 0 GROUP BY " + ejes + " " +
                 "UNION ALL SELECT @D, 2, " + ejes + ", COUNT(*) FROM (" + estancias + ") s INNER JOIN HOTEFACN n ON n.id_face = s.id_face AND n.eliminado = 0 AND n.adulto = 1 GROUP BY " + ejes + " " +
                 "UNION ALL SELECT @D, 3, " + ejes + ", COUNT(*) FROM (" + estancias + ") s INNER JOIN HOTEFACN n ON n.id_face = s.id_face AND n.eliminado = 0 AND n.adulto = 0 GROUP BY " + ejes + " " +
                 "UNION ALL SELECT @D, 4, " + ejes + ", SUM(ROUND(s.precio * s.tasa, 4)) FROM (" + estancias + ") s WHERE s.precio <> 0 GROUP BY " + ejes + " " +
-                "UNION ALL SELECT @D, 5, " + ejes + ", COUNT(*) FROM (" + estancias + ") s WHERE s.adosada_a = 0 AND DATE(s.fecha_ent) = @D GROUP BY " + ejes + " " +
-                "UNION ALL SELECT @D, 6, 0, 0, 0, 0, 0, COUNT(*) FROM HOTEFORD b WHERE b.eliminado = 0 AND DATE(b.fecha_desde) <= @D AND DATE(b.fecha_hasta) >= @D " +
+                "UNION ALL SELECT @D, 5, " + ejes + ", COUNT(*) FROM (" + estancias + ") s WHERE s.adosada_a = 0 AND CAST(s.fecha_ent AS DATE) = @D GROUP BY " + ejes + " " +
+                "UNION ALL SELECT @D, 6, 0, 0, 0, 0, 0, COUNT(*) FROM HOTEFORD b WHERE b.eliminado = 0 AND CAST(b.fecha_desde AS DATE) <= @D AND CAST(b.fecha_hasta AS DATE) >= @D " +
                 "UNION ALL SELECT @D, 7, 0, 0, 0, 0, 0, COUNT(*) FROM HOTEHABI WHERE eliminado = 0");
             cmd.Parameters.Add("@D", SqlDbType.DateTime).Value = D;
             cmd.Parameters.Add("@id_oper", SqlDbType.Int).Value = elemento.id_oper;
@@ -476,7 +480,7 @@ namespace Seven.Front.Data
             cmd.ExecuteNonQuery();
 
             // La auditoría y sus procesos; la fecha hotelera avanza.
-            cmd = new SqlCommand("INSERT INTO HOTEZEJE (numero, fecha_hotelera, fecha, id_oper) VALUES (@numero, @D, GETDATE(), @id_oper); SELECT LAST_INSERT_ID() AS Id");
+            cmd = new SqlCommand("INSERT INTO HOTEZEJE (numero, fecha_hotelera, fecha, id_oper) VALUES (@numero, @D, GETDATE(), @id_oper); SELECT SCOPE_IDENTITY() AS Id");
             cmd.Parameters.Add("@numero", SqlDbType.Int).Value = numero;
             cmd.Parameters.Add("@D", SqlDbType.DateTime).Value = D;
             cmd.Parameters.Add("@id_oper", SqlDbType.Int).Value = elemento.id_oper;
@@ -543,7 +547,7 @@ namespace Seven.Front.Data
         /// </summary>
         public static DateTime GetCIERUltimaPreauditoria(Identidad iden)
         {
-            DataTable t = FoliosBD.Consulta(ComandoF7("SELECT MAX(fecha) AS fecha FROM HOTEZPRE WHERE DATE(fecha_hotelera) = @D "), iden);
+            DataTable t = FoliosBD.Consulta(ComandoF7("SELECT MAX(fecha) AS fecha FROM HOTEZPRE WHERE CAST(fecha_hotelera AS DATE) = @D "), iden);
             return t.Rows[0]["fecha"] == DBNull.Value ? DateTime.MinValue : DateTime.Parse(t.Rows[0]["fecha"].ToString());
         }
 
@@ -575,7 +579,7 @@ namespace Seven.Front.Data
         /// </summary>
         public static int GetCIERVerificarSeguidos(Identidad iden)
         {
-            DataTable t = FoliosBD.Consulta(new SqlCommand("SELECT DATEDIFF(CURDATE(), fecha_hotelera) AS n FROM HOTETABL WHERE id_tabl = 1"), iden);
+            DataTable t = FoliosBD.Consulta(new SqlCommand("SELECT DATEDIFF(day, fecha_hotelera, CAST(GETDATE() AS DATE)) AS n FROM HOTETABL WHERE id_tabl = 1"), iden);
             return int.Parse(t.Rows[0]["n"].ToString());
         }
 
@@ -586,7 +590,7 @@ namespace Seven.Front.Data
         {
             SqlCommand cmd = new SqlCommand("SELECT z.id_zeje, z.numero, z.fecha_hotelera, z.fecha, z.id_oper, ISNULL(o.nombre, '') AS operador FROM HOTEZEJE z " +
                                             " LEFT JOIN [" + Configuracion.SEVEN_MAN_DB + "].[dbo].[Operador] o ON o.id_oper = z.id_oper " +
-                                            "WHERE DATE(z.fecha_hotelera) >= DATE(@fecha) ORDER BY z.fecha_hotelera DESC, z.id_zeje DESC");
+                                            "WHERE CAST(z.fecha_hotelera AS DATE) >= CAST(@fecha AS DATE) ORDER BY z.fecha_hotelera DESC, z.id_zeje DESC");
             cmd.Parameters.Add("@fecha", SqlDbType.DateTime).Value = fecha;
             return FoliosBD.Consulta(cmd, iden);
         }
@@ -604,19 +608,19 @@ namespace Seven.Front.Data
                 "FROM HOTEZEJE z LEFT JOIN HOTEZEJD d ON d.id_zeje = z.id_zeje AND d.orden_ejec = @orden WHERE z.id_zeje = @id_zeje ORDER BY d.id_zejd; " +
                 "SELECT l.id_line, ISNULL(h.habitacion, '') AS habitacion, f.nro_cheque, f.orden_fact, ISNULL(c.cod_con0, '') AS cod_con0, ISNULL(c.desc_con0, '') AS desc_con0, " +
                 " l.importe, ISNULL(m.cod_mone, '') AS cod_mone, l.motivo " +
-                "FROM HOTEZEJE z INNER JOIN HOTELINE l ON l.manual = 0 AND l.eliminado = 0 AND DATE(l.fecha_hotelera) = DATE(z.fecha_hotelera) " +
+                "FROM HOTEZEJE z INNER JOIN HOTELINE l ON l.manual = 0 AND l.eliminado = 0 AND CAST(l.fecha_hotelera AS DATE) = CAST(z.fecha_hotelera AS DATE) " +
                 " INNER JOIN HOTEFACT f ON f.id_fact = l.id_fact LEFT JOIN HOTEFACE e ON f.folio_ext = 0 AND e.id_face = f.id_face LEFT JOIN HOTEHABI h ON h.id_habi = e.id_habi " +
                 " LEFT JOIN HOTECON0 c ON c.id_con0 = l.id_con0 LEFT JOIN SICLAMON m ON m.id_mone = l.id_mone " +
                 "WHERE z.id_zeje = @id_zeje AND @id_list IN (0, 1) ORDER BY h.habitacion, l.id_line; " +
                 "SELECT e.id_face, ISNULL(h.habitacion, '') AS habitacion, " + FoliosBD.PrimerHuesped + " AS huesped, e.fecha_ent, e.fecha_sal, e.precio, ISNULL(m.cod_mone, '') AS cod_mone, " +
                 " ISNULL(u.uso_hab, '') AS uso_hab, ISNULL(r.cod_ralo, '') AS cod_ralo " +
-                "FROM HOTEZEJE z INNER JOIN HOTEFACE e ON e.eliminado = 0 AND DATE(e.fecha_ent) <= DATE(z.fecha_hotelera) AND (DATE(e.fecha_sal) > DATE(z.fecha_hotelera) OR e.check_out = 0) " +
+                "FROM HOTEZEJE z INNER JOIN HOTEFACE e ON e.eliminado = 0 AND CAST(e.fecha_ent AS DATE) <= CAST(z.fecha_hotelera AS DATE) AND (CAST(e.fecha_sal AS DATE) > CAST(z.fecha_hotelera AS DATE) OR e.check_out = 0) " +
                 " LEFT JOIN HOTEHABI h ON h.id_habi = e.id_habi LEFT JOIN SICLAMON m ON m.id_mone = e.id_mone LEFT JOIN HOTEUHAB u ON u.id_uhab = e.id_uhab " +
                 " LEFT JOIN HOTERALO r ON r.id_ralo = e.id_ralo " +
                 "WHERE z.id_zeje = @id_zeje AND @id_list IN (0, 2) ORDER BY h.habitacion, e.id_face; " +
                 "SELECT d.ktegoria, d.id_ralo, ISNULL(r.cod_ralo, '') AS cod_ralo, d.id_mone, ISNULL(m.cod_mone, '') AS cod_mone, d.id_uhab, ISNULL(u.uso_hab, '') AS uso_hab, " +
                 " d.id_cont, ISNULL(c.contrato, '') AS contrato, d.id_naci, ISNULL(n.nacionalidad, '') AS nacionalidad, d.valor " +
-                "FROM HOTEZEJE z INNER JOIN ESTADIAR d ON DATE(d.fecha) = DATE(z.fecha_hotelera) LEFT JOIN HOTERALO r ON r.id_ralo = d.id_ralo " +
+                "FROM HOTEZEJE z INNER JOIN ESTADIAR d ON CAST(d.fecha AS DATE) = CAST(z.fecha_hotelera AS DATE) LEFT JOIN HOTERALO r ON r.id_ralo = d.id_ralo " +
                 " LEFT JOIN SICLAMON m ON m.id_mone = d.id_mone LEFT JOIN HOTEUHAB u ON u.id_uhab = d.id_uhab LEFT JOIN HOTECONT c ON c.id_cont = d.id_cont " +
                 " LEFT JOIN HOTENACI n ON n.id_naci = d.id_naci " +
                 "WHERE z.id_zeje = @id_zeje AND @id_list IN (0, 3) ORDER BY d.ktegoria, d.id_diar");
@@ -642,7 +646,7 @@ namespace Seven.Front.Data
         /// </summary>
         public static int GetZejePorFechaHotelera(DateTime fecha_hotelera, Identidad iden)
         {
-            SqlCommand cmd = new SqlCommand("SELECT ISNULL((SELECT MAX(id_zeje) FROM HOTEZEJE WHERE DATE(fecha_hotelera) = DATE(@fecha)), 0) AS Id");
+            SqlCommand cmd = new SqlCommand("SELECT ISNULL((SELECT MAX(id_zeje) FROM HOTEZEJE WHERE CAST(fecha_hotelera AS DATE) = CAST(@fecha AS DATE)), 0) AS Id");
             cmd.Parameters.Add("@fecha", SqlDbType.DateTime).Value = fecha_hotelera;
             return int.Parse(FoliosBD.Consulta(cmd, iden).Rows[0]["Id"].ToString());
         }
@@ -670,8 +674,8 @@ namespace Seven.Front.Data
         public static DataSet AUDReservasHabitacionesIncorrectas(ReseHabiIncoFiltro elemento2, Identidad iden)
         {
             string filtro = " r.eliminado = 0 AND r.id_estado IN (1, 2, 3) " +
-                            " AND (@Fil_fecha_ent = 0 OR DATE(r.fecha_ent) BETWEEN DATE(@ent1) AND DATE(@ent2)) " +
-                            " AND (@Fil_fecha_sal = 0 OR DATE(r.fecha_sal) BETWEEN DATE(@sal1) AND DATE(@sal2)) ";
+                            " AND (@Fil_fecha_ent = 0 OR CAST(r.fecha_ent AS DATE) BETWEEN CAST(@ent1 AS DATE) AND CAST(@ent2 AS DATE)) " +
+                            " AND (@Fil_fecha_sal = 0 OR CAST(r.fecha_sal AS DATE) BETWEEN CAST(@sal1 AS DATE) AND CAST(@sal2 AS DATE)) ";
             SqlCommand cmd = new SqlCommand(
                 "SELECT r.id_rese, r.nro_reserva, r.nombre, r.fecha_ent, r.fecha_sal, r.id_estado, l.id_lres, l.id_uhab, ISNULL(u.uso_hab, '') AS uso_hab, " +
                 " ISNULL(tu.tipo_hab, '') AS tipo_hab_uso, l.id_habi, ISNULL(h.habitacion, '') AS habitacion, ISNULL(th.tipo_hab, '') AS tipo_hab_habi, " +
