@@ -186,7 +186,7 @@ namespace Seven.Front.Data
                     ? "INSERT INTO HOTEFACA (id_cardex, id_dcto, serv_entrada, id_dega, id_cont, fecha_desde, fecha_hasta, observaciones, referencia, " +
                       " fecha_faca, nro_cheque, tasa, fecha_cobro, modificada, id_oper, eliminado) VALUES (@id_cardex, @id_dcto, @serv_entrada, @id_dega, " +
                       " @id_cont, @fecha_desde, @fecha_hasta, @observaciones, @referencia, @fecha_faca, @nro_cheque, @tasa, @fecha_cobro, @modificada, @id_oper, 0); " +
-                      "SELECT LAST_INSERT_ID() AS Id"
+                      "SELECT SCOPE_IDENTITY() AS Id"
                     : elemento.eliminado
                     ? "UPDATE HOTEFACA SET eliminado = 1 WHERE id_faca = @id_faca; SELECT @id_faca AS Id"
                     : "UPDATE HOTEFACA SET id_cardex = @id_cardex, id_dcto = @id_dcto, serv_entrada = @serv_entrada, id_dega = @id_dega, id_cont = @id_cont, " +
@@ -517,7 +517,7 @@ namespace Seven.Front.Data
                 {
                     cmd = new SqlCommand("INSERT INTO HOTELINA (id_faca, id_cfag, simples, importe, fecha_cargo, fecha_hotelera, manual, id_oper, id_terminal, motivo) " +
                                          "SELECT @id_faca, @id_cfag, @simples, @importe, GETDATE(), " + FoliosBD.FechaHotelera + ", 1, @id_oper, " + FoliosBD.SqlTerminal + ", @motivo; " +
-                                         "SELECT LAST_INSERT_ID() AS Id");
+                                         "SELECT SCOPE_IDENTITY() AS Id");
                 }
                 else
                 {
@@ -525,7 +525,7 @@ namespace Seven.Front.Data
                                          "SELECT l.id_faca, l.id_cfag, l.simples, -l.importe, GETDATE(), " + FoliosBD.FechaHotelera + ", 1, @id_oper, " + FoliosBD.SqlTerminal + ", l.id_lina, @motivo " +
                                          "FROM HOTELINA l WHERE l.id_lina = @id_lina AND l.id_faca = @id_faca AND l.eliminado = 0 AND l.id_hfac = 0 AND l.corrige_a = 0 " +
                                          " AND NOT EXISTS (SELECT 1 FROM HOTELINA c WHERE c.corrige_a = l.id_lina AND c.eliminado = 0); " +
-                                         "SELECT CASE WHEN ROW_COUNT() > 0 THEN LAST_INSERT_ID() ELSE -1 END AS Id");
+                                         "SELECT CASE WHEN @@ROWCOUNT > 0 THEN SCOPE_IDENTITY() ELSE -1 END AS Id");
                 }
                 cmd.Parameters.Add("@id_faca", SqlDbType.Int).Value = elemento.id_faca;
                 cmd.Parameters.Add("@id_cfag", SqlDbType.Int).Value = elemento.id_cfag;
@@ -590,7 +590,7 @@ namespace Seven.Front.Data
                                      "SELECT COALESCE((SELECT MAX(n.nro_folio) FROM HOTEHFAC n), 0) + 1, 1, @nro_factura, 0, 0, 0, LEFT(COALESCE(NULLIF(k.nombre_empresa, ''), k.nombre, ''), 60), " +
                                      " a.id_cardex, @id_mone, a.tasa, @total, GETDATE(), " + FoliosBD.FechaHotelera + ", @id_oper, LEFT(CONCAT('Factura de Empresa ', a.referencia), 255) " +
                                      "FROM HOTEFACA a LEFT JOIN HOTECARDEX k ON k.id_cardex = a.id_cardex WHERE a.id_faca = @id_faca; " +
-                                     "SELECT id_hfac AS Id, nro_folio FROM HOTEHFAC WHERE id_hfac = LAST_INSERT_ID()");
+                                     "SELECT id_hfac AS Id, nro_folio FROM HOTEHFAC WHERE id_hfac = SCOPE_IDENTITY()");
                 cmd.Parameters.Add("@id_faca", SqlDbType.Int).Value = elemento.id_faca;
                 cmd.Parameters.Add("@nro_factura", SqlDbType.Int).Value = nro_factura;
                 cmd.Parameters.Add("@id_mone", SqlDbType.Int).Value = int.Parse(tot["id_mone"].ToString());
@@ -740,9 +740,9 @@ namespace Seven.Front.Data
 
                 cmd = new SqlCommand("INSERT INTO HOTENOTA (nro_nota, id_hfac, credito, automatica, motivo, total, tasa, fecha, fecha_hotelera, id_oper) " +
                                      "SELECT @nro, @id_hfac, @credito, 0, @motivo, @total, @tasa, GETDATE(), " + FoliosBD.FechaHotelera + ", @id_oper; " +
-                                     "DECLARE @nota INT = LAST_INSERT_ID(); " +
+                                     "DECLARE @nota INT = SCOPE_IDENTITY(); " +
                                      "INSERT INTO HOTENOCO (id_hfac, id_nota, credito, id_tcob, id_cuenta, tarj_cred, fec_venc, entregado, tasa_monpag, aplicado) " +
-                                     "SELECT @id_hfac, @nota, @credito, @id_tcob, @id_cuenta, @tarj_cred, @fec_venc, @entregado, @tasa, @total FROM DUAL " +
+                                     "SELECT @id_hfac, @nota, @credito, @id_tcob, @id_cuenta, @tarj_cred, @fec_venc, @entregado, @tasa, @total " +
                                      "WHERE @id_tcob <> 0 AND NOT EXISTS (SELECT 1 FROM HOTENOCO c WHERE c.id_hfac = @id_hfac AND c.credito = @credito AND c.id_nota = 0 AND c.eliminado = 0); " +
                                      "UPDATE HOTELNOT SET id_nota = @nota WHERE id_hfac = @id_hfac AND credito = @credito AND id_nota = 0 AND eliminado = 0; " +
                                      "UPDATE HOTENOCO SET id_nota = @nota WHERE id_hfac = @id_hfac AND credito = @credito AND id_nota = 0 AND eliminado = 0; " +
@@ -876,7 +876,7 @@ namespace Seven.Front.Data
                 cmd = new SqlCommand("DELETE FROM HOTELNOT WHERE id_hfac = @id_hfac AND id_nota = 0; DELETE FROM HOTENOCO WHERE id_hfac = @id_hfac AND id_nota = 0; " +
                                      "INSERT INTO HOTENOTA (nro_nota, id_hfac, credito, automatica, motivo, total, tasa, fecha, fecha_hotelera, id_oper) " +
                                      "SELECT @nro, @id_hfac, 1, 1, 'Anulación automática', @total, @tasa, GETDATE(), " + FoliosBD.FechaHotelera + ", @id_oper; " +
-                                     "DECLARE @nota INT = LAST_INSERT_ID(); " +
+                                     "DECLARE @nota INT = SCOPE_IDENTITY(); " +
                                      "INSERT INTO HOTENOCO (id_hfac, id_nota, credito, id_tcob, id_cuenta, tarj_cred, entregado, tasa_monpag, comision, aplicado) " +
                                      "SELECT @id_hfac, @nota, 1, c.id_tcob, c.id_cuenta, c.tarj_cred, ROUND(c.entregado * @proporcion, 2), c.tasa_monpag, 0, ROUND(c.aplicado * @proporcion, 2) " +
                                      "FROM HOTEHFCO c WHERE c.id_hfac = @id_hfac AND c.eliminado = 0 ORDER BY c.id_hfco; " +
@@ -937,7 +937,7 @@ namespace Seven.Front.Data
                     if (valido != null && !valido(MainLink, trans))
                         return -1;
                     SqlCommand cmd = new SqlCommand(id == 0
-                        ? "INSERT INTO " + tabla + " (" + string.Join(", ", columnas) + ") VALUES (@" + string.Join(", @", columnas) + "); SELECT LAST_INSERT_ID() AS Id"
+                        ? "INSERT INTO " + tabla + " (" + string.Join(", ", columnas) + ") VALUES (@" + string.Join(", @", columnas) + "); SELECT SCOPE_IDENTITY() AS Id"
                         : eliminado
                         ? "UPDATE " + tabla + " SET eliminado = 1 WHERE " + clave + " = @Id; SELECT @Id AS Id"
                         : "UPDATE " + tabla + " SET " + string.Join(", ", Array.ConvertAll(columnas, c => c + " = @" + c)) + " WHERE " + clave + " = @Id; SELECT @Id AS Id");
@@ -1012,7 +1012,7 @@ namespace Seven.Front.Data
                 " COALESCE((SELECT g.importe FROM HOTEDEGA g WHERE g.id_dega = a.id_dega AND a.id_dega <> 0 AND g.eliminado = 0), 0) AS Prepagado, " +
                 " COALESCE((SELECT SUM(l.importe) FROM HOTELINA l WHERE l.id_faca = a.id_faca AND l.eliminado = 0), 0) AS total " +
                 "FROM HOTEFACA a LEFT JOIN HOTECONT c ON c.id_cont = a.id_cont " +
-                " LEFT JOIN SICLAMON m ON m.id_mone = COALESCE(c.id_mone, (SELECT t.id_mone FROM HOTETABL t LIMIT 1)) " +
+                " LEFT JOIN SICLAMON m ON m.id_mone = COALESCE(c.id_mone, (SELECT TOP 1 t.id_mone FROM HOTETABL t)) " +
                 " LEFT JOIN HOTECARDEX k ON k.id_cardex = a.id_cardex ";
 
             internal const string SqlValidar =
@@ -1021,14 +1021,14 @@ namespace Seven.Front.Data
                 " WHEN NOT EXISTS (SELECT 1 FROM HOTELINA l WHERE l.id_faca = @id_faca AND l.eliminado = 0 AND l.id_hfac = 0) THEN 0 ELSE 1 END AS Id";
 
             // Fin (excluido) de las fechas de un concepto p: un concepto de un día cuenta uno.
-            const string FinConcepto = "IF(p.fecha_hasta > p.fecha_desde, p.fecha_hasta, DATE_ADD(p.fecha_desde, INTERVAL 1 DAY))";
+            const string FinConcepto = "CASE WHEN p.fecha_hasta > p.fecha_desde THEN p.fecha_hasta ELSE DATEADD(day, 1, p.fecha_desde) END";
 
             internal const string SqlPrecio =
-                "ROUND(COALESCE((SELECT SUM(pp.precio * p.cantidad_p * GREATEST(0, DATEDIFF(LEAST(DATE_ADD(pp.fecha_2, INTERVAL 1 DAY), " + FinConcepto + "), GREATEST(pp.fecha_1, p.fecha_desde)))) " +
+                "ROUND(COALESCE((SELECT SUM(pp.precio * p.cantidad_p * GREATEST(0, DATEDIFF(day, GREATEST(pp.fecha_1, p.fecha_desde), LEAST(DATEADD(day, 1, pp.fecha_2), " + FinConcepto + ")))) " +
                 "  FROM HOTEFACP p JOIN HOTECCON cc ON cc.id_ccon = p.id_ccon JOIN HOTEFAPP pp ON pp.id_facp = p.id_facp AND pp.eliminado = 0 " +
                 "  WHERE p.id_faca = @id_faca AND p.eliminado = 0 AND cc.id_cfag = @id_cfag), 0) " +
-                " + COALESCE((SELECT SUM(pp.precio * sp.porciento / 100 * s.cantidad_s * GREATEST(0, DATEDIFF(LEAST(DATE_ADD(pp.fecha_2, INTERVAL 1 DAY), DATE_ADD(sp.fecha_2, INTERVAL 1 DAY), " + FinConcepto + "), " +
-                "   GREATEST(pp.fecha_1, sp.fecha_1, p.fecha_desde)))) " +
+                " + COALESCE((SELECT SUM(pp.precio * sp.porciento / 100 * s.cantidad_s * GREATEST(0, DATEDIFF(day, GREATEST(pp.fecha_1, sp.fecha_1, p.fecha_desde), " +
+                "   LEAST(DATEADD(day, 1, pp.fecha_2), DATEADD(day, 1, sp.fecha_2), " + FinConcepto + ")))) " +
                 "  FROM HOTEFACS s JOIN HOTECCON cc ON cc.id_ccon = s.id_ccon JOIN HOTEFACP p ON p.id_facp = s.id_facp " +
                 "   JOIN HOTEFAPP pp ON pp.id_facp = p.id_facp AND pp.eliminado = 0 JOIN HOTEFASP sp ON sp.id_facs = s.id_facs AND sp.eliminado = 0 " +
                 "  WHERE p.id_faca = @id_faca AND p.eliminado = 0 AND s.eliminado = 0 AND cc.id_cfag = @id_cfag), 0), 2)";
@@ -1046,7 +1046,7 @@ namespace Seven.Front.Data
                 "     COALESCE((SELECT d.porc_dcto FROM HOTEDESC d WHERE d.id_dcto = @id_dcto), 0) AS porc_dcto, " +
                 "     COALESCE((SELECT g.importe FROM HOTEDEGA g WHERE g.id_dega = a.id_dega AND a.id_dega <> 0 AND g.id_hfac = 0 AND g.eliminado = 0), 0) AS Prepagado " +
                 "    FROM HOTEFACA a LEFT JOIN HOTECONT c ON c.id_cont = a.id_cont " +
-                "     LEFT JOIN SICLAMON m ON m.id_mone = COALESCE(c.id_mone, (SELECT t.id_mone FROM HOTETABL t LIMIT 1)) " +
+                "     LEFT JOIN SICLAMON m ON m.id_mone = COALESCE(c.id_mone, (SELECT TOP 1 t.id_mone FROM HOTETABL t)) " +
                 "    WHERE a.id_faca = @id_faca) v) w) x) y";
 
             // Por servicio (id_pre0) del folio cerrado @id_hfac: lo facturado y lo ya acreditado en
