@@ -185,7 +185,7 @@ namespace Seven.Front.Data
                                                  " (@es_empresa, @id_mone, @id_cuenta, @id_dcto, @clave_cardex, @direccion, @fecha_nac, @precio_especial, @empresa, " +
                                                  " @dni_cif, @vip, @E_mail, @localidad, @ciudad, @zip_code, @provincia, @observaciones, @id_naci, @id_idio, @telefonos, @fax, @referencia, @siglas, " +
                                                  " @nombre_empresa, @objeto_social, @nombre_gerente, @nombre, @lugar_nacimiento, @profesion, @tipo_doc, @sexo, @venc_pas, @tarj_cred, @venc_tarj, @eliminado); " +
-                                                 "SELECT LAST_INSERT_ID() AS Id");
+                                                 "SELECT SCOPE_IDENTITY() AS Id");
                         else
                             cmd = new SqlCommand("UPDATE HOTECARDEX SET es_empresa = @es_empresa, id_mone = @id_mone, id_cuenta = @id_cuenta, id_dcto = @id_dcto, " +
                                                  " clave_cardex = @clave_cardex, direccion = @direccion, fecha_nac = @fecha_nac, precio_especial = @precio_especial, empresa = @empresa, " +
@@ -487,7 +487,7 @@ namespace Seven.Front.Data
                             id_oper = iden.U;
                             cmd = new SqlCommand("INSERT INTO HOTEROOM (id_dega, id_grup, id_cont, id_origen, referencia, nro_rooming, fecha_rooming, id_venta, id_oper, Id_Cardex2, KActivo, eliminado) " +
                                                  " VALUES (@id_dega, @id_grup, @id_cont, @id_origen, @referencia, @nro_rooming, @fecha_rooming, @id_venta, @id_oper, @Id_Cardex2, @KActivo, @eliminado); " +
-                                                 "SELECT LAST_INSERT_ID() AS Id");
+                                                 "SELECT SCOPE_IDENTITY() AS Id");
                         }
                         else
                             cmd = new SqlCommand("UPDATE HOTEROOM SET id_dega = @id_dega, id_grup = @id_grup, id_cont = @id_cont, id_origen = @id_origen, referencia = @referencia, " +
@@ -714,7 +714,7 @@ namespace Seven.Front.Data
             try
             {
                 SqlCommand cmd = new SqlCommand(elemento.id_roon == 0
-                    ? "INSERT INTO HOTEROON (id_rool, nombre, adulto, id_naci, id_cardex, eliminado) VALUES (@id_rool, @nombre, @adulto, @id_naci, @id_cardex, @eliminado); SELECT LAST_INSERT_ID() AS Id"
+                    ? "INSERT INTO HOTEROON (id_rool, nombre, adulto, id_naci, id_cardex, eliminado) VALUES (@id_rool, @nombre, @adulto, @id_naci, @id_cardex, @eliminado); SELECT SCOPE_IDENTITY() AS Id"
                     : "UPDATE HOTEROON SET id_rool = @id_rool, nombre = @nombre, adulto = @adulto, id_naci = @id_naci, id_cardex = @id_cardex, eliminado = @eliminado WHERE id_roon = @id");
                 cmd.Parameters.Add("@id", SqlDbType.Int).Value = elemento.id_roon;
                 cmd.Parameters.Add("@id_rool", SqlDbType.Int).Value = elemento.id_rool;
@@ -739,7 +739,7 @@ namespace Seven.Front.Data
         {
             try
             {
-                SqlCommand cmd = FoliosBD.Comando("SELECT a.*, k.cod_con0, k.desc_con0, a.cantidad * a.precio * (DATEDIFF(a.fecha_hasta, a.fecha_desde) + 1) AS importe FROM HOTERLAU a " +
+                SqlCommand cmd = FoliosBD.Comando("SELECT a.*, k.cod_con0, k.desc_con0, a.cantidad * a.precio * (DATEDIFF(day, a.fecha_desde, a.fecha_hasta) + 1) AS importe FROM HOTERLAU a " +
                                                 " LEFT JOIN HOTECON0 k ON k.id_con0 = a.id_con0 WHERE a.id_rool = @id AND a.eliminado = 0 ORDER BY a.fecha_desde, a.id_rlau", "@id", id_rool);
                 return FoliosBD.Consulta(cmd, iden);
             }
@@ -754,7 +754,7 @@ namespace Seven.Front.Data
             try
             {
                 SqlCommand cmd = new SqlCommand(elemento.id_rlau == 0
-                    ? "INSERT INTO HOTERLAU (id_rool, id_con0, fecha_desde, fecha_hasta, cantidad, precio, Id_Ralo, eliminado) VALUES (@id_rool, @id_serv, @fecha_desde, @fecha_hasta, @cantidad, @precio, @Id_Ralo, @eliminado); SELECT LAST_INSERT_ID() AS Id"
+                    ? "INSERT INTO HOTERLAU (id_rool, id_con0, fecha_desde, fecha_hasta, cantidad, precio, Id_Ralo, eliminado) VALUES (@id_rool, @id_serv, @fecha_desde, @fecha_hasta, @cantidad, @precio, @Id_Ralo, @eliminado); SELECT SCOPE_IDENTITY() AS Id"
                     : "UPDATE HOTERLAU SET id_rool = @id_rool, id_con0 = @id_serv, fecha_desde = @fecha_desde, fecha_hasta = @fecha_hasta, cantidad = @cantidad, precio = @precio, Id_Ralo = @Id_Ralo, eliminado = @eliminado WHERE id_rlau = @id");
                 RoomingCargo(cmd, elemento.id_rlau, elemento.id_rool, elemento.id_con0, elemento.fecha_desde, elemento.fecha_hasta, elemento.cantidad, elemento.precio, elemento.Id_Ralo, elemento.eliminado);
                 return RoomingGuardar(cmd, elemento.id_rlau, elemento.eliminado, "Rooming Cargos Directos [" + elemento.id_rool + "-" + elemento.id_con0 + "]", iden);
@@ -773,7 +773,7 @@ namespace Seven.Front.Data
         {
             try
             {
-                SqlCommand cmd = FoliosBD.Comando("SELECT a.*, k.cod_cfag, k.desc_cfag, a.cantidad * a.precio * (DATEDIFF(a.fecha_hasta, a.fecha_desde) + 1) AS importe FROM HOTERLAG a " +
+                SqlCommand cmd = FoliosBD.Comando("SELECT a.*, k.cod_cfag, k.desc_cfag, a.cantidad * a.precio * (DATEDIFF(day, a.fecha_desde, a.fecha_hasta) + 1) AS importe FROM HOTERLAG a " +
                                                 " LEFT JOIN HOTECFAG k ON k.id_cfag = a.id_cfag WHERE a.id_rool = @id AND a.eliminado = 0 ORDER BY a.fecha_desde, a.id_rlag", "@id", id_rool);
                 return FoliosBD.Consulta(cmd, iden);
             }
@@ -788,7 +788,7 @@ namespace Seven.Front.Data
             try
             {
                 SqlCommand cmd = new SqlCommand(elemento.id_rlag == 0
-                    ? "INSERT INTO HOTERLAG (id_rool, id_cfag, fecha_desde, fecha_hasta, cantidad, precio, Id_Ralo, eliminado) VALUES (@id_rool, @id_serv, @fecha_desde, @fecha_hasta, @cantidad, @precio, @Id_Ralo, @eliminado); SELECT LAST_INSERT_ID() AS Id"
+                    ? "INSERT INTO HOTERLAG (id_rool, id_cfag, fecha_desde, fecha_hasta, cantidad, precio, Id_Ralo, eliminado) VALUES (@id_rool, @id_serv, @fecha_desde, @fecha_hasta, @cantidad, @precio, @Id_Ralo, @eliminado); SELECT SCOPE_IDENTITY() AS Id"
                     : "UPDATE HOTERLAG SET id_rool = @id_rool, id_cfag = @id_serv, fecha_desde = @fecha_desde, fecha_hasta = @fecha_hasta, cantidad = @cantidad, precio = @precio, Id_Ralo = @Id_Ralo, eliminado = @eliminado WHERE id_rlag = @id");
                 RoomingCargo(cmd, elemento.id_rlag, elemento.id_rool, elemento.id_cfag, elemento.fecha_desde, elemento.fecha_hasta, elemento.cantidad, elemento.precio, elemento.Id_Ralo, elemento.eliminado);
                 return RoomingGuardar(cmd, elemento.id_rlag, elemento.eliminado, "Rooming Cargos Agencia [" + elemento.id_rool + "-" + elemento.id_cfag + "]", iden);
@@ -816,7 +816,7 @@ namespace Seven.Front.Data
             try
             {
                 SqlCommand cmd = new SqlCommand(elemento.id_roga == 0
-                    ? "INSERT INTO HOTEROGA (id_room, fecha_plazo, importe, eliminado) VALUES (@id_room, @fecha_plazo, @importe, @eliminado); SELECT LAST_INSERT_ID() AS Id"
+                    ? "INSERT INTO HOTEROGA (id_room, fecha_plazo, importe, eliminado) VALUES (@id_room, @fecha_plazo, @importe, @eliminado); SELECT SCOPE_IDENTITY() AS Id"
                     : "UPDATE HOTEROGA SET id_room = @id_room, fecha_plazo = @fecha_plazo, importe = @importe, eliminado = @eliminado WHERE id_roga = @id");
                 cmd.Parameters.Add("@id", SqlDbType.Int).Value = elemento.id_roga;
                 cmd.Parameters.Add("@id_room", SqlDbType.Int).Value = elemento.id_room;
@@ -1613,7 +1613,7 @@ namespace Seven.Front.Data
 
             SqlCommand c = new SqlCommand(d.id_rool == 0
                 ? "INSERT INTO HOTEROOL (id_room, fecha_ent, fecha_sal, id_uhab, id_ralo, id_habi, precio, id_estado, id_vuelsal, observaciones, referencia, id_vuelent, id_face, eliminado) " +
-                  " VALUES (@id_room, @fecha_ent, @fecha_sal, @id_uhab, @id_ralo, @id_habi, @precio, @id_estado, @id_vuelsal, @observaciones, @referencia, @id_vuelent, @id_face, @eliminado); SELECT LAST_INSERT_ID() AS Id"
+                  " VALUES (@id_room, @fecha_ent, @fecha_sal, @id_uhab, @id_ralo, @id_habi, @precio, @id_estado, @id_vuelsal, @observaciones, @referencia, @id_vuelent, @id_face, @eliminado); SELECT SCOPE_IDENTITY() AS Id"
                 : "UPDATE HOTEROOL SET id_room = @id_room, fecha_ent = @fecha_ent, fecha_sal = @fecha_sal, id_uhab = @id_uhab, id_ralo = @id_ralo, id_habi = @id_habi, " +
                   " precio = @precio, id_estado = @id_estado, id_vuelsal = @id_vuelsal, observaciones = @observaciones, referencia = @referencia, " +
                   " id_vuelent = @id_vuelent, id_face = @id_face, eliminado = @eliminado WHERE id_rool = @id_rool");
