@@ -26,25 +26,27 @@ namespace Seven.Front.Data
     public partial class Access
     {
         #region Consultas comunes (F8)
-        // Las fechas de @FecIni a @FecFin, ambas incluidas (hasta diez años).
+        // Las fechas de @FecIni a @FecFin, ambas incluidas (hasta diez años), por recursión: la
+        // sentencia que la usa termina en OPTION (MAXRECURSION 0): un periodo puede pasar de 100 días.
         private const string FechasF8 =
-            "fechas AS (SELECT DATE(DATE_ADD(@FecIni, INTERVAL seq DAY)) AS fecha FROM seq_0_to_3660 WHERE seq <= DATEDIFF(@FecFin, @FecIni))";
+            "fechas (fecha) AS (SELECT CAST(@FecIni AS DATE) WHERE DATEDIFF(day, @FecIni, @FecFin) >= 0 " +
+            " UNION ALL SELECT DATEADD(day, 1, f.fecha) FROM fechas f WHERE DATEDIFF(day, @FecIni, f.fecha) < DATEDIFF(day, @FecIni, @FecFin) AND DATEDIFF(day, @FecIni, f.fecha) < 3660)";
 
         private const string UnidadesF8 =
             "unidades AS (SELECT x.*, COALESCE(hx.id_thab, ux.id_thab, 0) AS id_thab FROM (" +
-            " SELECT 1 AS origen, e.id_face AS id_elem, 5 AS id_estado, DATE(e.fecha_ent) AS fecha_ent, DATE(e.fecha_sal) AS fecha_sal, 1 AS cant, " +
+            " SELECT 1 AS origen, e.id_face AS id_elem, 5 AS id_estado, CAST(e.fecha_ent AS DATE) AS fecha_ent, CAST(e.fecha_sal AS DATE) AS fecha_sal, 1 AS cant, " +
             "  e.id_habi, e.id_uhab, e.id_ralo, e.id_cont, e.precio, e.id_mone, " +
-            "  (SELECT COUNT(*) FROM HOTEFACN n WHERE n.id_face = e.id_face AND n.eliminado = 0) AS pax, CAST(e.id_face AS CHAR) AS numero, " +
+            "  (SELECT COUNT(*) FROM HOTEFACN n WHERE n.id_face = e.id_face AND n.eliminado = 0) AS pax, CAST(e.id_face AS VARCHAR(20)) AS numero, " +
             "  " + FoliosBD.PrimerHuesped + " AS nombre " +
             " FROM HOTEFACE e WHERE e.eliminado = 0 " +
             " UNION ALL " +
-            " SELECT 2, r.id_rese, r.id_estado, DATE(r.fecha_ent), DATE(r.fecha_sal), l.cant_habi, l.id_habi, l.id_uhab, l.id_ralo, r.id_cont, l.precio_hab, " +
-            "  COALESCE(c.id_mone, 0), l.cant_habi * COALESCE(u.max_adultos, 0), CAST(r.nro_reserva AS CHAR), r.nombre " +
+            " SELECT 2, r.id_rese, r.id_estado, CAST(r.fecha_ent AS DATE), CAST(r.fecha_sal AS DATE), l.cant_habi, l.id_habi, l.id_uhab, l.id_ralo, r.id_cont, l.precio_hab, " +
+            "  COALESCE(c.id_mone, 0), l.cant_habi * COALESCE(u.max_adultos, 0), CAST(r.nro_reserva AS VARCHAR(20)), r.nombre " +
             " FROM HOTERESE r JOIN HOTELRES l ON l.id_rese = r.id_rese LEFT JOIN HOTECONT c ON c.id_cont = r.id_cont LEFT JOIN HOTEUHAB u ON u.id_uhab = l.id_uhab " +
             " WHERE r.eliminado = 0 AND l.eliminado = 0 AND r.id_estado IN (1, 2, 3) " +
             " UNION ALL " +
-            " SELECT 3, l.id_rool, l.id_estado, DATE(l.fecha_ent), DATE(l.fecha_sal), 1, l.id_habi, l.id_uhab, l.id_ralo, o.id_cont, l.precio, COALESCE(c.id_mone, 0), " +
-            "  (SELECT COUNT(*) FROM HOTEROON n WHERE n.id_rool = l.id_rool AND n.eliminado = 0), CAST(o.nro_rooming AS CHAR), " +
+            " SELECT 3, l.id_rool, l.id_estado, CAST(l.fecha_ent AS DATE), CAST(l.fecha_sal AS DATE), 1, l.id_habi, l.id_uhab, l.id_ralo, o.id_cont, l.precio, COALESCE(c.id_mone, 0), " +
+            "  (SELECT COUNT(*) FROM HOTEROON n WHERE n.id_rool = l.id_rool AND n.eliminado = 0), CAST(o.nro_rooming AS VARCHAR(20)), " +
             "  " + HuespedRoolF8 + " " +
             " FROM HOTEROOM o JOIN HOTEROOL l ON l.id_room = o.id_room LEFT JOIN HOTECONT c ON c.id_cont = o.id_cont " +
             " WHERE o.eliminado = 0 AND l.eliminado = 0 AND l.id_estado IN (1, 2, 3)" +
@@ -57,15 +59,15 @@ namespace Seven.Front.Data
             "cupos AS (SELECT f.fecha, c.id_cont, ch.id_uhab, COALESCE(u.id_thab, 0) AS id_thab, d.cant_hab, d.precio_hab, " +
             " COALESCE((SELECT SUM(x.cant) FROM unidades x WHERE x.id_cont = c.id_cont AND x.id_uhab = ch.id_uhab AND x.id_estado <> 3 " +
             "  AND x.fecha_ent <= f.fecha AND x.fecha_sal > f.fecha), 0) AS vendidas, " +
-            " CASE WHEN DATEDIFF(f.fecha, " + FoliosBD.FechaHotelera + ") < COALESCE(cr.[release], 0) THEN 1 ELSE 0 END AS liberado " +
+            " CASE WHEN DATEDIFF(day, " + FoliosBD.FechaHotelera + ", f.fecha) < COALESCE(cr.[release], 0) THEN 1 ELSE 0 END AS liberado " +
             " FROM fechas f JOIN HOTECONT c ON c.eliminado = 0 " +
-            " JOIN HOTEPERI p ON p.id_temp = c.id_temp AND f.fecha >= DATE(p.fecha_desde) AND f.fecha <= DATE(p.fecha_hasta) " +
+            " JOIN HOTEPERI p ON p.id_temp = c.id_temp AND f.fecha >= CAST(p.fecha_desde AS DATE) AND f.fecha <= CAST(p.fecha_hasta AS DATE) " +
             " JOIN HOTECONH ch ON ch.id_cont = c.id_cont JOIN HOTECONH_DET d ON d.id_conh = ch.id_conh AND d.id_peri = p.id_peri " +
             " LEFT JOIN HOTECREL cr ON cr.id_cont = c.id_cont AND cr.id_peri = p.id_peri LEFT JOIN HOTEUHAB u ON u.id_uhab = ch.id_uhab)";
 
         // La fecha de una auditoría (HOTEZEJE) o, sin ella, la fecha hotelera.
         private const string DiaF8 =
-            "dia AS (SELECT DATE(COALESCE((SELECT z.fecha_hotelera FROM HOTEZEJE z WHERE z.id_zeje = @id_zeje), " + FoliosBD.FechaHotelera + ")) AS d)";
+            "dia AS (SELECT CAST(COALESCE((SELECT z.fecha_hotelera FROM HOTEZEJE z WHERE z.id_zeje = @id_zeje), " + FoliosBD.FechaHotelera + ") AS DATE) AS d)";
 
         // Cargos, abonos y saldo de las líneas abiertas de cada folio (saldo_base en la moneda base).
         private const string SumasFolioF8 =
@@ -154,7 +156,7 @@ namespace Seven.Front.Data
                     "SELECT t.*, t.total - CASE WHEN @Row = 1 THEN t.bloqueadas ELSE 0 END - t.ocupadas - t.reservadas - t.rooming - t.cupos AS disponibles, " +
                     " CASE WHEN t.total = 0 THEN 0 ELSE ROUND((t.ocupadas + t.reservadas + t.rooming) * 100.0 / t.total, 2) END AS porc_ocupacion " +
                     "FROM (SELECT f.fecha, (SELECT COUNT(*) FROM HOTEHABI h WHERE h.eliminado = 0) AS total, " +
-                    " (SELECT COUNT(DISTINCT b.id_habi) FROM HOTEFORD b WHERE b.eliminado = 0 AND DATE(b.fecha_desde) <= f.fecha AND DATE(b.fecha_hasta) >= f.fecha) AS bloqueadas, " +
+                    " (SELECT COUNT(DISTINCT b.id_habi) FROM HOTEFORD b WHERE b.eliminado = 0 AND CAST(b.fecha_desde AS DATE) <= f.fecha AND CAST(b.fecha_hasta AS DATE) >= f.fecha) AS bloqueadas, " +
                     " COALESCE(SUM(CASE WHEN x.origen = 1 THEN x.cant END), 0) AS ocupadas, " +
                     " COALESCE(SUM(CASE WHEN x.origen = 2 AND x.id_estado <> 3 THEN x.cant END), 0) AS reservadas, " +
                     " COALESCE(SUM(CASE WHEN x.origen = 3 AND x.id_estado <> 3 THEN x.cant END), 0) AS rooming, " +
@@ -164,7 +166,7 @@ namespace Seven.Front.Data
                     " (SELECT COALESCE(SUM(a.cant), 0) FROM unidades a WHERE a.id_estado <> 3 AND a.fecha_sal = f.fecha) AS salidas, " +
                     " CASE WHEN @RespetarCupos = 1 THEN (SELECT COALESCE(SUM(GREATEST(c.cant_hab - c.vendidas, 0)), 0) FROM cupos c " +
                     "  WHERE c.fecha = f.fecha AND (@Release = 0 OR c.liberado = 0)) ELSE 0 END AS cupos " +
-                    " FROM fechas f LEFT JOIN unidades x ON x.fecha_ent <= f.fecha AND x.fecha_sal > f.fecha GROUP BY f.fecha) t ORDER BY t.fecha");
+                    " FROM fechas f LEFT JOIN unidades x ON x.fecha_ent <= f.fecha AND x.fecha_sal > f.fecha GROUP BY f.fecha) t ORDER BY t.fecha OPTION (MAXRECURSION 0)");
                 cmd.Parameters.Add("@FecIni", SqlDbType.DateTime).Value = FecIni.Date;
                 cmd.Parameters.Add("@FecFin", SqlDbType.DateTime).Value = FecFin.Date;
                 cmd.Parameters.Add("@RespetarCupos", SqlDbType.Int).Value = RespetarCupos;
@@ -192,7 +194,7 @@ namespace Seven.Front.Data
                     " SUM(x.cant) AS habitaciones, SUM(x.pax) AS personas " +
                     "FROM fechas f JOIN unidades x ON x.fecha_ent <= f.fecha AND x.fecha_sal > f.fecha AND x.id_estado <> 3 " +
                     " LEFT JOIN HOTERALO r ON r.id_ralo = x.id_ralo " +
-                    "GROUP BY " + fecha + "x.id_ralo, r.cod_ralo, r.desc_ralo ORDER BY " + fecha + "cod_ralo");
+                    "GROUP BY " + fecha + "x.id_ralo, r.cod_ralo, r.desc_ralo ORDER BY " + fecha + "cod_ralo OPTION (MAXRECURSION 0)");
                 cmd.Parameters.Add("@FecIni", SqlDbType.DateTime).Value = FecIni.Date;
                 cmd.Parameters.Add("@FecFin", SqlDbType.DateTime).Value = FecFin.Date;
                 return FoliosBD.ConsultaDS(cmd, iden);
@@ -218,9 +220,9 @@ namespace Seven.Front.Data
                     " CASE WHEN t.habitaciones = 0 THEN 0 ELSE ROUND(t.alojamiento / t.habitaciones, 2) END AS precio_medio, ROUND(t.cargos, 2) AS cargos " +
                     "FROM (SELECT f.fecha, COALESCE(SUM(x.cant), 0) AS habitaciones, " +
                     " COALESCE(SUM(x.cant * x.precio * COALESCE(m.tasa, 1)), 0) / (SELECT tasa FROM moneda) AS alojamiento, " +
-                    " COALESCE((SELECT SUM(l.importe * l.tasa) FROM HOTELINE l WHERE l.eliminado = 0 AND l.id_tcob = 0 AND DATE(l.fecha_hotelera) = f.fecha), 0) / (SELECT tasa FROM moneda) AS cargos " +
+                    " COALESCE((SELECT SUM(l.importe * l.tasa) FROM HOTELINE l WHERE l.eliminado = 0 AND l.id_tcob = 0 AND CAST(l.fecha_hotelera AS DATE) = f.fecha), 0) / (SELECT tasa FROM moneda) AS cargos " +
                     " FROM fechas f LEFT JOIN unidades x ON x.fecha_ent <= f.fecha AND x.fecha_sal > f.fecha AND x.id_estado <> 3 " +
-                    " LEFT JOIN SICLAMON m ON m.id_mone = x.id_mone GROUP BY f.fecha) t ORDER BY t.fecha");
+                    " LEFT JOIN SICLAMON m ON m.id_mone = x.id_mone GROUP BY f.fecha) t ORDER BY t.fecha OPTION (MAXRECURSION 0)");
                 cmd.Parameters.Add("@FecIni", SqlDbType.DateTime).Value = FecIni.Date;
                 cmd.Parameters.Add("@FecFin", SqlDbType.DateTime).Value = FecFin.Date;
                 cmd.Parameters.Add("@id_mone", SqlDbType.Int).Value = id_mone;
@@ -247,7 +249,7 @@ namespace Seven.Front.Data
                     " c.precio_hab, COALESCE(m.cod_mone, '') AS cod_mone, c.cant_hab AS cupo, c.vendidas, c.liberado, " +
                     " CASE WHEN @Release = 1 AND c.liberado = 1 THEN 0 ELSE GREATEST(c.cant_hab - c.vendidas, 0) END AS disponibles " +
                     "FROM cupos c JOIN HOTECONT ct ON ct.id_cont = c.id_cont LEFT JOIN HOTEUHAB u ON u.id_uhab = c.id_uhab LEFT JOIN SICLAMON m ON m.id_mone = ct.id_mone " +
-                    "WHERE (@id_cont = 0 OR c.id_cont = @id_cont) ORDER BY ct.contrato, c.fecha, uso_hab");
+                    "WHERE (@id_cont = 0 OR c.id_cont = @id_cont) ORDER BY ct.contrato, c.fecha, uso_hab OPTION (MAXRECURSION 0)");
                 cmd.Parameters.Add("@FecIni", SqlDbType.DateTime).Value = FecIni.Date;
                 cmd.Parameters.Add("@FecFin", SqlDbType.DateTime).Value = FecFin.Date;
                 cmd.Parameters.Add("@id_cont", SqlDbType.Int).Value = id_cont;
@@ -282,14 +284,14 @@ namespace Seven.Front.Data
                     "FROM (SELECT f.fecha, t.id_thab, t.tipo_hab, t.desc_t_hab, t.orden_visual, " +
                     " (SELECT COUNT(*) FROM HOTEHABI h WHERE h.eliminado = 0 AND h.id_thab = t.id_thab) AS total, " +
                     " (SELECT COUNT(DISTINCT b.id_habi) FROM HOTEFORD b JOIN HOTEHABI h ON h.id_habi = b.id_habi WHERE b.eliminado = 0 AND h.id_thab = t.id_thab " +
-                    "  AND DATE(b.fecha_desde) <= f.fecha AND DATE(b.fecha_hasta) >= f.fecha) AS bloqueadas, " +
+                    "  AND CAST(b.fecha_desde AS DATE) <= f.fecha AND CAST(b.fecha_hasta AS DATE) >= f.fecha) AS bloqueadas, " +
                     " CASE WHEN @ocupacion = 1 THEN (SELECT COALESCE(SUM(x.cant), 0) FROM unidades x WHERE x.origen = 1 AND " + en + ") ELSE 0 END AS ocupadas, " +
                     " CASE WHEN @solicitadas = 1 THEN (SELECT COALESCE(SUM(x.cant), 0) FROM unidades x WHERE x.origen > 1 AND x.id_estado = 1 AND " + en + ") ELSE 0 END AS solicitadas, " +
                     " CASE WHEN @confirmadas = 1 THEN (SELECT COALESCE(SUM(x.cant), 0) FROM unidades x WHERE x.origen > 1 AND x.id_estado = 2 AND " + en + ") ELSE 0 END AS confirmadas, " +
                     " CASE WHEN @lista_esp = 1 THEN (SELECT COALESCE(SUM(x.cant), 0) FROM unidades x WHERE x.origen > 1 AND x.id_estado = 3 AND " + en + ") ELSE 0 END AS lista_esp, " +
                     " CASE WHEN @cupos = 1 THEN (SELECT COALESCE(SUM(GREATEST(c.cant_hab - c.vendidas, 0)), 0) FROM cupos c WHERE c.fecha = f.fecha AND c.id_thab = t.id_thab " +
                     "  AND (@contrato = 0 OR c.id_cont = @id_cont) AND (@release = 0 OR c.liberado = 0)) ELSE 0 END AS cupos " +
-                    " FROM fechas f CROSS JOIN tipos t) q ORDER BY q.fecha, q.orden_visual, q.tipo_hab");
+                    " FROM fechas f CROSS JOIN tipos t) q ORDER BY q.fecha, q.orden_visual, q.tipo_hab OPTION (MAXRECURSION 0)");
                 cmd.Parameters.Add("@FecIni", SqlDbType.DateTime).Value = FecIni.Date;
                 cmd.Parameters.Add("@FecFin", SqlDbType.DateTime).Value = FecFin.Date;
                 cmd.Parameters.Add("@id_disp", SqlDbType.Int).Value = id_disp;
@@ -378,7 +380,7 @@ namespace Seven.Front.Data
                     try
                     {
                         SqlCommand cmd = new SqlCommand(elemento.id_clist == 0
-                            ? "INSERT INTO ESTACLIS (titulo, report, cierre, bmulti, eliminado) VALUES (@titulo, @report, @cierre, @bmulti, @eliminado); SELECT LAST_INSERT_ID() AS Id"
+                            ? "INSERT INTO ESTACLIS (titulo, report, cierre, bmulti, eliminado) VALUES (@titulo, @report, @cierre, @bmulti, @eliminado); SELECT SCOPE_IDENTITY() AS Id"
                             : "UPDATE ESTACLIS SET titulo = @titulo, report = @report, cierre = @cierre, bmulti = @bmulti, eliminado = @eliminado WHERE id_clist = @id_clist; SELECT @id_clist AS Id");
                         cmd.Parameters.Add("@id_clist", SqlDbType.Int).Value = elemento.id_clist;
                         cmd.Parameters.Add("@titulo", SqlDbType.VarChar, 60).Value = elemento.titulo ?? "";
@@ -483,13 +485,13 @@ namespace Seven.Front.Data
                     " COALESCE(SUM(CASE WHEN " + cuenta + " THEN x.cant END), 0) AS ocupadas, " +
                     " COALESCE(SUM(CASE WHEN " + cuenta + " THEN x.pax END), 0) AS personas, " +
                     " CASE WHEN f.fecha < @FechaPronost THEN COALESCE((SELECT SUM(l.importe * l.tasa) FROM HOTELINE l WHERE l.eliminado = 0 AND l.id_tcob = 0 " +
-                    "  AND DATE(l.fecha_hotelera) = f.fecha AND (@id_oper = 0 OR l.id_oper = @id_oper)), 0) " +
+                    "  AND CAST(l.fecha_hotelera AS DATE) = f.fecha AND (@id_oper = 0 OR l.id_oper = @id_oper)), 0) " +
                     "  ELSE COALESCE(SUM(CASE WHEN x.id_estado <> 3 THEN x.cant * x.precio * COALESCE(m.tasa, 1) END), 0) END / (SELECT tasa FROM moneda) AS ingresos " +
                     " FROM fechas f LEFT JOIN unidades x ON x.fecha_ent <= f.fecha AND x.fecha_sal > f.fecha LEFT JOIN SICLAMON m ON m.id_mone = x.id_mone GROUP BY f.fecha) " +
                     "SELECT g.*, CASE WHEN g.habitaciones = 0 THEN 0 ELSE ROUND(g.ocupadas * 100.0 / g.habitaciones, 2) END AS porc_ocupacion, " +
                     " CASE WHEN g.ocupadas = 0 THEN 0 ELSE ROUND(g.ingresos / g.ocupadas, 2) END AS precio_medio " +
                     "FROM (SELECT MONTH(MIN(d.fecha)) AS mes, MIN(d.fecha) AS fecha, MAX(d.pronostico) AS pronostico, SUM(d.habitaciones) AS habitaciones, " +
-                    " SUM(d.ocupadas) AS ocupadas, SUM(d.personas) AS personas, ROUND(SUM(d.ingresos), 2) AS ingresos FROM dias d GROUP BY " + clave + ") g ORDER BY g.fecha");
+                    " SUM(d.ocupadas) AS ocupadas, SUM(d.personas) AS personas, ROUND(SUM(d.ingresos), 2) AS ingresos FROM dias d GROUP BY " + clave + ") g ORDER BY g.fecha OPTION (MAXRECURSION 0)");
                 cmd.Parameters.Add("@FecIni", SqlDbType.DateTime).Value = new DateTime(Ano, 1, 1);
                 cmd.Parameters.Add("@FecFin", SqlDbType.DateTime).Value = new DateTime(Ano, 12, 31);
                 cmd.Parameters.Add("@Moneda", SqlDbType.Int).Value = Moneda;
@@ -552,7 +554,7 @@ namespace Seven.Front.Data
                         string valores = "@titulo, @tipo, @usauhab, @uhabnot, @usacont, @contnot, @usanaci, @nacinot, @usaralo, @ralonot, @usamone, @monenot, " +
                                          "@usamerc, @usaagen, @usapais, @orden_uhab, @orden_naci, @orden_cont, @orden_ralo, @orden_mone, @cierre, @bmulti, @eliminado";
                         SqlCommand cmd = new SqlCommand(elemento.id_list == 0
-                            ? "INSERT INTO ESTALIST (" + ColumnasCategoriaF8.Substring("id_list, ".Length) + ") VALUES (" + valores + "); SELECT LAST_INSERT_ID() AS Id"
+                            ? "INSERT INTO ESTALIST (" + ColumnasCategoriaF8.Substring("id_list, ".Length) + ") VALUES (" + valores + "); SELECT SCOPE_IDENTITY() AS Id"
                             : "UPDATE ESTALIST SET titulo = @titulo, tipo = @tipo, usauhab = @usauhab, uhabnot = @uhabnot, usacont = @usacont, contnot = @contnot, " +
                               " usanaci = @usanaci, nacinot = @nacinot, usaralo = @usaralo, ralonot = @ralonot, usamone = @usamone, monenot = @monenot, usamerc = @usamerc, " +
                               " usaagen = @usaagen, usapais = @usapais, orden_uhab = @orden_uhab, orden_naci = @orden_naci, orden_cont = @orden_cont, orden_ralo = @orden_ralo, " +
@@ -767,8 +769,8 @@ namespace Seven.Front.Data
                 List<string> select = new List<string>(), group = new List<string>();
                 if (det_fechas)
                 {
-                    select.Add("DATE(d.fecha) AS fecha");
-                    group.Add("DATE(d.fecha)");
+                    select.Add("CAST(d.fecha AS DATE) AS fecha");
+                    group.Add("CAST(d.fecha AS DATE)");
                 }
                 foreach (List<string[]> l in grupos.Values)
                     foreach (string[] d in l)
@@ -787,11 +789,11 @@ namespace Seven.Front.Data
                     " LEFT JOIN HOTECONT c ON c.id_cont = d.id_cont LEFT JOIN HOTEUHAB u ON u.id_uhab = d.id_uhab LEFT JOIN HOTENACI n ON n.id_naci = d.id_naci " +
                     " LEFT JOIN HOTERALO r ON r.id_ralo = d.id_ralo LEFT JOIN SICLAMON m ON m.id_mone = d.id_mone " +
                     "WHERE d.fecha >= @FecIni AND d.fecha < @FecFin " +
-                    " AND (e.usauhab = 0 OR " + lista + "'UHAB' AND l.id_elem = d.id_uhab) <> (e.uhabnot = 1)) " +
-                    " AND (e.usacont = 0 OR " + lista + "'CONT' AND l.id_elem = d.id_cont) <> (e.contnot = 1)) " +
-                    " AND (e.usanaci = 0 OR " + lista + "'NACI' AND l.id_elem = d.id_naci) <> (e.nacinot = 1)) " +
-                    " AND (e.usaralo = 0 OR " + lista + "'RALO' AND l.id_elem = d.id_ralo) <> (e.ralonot = 1)) " +
-                    " AND (e.usamone = 0 OR " + lista + "'MONE' AND l.id_elem = d.id_mone) <> (e.monenot = 1)) " +
+                    " AND (e.usauhab = 0 OR CASE WHEN " + lista + "'UHAB' AND l.id_elem = d.id_uhab) THEN 1 ELSE 0 END <> CASE WHEN e.uhabnot = 1 THEN 1 ELSE 0 END) " +
+                    " AND (e.usacont = 0 OR CASE WHEN " + lista + "'CONT' AND l.id_elem = d.id_cont) THEN 1 ELSE 0 END <> CASE WHEN e.contnot = 1 THEN 1 ELSE 0 END) " +
+                    " AND (e.usanaci = 0 OR CASE WHEN " + lista + "'NACI' AND l.id_elem = d.id_naci) THEN 1 ELSE 0 END <> CASE WHEN e.nacinot = 1 THEN 1 ELSE 0 END) " +
+                    " AND (e.usaralo = 0 OR CASE WHEN " + lista + "'RALO' AND l.id_elem = d.id_ralo) THEN 1 ELSE 0 END <> CASE WHEN e.ralonot = 1 THEN 1 ELSE 0 END) " +
+                    " AND (e.usamone = 0 OR CASE WHEN " + lista + "'MONE' AND l.id_elem = d.id_mone) THEN 1 ELSE 0 END <> CASE WHEN e.monenot = 1 THEN 1 ELSE 0 END) " +
                     " AND (e.usamerc = 0 OR " + lista + "'MERC' AND l.id_elem = c.id_merc)) " +
                     " AND (e.usaagen = 0 OR " + lista + "'AGEN' AND l.id_elem = c.id_agen)) " +
                     " AND (e.usapais = 0 OR " + lista + "'PAIS' AND l.id_elem = c.id_naci)) " +
@@ -864,35 +866,35 @@ namespace Seven.Front.Data
             try
             {
                 string cargos =
-                    "SELECT 1 AS origen, CASE WHEN f.folio_ext = 1 THEN CAST(COALESCE(t.num_tarj, 0) AS CHAR) ELSE COALESCE(h.habitacion, '') END AS numero, " +
+                    "SELECT 1 AS origen, CASE WHEN f.folio_ext = 1 THEN CAST(COALESCE(t.num_tarj, 0) AS VARCHAR(20)) ELSE COALESCE(h.habitacion, '') END AS numero, " +
                     " CASE WHEN f.folio_ext = 1 THEN COALESCE(t.nombre_titular, '') ELSE " + FoliosBD.PrimerHuesped + " END AS nombre, " +
-                    " DATE(i.fecha_desde) AS desde, DATE(i.fecha_hasta) AS hasta, COALESCE(p.id_con0, 0) AS id_con0, 0 AS id_cfag, COALESCE(c0.id_con1, 0) AS id_con1, " +
+                    " CAST(i.fecha_desde AS DATE) AS desde, CAST(i.fecha_hasta AS DATE) AS hasta, COALESCE(p.id_con0, 0) AS id_con0, 0 AS id_cfag, COALESCE(c0.id_con1, 0) AS id_con1, " +
                     " COALESCE(c0.cod_con0, '') AS codigo, COALESCE(c0.desc_con0, '') AS descripcion, COALESCE(p.id_mone, f.id_mone) AS id_mone, i.cantidad_linc AS cantidad, i.precio_linc AS precio " +
                     "FROM HOTELINC i JOIN HOTEFACT f ON f.id_fact = i.id_fact AND f.eliminado = 0 " +
                     " LEFT JOIN HOTEFACE e ON f.folio_ext = 0 AND e.id_face = f.id_face LEFT JOIN HOTEHABI h ON h.id_habi = e.id_habi " +
                     " LEFT JOIN HOTETARJ t ON f.folio_ext = 1 AND t.id_tarj = f.id_face LEFT JOIN HOTEPRE0 p ON p.id_pre0 = i.id_pre0 LEFT JOIN HOTECON0 c0 ON c0.id_con0 = p.id_con0 " +
                     "WHERE i.eliminado = 0 AND ((f.folio_ext = 0 AND" + FoliosBD.EnCasa + ") OR (f.folio_ext = 1 AND t.eliminado = 0)) " +
                     "UNION ALL " +
-                    "SELECT 2, CAST(r.nro_reserva AS CHAR), r.nombre, DATE(a.fecha_desde), DATE(a.fecha_hasta), a.id_con0, 0, COALESCE(c0.id_con1, 0), " +
+                    "SELECT 2, CAST(r.nro_reserva AS VARCHAR(20)), r.nombre, CAST(a.fecha_desde AS DATE), CAST(a.fecha_hasta AS DATE), a.id_con0, 0, COALESCE(c0.id_con1, 0), " +
                     " COALESCE(c0.cod_con0, ''), COALESCE(c0.desc_con0, ''), COALESCE(ct.id_mone, 0), a.cantidad, a.precio " +
                     "FROM HOTEREAU a JOIN HOTELRES l ON l.id_lres = a.id_lres AND l.eliminado = 0 JOIN HOTERESE r ON r.id_rese = l.id_rese AND r.eliminado = 0 AND r.id_estado IN (1, 2) " +
                     " LEFT JOIN HOTECONT ct ON ct.id_cont = r.id_cont LEFT JOIN HOTECON0 c0 ON c0.id_con0 = a.id_con0 WHERE a.eliminado = 0 AND @sinreserva = 0 " +
                     "UNION ALL " +
-                    "SELECT 2, CAST(r.nro_reserva AS CHAR), r.nombre, DATE(a.fecha_desde), DATE(a.fecha_hasta), 0, a.id_cfag, COALESCE(cf.id_con1, 0), " +
+                    "SELECT 2, CAST(r.nro_reserva AS VARCHAR(20)), r.nombre, CAST(a.fecha_desde AS DATE), CAST(a.fecha_hasta AS DATE), 0, a.id_cfag, COALESCE(cf.id_con1, 0), " +
                     " COALESCE(cf.cod_cfag, ''), COALESCE(cf.desc_cfag, ''), COALESCE(ct.id_mone, 0), a.cantidad, a.precio " +
                     "FROM HOTEREAG a JOIN HOTELRES l ON l.id_lres = a.id_lres AND l.eliminado = 0 JOIN HOTERESE r ON r.id_rese = l.id_rese AND r.eliminado = 0 AND r.id_estado IN (1, 2) " +
                     " LEFT JOIN HOTECONT ct ON ct.id_cont = r.id_cont LEFT JOIN HOTECFAG cf ON cf.id_cfag = a.id_cfag WHERE a.eliminado = 0 AND @sinreserva = 0 " +
                     "UNION ALL " +
-                    "SELECT 3, CAST(o.nro_rooming AS CHAR), " + HuespedRoolF8 + ", DATE(a.fecha_desde), DATE(a.fecha_hasta), a.id_con0, 0, COALESCE(c0.id_con1, 0), " +
+                    "SELECT 3, CAST(o.nro_rooming AS VARCHAR(20)), " + HuespedRoolF8 + ", CAST(a.fecha_desde AS DATE), CAST(a.fecha_hasta AS DATE), a.id_con0, 0, COALESCE(c0.id_con1, 0), " +
                     " COALESCE(c0.cod_con0, ''), COALESCE(c0.desc_con0, ''), COALESCE(ct.id_mone, 0), a.cantidad, a.precio " +
                     "FROM HOTERLAU a JOIN HOTEROOL l ON l.id_rool = a.id_rool AND l.eliminado = 0 AND l.id_estado IN (1, 2) JOIN HOTEROOM o ON o.id_room = l.id_room AND o.eliminado = 0 " +
                     " LEFT JOIN HOTECONT ct ON ct.id_cont = o.id_cont LEFT JOIN HOTECON0 c0 ON c0.id_con0 = a.id_con0 WHERE a.eliminado = 0 AND @sinreserva = 0 " +
                     "UNION ALL " +
-                    "SELECT 3, CAST(o.nro_rooming AS CHAR), " + HuespedRoolF8 + ", DATE(a.fecha_desde), DATE(a.fecha_hasta), 0, a.id_cfag, COALESCE(cf.id_con1, 0), " +
+                    "SELECT 3, CAST(o.nro_rooming AS VARCHAR(20)), " + HuespedRoolF8 + ", CAST(a.fecha_desde AS DATE), CAST(a.fecha_hasta AS DATE), 0, a.id_cfag, COALESCE(cf.id_con1, 0), " +
                     " COALESCE(cf.cod_cfag, ''), COALESCE(cf.desc_cfag, ''), COALESCE(ct.id_mone, 0), a.cantidad, a.precio " +
                     "FROM HOTERLAG a JOIN HOTEROOL l ON l.id_rool = a.id_rool AND l.eliminado = 0 AND l.id_estado IN (1, 2) JOIN HOTEROOM o ON o.id_room = l.id_room AND o.eliminado = 0 " +
                     " LEFT JOIN HOTECONT ct ON ct.id_cont = o.id_cont LEFT JOIN HOTECFAG cf ON cf.id_cfag = a.id_cfag WHERE a.eliminado = 0 AND @sinreserva = 0";
-                string noches = "(DATEDIFF(LEAST(c.hasta, @hasta), GREATEST(c.desde, @desde)) + 1)";
+                string noches = "(DATEDIFF(day, GREATEST(c.desde, @desde), LEAST(c.hasta, @hasta)) + 1)";
                 string ordenar = orden == 1 ? "c.codigo, c.origen, c.numero" : orden == 2 ? "c.desde, c.origen, c.numero" : "c.origen, c.numero, c.codigo";
                 SqlCommand cmd = new SqlCommand("SELECT c.origen, c.numero, c.nombre, c.desde AS fecha_desde, c.hasta AS fecha_hasta, c.id_con0, c.id_cfag, c.id_con1, c.codigo, c.descripcion, " +
                     " c.id_mone, COALESCE(m.cod_mone, '') AS cod_mone, c.cantidad, c.precio, " + noches + " AS noches, ROUND(c.cantidad * c.precio * " + noches + ", 2) AS importe " +
@@ -927,7 +929,7 @@ namespace Seven.Front.Data
             try
             {
                 string cab = "CASE WHEN f.folio_ext = 1 THEN 'FE' ELSE 'H' END AS tipo, " +
-                             "CASE WHEN f.folio_ext = 1 THEN CAST(COALESCE(t.num_tarj, 0) AS CHAR) ELSE COALESCE(h.habitacion, '') END AS numero, " +
+                             "CASE WHEN f.folio_ext = 1 THEN CAST(COALESCE(t.num_tarj, 0) AS VARCHAR(20)) ELSE COALESCE(h.habitacion, '') END AS numero, " +
                              "CASE WHEN f.folio_ext = 1 THEN COALESCE(t.nombre_titular, '') ELSE " + FoliosBD.PrimerHuesped + " END AS nombre, f.id_fact, f.orden_fact, COALESCE(m.cod_mone, '') AS cod_mone";
                 string desde = "FROM HOTELINE l JOIN HOTEFACT f ON f.id_fact = l.id_fact AND f.eliminado = 0 " +
                                " LEFT JOIN HOTEFACE e ON f.folio_ext = 0 AND e.id_face = f.id_face LEFT JOIN HOTEHABI h ON h.id_habi = e.id_habi " +
@@ -995,7 +997,7 @@ namespace Seven.Front.Data
 
         #region Listado de Ocupacion
         // Estancias en casa el día de la auditoría id_zeje (0: las que no han salido).
-        private const string EnCasaF8 = " e.eliminado = 0 AND DATE(e.fecha_ent) <= dia.d AND ((@id_zeje = 0 AND e.check_out = 0) OR (@id_zeje <> 0 AND DATE(e.fecha_sal) > dia.d)) ";
+        private const string EnCasaF8 = " e.eliminado = 0 AND CAST(e.fecha_ent AS DATE) <= dia.d AND ((@id_zeje = 0 AND e.check_out = 0) OR (@id_zeje <> 0 AND CAST(e.fecha_sal AS DATE) > dia.d)) ";
 
         /// <summary>
         /// Las condiciones de ListOcupFiltro sobre la estancia e (y su habitación h con piso). Las de
@@ -1039,7 +1041,7 @@ namespace Seven.Front.Data
                        " AND (@Fil_fecha_salida = 0 OR (e.fecha_sal >= @d_fecha_salida AND e.fecha_sal < @h_fecha_salida)) " +
                        " AND (@Fil_id_cont = 0 OR e.id_cont = @vFil_id_cont) AND (@Fil_id_ralo = 0 OR e.id_ralo = @vFil_id_ralo) AND (@Fil_id_vuel = 0 OR e.id_vuel = @vFil_id_vuel) " +
                        " AND (@Fil_id_grup = 0 OR e.id_grup = @vFil_id_grup) AND (@Fil_credito = 0 OR e.credito = @vFil_credito) AND (@Fil_vip = 0 OR e.vip = @vFil_vip) " +
-                       " AND (@Fil_reserva = 0 OR (e.id_rese <> 0) = @vFil_reserva) AND (@Fil_rooming = 0 OR (e.id_room <> 0) = @vFil_rooming) " +
+                       " AND (@Fil_reserva = 0 OR CASE WHEN e.id_rese <> 0 THEN 1 ELSE 0 END = @vFil_reserva) AND (@Fil_rooming = 0 OR CASE WHEN e.id_room <> 0 THEN 1 ELSE 0 END = @vFil_rooming) " +
                        " AND (@Fil_referencia = 0 OR e.referencia LIKE @vFil_referencia) ";
             if (piso)
                 s += " AND (@Fil_piso = 0 OR h.grupo = @vFil_piso) ";
@@ -1071,7 +1073,7 @@ namespace Seven.Front.Data
                 string orden = (AgrupadoPisos == 1 ? "piso, " : "") + (Orden == 1 ? "nombre, " : Orden == 2 ? "s.fecha_ent, " : Orden == 3 ? "s.fecha_sal, " : "") + "h.habitacion";
                 cmd.CommandText = "WITH " + DiaF8 + ", est AS (SELECT e.* FROM HOTEFACE e CROSS JOIN dia WHERE " + EnCasaF8 + filtro + ") " +
                     "SELECT h.grupo AS piso, h.habitacion, COALESCE(t.tipo_hab, '') AS tipo_hab, COALESCE(s.id_face, 0) AS id_face, " +
-                    " COALESCE((SELECT GROUP_CONCAT(n.nombre ORDER BY n.id_facn SEPARATOR ', ') FROM HOTEFACN n WHERE n.id_face = s.id_face AND n.eliminado = 0), '') AS nombre, " +
+                    " COALESCE((SELECT STRING_AGG(n.nombre, ', ') WITHIN GROUP (ORDER BY n.id_facn) FROM HOTEFACN n WHERE n.id_face = s.id_face AND n.eliminado = 0), '') AS nombre, " +
                     AdultosF8("s.id_face", true) + " AS adultos, " + AdultosF8("s.id_face", false) + " AS ninos, s.fecha_ent, s.fecha_sal, COALESCE(c.contrato, '') AS contrato, " +
                     " COALESCE(r.cod_ralo, '') AS cod_ralo, COALESCE(u.uso_hab, '') AS uso_hab, s.vip, s.credito, COALESCE(s.referencia, '') AS referencia, s.precio, COALESCE(m.cod_mone, '') AS cod_mone " +
                     "FROM HOTEHABI h LEFT JOIN HOTETHAB t ON t.id_thab = h.id_thab LEFT JOIN est s ON s.id_habi = h.id_habi LEFT JOIN HOTECONT c ON c.id_cont = s.id_cont " +
@@ -1199,7 +1201,7 @@ namespace Seven.Front.Data
             {
                 SqlCommand cmd = new SqlCommand("");
                 string filtro = FiltroOcupF8(cmd, elemento2, null, true);
-                string dia = Tipo == 1 ? " e.eliminado = 0 AND DATE(e.fecha_ent) = dia.d " : Tipo == 2 ? " e.eliminado = 0 AND DATE(e.fecha_sal) = dia.d " : EnCasaF8;
+                string dia = Tipo == 1 ? " e.eliminado = 0 AND CAST(e.fecha_ent AS DATE) = dia.d " : Tipo == 2 ? " e.eliminado = 0 AND CAST(e.fecha_sal AS DATE) = dia.d " : EnCasaF8;
                 cmd.CommandText = "WITH " + DiaF8 + ", est AS (SELECT e.id_face, e.id_habi, e.id_ralo, e.fecha_ent, e.fecha_sal, e.precio, e.id_mone, " + FoliosBD.PrimerHuesped + " AS nombre, " +
                     AdultosF8("e.id_face", true) + " AS adultos, " + AdultosF8("e.id_face", false) + " AS ninos " +
                     " FROM HOTEFACE e CROSS JOIN dia LEFT JOIN HOTEHABI h ON h.id_habi = e.id_habi WHERE " + dia + filtro + ") " + (Totalizado == 1
@@ -1243,18 +1245,18 @@ namespace Seven.Front.Data
                 string faceNaci = todos ? "COALESCE(n.id_naci, 0)" : "COALESCE((SELECT TOP 1 n.id_naci" + FoliosBD.HuespedesEstancia + "), 0)";
                 string faceCardex = todos ? "COALESCE(n.id_cardex, 0)" : "COALESCE((SELECT TOP 1 n.id_cardex" + FoliosBD.HuespedesEstancia + "), 0)";
                 string llegadas =
-                    "SELECT 2 AS origen, l.id_lres AS id_linea, CAST(r.nro_reserva AS CHAR) AS numero, r.nombre, l.id_habi, l.cant_habi AS cant, " +
+                    "SELECT 2 AS origen, l.id_lres AS id_linea, CAST(r.nro_reserva AS VARCHAR(20)) AS numero, r.nombre, l.id_habi, l.cant_habi AS cant, " +
                     " l.cant_habi * COALESCE(u.max_adultos, 0) AS personas, r.fecha_ent, r.fecha_sal, l.id_uhab, l.id_ralo, r.id_cont, r.id_vuelent AS id_vuel, 0 AS id_grup, " +
                     " r.referencia, r.id_naci, r.id_cardex, r.id_estado " +
                     "FROM HOTERESE r JOIN HOTELRES l ON l.id_rese = r.id_rese LEFT JOIN HOTEUHAB u ON u.id_uhab = l.id_uhab " +
                     "WHERE r.eliminado = 0 AND l.eliminado = 0 AND r.id_estado IN (1, 2) AND @Modo <> 2 " +
                     "UNION ALL " +
-                    "SELECT 3, l.id_rool, CAST(o.nro_rooming AS CHAR), " + rool + ", l.id_habi, 1, (SELECT COUNT(*) FROM HOTEROON n3 WHERE n3.id_rool = l.id_rool AND n3.eliminado = 0), " +
+                    "SELECT 3, l.id_rool, CAST(o.nro_rooming AS VARCHAR(20)), " + rool + ", l.id_habi, 1, (SELECT COUNT(*) FROM HOTEROON n3 WHERE n3.id_rool = l.id_rool AND n3.eliminado = 0), " +
                     " l.fecha_ent, l.fecha_sal, l.id_uhab, l.id_ralo, o.id_cont, l.id_vuelent, o.id_grup, COALESCE(NULLIF(l.referencia, ''), o.referencia), " + roolNaci + ", " + roolCardex + ", l.id_estado " +
                     "FROM HOTEROOM o JOIN HOTEROOL l ON l.id_room = o.id_room " + (todos ? "LEFT JOIN HOTEROON n ON n.id_rool = l.id_rool AND n.eliminado = 0 " : "") +
                     "WHERE o.eliminado = 0 AND l.eliminado = 0 AND l.id_estado IN (1, 2) AND @Modo <> 1 " +
                     "UNION ALL " +
-                    "SELECT 1, e.id_face, CAST(e.id_face AS CHAR), " + face + ", e.id_habi, 1, (SELECT COUNT(*) FROM HOTEFACN n3 WHERE n3.id_face = e.id_face AND n3.eliminado = 0), " +
+                    "SELECT 1, e.id_face, CAST(e.id_face AS VARCHAR(20)), " + face + ", e.id_habi, 1, (SELECT COUNT(*) FROM HOTEFACN n3 WHERE n3.id_face = e.id_face AND n3.eliminado = 0), " +
                     " e.fecha_ent, e.fecha_sal, e.id_uhab, e.id_ralo, e.id_cont, e.id_vuel, e.id_grup, e.referencia, " + faceNaci + ", " + faceCardex + ", 5 " +
                     "FROM HOTEFACE e " + (todos ? "LEFT JOIN HOTEFACN n ON n.id_face = e.id_face AND n.eliminado = 0 " : "") +
                     "WHERE e.eliminado = 0 AND @incl_aloj = 1";
@@ -1266,7 +1268,7 @@ namespace Seven.Front.Data
                     " LEFT JOIN HOTERALO ra ON ra.id_ralo = a.id_ralo LEFT JOIN HOTECONT c ON c.id_cont = a.id_cont AND a.id_cont <> 0 " +
                     " LEFT JOIN HOTEVUEL v ON v.id_vuel = a.id_vuel AND a.id_vuel <> 0 LEFT JOIN HOTEGRUP g ON g.id_grup = a.id_grup AND a.id_grup <> 0 " +
                     " LEFT JOIN HOTENACI na ON na.id_naci = a.id_naci LEFT JOIN HOTECARDEX k ON k.id_cardex = a.id_cardex AND a.id_cardex <> 0 " +
-                    "WHERE DATE(a.fecha_ent) >= @fecha_ent AND DATE(a.fecha_ent) <= @fecha_sal AND (@id_naci = 0 OR a.id_naci = @id_naci) AND (@id_cont = 0 OR a.id_cont = @id_cont) " +
+                    "WHERE CAST(a.fecha_ent AS DATE) >= @fecha_ent AND CAST(a.fecha_ent AS DATE) <= @fecha_sal AND (@id_naci = 0 OR a.id_naci = @id_naci) AND (@id_cont = 0 OR a.id_cont = @id_cont) " +
                     " AND (@id_vuelent = 0 OR a.id_vuel = @id_vuelent) AND (@piso = '' OR h.grupo = @piso) AND (@id_grup = 0 OR a.id_grup = @id_grup) " +
                     " AND (@referencia = '' OR a.referencia LIKE @vreferencia) AND (@cardex = 0 OR a.id_cardex <> 0) AND (@incl_clie_no_hab = 1 OR a.id_habi <> 0) " +
                     "ORDER BY a.fecha_ent, habitacion, a.origen, a.numero, a.nombre");
@@ -1307,7 +1309,7 @@ namespace Seven.Front.Data
                     " COALESCE(c.contrato, '') AS contrato, COALESCE(r.cod_ralo, '') AS cod_ralo, COALESCE(v.vuelo, '') AS vuelo, COALESCE(v.hora, '') AS hora, e.referencia, " +
                     " ROUND(COALESCE(" + SaldoEstanciaF8 + ", 0), 2) AS saldo, " +
                     " COALESCE(rs.nro_reserva, 0) AS nro_reserva, COALESCE(rs.nomb_reserv, '') AS nomb_reserv, COALESCE(ro.nro_rooming, 0) AS nro_rooming, e.observaciones " +
-                    "FROM (SELECT e.*, " + VueloSalidaF8 + " AS id_vuelsal FROM HOTEFACE e WHERE e.eliminado = 0 AND DATE(e.fecha_sal) >= @fecha_ent AND DATE(e.fecha_sal) <= @fecha_sal) e " +
+                    "FROM (SELECT e.*, " + VueloSalidaF8 + " AS id_vuelsal FROM HOTEFACE e WHERE e.eliminado = 0 AND CAST(e.fecha_sal AS DATE) >= @fecha_ent AND CAST(e.fecha_sal AS DATE) <= @fecha_sal) e " +
                     " LEFT JOIN HOTEHABI h ON h.id_habi = e.id_habi LEFT JOIN HOTECONT c ON c.id_cont = e.id_cont LEFT JOIN HOTERALO r ON r.id_ralo = e.id_ralo " +
                     " LEFT JOIN HOTEVUEL v ON v.id_vuel = e.id_vuelsal AND e.id_vuelsal <> 0 LEFT JOIN HOTERESE rs ON rs.id_rese = e.id_rese AND e.id_rese <> 0 " +
                     " LEFT JOIN HOTEROOM ro ON ro.id_room = e.id_room AND e.id_room <> 0 " +
@@ -1349,7 +1351,7 @@ namespace Seven.Front.Data
             {
                 SqlCommand cmd = new SqlCommand("SELECT COALESCE(h.habitacion, '') AS habitacion, n.nombre, e.fecha_sal, COALESCE(v.vuelo, '') AS vuelo, COALESCE(v.hora, '') AS hora " +
                     "FROM (SELECT e.*, " + VueloSalidaF8 + " AS id_vuelsal FROM HOTEFACE e WHERE" + FoliosBD.EnCasa +
-                    " AND DATE(e.fecha_sal) >= @fecha_ent AND DATE(e.fecha_sal) <= @fecha_sal) e " +
+                    " AND CAST(e.fecha_sal AS DATE) >= @fecha_ent AND CAST(e.fecha_sal AS DATE) <= @fecha_sal) e " +
                     " JOIN HOTEFACN n ON n.id_face = e.id_face AND n.eliminado = 0 LEFT JOIN HOTEHABI h ON h.id_habi = e.id_habi " +
                     " LEFT JOIN HOTEVUEL v ON v.id_vuel = e.id_vuelsal AND e.id_vuelsal <> 0 " +
                     "ORDER BY e.fecha_sal, habitacion, n.id_facn");
@@ -1388,9 +1390,9 @@ namespace Seven.Front.Data
                 }
                 SqlCommand cmd = new SqlCommand("WITH " + FechasF8 + ", " +
                     "moneda AS (SELECT COALESCE(NULLIF(@tasa, 0), (SELECT m.tasa FROM SICLAMON m WHERE m.id_mone = @id_mone), 1) AS tasa), " +
-                    "noches AS (SELECT f.fecha, e.id_face, DATE(e.fecha_ent) AS fecha_ent, " + g[0] + " AS id, " + g[1] + " AS codigo, " + g[2] + " AS descripcion, " +
+                    "noches AS (SELECT f.fecha, e.id_face, CAST(e.fecha_ent AS DATE) AS fecha_ent, " + g[0] + " AS id, " + g[1] + " AS codigo, " + g[2] + " AS descripcion, " +
                     " e.precio * COALESCE(m.tasa, 1) AS precio_base, (SELECT COUNT(*) FROM HOTEFACN n WHERE n.id_face = e.id_face AND n.eliminado = 0) AS pax " +
-                    " FROM fechas f JOIN HOTEFACE e ON e.eliminado = 0 AND DATE(e.fecha_ent) <= f.fecha AND DATE(e.fecha_sal) > f.fecha " +
+                    " FROM fechas f JOIN HOTEFACE e ON e.eliminado = 0 AND CAST(e.fecha_ent AS DATE) <= f.fecha AND CAST(e.fecha_sal AS DATE) > f.fecha " +
                     " LEFT JOIN HOTECONT c ON c.id_cont = e.id_cont LEFT JOIN HOTEAGEN a ON a.id_agen = c.id_agen LEFT JOIN HOTEMERC me ON me.id_merc = c.id_merc " +
                     " LEFT JOIN HOTEHABI h ON h.id_habi = e.id_habi LEFT JOIN HOTETHAB t ON t.id_thab = h.id_thab LEFT JOIN HOTEUHAB u ON u.id_uhab = e.id_uhab " +
                     " LEFT JOIN SICLAMON m ON m.id_mone = e.id_mone " +
@@ -1399,7 +1401,7 @@ namespace Seven.Front.Data
                     "SELECT id, codigo, descripcion, COUNT(*) AS noches, SUM(pax) AS personas, COUNT(DISTINCT CASE WHEN fecha_ent = fecha THEN id_face END) AS llegadas, " +
                     " ROUND(SUM(precio_base) / (SELECT tasa FROM moneda), 2) AS ingresos, ROUND(SUM(precio_base) / (SELECT tasa FROM moneda) / COUNT(*), 2) AS precio_medio, " +
                     " ROUND(COUNT(*) * 100.0 / SUM(COUNT(*)) OVER (), 2) AS porc " +
-                    "FROM noches GROUP BY id, codigo, descripcion ORDER BY codigo, id");
+                    "FROM noches GROUP BY id, codigo, descripcion ORDER BY codigo, id OPTION (MAXRECURSION 0)");
                 cmd.Parameters.Add("@FecIni", SqlDbType.DateTime).Value = fecha_desde.Date;
                 cmd.Parameters.Add("@FecFin", SqlDbType.DateTime).Value = fecha_hasta.Date;
                 cmd.Parameters.Add("@id_mone", SqlDbType.Int).Value = id_mone;
@@ -1495,7 +1497,7 @@ namespace Seven.Front.Data
                     " AND (@Fil_fecha_ent = 0 OR (e.fecha_ent >= @d_fecha_ent AND e.fecha_ent < @h_fecha_ent)) AND (@Fil_fecha_sal = 0 OR (e.fecha_sal >= @d_fecha_sal AND e.fecha_sal < @h_fecha_sal)) " +
                     " AND (@Fil_id_cont = 0 OR e.id_cont = @vFil_id_cont) AND (@Fil_id_grup = 0 OR e.id_grup = @vFil_id_grup) AND (@Fil_id_vuelsal = 0 OR " + VueloSalidaF8 + " = @vFil_id_vuelsal) " +
                     " AND (@Fil_credito = 0 OR e.credito = @vFil_credito) AND (@Fil_sin_equip = 0 OR e.sin_equip = @vFil_sin_equip) AND (@Fil_vip = 0 OR e.vip = @vFil_vip) " +
-                    " AND (@Fil_reserva = 0 OR (e.id_rese <> 0) = @vFil_reserva) AND (@Fil_rooming = 0 OR (e.id_room <> 0) = @vFil_rooming) " +
+                    " AND (@Fil_reserva = 0 OR CASE WHEN e.id_rese <> 0 THEN 1 ELSE 0 END = @vFil_reserva) AND (@Fil_rooming = 0 OR CASE WHEN e.id_room <> 0 THEN 1 ELSE 0 END = @vFil_rooming) " +
                     " AND (@Fil_adosada_a = 0 OR e.adosada_a = @vFil_adosada_a) " + saldo +
                     "ORDER BY habitacion, f.orden_fact";
                 cmd.Parameters.Add("@cierre", SqlDbType.Bit).Value = cierre;
@@ -1635,7 +1637,7 @@ namespace Seven.Front.Data
                 TransaccionesDiariasFiltro p = elemento2;
                 string man = "[" + Configuracion.SEVEN_MAN_DB + "].[dbo].";
                 string lineas = "SELECT l.id_line, l.id_fact, l.fecha_hotelera, l.fecha_cargo, CASE WHEN f.folio_ext = 1 THEN 'FE' ELSE 'H' END AS tipo, " +
-                    " CASE WHEN f.folio_ext = 1 THEN CAST(COALESCE(t.num_tarj, 0) AS CHAR) ELSE COALESCE(h.habitacion, '') END AS numero, " +
+                    " CASE WHEN f.folio_ext = 1 THEN CAST(COALESCE(t.num_tarj, 0) AS VARCHAR(20)) ELSE COALESCE(h.habitacion, '') END AS numero, " +
                     " CASE WHEN f.folio_ext = 1 THEN COALESCE(t.nombre_titular, '') ELSE " + FoliosBD.PrimerHuesped + " END AS nombre, " +
                     " l.id_con0, l.id_tcob, COALESCE(c.cod_con0, tc.cod_tcob, '') AS codigo, COALESCE(c.desc_con0, tc.desc_tcob, '') AS descripcion, " +
                     " l.importe, l.id_mone, COALESCE(m.cod_mone, '') AS cod_mone, l.tasa, ROUND(l.importe * l.tasa, 2) AS importe_base, l.id_oper, COALESCE(o.nombre, '') AS operador, " +
@@ -1645,7 +1647,7 @@ namespace Seven.Front.Data
                     " LEFT JOIN HOTECON0 c ON c.id_con0 = l.id_con0 LEFT JOIN HOTETCOB tc ON tc.id_tcob = l.id_tcob LEFT JOIN SICLAMON m ON m.id_mone = l.id_mone " +
                     " LEFT JOIN " + man + "[Operador] o ON o.id_oper = l.id_oper " +
                     "WHERE l.eliminado = 0 AND l.fecha_hotelera >= @fec_ini AND l.fecha_hotelera < @fec_fin " +
-                    " AND (@Fil_hora = 0 OR (TIME(l.fecha_cargo) >= @vFil_hora AND TIME(l.fecha_cargo) <= @vFil_hora2)) " +
+                    " AND (@Fil_hora = 0 OR (CAST(l.fecha_cargo AS TIME) >= @vFil_hora AND CAST(l.fecha_cargo AS TIME) <= @vFil_hora2)) " +
                     " AND (@Fil_id_con0 = 0 OR l.id_con0 = @vFil_id_con0) " +
                     " AND (@Fil_id_csim = 0 OR c.id_con1 = (SELECT s.id_con1 FROM HOTECSIM s WHERE s.id_csim = @vFil_id_csim)) " +
                     " AND (@Fil_id_cfag = 0 OR c.id_con1 = (SELECT g.id_con1 FROM HOTECFAG g WHERE g.id_cfag = @vFil_id_cfag)) " +
