@@ -1,8 +1,8 @@
 // Part of the stand-in for System.Data.SqlClient (SQL Server cannot run here), which hands on to
 // MySqlConnector/MariaDB: rewrites the T-SQL forms that this project's SQL text uses into
 // MariaDB's SQL, no more:
-//   [name] -> `name`; db.dbo.table, [db].[dbo].[table] -> `db`.`table`; N'x' -> 'x';
-//   SELECT [DISTINCT] TOP n ... -> SELECT [DISTINCT] ... LIMIT n (also inside a subquery);
+//   [name] -> `name`; db.dbo.table, [db].[dbo].[table] -> `db`.`table`;
+//   SELECT TOP n ... -> SELECT ... LIMIT n (also inside a subquery);
 //   ISNULL( -> IFNULL(; GETDATE() -> NOW(); SCOPE_IDENTITY(), @@IDENTITY -> LAST_INSERT_ID();
 //   @@ROWCOUNT -> ROW_COUNT();
 //   DATEADD(day, n, x) -> TIMESTAMPADD(day, n, x); DATEDIFF(day, a, b) -> DATEDIFF(b, a);
@@ -77,7 +77,7 @@ namespace System.Data.SqlClient
             DropDbo(st);
             first = NextNonSpace(st, -1);
             string prefix = "";
-            if (st[first].Is("WITH") && !st[NextNonSpace(st, first)].Is("RECURSIVE"))   // MariaDB's own form, until the SQL is all T-SQL
+            if (st[first].Is("WITH"))
                 st.Insert(first + 1, new Tok(K.Raw, " RECURSIVE"));
             for (int i = st.Count - 1; i >= 0; i--)   // from the end: a call's arguments are done first
             {
@@ -116,8 +116,6 @@ namespace System.Data.SqlClient
             int close = Match(st, open, 1), end = close + 1;
             List<List<Tok>> args = SplitTopLevel(st.GetRange(open + 1, close - open - 1), ",");
             var call = new List<Tok> { st[name], st[open] };
-            if (st[name].Is("DATEDIFF") && args.Count == 2)
-                return;   // MariaDB's own form, until the data layers' SQL is all T-SQL
             if (st[name].Is("DATEDIFF"))
             {
                 if (args.Count != 3 || !args[0].Any(t => t.Is("day")))
@@ -197,7 +195,7 @@ namespace System.Data.SqlClient
             return result;
         }
 
-        // `db`.`dbo`.`t` -> `db`.`t`; db..t -> db.t
+        // `db`.`dbo`.`t` -> `db`.`t`
         static void DropDbo(List<Tok> st)
         {
             for (int i = 2; i < st.Count - 1; i++)
@@ -206,13 +204,11 @@ namespace System.Data.SqlClient
                 if (name && st[i - 1].Is(".") && st[i + 1].Is(".")
                     && (st[i].Is("dbo") || (st[i].Kind == K.Ident && st[i].Text.Equals("`dbo`", StringComparison.OrdinalIgnoreCase))))
                     st.RemoveRange(i, 2);
-                else if (name && st[i - 1].Is(".") && st[i].Is("."))
-                    st.RemoveAt(i);
             }
         }
 
-        // SELECT [DISTINCT|ALL] TOP n / TOP (n) ... -> SELECT ... LIMIT n, the LIMIT at the end of
-        // that SELECT: the closing parenthesis of its subquery or the end of the statement.
+        // SELECT TOP n ... -> SELECT ... LIMIT n, the LIMIT at the end of that SELECT: the closing
+        // parenthesis of its subquery or the end of the statement.
         static void Top(List<Tok> st)
         {
             for (int i = 0; i < st.Count; i++)
@@ -220,23 +216,12 @@ namespace System.Data.SqlClient
                 if (!st[i].Is("SELECT"))
                     continue;
                 int top = NextNonSpace(st, i);
-                if (top >= 0 && (st[top].Is("DISTINCT") || st[top].Is("ALL")))
-                    top = NextNonSpace(st, top);
                 if (top < 0 || !st[top].Is("TOP"))
                     continue;
-                int n = NextNonSpace(st, top), last = n;
-                if (n >= 0 && st[n].Is("("))
-                {
-                    n = NextNonSpace(st, n);
-                    last = n < 0 ? -1 : NextNonSpace(st, n);
-                    if (last < 0 || !st[last].Is(")"))
-                        throw new NotSupportedException("TOP form not handled by the stand-in: " + Join(st, 0, st.Count));
-                }
-                if (n < 0 || (st[n].Kind != K.Number && !st[n].Text.StartsWith("@")))
+                int n = NextNonSpace(st, top);
+                if (n < 0 || st[n].Kind != K.Number)
                     throw new NotSupportedException("TOP form not handled by the stand-in: " + Join(st, 0, st.Count));
-                int after = NextNonSpace(st, last);
-                if (after >= 0 && (st[after].Is("PERCENT") || st[after].Is("WITH")))
-                    throw new NotSupportedException("TOP form not handled by the stand-in: " + Join(st, 0, st.Count));
+                int after = NextNonSpace(st, n);
                 string count = st[n].Text;
                 int remove = (after < 0 ? st.Count : after) - top;
                 st.RemoveRange(top, remove);
@@ -463,7 +448,7 @@ namespace System.Data.SqlClient
             return char.IsLetterOrDigit(c) || c == '_' || c == '@' || c == '#' || c == '$';
         }
 
-        // Comments become a space; 'x' and N'x' keep their text with backslashes doubled (a
+        // Comments become a space; 'x' keeps its text with backslashes doubled (a
         // backslash escapes in MariaDB, not in T-SQL); [x] becomes `x`.
         static List<Tok> Tokenize(string s)
         {
@@ -491,9 +476,8 @@ namespace System.Data.SqlClient
                     j = j < 0 ? n : j + 2;
                     list.Add(new Tok(K.Space, " "));
                 }
-                else if (c == '\'' || ((c == 'N' || c == 'n') && next == '\''))
+                else if (c == '\'')
                 {
-                    j = c == '\'' ? i + 1 : i + 2;
                     var sb = new StringBuilder("'");
                     while (j < n)
                     {
@@ -523,12 +507,6 @@ namespace System.Data.SqlClient
                         j++;
                     }
                     list.Add(new Tok(K.Ident, sb.Append('`').ToString()));
-                }
-                else if (c == '`' || c == '"')
-                {
-                    while (j < n && s[j] != c) j++;
-                    j = Math.Min(j + 1, n);
-                    list.Add(new Tok(c == '`' ? K.Ident : K.Str, s.Substring(i, j - i)));
                 }
                 else if (char.IsDigit(c))
                 {
