@@ -840,16 +840,8 @@ namespace Seven.Front.Data
                     " LEFT JOIN HOTECONT c ON c.id_cont = e.id_cont LEFT JOIN SICLAMON mo ON mo.id_mone = e.id_mone LEFT JOIN HOTEGRUP g ON g.id_grup = e.id_grup " +
                     " LEFT JOIN HOTERESE r ON r.id_rese = e.id_rese LEFT JOIN HOTEROOM m ON m.id_room = e.id_room " +
                     " LEFT JOIN " + ReseOperadores() + " op ON op.id_oper = e.id_oper WHERE " + FoliosBD.EnCasa;
-                if (p.Fil_fecha_ent)
-                {
-                    sql += " AND e.fecha_ent >= @d_fecha_ent AND e.fecha_ent < @h_fecha_ent";
-                    FoliosBD.FiltroFecha(cmd, "fecha_ent", true, p.Fil_fecha_ent_modo, p.vFil_fecha_ent, p.vFil_fecha_ent2);
-                }
-                if (p.Fil_fecha_sal)
-                {
-                    sql += " AND e.fecha_sal >= @d_fecha_sal AND e.fecha_sal < @h_fecha_sal";
-                    FoliosBD.FiltroFecha(cmd, "fecha_sal", true, p.Fil_fecha_sal_modo, p.vFil_fecha_sal, p.vFil_fecha_sal2);
-                }
+                sql += FoliosBD.FiltroFecha(cmd, "e.fecha_ent", "fecha_ent", p.Fil_fecha_ent, p.Fil_fecha_ent_modo, p.vFil_fecha_ent, p.vFil_fecha_ent2);
+                sql += FoliosBD.FiltroFecha(cmd, "e.fecha_sal", "fecha_sal", p.Fil_fecha_sal, p.Fil_fecha_sal_modo, p.vFil_fecha_sal, p.vFil_fecha_sal2);
                 RoomingEntero(ref sql, cmd, p.Fil_id_grup, "e.id_grup", p.vFil_id_grup, "@id_grup");
                 RoomingEntero(ref sql, cmd, p.Fil_nro_reserva, "r.nro_reserva", p.vFil_nro_reserva, "@nro_reserva");
                 RoomingEntero(ref sql, cmd, p.Fil_nro_rooming, "m.nro_rooming", p.vFil_nro_rooming, "@nro_rooming");
@@ -1396,16 +1388,8 @@ namespace Seven.Front.Data
                     sql += " AND LTRIM(RTRIM(h.grupo)) = LTRIM(RTRIM(@piso))";
                     cmd.Parameters.Add("@piso", SqlDbType.VarChar, 2).Value = p1.vFil_piso ?? "";
                 }
-                if (p1.Fil_fecha_desde)
-                {
-                    sql += " AND b.fecha_desde >= @d_fecha_desde AND b.fecha_desde < @h_fecha_desde";
-                    FoliosBD.FiltroFecha(cmd, "fecha_desde", true, p1.Fil_fecha_desde_modo, p1.vFil_fecha_desde, p1.vFil_fecha_desde2);
-                }
-                if (p1.Fil_fecha_hasta)
-                {
-                    sql += " AND b.fecha_hasta >= @d_fecha_hasta AND b.fecha_hasta < @h_fecha_hasta";
-                    FoliosBD.FiltroFecha(cmd, "fecha_hasta", true, p1.Fil_fecha_hasta_modo, p1.vFil_fecha_hasta, p1.vFil_fecha_hasta2);
-                }
+                sql += FoliosBD.FiltroFecha(cmd, "b.fecha_desde", "fecha_desde", p1.Fil_fecha_desde, p1.Fil_fecha_desde_modo, p1.vFil_fecha_desde, p1.vFil_fecha_desde2);
+                sql += FoliosBD.FiltroFecha(cmd, "b.fecha_hasta", "fecha_hasta", p1.Fil_fecha_hasta, p1.Fil_fecha_hasta_modo, p1.vFil_fecha_hasta, p1.vFil_fecha_hasta2);
                 RoomingTexto(ref sql, cmd, p1.Fil_observaciones, "b.observaciones", p1.vFil_observaciones);
                 cmd.CommandText = sql + " ORDER BY b.fecha_desde, h.habitacion";
                 cmd.Parameters.Add("@id_ford", SqlDbType.Int).Value = elemento.id_ford;

@@ -1260,6 +1260,18 @@ namespace Seven.Front.Data
             }
 
             /// <summary>
+            /// El mismo filtro sobre la columna, sólo cuando está activo: añade sus parámetros y
+            /// devuelve la condición " AND columna >= @d_nombre AND columna < @h_nombre" ("" si no).
+            /// </summary>
+            internal static string FiltroFecha(SqlCommand cmd, string columna, string nombre, bool activo, int modo, DateTime f1, DateTime f2)
+            {
+                if (!activo)
+                    return "";
+                FiltroFecha(cmd, nombre, true, modo, f1, f2);
+                return " AND " + columna + " >= @d_" + nombre + " AND " + columna + " < @h_" + nombre;
+            }
+
+            /// <summary>
             /// Aumenta en uno el consecutivo de HOTETABL y devuelve el nuevo valor.
             /// </summary>
             internal static int Consecutivo(string columna, SqlConnection MainLink, SqlTransaction trans)

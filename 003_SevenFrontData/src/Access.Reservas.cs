@@ -397,32 +397,16 @@ namespace Seven.Front.Data
                     sql += " AND r.nomb_reserv LIKE CONCAT('%', @nomb_reserv, '%') ";
                     cmd.Parameters.Add("@nomb_reserv", SqlDbType.VarChar, 50).Value = elemento2.vFil_nomb_reserv ?? "";
                 }
-                if (elemento2.Fil_fecha_ent)
-                {
-                    sql += " AND r.fecha_ent >= @d_fecha_ent AND r.fecha_ent < @h_fecha_ent";
-                    FoliosBD.FiltroFecha(cmd, "fecha_ent", true, elemento2.Fil_fecha_ent_modo, elemento2.vFil_fecha_ent, elemento2.vFil_fecha_ent2);
-                }
-                if (elemento2.Fil_fecha_sal)
-                {
-                    sql += " AND r.fecha_sal >= @d_fecha_sal AND r.fecha_sal < @h_fecha_sal";
-                    FoliosBD.FiltroFecha(cmd, "fecha_sal", true, elemento2.Fil_fecha_sal_modo, elemento2.vFil_fecha_sal, elemento2.vFil_fecha_sal2);
-                }
+                sql += FoliosBD.FiltroFecha(cmd, "r.fecha_ent", "fecha_ent", elemento2.Fil_fecha_ent, elemento2.Fil_fecha_ent_modo, elemento2.vFil_fecha_ent, elemento2.vFil_fecha_ent2);
+                sql += FoliosBD.FiltroFecha(cmd, "r.fecha_sal", "fecha_sal", elemento2.Fil_fecha_sal, elemento2.Fil_fecha_sal_modo, elemento2.vFil_fecha_sal, elemento2.vFil_fecha_sal2);
                 if (elemento2.Fil_estancia)
                 {
                     // In the hotel that night: arrived on or before it and leaving after it.
                     sql += " AND CAST(r.fecha_ent AS DATE) <= @estancia AND CAST(r.fecha_sal AS DATE) > @estancia ";
                     cmd.Parameters.Add("@estancia", SqlDbType.DateTime).Value = elemento2.vFil_estancia.Date;
                 }
-                if (elemento2.Fil_fecha_reserv)
-                {
-                    sql += " AND r.fecha_reserv >= @d_fecha_reserv AND r.fecha_reserv < @h_fecha_reserv";
-                    FoliosBD.FiltroFecha(cmd, "fecha_reserv", true, elemento2.Fil_fecha_reserv_modo, elemento2.vFil_fecha_reserv, elemento2.vFil_fecha_reserv2);
-                }
-                if (elemento2.Fil_fecha_anulada)
-                {
-                    sql += " AND r.fecha_anulada >= @d_fecha_anulada AND r.fecha_anulada < @h_fecha_anulada";
-                    FoliosBD.FiltroFecha(cmd, "fecha_anulada", true, elemento2.Fil_fecha_anulada_modo, elemento2.vFil_fecha_anulada, elemento2.vFil_fecha_anulada2);
-                }
+                sql += FoliosBD.FiltroFecha(cmd, "r.fecha_reserv", "fecha_reserv", elemento2.Fil_fecha_reserv, elemento2.Fil_fecha_reserv_modo, elemento2.vFil_fecha_reserv, elemento2.vFil_fecha_reserv2);
+                sql += FoliosBD.FiltroFecha(cmd, "r.fecha_anulada", "fecha_anulada", elemento2.Fil_fecha_anulada, elemento2.Fil_fecha_anulada_modo, elemento2.vFil_fecha_anulada, elemento2.vFil_fecha_anulada2);
                 if (elemento2.Fil_id_thab)
                 {
                     sql += " AND EXISTS (SELECT 1 FROM HOTELRES y INNER JOIN HOTEUHAB yu ON yu.id_uhab = y.id_uhab " +
@@ -1489,16 +1473,8 @@ namespace Seven.Front.Data
                     sql += " AND h.grupo = @piso ";
                     cmd.Parameters.Add("@piso", SqlDbType.VarChar, 9).Value = elemento2.vFil_piso ?? "";
                 }
-                if (elemento2.Fil_fecha_desde)
-                {
-                    sql += " AND s.fecha_ent >= @d_fecha_desde AND s.fecha_ent < @h_fecha_desde";
-                    FoliosBD.FiltroFecha(cmd, "fecha_desde", true, elemento2.Fil_fecha_desde_modo, elemento2.vFil_fecha_desde, elemento2.vFil_fecha_desde2);
-                }
-                if (elemento2.Fil_fecha_hasta)
-                {
-                    sql += " AND s.fecha_sal >= @d_fecha_hasta AND s.fecha_sal < @h_fecha_hasta";
-                    FoliosBD.FiltroFecha(cmd, "fecha_hasta", true, elemento2.Fil_fecha_hasta_modo, elemento2.vFil_fecha_hasta, elemento2.vFil_fecha_hasta2);
-                }
+                sql += FoliosBD.FiltroFecha(cmd, "s.fecha_ent", "fecha_desde", elemento2.Fil_fecha_desde, elemento2.Fil_fecha_desde_modo, elemento2.vFil_fecha_desde, elemento2.vFil_fecha_desde2);
+                sql += FoliosBD.FiltroFecha(cmd, "s.fecha_sal", "fecha_hasta", elemento2.Fil_fecha_hasta, elemento2.Fil_fecha_hasta_modo, elemento2.vFil_fecha_hasta, elemento2.vFil_fecha_hasta2);
                 if (elemento2.Fil_observaciones)
                 {
                     sql += " AND s.nombre LIKE CONCAT('%', @observaciones, '%') ";

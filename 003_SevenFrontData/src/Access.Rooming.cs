@@ -101,11 +101,7 @@ namespace Seven.Front.Data
                     w += " AND id_naci = @id_naci";
                     cmd.Parameters.Add("@id_naci", SqlDbType.Int).Value = p2.vFil_id_naci;
                 }
-                if (p2.Fil_fecha_nac)
-                {
-                    w += " AND fecha_nac >= @d_fnac AND fecha_nac < @h_fnac";
-                    FoliosBD.FiltroFecha(cmd, "fnac", true, p2.Fil_fecha_nac_modo, p2.vFil_fecha_nac, p2.vFil_fecha_nac2);
-                }
+                w += FoliosBD.FiltroFecha(cmd, "fecha_nac", "fnac", p2.Fil_fecha_nac, p2.Fil_fecha_nac_modo, p2.vFil_fecha_nac, p2.vFil_fecha_nac2);
                 if (p2.Fil_vip)
                 {
                     w += " AND vip = @vip";
@@ -352,22 +348,10 @@ namespace Seven.Front.Data
                 }
                 if (p1.Fil_prepago)
                     w += p1.vFil_prepago ? " AND r.id_dega <> 0" : " AND r.id_dega = 0";
-                if (p1.Fil_fecha_reserv)
-                {
-                    w += " AND r.fecha_rooming >= @d_f_fecha_reserv AND r.fecha_rooming < @h_f_fecha_reserv";
-                    FoliosBD.FiltroFecha(cmd, "f_fecha_reserv", true, p1.Fil_fecha_reserv_modo, p1.vFil_fecha_reserv, p1.vFil_fecha_reserv2);
-                }
+                w += FoliosBD.FiltroFecha(cmd, "r.fecha_rooming", "f_fecha_reserv", p1.Fil_fecha_reserv, p1.Fil_fecha_reserv_modo, p1.vFil_fecha_reserv, p1.vFil_fecha_reserv2);
 
-                if (p1.Fil_fecha_ent)
-                {
-                    l += " AND l.fecha_ent >= @d_f_fecha_ent AND l.fecha_ent < @h_f_fecha_ent";
-                    FoliosBD.FiltroFecha(cmd, "f_fecha_ent", true, p1.Fil_fecha_ent_modo, p1.vFil_fecha_ent, p1.vFil_fecha_ent2);
-                }
-                if (p1.Fil_fecha_sal)
-                {
-                    l += " AND l.fecha_sal >= @d_f_fecha_sal AND l.fecha_sal < @h_f_fecha_sal";
-                    FoliosBD.FiltroFecha(cmd, "f_fecha_sal", true, p1.Fil_fecha_sal_modo, p1.vFil_fecha_sal, p1.vFil_fecha_sal2);
-                }
+                l += FoliosBD.FiltroFecha(cmd, "l.fecha_ent", "f_fecha_ent", p1.Fil_fecha_ent, p1.Fil_fecha_ent_modo, p1.vFil_fecha_ent, p1.vFil_fecha_ent2);
+                l += FoliosBD.FiltroFecha(cmd, "l.fecha_sal", "f_fecha_sal", p1.Fil_fecha_sal, p1.Fil_fecha_sal_modo, p1.vFil_fecha_sal, p1.vFil_fecha_sal2);
                 if (p1.Fil_estancia)
                 {
                     l += " AND l.fecha_ent <= @f_estancia AND l.fecha_sal > @f_estancia";
@@ -931,26 +915,10 @@ namespace Seven.Front.Data
                 RoomingTexto(ref w, cmd, elemento.Fil_doc_pa, "d.doc_pa", elemento.vFil_doc_pa);
                 RoomingTexto(ref w, cmd, elemento.Fil_documento_ext, "d.documento_ext", elemento.vFil_documento_ext);
                 RoomingTexto(ref w, cmd, elemento.Fil_referencia, "d.referencia", elemento.vFil_referencia);
-                if (elemento.Fil_fecha_recepcion)
-                {
-                    w += " AND d.Fecha_recepcion >= @d_f_recepcion AND d.Fecha_recepcion < @h_f_recepcion";
-                    FoliosBD.FiltroFecha(cmd, "f_recepcion", true, 3, elemento.vFil_fecha_recepcion, elemento.vFil_fecha_recepcion2);
-                }
-                if (elemento.Fil_fecha_asignacion)
-                {
-                    w += " AND d.fecha_asignacion >= @d_f_asignacion AND d.fecha_asignacion < @h_f_asignacion";
-                    FoliosBD.FiltroFecha(cmd, "f_asignacion", true, 3, elemento.vFil_fecha_asignacion, elemento.vFil_fecha_asignacion2);
-                }
-                if (elemento.Fil_fecha_caducidad)
-                {
-                    w += " AND d.fecha_caducidad >= @d_f_caducidad AND d.fecha_caducidad < @h_f_caducidad";
-                    FoliosBD.FiltroFecha(cmd, "f_caducidad", true, 3, elemento.vFil_fecha_caducidad, elemento.vFil_fecha_caducidad2);
-                }
-                if (elemento.Fil_fecha_anulacion)
-                {
-                    w += " AND d.fecha_anulacion >= @d_f_anulacion AND d.fecha_anulacion < @h_f_anulacion";
-                    FoliosBD.FiltroFecha(cmd, "f_anulacion", true, 3, elemento.vFil_fecha_anulacion, elemento.vFil_fecha_anulacion2);
-                }
+                w += FoliosBD.FiltroFecha(cmd, "d.Fecha_recepcion", "f_recepcion", elemento.Fil_fecha_recepcion, 3, elemento.vFil_fecha_recepcion, elemento.vFil_fecha_recepcion2);
+                w += FoliosBD.FiltroFecha(cmd, "d.fecha_asignacion", "f_asignacion", elemento.Fil_fecha_asignacion, 3, elemento.vFil_fecha_asignacion, elemento.vFil_fecha_asignacion2);
+                w += FoliosBD.FiltroFecha(cmd, "d.fecha_caducidad", "f_caducidad", elemento.Fil_fecha_caducidad, 3, elemento.vFil_fecha_caducidad, elemento.vFil_fecha_caducidad2);
+                w += FoliosBD.FiltroFecha(cmd, "d.fecha_anulacion", "f_anulacion", elemento.Fil_fecha_anulacion, 3, elemento.vFil_fecha_anulacion, elemento.vFil_fecha_anulacion2);
                 if (elemento.Fil_fecha_activos)
                 {
                     w += " AND d.Fecha_recepcion < @f_activos_2 AND d.fecha_caducidad >= @f_activos AND (d.fecha_anulacion IS NULL OR d.fecha_anulacion >= @f_activos_2)";
@@ -1008,26 +976,10 @@ namespace Seven.Front.Data
                     cmd.Parameters.Add("@nro_room2", SqlDbType.Int).Value = elemento.vFil_nro_rooming2;
                 }
                 string fechas = rese ? "r" : "l";
-                if (elemento.Fil_fecha_ent)
-                {
-                    w += " AND " + fechas + ".fecha_ent >= @d_f_ent AND " + fechas + ".fecha_ent < @h_f_ent";
-                    FoliosBD.FiltroFecha(cmd, "f_ent", true, 3, elemento.vFil_fecha_ent, elemento.vFil_fecha_ent2);
-                }
-                if (elemento.Fil_fecha_sal)
-                {
-                    w += " AND " + fechas + ".fecha_sal >= @d_f_sal AND " + fechas + ".fecha_sal < @h_f_sal";
-                    FoliosBD.FiltroFecha(cmd, "f_sal", true, 3, elemento.vFil_fecha_sal, elemento.vFil_fecha_sal2);
-                }
-                if (elemento.Fil_fecha_anul && rese)
-                {
-                    w += " AND r.fecha_anulada >= @d_f_anul AND r.fecha_anulada < @h_f_anul";
-                    FoliosBD.FiltroFecha(cmd, "f_anul", true, 3, elemento.vFil_fecha_anul, elemento.vFil_fecha_anul2);
-                }
-                if (elemento.Fil_fecha_reserva)
-                {
-                    w += rese ? " AND r.fecha_reserv >= @d_f_rese AND r.fecha_reserv < @h_f_rese" : " AND m.fecha_rooming >= @d_f_rese AND m.fecha_rooming < @h_f_rese";
-                    FoliosBD.FiltroFecha(cmd, "f_rese", true, 3, elemento.vFil_fecha_reserva, elemento.vFil_fecha_reserva2);
-                }
+                w += FoliosBD.FiltroFecha(cmd, fechas + ".fecha_ent", "f_ent", elemento.Fil_fecha_ent, 3, elemento.vFil_fecha_ent, elemento.vFil_fecha_ent2);
+                w += FoliosBD.FiltroFecha(cmd, fechas + ".fecha_sal", "f_sal", elemento.Fil_fecha_sal, 3, elemento.vFil_fecha_sal, elemento.vFil_fecha_sal2);
+                w += FoliosBD.FiltroFecha(cmd, "r.fecha_anulada", "f_anul", elemento.Fil_fecha_anul && rese, 3, elemento.vFil_fecha_anul, elemento.vFil_fecha_anul2);
+                w += FoliosBD.FiltroFecha(cmd, rese ? "r.fecha_reserv" : "m.fecha_rooming", "f_rese", elemento.Fil_fecha_reserva, 3, elemento.vFil_fecha_reserva, elemento.vFil_fecha_reserva2);
                 RoomingEntero(ref w, cmd, elemento.Fil_id_venta, cab + ".id_venta", elemento.vFil_id_venta, "@id_venta");
                 RoomingEntero(ref w, cmd, elemento.Fil_id_agen, "t.id_agen", elemento.vFil_id_agen, "@id_agen");
                 RoomingEntero(ref w, cmd, elemento.Fil_id_merc, "t.id_merc", elemento.vFil_id_merc, "@id_merc");
@@ -1147,16 +1099,8 @@ namespace Seven.Front.Data
                     cmd.Parameters.Add("@id_habi", SqlDbType.Int).Value = elemento.vFil_id_habi;
                     cmd.Parameters.Add("@id_habi2", SqlDbType.Int).Value = elemento.vFil_id_habi2;
                 }
-                if (elemento.Fil_fecha_ent)
-                {
-                    w += " AND f.fecha_ent >= @d_f_ent AND f.fecha_ent < @h_f_ent";
-                    FoliosBD.FiltroFecha(cmd, "f_ent", true, 3, elemento.vFil_fecha_ent, elemento.vFil_fecha_ent2);
-                }
-                if (elemento.Fil_fecha_sal)
-                {
-                    w += " AND f.fecha_sal >= @d_f_sal AND f.fecha_sal < @h_f_sal";
-                    FoliosBD.FiltroFecha(cmd, "f_sal", true, 3, elemento.vFil_fecha_sal, elemento.vFil_fecha_sal2);
-                }
+                w += FoliosBD.FiltroFecha(cmd, "f.fecha_ent", "f_ent", elemento.Fil_fecha_ent, 3, elemento.vFil_fecha_ent, elemento.vFil_fecha_ent2);
+                w += FoliosBD.FiltroFecha(cmd, "f.fecha_sal", "f_sal", elemento.Fil_fecha_sal, 3, elemento.vFil_fecha_sal, elemento.vFil_fecha_sal2);
                 if (elemento.Fil_fecha_estancia)
                 {
                     w += " AND f.fecha_ent < @f_est2 AND f.fecha_sal >= @f_est";
@@ -1259,16 +1203,8 @@ namespace Seven.Front.Data
                 RoomingTexto(ref w, cmd, elemento.Fil_pasaporte, "n.dni_cif", elemento.vFil_pasaporte);
                 RoomingEntero(ref w, cmd, elemento.Fil_id_naci, "n.id_naci", elemento.vFil_id_naci, "@id_naci");
                 RoomingEntero(ref w, cmd, elemento.Fil_id_cont, "f.id_cont", elemento.vFil_id_cont, "@id_cont");
-                if (elemento.Fil_fecha_ent)
-                {
-                    w += " AND n.fecha_ent >= @d_f_ent AND n.fecha_ent < @h_f_ent";
-                    FoliosBD.FiltroFecha(cmd, "f_ent", true, 3, elemento.vFil_fecha_ent, elemento.vFil_fecha_ent2);
-                }
-                if (elemento.Fil_fecha_sal)
-                {
-                    w += " AND n.fecha_sal >= @d_f_sal AND n.fecha_sal < @h_f_sal";
-                    FoliosBD.FiltroFecha(cmd, "f_sal", true, 3, elemento.vFil_fecha_sal, elemento.vFil_fecha_sal2);
-                }
+                w += FoliosBD.FiltroFecha(cmd, "n.fecha_ent", "f_ent", elemento.Fil_fecha_ent, 3, elemento.vFil_fecha_ent, elemento.vFil_fecha_ent2);
+                w += FoliosBD.FiltroFecha(cmd, "n.fecha_sal", "f_sal", elemento.Fil_fecha_sal, 3, elemento.vFil_fecha_sal, elemento.vFil_fecha_sal2);
                 if (elemento.Fil_adulto)
                     w += elemento.vFil_adulto ? " AND n.adulto = 1" : " AND n.adulto = 0";
                 if (elemento.Fil_genero)
@@ -1313,16 +1249,8 @@ namespace Seven.Front.Data
                     w += " AND n.dni_cif <> ''";
                 }
                 k = k.Substring(2);
-                if (elemento.Fil_fecha_ent)
-                {
-                    w += " AND f.fecha_ent >= @d_f_ent AND f.fecha_ent < @h_f_ent";
-                    FoliosBD.FiltroFecha(cmd, "f_ent", true, 3, elemento.vFil_fecha_ent, elemento.vFil_fecha_ent2);
-                }
-                if (elemento.Fil_fecha_sal)
-                {
-                    w += " AND f.fecha_sal >= @d_f_sal AND f.fecha_sal < @h_f_sal";
-                    FoliosBD.FiltroFecha(cmd, "f_sal", true, 3, elemento.vFil_fecha_sal, elemento.vFil_fecha_sal2);
-                }
+                w += FoliosBD.FiltroFecha(cmd, "f.fecha_ent", "f_ent", elemento.Fil_fecha_ent, 3, elemento.vFil_fecha_ent, elemento.vFil_fecha_ent2);
+                w += FoliosBD.FiltroFecha(cmd, "f.fecha_sal", "f_sal", elemento.Fil_fecha_sal, 3, elemento.vFil_fecha_sal, elemento.vFil_fecha_sal2);
                 cmd.Parameters.Add("@estancias", SqlDbType.Int).Value = elemento.Fil_estancias ? elemento.vFil_estancias : 2;
                 cmd.CommandText = "SELECT " + k + ", COUNT(DISTINCT f.id_face) AS estancias, MIN(f.fecha_ent) AS primera_entrada, MAX(f.fecha_sal) AS ultima_salida " +
                                   " FROM HOTEFACN n INNER JOIN HOTEFACE f ON f.id_face = n.id_face LEFT JOIN HOTECARDEX c ON c.id_cardex = n.id_cardex" + w +
@@ -1383,27 +1311,15 @@ namespace Seven.Front.Data
             {
                 SqlCommand cmd = new SqlCommand("");
                 string w = " WHERE 1 = 1";
-                if (elemento.Fil_fecha_cambio)
-                {
-                    w += " AND c.fecha_cambio >= @d_f_cambio AND c.fecha_cambio < @h_f_cambio";
-                    FoliosBD.FiltroFecha(cmd, "f_cambio", true, 3, elemento.vFil_fecha_cambio, elemento.vFil_fecha_cambio2);
-                }
+                w += FoliosBD.FiltroFecha(cmd, "c.fecha_cambio", "f_cambio", elemento.Fil_fecha_cambio, 3, elemento.vFil_fecha_cambio, elemento.vFil_fecha_cambio2);
                 if (elemento.Fil_id_habi)
                 {
                     w += " AND (c.id_habi_ori BETWEEN @id_habi AND @id_habi2 OR c.id_habi_des BETWEEN @id_habi AND @id_habi2)";
                     cmd.Parameters.Add("@id_habi", SqlDbType.Int).Value = elemento.vFil_id_habi;
                     cmd.Parameters.Add("@id_habi2", SqlDbType.Int).Value = elemento.vFil_id_habi2;
                 }
-                if (elemento.Fil_fecha_ent)
-                {
-                    w += " AND f.fecha_ent >= @d_f_ent AND f.fecha_ent < @h_f_ent";
-                    FoliosBD.FiltroFecha(cmd, "f_ent", true, 3, elemento.vFil_fecha_ent, elemento.vFil_fecha_ent2);
-                }
-                if (elemento.Fil_fecha_sal)
-                {
-                    w += " AND f.fecha_sal >= @d_f_sal AND f.fecha_sal < @h_f_sal";
-                    FoliosBD.FiltroFecha(cmd, "f_sal", true, 3, elemento.vFil_fecha_sal, elemento.vFil_fecha_sal2);
-                }
+                w += FoliosBD.FiltroFecha(cmd, "f.fecha_ent", "f_ent", elemento.Fil_fecha_ent, 3, elemento.vFil_fecha_ent, elemento.vFil_fecha_ent2);
+                w += FoliosBD.FiltroFecha(cmd, "f.fecha_sal", "f_sal", elemento.Fil_fecha_sal, 3, elemento.vFil_fecha_sal, elemento.vFil_fecha_sal2);
                 RoomingEntero(ref w, cmd, elemento.Fil_id_cont, "f.id_cont", elemento.vFil_id_cont, "@id_cont");
                 RoomingEntero(ref w, cmd, elemento.Fil_id_ralo, "f.id_ralo", elemento.vFil_id_ralo, "@id_ralo");
                 RoomingEntero(ref w, cmd, elemento.Fil_id_dcto, "f.id_dcto", elemento.vFil_id_dcto, "@id_dcto");
