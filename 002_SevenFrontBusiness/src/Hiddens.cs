@@ -250,11 +250,11 @@ namespace Seven.Front.Business
                 html += "<input type=\"hidden\" id=\"HID_ccd_cod_mone" + drHidd["id_tarj"] + "\" value=\"" + Attr(drHidd["cod_mone"]) + "\" />";
                 // The credit limit and the total are formatted with N2 in the current culture, so
                 // group separators may be present and a script parsing them must strip them first.
-                html += "<input type=\"hidden\" id=\"HID_ccd_limite_cred" + drHidd["id_tarj"] + "\" value=\"" + String.Format("{0:N2}", float.Parse(drHidd["limite_cred"].ToString())) + "\" />";
+                html += "<input type=\"hidden\" id=\"HID_ccd_limite_cred" + drHidd["id_tarj"] + "\" value=\"" + String.Format("{0:N2}", decimal.Parse(drHidd["limite_cred"].ToString())) + "\" />";
                 // bool.Parse accepts only "True" or "False" text; any other credito value, a
                 // DBNull included, throws. The flag is written as 1 or 0.
                 html += "<input type=\"hidden\" id=\"HID_ccd_credito" + drHidd["id_tarj"] + "\" value=\"" + (bool.Parse(drHidd["credito"].ToString()) ? "1" : "0") + "\" />";
-                html += "<input type=\"hidden\" id=\"HID_ccd_total" + drHidd["id_tarj"] + "\" value=\"" + String.Format("{0:N2}", float.Parse(drHidd["total"].ToString())) + "\" />";
+                html += "<input type=\"hidden\" id=\"HID_ccd_total" + drHidd["id_tarj"] + "\" value=\"" + String.Format("{0:N2}", decimal.Parse(drHidd["total"].ToString())) + "\" />";
             }
             return html;
         }
