@@ -4148,7 +4148,7 @@ namespace Seven.Front.Business
         }
 
         /// <summary>
-        /// Returns the charges with importe and total as two-decimal strings parsed through float.
+        /// Returns the charges with importe and total as two-decimal strings parsed through double.
         /// </summary>
         public static DataTable GetFACargos(int id_faca, Identidad iden)
         {
@@ -4169,11 +4169,10 @@ namespace Seven.Front.Business
 
                 foreach (DataRow dr in dtConvertido.Rows)
                 {
-                    // Unlike GetOFFacturaDetalle, this parses as float, so only about 7
-                    // significant digits survive. For example, 123456789.12 is displayed as
-                    // "123,456,800.00".
-                    dr["importe"] = string.Format("{0:N2}", float.Parse(dr["importe"].ToString()));
-                    dr["total"] = string.Format("{0:N2}", float.Parse(dr["total"].ToString()));
+                    // Like GetOFFacturaDetalle, this parses as double. For example,
+                    // 123456789.12 is displayed as "123,456,789.12".
+                    dr["importe"] = string.Format("{0:N2}", double.Parse(dr["importe"].ToString()));
+                    dr["total"] = string.Format("{0:N2}", double.Parse(dr["total"].ToString()));
                 }
 
                 return dtConvertido;
