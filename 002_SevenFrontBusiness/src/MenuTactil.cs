@@ -49,8 +49,11 @@ namespace Seven.Front.Business
                 }
                 else
                 {
-                    c = 0;
-                    d = 0;
+                    if (dt.Rows.Count == 0)
+                    {
+                        c = 0;
+                        d = 0;
+                    }
                     if (Convert.ToInt32(r["Padre"]) == 0)
                     {
                         if (dt.Rows.Count != 0)
@@ -61,7 +64,7 @@ namespace Seven.Front.Business
                             dt.Rows.Add(dr);
                         }
                         dr = dt.NewRow();
-                        dr["descripcion"] = "<li><a href=\"#M" + c + "\"><table><tr><td><img src=\"img/" + r["Icono"] + "\" /></td><td class=\"CLogo\"></td><td>";
+                        dr["descripcion"] = "<li><a href=\"#M" + c + "\"><table><tr><td><img src=\"img/" + r["Icono"] + "\" /></td><td class=\"CLogo\"></td><td>" + r["Descripcion"] + "</td></tr></table></a></li>";
                         dr["nivel"] = "1";
                         dt.Rows.Add(dr);
                         dr = dt.NewRow();
