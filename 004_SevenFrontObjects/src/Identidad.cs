@@ -44,6 +44,8 @@ namespace Seven.Front.Objects
         /// </summary>
         static public List<Cache> Caches = new List<Cache>();
 
+        static private readonly object CachesLock = new object();
+
         /// <summary>
         /// Returns the first Cache whose IdUsuario matches. If there is none, it creates one,
         /// registers it and returns it, so the result is never null. The lookup is a linear scan,
@@ -51,22 +53,25 @@ namespace Seven.Front.Objects
         /// </summary>
         static public Cache GetCache(int IdUsuario)
         {
-            // If the list was given duplicate ids directly, only the earliest one is ever
-            // returned.
-            foreach (Cache cache in Caches)
+            lock (CachesLock)
             {
-                if (cache.IdUsuario == IdUsuario)
+                // If the list was given duplicate ids directly, only the earliest one is ever
+                // returned.
+                foreach (Cache cache in Caches)
                 {
-                    return cache;
+                    if (cache.IdUsuario == IdUsuario)
+                    {
+                        return cache;
+                    }
                 }
-            }
 
-            // A miss creates and registers a new entry, so calling this for any id, including 0 or
-            // a negative value, adds that id to the registry.
-            Cache rcache = new Cache();
-            rcache.IdUsuario = IdUsuario;
-            Caches.Add(rcache);
-            return rcache;
+                // A miss creates and registers a new entry, so calling this for any id, including 0 or
+                // a negative value, adds that id to the registry.
+                Cache rcache = new Cache();
+                rcache.IdUsuario = IdUsuario;
+                Caches.Add(rcache);
+                return rcache;
+            }
         }
     }
 }
