@@ -79,8 +79,11 @@ namespace Seven.Front.Settings.Business
                 }
                 else
                 {
-                    menus = 0;
-                    menuparent = 0;
+                    if (this_data.Rows.Count == 0)
+                    {
+                        menus = 0;
+                        menuparent = 0;
+                    }
 
                     if (Convert.ToInt32(row["Padre"]) == 0)
                     {
@@ -93,7 +96,7 @@ namespace Seven.Front.Settings.Business
                             this_data.Rows.Add(this_rowd);
                         }
                         this_rowd = this_data.NewRow();
-                        this_rowd["descripcion"] = "<li><a href=\"#M" + menus + "\"><table><tr><td><img src=\"img/" + WebUtility.HtmlEncode(Convert.ToString(row["Icono"])) + "\" /></td><td class=\"CLogo\"></td><td>";
+                        this_rowd["descripcion"] = "<li><a href=\"#M" + menus + "\"><table><tr><td><img src=\"img/" + WebUtility.HtmlEncode(Convert.ToString(row["Icono"])) + "\" /></td><td class=\"CLogo\"></td><td>" + WebUtility.HtmlEncode(Convert.ToString(row["Descripcion"])) + "</td></tr></table></a></li>";
                         this_rowd["nivel"] = "1";
 
                         this_data.Rows.Add(this_rowd);
