@@ -28,7 +28,7 @@ namespace System.Data.SqlClient
 
         public SqlTransaction BeginTransaction()
         {
-            return new SqlTransaction(Inner.BeginTransaction());
+            return new SqlTransaction(Inner.BeginTransaction(), this);
         }
 
         // The keys that Configuracion builds (Data Source, Initial Catalog, User ID, Password).

@@ -8,9 +8,18 @@ namespace System.Data.SqlClient
     {
         internal readonly MySqlTransaction Inner;
 
-        internal SqlTransaction(MySqlTransaction inner)
+        private readonly SqlConnection connection;
+
+        internal SqlTransaction(MySqlTransaction inner, SqlConnection connection)
         {
             Inner = inner;
+            this.connection = connection;
+        }
+
+        // Null once the transaction is committed or rolled back.
+        public SqlConnection Connection
+        {
+            get { return Inner.Connection == null ? null : connection; }
         }
 
         public void Commit()
