@@ -454,9 +454,8 @@ namespace Seven.Front.Settings.Data
         /// Saves one currency and, unless it is being soft-deleted, its company billing-service
         /// links, all in one transaction. Returns the Id row from WFDKS_Put_Monedas, or -2147483647
         /// when permission is denied. An id_mone of 0 means a new currency. Permission 101035 is
-        /// checked first, but when an existing, non-deleted currency's rate changes, the result of
-        /// the 101005 check replaces it, so that permission alone decides whether the save goes
-        /// ahead.
+        /// checked first, and when an existing, non-deleted currency's rate changes, permission
+        /// 101005 is also required for the save to go ahead.
         /// </summary>
         public static int PutMonedas(Moneda elemento, string empresa, int con0_da, int con0_pt, Identidad iden)
         {
@@ -488,9 +487,8 @@ namespace Seven.Front.Settings.Data
                         {
                             // SE EDITO LA TASA
                             updated = true;
-                            // This overwrites the 101035 result. A user with 101005 but without
-                            // 101035 can still save when the rate changed.
-                            drivePerm = Seguridad.VerficarPermiso(iden.U, 101005);
+                            // When the 101035 check passed, a rate change also needs 101005.
+                            drivePerm = drivePerm == 1 ? Seguridad.VerficarPermiso(iden.U, 101005) : drivePerm;
                         }
                     }
                     catch
