@@ -210,9 +210,9 @@ namespace Seven.Front.Settings.Globals
                             foreach (string file in files) //--> Recorrido para evaluar los archivos a eliminar
                             {
                                  //--> si el archivo conserva mas de 5 dias de creacion entonces es eliminado.
-                                 if (File.GetCreationTime(Path.Combine(LogBackupPath, file)).Date < DateTime.Now.AddDays(-5).Date) 
+                                 if (File.GetCreationTime(file).Date < DateTime.Now.AddDays(-5).Date) 
                                  {
-                                   EventLog.WriteEntry("Handler.DeleteBackUp", string.Format("Este archivo sera Eliminado {0} Fecha de creacion {1}", file, File.GetCreationTime(Path.Combine(LogBackupPath, file)).Date));
+                                   EventLog.WriteEntry("Handler.DeleteBackUp", string.Format("Este archivo sera Eliminado {0} Fecha de creacion {1}", file, File.GetCreationTime(file).Date));
   
                                    File.Delete(file);
 
