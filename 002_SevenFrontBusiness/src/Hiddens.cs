@@ -152,10 +152,9 @@ namespace Seven.Front.Business
                 foreach (DataRow drHidd in Dt_Datos.Rows)
                 {
                     // The id joins currency and id_pre0, for example currency 2 and item 15 gives
-                    // HID_SF_M2_P015_PR. The price goes through float, which keeps about seven
-                    // significant digits, then N2 formatting in the current culture, so thousands
-                    // and decimal separators follow the server locale.
-                    html += "<input type=\"hidden\" id=\"HID_SF_M" + id_mone + "_P0" + drHidd["id_pre0"] + "_PR\" value=\"" + String.Format("{0:N2}", float.Parse(drHidd["precio"].ToString())) + "\" />";
+                    // HID_SF_M2_P015_PR. The price goes through N2 formatting in the current
+                    // culture, so thousands and decimal separators follow the server locale.
+                    html += "<input type=\"hidden\" id=\"HID_SF_M" + id_mone + "_P0" + drHidd["id_pre0"] + "_PR\" value=\"" + String.Format("{0:N2}", decimal.Parse(drHidd["precio"].ToString())) + "\" />";
                 }
             }
             return html;
@@ -184,10 +183,8 @@ namespace Seven.Front.Business
                 html += "<input type=\"hidden\" id=\"HID_TariXMone_" + drHidd["id_cont"] + "\" value=\"" + Attr(drHidd["contrato"]) + "\" />";
                 html += "<input type=\"hidden\" id=\"HID_TariXMone_" + drHidd["id_cont"] + "_cod_mone\" value=\"" + Attr(drHidd["cod_mone"]) + "\" />";
                 html += "<input type=\"hidden\" id=\"HID_TariXMone_" + drHidd["id_cont"] + "_id_mone\" value=\"" + drHidd["id_mone"] + "\" />";
-                // Rates are shown with eight decimals, but the float parse limits real precision
-                // to about seven significant digits, so the last places may not match the stored
-                // value.
-                html += "<input type=\"hidden\" id=\"HID_TariXMone_" + drHidd["id_cont"] + "_tasa\" value=\"" + String.Format("{0:N8}", float.Parse(drHidd["tasa"].ToString())) + "\" />";
+                // Rates are shown with eight decimals.
+                html += "<input type=\"hidden\" id=\"HID_TariXMone_" + drHidd["id_cont"] + "_tasa\" value=\"" + String.Format("{0:N8}", decimal.Parse(drHidd["tasa"].ToString())) + "\" />";
             }
             return html;
         }

@@ -42,15 +42,15 @@ namespace Seven.Front.Printing
             }
             catch { }
             s += "Concepto: " + WebUtility.HtmlEncode(ds.Tables[0].Rows[0]["cod_con0"].ToString().Trim()) + " " + WebUtility.HtmlEncode(ds.Tables[0].Rows[0]["desc_con0"].ToString().Trim()) + "<br />";
-            // float.Parse uses the current culture, so the decimal separator in the stored text
+            // double.Parse uses the current culture, so the decimal separator in the stored text
             // must match the server culture.
-            s += "Importe: " + string.Format("{0:N2}", float.Parse(ds.Tables[0].Rows[0]["importe"].ToString())) + "<br />";
-            s += "Tasa:    " + string.Format("{0:N4}", float.Parse(ds.Tables[0].Rows[0]["tasa"].ToString())) + "<br />";
+            s += "Importe: " + string.Format("{0:N2}", double.Parse(ds.Tables[0].Rows[0]["importe"].ToString())) + "<br />";
+            s += "Tasa:    " + string.Format("{0:N4}", double.Parse(ds.Tables[0].Rows[0]["tasa"].ToString())) + "<br />";
             // A non-zero "corrige_a" marks this line as a correction. The same test decides
             // further down whether "motivo" is printed as a reason or read as card data.
             s += int.Parse(ds.Tables[0].Rows[0]["corrige_a"].ToString()) != 0 ? "<span style=\"color: maroon;\"><b>CORRECCION !</b></span><br />" : "";
             // The discount is appended unformatted, unlike "Importe" above.
-            s += float.Parse(ds.Tables[0].Rows[0]["descuento"].ToString()) != 0 ? "Imp. Descontado: " + float.Parse(ds.Tables[0].Rows[0]["descuento"].ToString()) + "<br />" : "";
+            s += double.Parse(ds.Tables[0].Rows[0]["descuento"].ToString()) != 0 ? "Imp. Descontado: " + double.Parse(ds.Tables[0].Rows[0]["descuento"].ToString()) + "<br />" : "";
             s += "Origen: " + (bool.Parse(ds.Tables[0].Rows[0]["manual"].ToString()) ? "Manual" : "Automático") + "<br />";
             s += "Usuario: " + WebUtility.HtmlEncode(ds.Tables[0].Rows[0]["operador"].ToString()) + "<br />";
             s += "Terminal: " + WebUtility.HtmlEncode(ds.Tables[0].Rows[0]["nterminal"].ToString()) + "<br />";
@@ -145,7 +145,7 @@ namespace Seven.Front.Printing
             s += "Fecha: " + string.Format("{0:d}", DateTime.Parse(ds.Tables[0].Rows[0]["fecha_cargo"].ToString())) + "<br />";
             s += "Hora: " + string.Format("{0:HH:mm:ss}", DateTime.Parse(ds.Tables[0].Rows[0]["fecha_cargo"].ToString())) + "<br />";
             s += "Concepto: " + WebUtility.HtmlEncode(ds.Tables[0].Rows[0]["cod_cfag"].ToString().Trim()) + " " + WebUtility.HtmlEncode(ds.Tables[0].Rows[0]["desc_cfag"].ToString().Trim()) + "<br />";
-            s += "Importe: " + string.Format("{0:N2}", float.Parse(ds.Tables[0].Rows[0]["importe"].ToString())) + "<br />";
+            s += "Importe: " + string.Format("{0:N2}", double.Parse(ds.Tables[0].Rows[0]["importe"].ToString())) + "<br />";
             s += int.Parse(ds.Tables[0].Rows[0]["corrige_a"].ToString()) != 0 ? "<span style=\"color: maroon;\"><b>CORRECCION !</b></span><br />" : "";
             s += "Origen: " + (bool.Parse(ds.Tables[0].Rows[0]["manual"].ToString()) ? "Manual" : "Automático") + "<br />";
             s += "Usuario: " + WebUtility.HtmlEncode(ds.Tables[0].Rows[0]["operador"].ToString()) + "<br />";
