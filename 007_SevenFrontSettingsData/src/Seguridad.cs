@@ -33,7 +33,7 @@ namespace Seven.Front.Settings.Data
                 DataAdapter.Fill(Resultados);
                 Conexion.Close();
 
-                if (Resultados.Rows[0]["password"].ToString().TrimEnd(' ').Equals(PassED(Pass).TrimEnd(' ')))
+                if (Resultados.Rows.Count > 0 && Resultados.Rows[0]["password"].ToString().TrimEnd(' ').Equals(PassED(Pass).TrimEnd(' ')))
                     return int.Parse(Resultados.Rows[0]["id_oper"].ToString());
                 else
                     return -1;
