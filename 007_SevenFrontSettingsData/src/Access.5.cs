@@ -791,7 +791,8 @@ namespace Seven.Front.Settings.Data
                         }
                         catch
                         {
-                            tran.Rollback();
+                            if (tran.Connection != null)
+                                tran.Rollback();
                             conn.Close();
                             throw;
                         }

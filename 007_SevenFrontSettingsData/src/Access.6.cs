@@ -459,7 +459,8 @@ namespace Seven.Front.Settings.Data
                         }
                         catch
                         {
-                            tran.Rollback();
+                            if (tran.Connection != null)
+                                tran.Rollback();
                             conn.Close();
                             throw;
                         }
@@ -759,7 +760,8 @@ namespace Seven.Front.Settings.Data
                         }
                         catch
                         {
-                            tran.Rollback();
+                            if (tran.Connection != null)
+                                tran.Rollback();
                             conn.Close();
                             throw;
                         }
