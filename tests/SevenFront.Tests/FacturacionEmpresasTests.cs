@@ -209,6 +209,12 @@ namespace SevenFront.Tests
             Assert.Equal(-1, Logica.FAValidar(faca, F));
             Assert.Equal(-1, Cargo(faca, cfag, 10));
             Assert.Equal(0, Num(Logica.GetFATotales(1, faca, 0, 0, 0, F).Rows[0]["Cargos"]));
+
+            // A charge of more than seven digits keeps its cents, in the list and in its detail.
+            int grande = Factura(Unico("CAR"));
+            lina = Cargo(grande, cfag, 1234567.89);
+            Assert.Equal(string.Format("{0:N2}", 1234567.89m), Fila(Logica.GetFACargos(grande, F), "id_lina", lina)["importe"]);
+            Assert.Contains("Importe: " + string.Format("{0:N2}", 1234567.89m), Print.FACargoDetalle(lina, F));
         }
 
         [Fact]

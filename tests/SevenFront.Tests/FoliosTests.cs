@@ -353,6 +353,8 @@ namespace SevenFront.Tests
             Logica.PutOFFacturaCargos(new OFFacturaCargos(id, 1, 0, 0, 0, 45, "", true, 0, Iden.U, true), true, Iden);
             Assert.Contains("id=\"HID_ccd_total" + id + "\" value=\"" + string.Format("{0:N2}", 45f) + "\"", Hiddens.CuentaCasaDetalle(id, Iden));
             Assert.Single(Logica.RepCuentaCasa(id, DateTime.Today, DateTime.Today, 0, Iden).Rows);
+            int grande = Logica.PutFoliosExternos(new FolioExterno(0, 0, 0, 0, 0, tipo, Unico("Gerencia "), DateTime.Today.AddYears(1), DateTime.Today, 1234567.89, 0, 0, false, 0, true), Iden);
+            Assert.Contains("id=\"HID_ccd_limite_cred" + grande + "\" value=\"" + string.Format("{0:N2}", 1234567.89m) + "\"", Hiddens.CuentaCasaDetalle(grande, Iden));
 
             DataTable liq = Logica.CuentaCasaLiquidacion(id.ToString(), DateTime.Today, Iden);
             Assert.Equal(45, Num(Una(liq)["total"]));

@@ -255,7 +255,7 @@ namespace SevenFront.Tests
         [Fact]
         public void LogGenie_LogIntoFile_WritesOnlyWithEnableTrace_AndBacksUpAtKbyteslog()
         {
-            string dir = DirTemporal(), log = Path.Combine(dir, "sub", "trace.log"), bak = Path.Combine(dir, "bak");
+            string dir = DirTemporal(), log = Path.Combine(dir, "sub", "trace.log"), bak = Path.Combine(dir, "bak"), relativo = Sesion.Unico("respaldo");
             try
             {
                 ConAppSettings(() => LogGenie.LogIntoFile("x", log, true), ("EnableTrace", null));
@@ -274,8 +274,20 @@ namespace SevenFront.Tests
                 Assert.Equal(new[] { "tres" }, File.ReadAllLines(log));
                 string respaldo = Assert.Single(Directory.GetFiles(bak, "trace_*.bak"));
                 Assert.Equal(new[] { "uno", grande }, File.ReadAllLines(respaldo));
+
+                // A backup folder named relative to the working folder keeps its fresh backups too.
+                ConAppSettings(() =>
+                {
+                    LogGenie.LogIntoFile(grande, log, true);
+                    LogGenie.LogIntoFile("cuatro", log, true);
+                }, ("EnableTrace", "true"), ("kbyteslog", "1"), ("backup_patch", relativo));
+                Assert.Single(Directory.GetFiles(relativo, "trace_*.bak"));
             }
-            finally { Directory.Delete(dir, true); }
+            finally
+            {
+                Directory.Delete(dir, true);
+                if (Directory.Exists(relativo)) Directory.Delete(relativo, true);
+            }
         }
     }
 }

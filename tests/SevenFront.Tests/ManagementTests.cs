@@ -24,6 +24,16 @@ namespace SevenFront.Tests
             return int.Parse(FrontNegocio.Logica.GetInfo(sql + "; SELECT LAST_INSERT_ID() AS id", Sesion.Front).Rows[0][0].ToString());
         }
 
+        /// <summary>The touch menu of op != 0: each section its own anchor and its closed label, no button numbered -1.</summary>
+        static void SeccionesDelMenuTactil(DataTable tactil)
+        {
+            var secciones = tactil.Rows.Cast<DataRow>().Where(r => r["nivel"].ToString() == "1").Select(r => r["descripcion"].ToString()).ToList();
+            Assert.True(secciones.Count > 1);
+            Assert.Equal(secciones.Count, secciones.Select(x => x.Substring(0, x.IndexOf("\"><table>"))).Distinct().Count());
+            Assert.All(secciones, x => Assert.EndsWith("</td></tr></table></a></li>", x));
+            Assert.DoesNotContain(tactil.Rows.Cast<DataRow>(), r => r["descripcion"].ToString().Contains("id=\"-1\""));
+        }
+
         static DataRow UltimoLog(string texto)
         {
             var b = new FrontObj.Bitacora(0, DateTime.Today, DateTime.Today, texto, 0, 0, 0, 0);
@@ -212,6 +222,7 @@ namespace SevenFront.Tests
             }
             DataTable tactil = FrontNegocio.MenuTactil.Get_Menu_JQ(0, f.U, "en-US", f);
             Assert.Contains(tactil.Rows.Cast<DataRow>(), r => r["nivel"].ToString() == "3" && r["descripcion"].ToString().Contains("Pagina('Vuelos.aspx')") && r["descripcion"].ToString().Contains("Flights"));
+            SeccionesDelMenuTactil(FrontNegocio.MenuTactil.Get_Menu_JQ(1, f.U, "en-US", f));
         }
 
         [Fact]
@@ -230,6 +241,7 @@ namespace SevenFront.Tests
                 Assert.Equal("1", tactil.Rows[0]["nivel"]);
                 Assert.Contains("Settings", tactil.Rows[0]["descripcion"].ToString());
                 Assert.Contains(tactil.Rows.Cast<DataRow>(), r => r["descripcion"].ToString().Contains("Pagina('Bitacora.aspx')"));
+                SeccionesDelMenuTactil(SettingsNegocio.MenuTactil.Get_Menu_JQ(1, s.U, "en-US", s));
             }
             finally
             {

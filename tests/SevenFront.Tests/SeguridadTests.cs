@@ -43,6 +43,8 @@ namespace SevenFront.Tests
             Assert.Equal(id, SettingsNegocio.Seguridad.AutenticarUsuario(Sesion.Usuario, Sesion.Password));
             Assert.Equal(-1, FrontNegocio.Seguridad.AutenticarUsuario(Sesion.Usuario, "otra"));
             Assert.Equal(-1, SettingsNegocio.Seguridad.AutenticarUsuario(Sesion.Usuario, "otra"));
+            Assert.Equal(-1, FrontNegocio.Seguridad.AutenticarUsuario("nadie", "otra"));
+            Assert.Equal(-1, SettingsNegocio.Seguridad.AutenticarUsuario("nadie", "otra"));
         }
 
         [Fact]
