@@ -66,6 +66,18 @@ namespace SevenFront.Tests
             Assert.Equal("E02", r["empresa"].ToString().Trim());
             Assert.Contains("36.5 -> 37.25", UltimoLog(101005).Replace(",", "."));
             Assert.Contains("Editar Monedas [" + id + " - " + m.cod_mone, UltimoLog(101035));
+
+            // The rate's option alone does not let an operator without 101035 save the currency.
+            Identidad sin = Sesion.EntrarSettings("sinpermiso", "sinpermiso");
+            string acceso = "[" + Configuracion.SEVEN_MAN_DB + "].[dbo].[Acceso_Opc]";
+            Logica.GetInfo("INSERT INTO " + acceso + " (id_oper, id_opc) VALUES (" + sin.U + ", 101005)", S);
+            try
+            {
+                m.tasa = 38f;
+                Assert.Equal(Rechazado, Logica.PutMonedas(m, "E02", 11, 12, sin));
+            }
+            finally { Logica.GetInfo("DELETE FROM " + acceso + " WHERE id_oper = " + sin.U + " AND id_opc = 101005", S); }
+            Assert.Equal(37.25, double.Parse(Logica.GetMonedas(1, new Moneda(), id.ToString(), S).Rows[0]["tasa"].ToString()));
         }
 
         [Fact]
