@@ -334,7 +334,7 @@ namespace Seven.Front.Data
                     bool nuevo = ModoEdicion == 0 || elemento.id_facn == 0;
                     int ret = CheckInGuardarHuesped(elemento, nuevo, MainLink, trans);
                     string AccAction = nuevo ? "Crear" : elemento.eliminado ? "Eliminar" : "Editar";
-                    External.PutSevenManLogSheet(1010, AccAction + " Huésped [" + elemento.nombre + "] Check-In [" + elemento.id_face + "]", MainLink, trans, iden);
+                    External.PutSevenManLogSheet(Parametros.M02_OPERATIVO, AccAction + " Huésped [" + elemento.nombre + "] Check-In [" + elemento.id_face + "]", MainLink, trans, iden);
                     return ret;
                 });
             }
@@ -496,7 +496,7 @@ namespace Seven.Front.Data
                             }
                         AccAction = ModoEdicion == 0 ? "Crear" : "Editar";
                     }
-                    External.PutSevenManLogSheet(1010, AccAction + " Check-In Habitación [" + CheckInHabitacion(elemento.id_habi, MainLink, trans) + "]", MainLink, trans, iden);
+                    External.PutSevenManLogSheet(Parametros.M02_OPERATIVO, AccAction + " Check-In Habitación [" + CheckInHabitacion(elemento.id_habi, MainLink, trans) + "]", MainLink, trans, iden);
                     return id_face;
                 });
             }
@@ -960,7 +960,7 @@ namespace Seven.Front.Data
                     cmd.Parameters.Add("@eliminado", SqlDbType.Bit).Value = elemento.eliminado;
                     FoliosBD.Tabla(cmd, MainLink, trans);
                     string AccAction = elemento.eliminado ? "Eliminar" : elemento.id_fact == 0 ? "Crear" : "Editar";
-                    External.PutSevenManLogSheet(1010, AccAction + " Folio [" + ret + "] Check-In [" + elemento.id_face + "]", MainLink, trans, iden);
+                    External.PutSevenManLogSheet(Parametros.M02_OPERATIVO, AccAction + " Folio [" + ret + "] Check-In [" + elemento.id_face + "]", MainLink, trans, iden);
                     return ret;
                 });
             }
@@ -984,7 +984,7 @@ namespace Seven.Front.Data
                     cmd.Parameters.Add("@id_tarj", SqlDbType.Int).Value = id_tarj;
                     cmd.Parameters.Add("@id_cardex", SqlDbType.Int).Value = id_cardex;
                     FoliosBD.Tabla(cmd, MainLink, trans);
-                    External.PutSevenManLogSheet(1010, "Perfil [" + id_cardex + "] del Folio Externo [" + id_tarj + "]", MainLink, trans, iden);
+                    External.PutSevenManLogSheet(Parametros.M02_OPERATIVO, "Perfil [" + id_cardex + "] del Folio Externo [" + id_tarj + "]", MainLink, trans, iden);
                     return 1;
                 });
             }
@@ -1050,7 +1050,7 @@ namespace Seven.Front.Data
                     cmd.Parameters.Add("@eliminado", SqlDbType.Bit).Value = elemento.eliminado;
                     int ret = int.Parse(FoliosBD.Tabla(cmd, MainLink, trans).Rows[0]["Id"].ToString());
                     string AccAction = elemento.eliminado ? "Eliminar" : elemento.id_linc == 0 ? "Crear" : "Editar";
-                    External.PutSevenManLogSheet(1010, AccAction + " Cargo Automático [" + ret + "] Folio [" + id_fact + "]", MainLink, trans, iden);
+                    External.PutSevenManLogSheet(Parametros.M02_OPERATIVO, AccAction + " Cargo Automático [" + ret + "] Folio [" + id_fact + "]", MainLink, trans, iden);
                     return ret;
                 });
             }
@@ -1117,7 +1117,7 @@ namespace Seven.Front.Data
                     cmd.Parameters.Add("@id_fact", SqlDbType.Int).Value = elemento.id_fact;
                     cmd.Parameters.Add("@eliminado", SqlDbType.Bit).Value = elemento.eliminado;
                     int ret = int.Parse(FoliosBD.Tabla(cmd, MainLink, trans).Rows[0]["Id"].ToString());
-                    External.PutSevenManLogSheet(1010, (elemento.eliminado ? "Eliminar" : "Crear") + " Redirección de Cargos [" + elemento.id_pre0 + "] Check-In [" +
+                    External.PutSevenManLogSheet(Parametros.M02_OPERATIVO, (elemento.eliminado ? "Eliminar" : "Crear") + " Redirección de Cargos [" + elemento.id_pre0 + "] Check-In [" +
                                                  elemento.id_face + "] al Folio [" + elemento.id_fact + "]", MainLink, trans, iden);
                     return ret;
                 });
@@ -1161,7 +1161,7 @@ namespace Seven.Front.Data
                     cmd.Parameters.Add("@motivo", SqlDbType.VarChar, 255).Value = motivo ?? "";
                     cmd.Parameters.Add("@id_oper", SqlDbType.Int).Value = iden.U;
                     FoliosBD.Tabla(cmd, MainLink, trans);
-                    External.PutSevenManLogSheet(1010, "Cambio de Habitación [" + CheckInHabitacion(int.Parse(f["id_habi"].ToString()), MainLink, trans) + "] a [" +
+                    External.PutSevenManLogSheet(Parametros.M02_OPERATIVO, "Cambio de Habitación [" + CheckInHabitacion(int.Parse(f["id_habi"].ToString()), MainLink, trans) + "] a [" +
                                                  CheckInHabitacion(id_habi, MainLink, trans) + "] " + motivo, MainLink, trans, iden);
                     return 1;
                 });
@@ -1355,7 +1355,7 @@ namespace Seven.Front.Data
                     cmd.Parameters.Add("@id_habi_ori", SqlDbType.Int).Value = id_habi_ori;
                     cmd.Parameters.Add("@id_habi_des", SqlDbType.Int).Value = id_habi_des;
                     FoliosBD.Tabla(cmd, MainLink, trans);
-                    External.PutSevenManLogSheet(1010, "Cambio de Habitación [" + CheckInHabitacion(id_habi_ori, MainLink, trans) + "] a [" + CheckInHabitacion(id_habi_des, MainLink, trans) +
+                    External.PutSevenManLogSheet(Parametros.M02_OPERATIVO, "Cambio de Habitación [" + CheckInHabitacion(id_habi_ori, MainLink, trans) + "] a [" + CheckInHabitacion(id_habi_des, MainLink, trans) +
                                                  "] " + (reserva == 1 ? "RE " : "RL ") + numero, MainLink, trans, iden);
                     return ret;
                 });
@@ -1463,7 +1463,7 @@ namespace Seven.Front.Data
                     cmd.Parameters.Add("@eliminado", SqlDbType.Bit).Value = elemento.eliminado;
                     int ret = int.Parse(FoliosBD.Tabla(cmd, MainLink, trans).Rows[0]["Id"].ToString());
                     string AccAction = elemento.eliminado ? "Eliminar" : elemento.id_ford == 0 ? "Crear" : "Editar";
-                    External.PutSevenManLogSheet(1010, AccAction + " Bloqueo de la Habitación [" + CheckInHabitacion(elemento.id_habi, MainLink, trans) + "] " +
+                    External.PutSevenManLogSheet(Parametros.M02_OPERATIVO, AccAction + " Bloqueo de la Habitación [" + CheckInHabitacion(elemento.id_habi, MainLink, trans) + "] " +
                                                  string.Format("{0:dd/MM/yyyy}", elemento.fecha_desde) + " - " + string.Format("{0:dd/MM/yyyy}", elemento.fecha_hasta),
                                                  MainLink, trans, iden);
                     return ret;

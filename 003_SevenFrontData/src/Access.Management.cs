@@ -104,7 +104,7 @@ namespace Seven.Front.Data
         {
             try
             {
-                int Release = Seguridad.VerficarPermiso(iden.U, 101037);
+                int Release = Seguridad.VerficarPermiso(iden.U, Parametros.O101037_MODIF_PARAM_GENERALES);
                 int ret = -2147483647;
                 if (Release == 1)
                 {
@@ -132,7 +132,7 @@ namespace Seven.Front.Data
                         ret = elemento.id_repo;
 
                         string task = elemento.eliminado ? "Eliminar / Recuperar" : "Editar";
-                        External.PutSevenManLogSheet(101037, task + " Impresoras [" + elemento.id_repo + " - " + elemento.descripcion + " - " + elemento.tipo_impresora + " - " + elemento.id_papel + "]", MainLink, trans, iden);
+                        External.PutSevenManLogSheet(Parametros.O101037_MODIF_PARAM_GENERALES, task + " Impresoras [" + elemento.id_repo + " - " + elemento.descripcion + " - " + elemento.tipo_impresora + " - " + elemento.id_papel + "]", MainLink, trans, iden);
 
                         trans.Commit();
                         MainLink.Close();

@@ -133,7 +133,7 @@ namespace Seven.Front.Data
         {
             try
             {
-                int Release = Seguridad.VerficarPermiso(iden.U, 1010);
+                int Release = Seguridad.VerficarPermiso(iden.U, Parametros.M02_OPERATIVO);
                 int ret = -2147483647;
 
                 if (Release == 1)
@@ -173,7 +173,7 @@ namespace Seven.Front.Data
                         ret = int.Parse(FoliosBD.Tabla(cmd, MainLink, trans).Rows[0]["Id"].ToString());
 
                         string AccAction = elemento.eliminado ? "Eliminar" : elemento.id_mens == 0 ? "Crear" : "Editar";
-                        External.PutSevenManLogSheet(1010, AccAction + " Mensaje [" + elemento.de + "]", MainLink, trans, iden);
+                        External.PutSevenManLogSheet(Parametros.M02_OPERATIVO, AccAction + " Mensaje [" + elemento.de + "]", MainLink, trans, iden);
 
                         trans.Commit();
                         MainLink.Close();
@@ -245,7 +245,7 @@ namespace Seven.Front.Data
         {
             try
             {
-                int Release = Seguridad.VerficarPermiso(iden.U, 1010);
+                int Release = Seguridad.VerficarPermiso(iden.U, Parametros.M02_OPERATIVO);
                 int ret = -2147483647;
 
                 if (Release == 1)
@@ -269,7 +269,7 @@ namespace Seven.Front.Data
                         ret = int.Parse(FoliosBD.Tabla(cmd, MainLink, trans).Rows[0]["Id"].ToString());
 
                         string AccAction = elemento.eliminado ? "Eliminar" : elemento.id_grup == 0 ? "Crear" : "Editar";
-                        External.PutSevenManLogSheet(1010, AccAction + " Grupo [" + elemento.desc_grup + "]", MainLink, trans, iden);
+                        External.PutSevenManLogSheet(Parametros.M02_OPERATIVO, AccAction + " Grupo [" + elemento.desc_grup + "]", MainLink, trans, iden);
 
                         trans.Commit();
                         MainLink.Close();
@@ -550,7 +550,7 @@ namespace Seven.Front.Data
         {
             try
             {
-                int Release = Seguridad.VerficarPermiso(iden.U, 1010);
+                int Release = Seguridad.VerficarPermiso(iden.U, Parametros.M02_OPERATIVO);
                 int ret = -2147483647;
 
                 if (Release == 1)
@@ -682,7 +682,7 @@ namespace Seven.Front.Data
                             return -1;
                         }
 
-                        External.PutSevenManLogSheet(1010, AccAction + " Reserva [" + nro_reserva + "]" +
+                        External.PutSevenManLogSheet(Parametros.M02_OPERATIVO, AccAction + " Reserva [" + nro_reserva + "]" +
                                                      (string.IsNullOrEmpty(motivo) ? "" : " Motivo: " + motivo), MainLink, trans, iden);
 
                         trans.Commit();
@@ -720,7 +720,7 @@ namespace Seven.Front.Data
         {
             try
             {
-                int Release = Seguridad.VerficarPermiso(iden.U, 1010);
+                int Release = Seguridad.VerficarPermiso(iden.U, Parametros.M02_OPERATIVO);
                 int ret = -2147483647;
 
                 if (Release == 1)
@@ -803,7 +803,7 @@ namespace Seven.Front.Data
                         cmd.Parameters.Add("@id_rese", SqlDbType.Int).Value = id_rese;
                         FoliosBD.Tabla(cmd, MainLink, trans);
 
-                        External.PutSevenManLogSheet(1010, "Pasar Reserva [" + r["nro_reserva"].ToString() + "] a Rooming List [" + nro_rooming + "]", MainLink, trans, iden);
+                        External.PutSevenManLogSheet(Parametros.M02_OPERATIVO, "Pasar Reserva [" + r["nro_reserva"].ToString() + "] a Rooming List [" + nro_rooming + "]", MainLink, trans, iden);
 
                         trans.Commit();
                         MainLink.Close();
@@ -859,7 +859,7 @@ namespace Seven.Front.Data
         {
             try
             {
-                int Release = Seguridad.VerficarPermiso(iden.U, 1010);
+                int Release = Seguridad.VerficarPermiso(iden.U, Parametros.M02_OPERATIVO);
                 int ret = -2147483647;
 
                 if (Release == 1)
@@ -898,7 +898,7 @@ namespace Seven.Front.Data
                         }
 
                         string AccAction = elemento.eliminado ? "Eliminar" : elemento.id_lres == 0 ? "Crear" : "Editar";
-                        External.PutSevenManLogSheet(1010, AccAction + " Habitación de la Reserva [" + ReseNumero(elemento.id_rese, MainLink, trans) + "]", MainLink, trans, iden);
+                        External.PutSevenManLogSheet(Parametros.M02_OPERATIVO, AccAction + " Habitación de la Reserva [" + ReseNumero(elemento.id_rese, MainLink, trans) + "]", MainLink, trans, iden);
 
                         trans.Commit();
                         MainLink.Close();
@@ -988,7 +988,7 @@ namespace Seven.Front.Data
         {
             try
             {
-                int Release = Seguridad.VerficarPermiso(iden.U, 1010);
+                int Release = Seguridad.VerficarPermiso(iden.U, Parametros.M02_OPERATIVO);
                 int ret = -2147483647;
 
                 if (Release == 1)
@@ -1026,7 +1026,7 @@ namespace Seven.Front.Data
                         string nro = FoliosBD.Tabla(cmd, MainLink, trans).Rows[0]["nro_reserva"].ToString();
 
                         string AccAction = eliminado ? "Eliminar" : valor_id == 0 ? "Crear" : "Editar";
-                        External.PutSevenManLogSheet(1010, AccAction + " " + nombre + " de la Reserva [" + nro + "]", MainLink, trans, iden);
+                        External.PutSevenManLogSheet(Parametros.M02_OPERATIVO, AccAction + " " + nombre + " de la Reserva [" + nro + "]", MainLink, trans, iden);
 
                         trans.Commit();
                         MainLink.Close();
@@ -1074,7 +1074,7 @@ namespace Seven.Front.Data
         {
             try
             {
-                int Release = Seguridad.VerficarPermiso(iden.U, 1010);
+                int Release = Seguridad.VerficarPermiso(iden.U, Parametros.M02_OPERATIVO);
                 int ret = -2147483647;
 
                 if (Release == 1)
@@ -1106,7 +1106,7 @@ namespace Seven.Front.Data
                         string nro = FoliosBD.Tabla(cmd, MainLink, trans).Rows[0]["nro_reserva"].ToString();
 
                         string AccAction = elemento.eliminado ? "Eliminar" : elemento.id_rega == 0 ? "Crear" : "Editar";
-                        External.PutSevenManLogSheet(1010, AccAction + " Plazo de la Reserva [" + nro + "] " + string.Format("{0:dd/MM/yyyy}", elemento.fecha_plazo), MainLink, trans, iden);
+                        External.PutSevenManLogSheet(Parametros.M02_OPERATIVO, AccAction + " Plazo de la Reserva [" + nro + "] " + string.Format("{0:dd/MM/yyyy}", elemento.fecha_plazo), MainLink, trans, iden);
 
                         trans.Commit();
                         MainLink.Close();
@@ -1189,7 +1189,7 @@ namespace Seven.Front.Data
         {
             try
             {
-                int Release = Seguridad.VerficarPermiso(iden.U, 1010);
+                int Release = Seguridad.VerficarPermiso(iden.U, Parametros.M02_OPERATIVO);
                 int ret = -2147483647;
 
                 if (Release == 1)
@@ -1273,7 +1273,7 @@ namespace Seven.Front.Data
                             ret = int.Parse(FoliosBD.Tabla(cmd, MainLink, trans).Rows[0]["Total"].ToString());
                         }
 
-                        External.PutSevenManLogSheet(1010, "Generar Plazos " + (rese ? "de la Reserva [" : "del Rooming List [") + r["nro"].ToString() + "]", MainLink, trans, iden);
+                        External.PutSevenManLogSheet(Parametros.M02_OPERATIVO, "Generar Plazos " + (rese ? "de la Reserva [" : "del Rooming List [") + r["nro"].ToString() + "]", MainLink, trans, iden);
 
                         trans.Commit();
                         MainLink.Close();
@@ -1307,7 +1307,7 @@ namespace Seven.Front.Data
         {
             try
             {
-                int Release = Seguridad.VerficarPermiso(iden.U, 1010);
+                int Release = Seguridad.VerficarPermiso(iden.U, Parametros.M02_OPERATIVO);
                 int ret = -2147483647;
 
                 if (Release == 1)
@@ -1356,7 +1356,7 @@ namespace Seven.Front.Data
                         cmd.Parameters.Add("@id_nuevo", SqlDbType.Int).Value = ret;
                         string nro = FoliosBD.Tabla(cmd, MainLink, trans).Rows[0]["nro"].ToString();
 
-                        External.PutSevenManLogSheet(1010, texto + nro + "]", MainLink, trans, iden);
+                        External.PutSevenManLogSheet(Parametros.M02_OPERATIVO, texto + nro + "]", MainLink, trans, iden);
 
                         trans.Commit();
                         MainLink.Close();
@@ -1501,7 +1501,7 @@ namespace Seven.Front.Data
         {
             try
             {
-                int Release = Seguridad.VerficarPermiso(iden.U, 1010);
+                int Release = Seguridad.VerficarPermiso(iden.U, Parametros.M02_OPERATIVO);
                 int ret = -2147483647;
 
                 if (Release == 1)
@@ -1551,7 +1551,7 @@ namespace Seven.Front.Data
                         string habitacion = CheckInHabitacion(elemento.id_habi, MainLink, trans);
 
                         string AccAction = elemento.eliminado ? "Eliminar" : elemento.id_sepa == 0 ? "Crear" : "Editar";
-                        External.PutSevenManLogSheet(1010, AccAction + " Pre-asignación de la Habitación [" + habitacion + "] " +
+                        External.PutSevenManLogSheet(Parametros.M02_OPERATIVO, AccAction + " Pre-asignación de la Habitación [" + habitacion + "] " +
                                                      string.Format("{0:dd/MM/yyyy}", elemento.fecha_ent) + " - " + string.Format("{0:dd/MM/yyyy}", elemento.fecha_sal),
                                                      MainLink, trans, iden);
 
@@ -1739,7 +1739,7 @@ namespace Seven.Front.Data
         // tipo 1 reservation, 0 rooming list; the sends are kept in HOTEENVI.
         private static int ReseEnviar(int tipo, int id_elem, string email, string asunto, bool forzar, Identidad iden)
         {
-            int Release = Seguridad.VerficarPermiso(iden.U, 1010);
+            int Release = Seguridad.VerficarPermiso(iden.U, Parametros.M02_OPERATIVO);
             int ret = -2147483647;
 
             if (Release == 1)
@@ -1771,7 +1771,7 @@ namespace Seven.Front.Data
                     cmd.Parameters.Add("@id_oper", SqlDbType.Int).Value = iden.U;
                     string hotel = FoliosBD.Tabla(cmd, MainLink, trans).Rows[0]["NombreEmpresa"].ToString();
 
-                    External.PutSevenManLogSheet(1010, "Enviar por Correo " + asunto + " [" + email.Trim() + "]", MainLink, trans, iden);
+                    External.PutSevenManLogSheet(Parametros.M02_OPERATIVO, "Enviar por Correo " + asunto + " [" + email.Trim() + "]", MainLink, trans, iden);
 
                     using (MailMessage mensaje = new MailMessage(new MailAddress("reservas@localhost", hotel), new MailAddress(email.Trim())))
                     using (SmtpClient smtp = new SmtpClient())
@@ -1857,7 +1857,7 @@ namespace Seven.Front.Data
         {
             try
             {
-                int Release = Seguridad.VerficarPermiso(iden.U, 1010);
+                int Release = Seguridad.VerficarPermiso(iden.U, Parametros.M02_OPERATIVO);
                 int ret = -2147483647;
 
                 if (Release == 1)
@@ -1907,7 +1907,7 @@ namespace Seven.Front.Data
                         cmd.Parameters.Add("@id_elem", SqlDbType.Int).Value = elemento.id_elem;
                         FoliosBD.Tabla(cmd, MainLink, trans);
 
-                        External.PutSevenManLogSheet(1010, (elemento.id_habi == 0 ? "Quitar Habitación de " : "Asignar Habitación [" + ocupada["habitacion"].ToString() + "] a ") +
+                        External.PutSevenManLogSheet(Parametros.M02_OPERATIVO, (elemento.id_habi == 0 ? "Quitar Habitación de " : "Asignar Habitación [" + ocupada["habitacion"].ToString() + "] a ") +
                                                      linea["numero"].ToString(), MainLink, trans, iden);
 
                         trans.Commit();

@@ -162,7 +162,7 @@ namespace Seven.Front.Data
         {
             try
             {
-                int Release = Seguridad.VerficarPermiso(iden.U, 104002);
+                int Release = Seguridad.VerficarPermiso(iden.U, Parametros.O104002_PERFILES);
                 int ret = -2147483647;
 
                 if (Release == 1)
@@ -231,7 +231,7 @@ namespace Seven.Front.Data
                         ret = elemento.id_cardex == 0 ? FoliosBD.Id(cmd, MainLink, trans) : cmd.ExecuteNonQuery() > 0 ? elemento.id_cardex : 0;
 
                         string AccAction = elemento.eliminado ? "Eliminar" : elemento.id_cardex == 0 ? "Crear" : "Editar";
-                        External.PutSevenManLogSheet(104002, AccAction + " Perfiles [" + elemento.clave_cardex + "]", MainLink, trans, iden);
+                        External.PutSevenManLogSheet(Parametros.O104002_PERFILES, AccAction + " Perfiles [" + elemento.clave_cardex + "]", MainLink, trans, iden);
 
                         trans.Commit();
                         MainLink.Close();
@@ -451,7 +451,7 @@ namespace Seven.Front.Data
         {
             try
             {
-                int Release = Seguridad.VerficarPermiso(iden.U, 1010);
+                int Release = Seguridad.VerficarPermiso(iden.U, Parametros.M02_OPERATIVO);
                 int ret = -2147483647;
 
                 if (Release == 1)
@@ -522,7 +522,7 @@ namespace Seven.Front.Data
                         }
 
                         string AccAction = elemento.eliminado ? "Eliminar" : elemento.id_room == 0 ? "Crear" : "Editar";
-                        External.PutSevenManLogSheet(1010, AccAction + " Rooming [" + nro + "]", MainLink, trans, iden);
+                        External.PutSevenManLogSheet(Parametros.M02_OPERATIVO, AccAction + " Rooming [" + nro + "]", MainLink, trans, iden);
 
                         trans.Commit();
                         MainLink.Close();
@@ -556,7 +556,7 @@ namespace Seven.Front.Data
         {
             try
             {
-                int Release = Seguridad.VerficarPermiso(iden.U, 1010);
+                int Release = Seguridad.VerficarPermiso(iden.U, Parametros.M02_OPERATIVO);
                 int ret = -2147483647;
 
                 if (Release == 1)
@@ -575,7 +575,7 @@ namespace Seven.Front.Data
 
                         DataTable t = FoliosBD.Tabla(FoliosBD.Comando("SELECT nro_rooming FROM HOTEROOM WHERE id_room = @id", "@id", id_room), MainLink, trans);
                         string nro = t.Rows.Count > 0 ? t.Rows[0]["nro_rooming"].ToString() : id_room.ToString();
-                        External.PutSevenManLogSheet(1010, "Estado " + id_estado + " Rooming [" + nro + "] " + motivo, MainLink, trans, iden);
+                        External.PutSevenManLogSheet(Parametros.M02_OPERATIVO, "Estado " + id_estado + " Rooming [" + nro + "] " + motivo, MainLink, trans, iden);
 
                         trans.Commit();
                         MainLink.Close();
@@ -630,7 +630,7 @@ namespace Seven.Front.Data
         {
             try
             {
-                int Release = Seguridad.VerficarPermiso(iden.U, 1010);
+                int Release = Seguridad.VerficarPermiso(iden.U, Parametros.M02_OPERATIVO);
                 int ret = -2147483647;
 
                 if (Release == 1)
@@ -651,7 +651,7 @@ namespace Seven.Front.Data
                         }
 
                         string AccAction = elemento.eliminado ? "Eliminar" : elemento.id_rool == 0 ? "Crear" : "Editar";
-                        External.PutSevenManLogSheet(1010, AccAction + " Rooming Detalle [" + t.Rows[0]["nro_rooming"] + "-" + ret + "] " + motivo, MainLink, trans, iden);
+                        External.PutSevenManLogSheet(Parametros.M02_OPERATIVO, AccAction + " Rooming Detalle [" + t.Rows[0]["nro_rooming"] + "-" + ret + "] " + motivo, MainLink, trans, iden);
 
                         trans.Commit();
                         MainLink.Close();
@@ -1032,7 +1032,7 @@ namespace Seven.Front.Data
         {
             try
             {
-                int Release = Seguridad.VerficarPermiso(iden.U, 1010);
+                int Release = Seguridad.VerficarPermiso(iden.U, Parametros.M02_OPERATIVO);
                 int ret = -2147483647;
 
                 if (Release == 1)
@@ -1052,7 +1052,7 @@ namespace Seven.Front.Data
                         DataTable t = FoliosBD.Tabla(FoliosBD.Comando(tipo ? "SELECT nro_reserva AS numero FROM HOTERESE WHERE id_rese = @id" : "SELECT nro_rooming AS numero FROM HOTEROOM WHERE id_room = @id", "@id", id_elem), MainLink, trans);
                         string nro = t.Rows.Count > 0 ? t.Rows[0]["numero"].ToString() : id_elem.ToString();
                         if (ret > 0)
-                            External.PutSevenManLogSheet(1010, "Recuperar " + (tipo ? "Reserva" : "Rooming") + " [" + nro + "]", MainLink, trans, iden);
+                            External.PutSevenManLogSheet(Parametros.M02_OPERATIVO, "Recuperar " + (tipo ? "Reserva" : "Rooming") + " [" + nro + "]", MainLink, trans, iden);
 
                         trans.Commit();
                         MainLink.Close();
@@ -1455,7 +1455,7 @@ namespace Seven.Front.Data
                     FoliosBD.Tabla(cmd, MainLink, trans);
 
                 string AccAction = eliminado ? "Eliminar" : id == 0 ? "Crear" : "Editar";
-                External.PutSevenManLogSheet(1010, AccAction + " " + texto, MainLink, trans, iden);
+                External.PutSevenManLogSheet(Parametros.M02_OPERATIVO, AccAction + " " + texto, MainLink, trans, iden);
                 return nuevo;
             });
             if (ret == -2147483647)

@@ -125,7 +125,7 @@ namespace Seven.Front.Data
             {
                 // Only 1 grants access. 0 also sets Memoria.Error; any other value returns the
                 // sentinel with no message.
-                int Release = Seguridad.VerficarPermiso(iden.U, 101037);
+                int Release = Seguridad.VerficarPermiso(iden.U, Parametros.O101037_MODIF_PARAM_GENERALES);
                 int ret = -2147483647;
                 if (Release == 1)
                 {
@@ -224,7 +224,7 @@ namespace Seven.Front.Data
         {
             try
             {
-                int Release = Seguridad.VerficarPermiso(iden.U, 109007);
+                int Release = Seguridad.VerficarPermiso(iden.U, Parametros.O109007_CONFIGURACION_USUARIO);
 
                 // Starts at -1 but is always overwritten: by the procedure's Id on success or by
                 // the sentinel on refusal.
@@ -264,7 +264,7 @@ namespace Seven.Front.Data
 
                         // The audit entry is written through the same connection and transaction,
                         // so it commits or rolls back with the change.
-                        External.PutSevenManLogSheet(109007, "Cambiar la Configuracion del Usuario", MainLink, trans, iden);
+                        External.PutSevenManLogSheet(Parametros.O109007_CONFIGURACION_USUARIO, "Cambiar la Configuracion del Usuario", MainLink, trans, iden);
 
                         trans.Commit();
                         MainLink.Close();

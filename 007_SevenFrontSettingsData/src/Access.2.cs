@@ -69,7 +69,7 @@ namespace Seven.Front.Settings.Data
 		{
 		    try
 		    {			    
-				int _PermisoEdicion = Seguridad.VerficarPermiso(iden.U, 101012);
+				int _PermisoEdicion = Seguridad.VerficarPermiso(iden.U, Parametros.O101012_SERVICIOS_EXTRA);
                 Int32 r = -2147483647;
 				if(_PermisoEdicion == 1)
 				{
@@ -104,7 +104,7 @@ namespace Seven.Front.Settings.Data
                             // eliminado takes priority over the create/edit check, so deleting or
                             // restoring is logged that way even for id_con0 0.
                             string Modo = (elemento.eliminado) ? "Eliminar / Recuperar" : ((elemento.id_con0 == 0) ? "Crear" : "Editar");
-                            External.PutSevenManLogSheet(101012, Modo + " Servicios de Facturación [" + elemento.cod_con0 + ", " + elemento.desc_con0 + "%]", _Con, sqlTran, iden);
+                            External.PutSevenManLogSheet(Parametros.O101012_SERVICIOS_EXTRA, Modo + " Servicios de Facturación [" + elemento.cod_con0 + ", " + elemento.desc_con0 + "%]", _Con, sqlTran, iden);
 			                
 			                sqlTran.Commit();
 			                _Con.Close();
@@ -145,7 +145,7 @@ namespace Seven.Front.Settings.Data
 		{
 		    try
 		    {			    
-				int _PermisoEdicion = Seguridad.VerficarPermiso(iden.U, 101012);
+				int _PermisoEdicion = Seguridad.VerficarPermiso(iden.U, Parametros.O101012_SERVICIOS_EXTRA);
                 Int32 r = -2147483647;
 				if(_PermisoEdicion == 1)
 				{
@@ -199,7 +199,7 @@ namespace Seven.Front.Settings.Data
 			                r = Int32.Parse(tabla.Rows[0]["Id"].ToString());
 
                             string Modo = (elemento.eliminado) ? "Eliminar / Recuperar" : "Agregar / Editar";
-                            External.PutSevenManLogSheet(101012, Modo + " Monedas del Servicio de Facturación [" + cod_con0 + " -> " + cod_mone + ": " + elemento.precio + "]", _Con, sqlTran, iden);
+                            External.PutSevenManLogSheet(Parametros.O101012_SERVICIOS_EXTRA, Modo + " Monedas del Servicio de Facturación [" + cod_con0 + " -> " + cod_mone + ": " + elemento.precio + "]", _Con, sqlTran, iden);
 			                
 			                sqlTran.Commit();
 			                _Con.Close();
@@ -238,7 +238,7 @@ namespace Seven.Front.Settings.Data
 		{
 		    try
 		    {			    
-				int _PermisoEdicion = Seguridad.VerficarPermiso(iden.U, 101012);
+				int _PermisoEdicion = Seguridad.VerficarPermiso(iden.U, Parametros.O101012_SERVICIOS_EXTRA);
                 Int32 r = -2147483647;
 				if(_PermisoEdicion == 1)
 				{
@@ -315,7 +315,7 @@ namespace Seven.Front.Settings.Data
                             c.ExecuteNonQuery();
 			                
                             string Modo = (elemento.eliminado) ? "Eliminar / Recuperar" : "Agregar / Editar";
-                            External.PutSevenManLogSheet(101012, Modo + " Impuestos de la Moneda del Servicio de Facturación [" + cod_con0 + " - " + cod_mone + " -> " + desc_impu + "]", _Con, sqlTran, iden);
+                            External.PutSevenManLogSheet(Parametros.O101012_SERVICIOS_EXTRA, Modo + " Impuestos de la Moneda del Servicio de Facturación [" + cod_con0 + " - " + cod_mone + " -> " + desc_impu + "]", _Con, sqlTran, iden);
 			
 			                sqlTran.Commit();
 			                _Con.Close();
@@ -358,7 +358,7 @@ namespace Seven.Front.Settings.Data
 		{
 		    try
 		    {			    
-				int _PermisoEdicion = Seguridad.VerficarPermiso(iden.U, 101012);
+				int _PermisoEdicion = Seguridad.VerficarPermiso(iden.U, Parametros.O101012_SERVICIOS_EXTRA);
                 Int32 r = -2147483647;
 				if(_PermisoEdicion == 1)
 				{
@@ -409,7 +409,7 @@ namespace Seven.Front.Settings.Data
                             c.ExecuteNonQuery();
 
                             string Modo = (elemento.eliminado) ? "Eliminar / Recuperar" : "Agregar / Editar";
-                            External.PutSevenManLogSheet(101012, Modo + " Descuentos del Servicio de Facturación [" + cod_con0 + ", " + desc_dcto + "]", _Con, sqlTran, iden);
+                            External.PutSevenManLogSheet(Parametros.O101012_SERVICIOS_EXTRA, Modo + " Descuentos del Servicio de Facturación [" + cod_con0 + ", " + desc_dcto + "]", _Con, sqlTran, iden);
 			
 			                sqlTran.Commit();
 			                _Con.Close();
@@ -530,7 +530,7 @@ namespace Seven.Front.Settings.Data
                 // "not saved" from a real Id only by that value, and Memoria.Error is set only
                 // when the permission check returns exactly 0. Any other non-1 result returns the
                 // same value with no message.
-                int _PermisoEdicion = Seguridad.VerficarPermiso(iden.U, 101011);
+                int _PermisoEdicion = Seguridad.VerficarPermiso(iden.U, Parametros.O101011_HABITACIONES);
                 Int32 r = -2147483647;
 				if(_PermisoEdicion == 1)
 				{
@@ -559,9 +559,9 @@ namespace Seven.Front.Settings.Data
 									// 101039. Without it the old number is put back silently and
 									// the rest of the save still goes ahead, so the caller gets a
 									// normal Id even though the rename was dropped.
-									_PermisoEdicion = Seguridad.VerficarPermiso(iden.U, 101039); 
+									_PermisoEdicion = Seguridad.VerficarPermiso(iden.U, Parametros.O101039_HABI_MODIF_NUMERACION); 
 									if(_PermisoEdicion != 1) elemento.habitacion = original.habitacion;
-									else External.PutSevenManLogSheet(101039, "[" + elemento.id_habi + ": " + original.habitacion + " -> " + elemento.habitacion + "]", _Con, sqlTran, iden);							
+									else External.PutSevenManLogSheet(Parametros.O101039_HABI_MODIF_NUMERACION, "[" + elemento.id_habi + ": " + original.habitacion + " -> " + elemento.habitacion + "]", _Con, sqlTran, iden);							
 								}
 
 								if(elemento.id_thab != original.id_thab)
@@ -569,7 +569,7 @@ namespace Seven.Front.Settings.Data
 									// Changing the room type needs permission 101040. Without it
 									// the original id_thab is restored silently, as with the room
 									// number above.
-									_PermisoEdicion = Seguridad.VerficarPermiso(iden.U, 101040); 
+									_PermisoEdicion = Seguridad.VerficarPermiso(iden.U, Parametros.O101040_HABI_MODIF_TIPO); 
 									if(_PermisoEdicion != 1) elemento.id_thab = original.id_thab;
 									else 
 									{
@@ -614,7 +614,7 @@ namespace Seven.Front.Settings.Data
 										catch
 										{
 										}
-										External.PutSevenManLogSheet(101040, "[" + elemento.id_habi + " - " + elemento.habitacion + ": " + tipo_hab_original + " -> " + tipo_hab_nuevo + "]", _Con, sqlTran, iden);							
+										External.PutSevenManLogSheet(Parametros.O101040_HABI_MODIF_TIPO, "[" + elemento.id_habi + " - " + elemento.habitacion + ": " + tipo_hab_original + " -> " + tipo_hab_nuevo + "]", _Con, sqlTran, iden);							
 									}
 								}						                
 			                }		              			                
@@ -646,7 +646,7 @@ namespace Seven.Front.Settings.Data
 							if (elemento.id_habi != 0) Modo = "Editar";
 			                if (elemento.eliminado) Modo = "Eliminar / Recuperar / Recuperar";
 
-                            External.PutSevenManLogSheet(101011, Modo + " [" + elemento.id_habi + " - " + elemento.habitacion + "]", _Con, sqlTran, iden);
+                            External.PutSevenManLogSheet(Parametros.O101011_HABITACIONES, Modo + " [" + elemento.id_habi + " - " + elemento.habitacion + "]", _Con, sqlTran, iden);
 			                sqlTran.Commit();
 			                _Con.Close();
 		                }		
@@ -708,7 +708,7 @@ namespace Seven.Front.Settings.Data
 		{
 		    try
 		    {
-                int _PermisoEdicion = Seguridad.VerficarPermiso(iden.U, 101011);
+                int _PermisoEdicion = Seguridad.VerficarPermiso(iden.U, Parametros.O101011_HABITACIONES);
                 Int32 r = -2147483647;
 				if(_PermisoEdicion == 1)
 				{
@@ -751,7 +751,7 @@ namespace Seven.Front.Settings.Data
 							String desc_c_hab = ""; try { desc_c_hab = tabla.Rows[0]["desc_c_hab"].ToString(); } catch { }
 
                             String Modo = (elemento.eliminado) ? "Eliminar / Recuperar" : "Agregar / Editar";
-                            External.PutSevenManLogSheet(101011, Modo + " Características de Habitación [" + habitacion + " -> " + desc_c_hab + "]", _Con, sqlTran, iden);
+                            External.PutSevenManLogSheet(Parametros.O101011_HABITACIONES, Modo + " Características de Habitación [" + habitacion + " -> " + desc_c_hab + "]", _Con, sqlTran, iden);
 			
 			                sqlTran.Commit();
 			                _Con.Close();

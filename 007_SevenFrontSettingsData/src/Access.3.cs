@@ -63,7 +63,7 @@ namespace Seven.Front.Settings.Data
             {
                 // Permission 101019 also covers both expression save methods, so changing it here
                 // alone would split their access rules.
-                int Verificacion = Seguridad.VerficarPermiso(iden.U, 101019);
+                int Verificacion = Seguridad.VerficarPermiso(iden.U, Parametros.O101019_DEFINICION_COMPOSICIONES);
                 int Actualizacion = -2147483647;
                 if (Verificacion == 1)
                 {
@@ -102,7 +102,7 @@ namespace Seven.Front.Settings.Data
 
                             // The log call gets the open connection and transaction, so a failure
                             // inside it lands in the catch below and rolls back the save.
-                            External.PutSevenManLogSheet(101019, Accion + " Composición [" + elemento.id_compo + " - " + elemento.codigo + " - " + elemento.descripcion + "]", SqlConexion, Transaccion, iden);
+                            External.PutSevenManLogSheet(Parametros.O101019_DEFINICION_COMPOSICIONES, Accion + " Composición [" + elemento.id_compo + " - " + elemento.codigo + " - " + elemento.descripcion + "]", SqlConexion, Transaccion, iden);
 
                             Transaccion.Commit();
                             SqlConexion.Close();
@@ -148,7 +148,7 @@ namespace Seven.Front.Settings.Data
         {
             try
             {
-                int Verificacion = Seguridad.VerficarPermiso(iden.U, 101019);
+                int Verificacion = Seguridad.VerficarPermiso(iden.U, Parametros.O101019_DEFINICION_COMPOSICIONES);
                 int Actualizacion = -2147483647;
                 if (Verificacion == 1)
                 {
@@ -177,7 +177,7 @@ namespace Seven.Front.Settings.Data
 
                             string Accion = elemento.eliminado ? "Eliminar / Recuperar" : elemento.id_expre == 0 ? "Crear" : "Editar";
 
-                            External.PutSevenManLogSheet(101019, Accion + " Expresion Compuesta [" + elemento.id_expre + " - " + elemento.nombre_expr + "]", SqlConexion, Transaccion, iden);
+                            External.PutSevenManLogSheet(Parametros.O101019_DEFINICION_COMPOSICIONES, Accion + " Expresion Compuesta [" + elemento.id_expre + " - " + elemento.nombre_expr + "]", SqlConexion, Transaccion, iden);
 
                             Transaccion.Commit();
                             SqlConexion.Close();
@@ -217,7 +217,7 @@ namespace Seven.Front.Settings.Data
         {
             try
             {
-                int Verificacion = Seguridad.VerficarPermiso(iden.U, 101019);
+                int Verificacion = Seguridad.VerficarPermiso(iden.U, Parametros.O101019_DEFINICION_COMPOSICIONES);
                 int Actualizacion = -2147483647;
                 if (Verificacion == 1)
                 {
@@ -262,7 +262,7 @@ namespace Seven.Front.Settings.Data
 
                             string Accion = elemento.eliminado ? "Eliminar / Recuperar" : elemento.id_expre == 0 ? "Crear" : "Editar";
 
-                            External.PutSevenManLogSheet(101019, Accion + " Expresión [" + elemento.id_expre + " - " + elemento.nombre_expr + "]", SqlConexion, Transaccion, iden);
+                            External.PutSevenManLogSheet(Parametros.O101019_DEFINICION_COMPOSICIONES, Accion + " Expresión [" + elemento.id_expre + " - " + elemento.nombre_expr + "]", SqlConexion, Transaccion, iden);
 
                             Transaccion.Commit();
                             SqlConexion.Close();
@@ -337,7 +337,7 @@ namespace Seven.Front.Settings.Data
         {
             try
             {
-                int Verificacion = Seguridad.VerficarPermiso(iden.U, 101020);
+                int Verificacion = Seguridad.VerficarPermiso(iden.U, Parametros.O101020_VALORES_EST_EXTERNOS);
                 int Actualizacion = -2147483647;
                 if (Verificacion == 1)
                 {
@@ -366,7 +366,7 @@ namespace Seven.Front.Settings.Data
 
                             string Accion = elemento.eliminado ? "Eliminar / Recuperar" : elemento.id_noex == 0 ? "Crear" : "Editar";
 
-                            External.PutSevenManLogSheet(101020, Accion + " Valores Estadísticos Externos [" + elemento.id_noex + " - " + elemento.desc_noex + "]", SqlConexion, Transaccion, iden);
+                            External.PutSevenManLogSheet(Parametros.O101020_VALORES_EST_EXTERNOS, Accion + " Valores Estadísticos Externos [" + elemento.id_noex + " - " + elemento.desc_noex + "]", SqlConexion, Transaccion, iden);
 
                             Transaccion.Commit();
                             SqlConexion.Close();
@@ -470,7 +470,7 @@ namespace Seven.Front.Settings.Data
         {
             try
             {
-                int Verificacion = Seguridad.VerficarPermiso(iden.U, 103009);
+                int Verificacion = Seguridad.VerficarPermiso(iden.U, Parametros.O103009_DEFINICION_CAMARERAS);
                 int Actualizacion = -2147483647;
                 if (Verificacion == 1)
                 {
@@ -496,7 +496,7 @@ namespace Seven.Front.Settings.Data
 
                             string Accion = elemento.eliminado ? "Eliminar / Recuperar" : elemento.id_cama == 0 ? "Crear" : "Editar";
 
-                            External.PutSevenManLogSheet(103009, Accion + " Camareras [" + elemento.id_cama + " - " + elemento.nombre_cama + "]", SqlConexion, Transaccion, iden);
+                            External.PutSevenManLogSheet(Parametros.O103009_DEFINICION_CAMARERAS, Accion + " Camareras [" + elemento.id_cama + " - " + elemento.nombre_cama + "]", SqlConexion, Transaccion, iden);
 
                             Transaccion.Commit();
                             SqlConexion.Close();
@@ -594,7 +594,7 @@ namespace Seven.Front.Settings.Data
         {
             try
             {
-                int Verificacion = Seguridad.VerficarPermiso(iden.U, 101021);
+                int Verificacion = Seguridad.VerficarPermiso(iden.U, Parametros.O101021_TEMPORADAS);
                 int Actualizacion = -2147483647;
                 if (Verificacion == 1)
                 {
@@ -619,7 +619,7 @@ namespace Seven.Front.Settings.Data
 
                             string Accion = elemento.eliminado ? "Eliminar / Recuperar" : elemento.id_ttem == 0 ? "Crear" : "Editar";
 
-                            External.PutSevenManLogSheet(101021, Accion + " Tipos de Temporada [" + elemento.id_ttem + " - " + elemento.descripcion + "]", SqlConexion, Transaccion, iden);
+                            External.PutSevenManLogSheet(Parametros.O101021_TEMPORADAS, Accion + " Tipos de Temporada [" + elemento.id_ttem + " - " + elemento.descripcion + "]", SqlConexion, Transaccion, iden);
 
                             Transaccion.Commit();
                             SqlConexion.Close();
@@ -782,7 +782,7 @@ namespace Seven.Front.Settings.Data
         {
             try
             {
-                int Verificacion = Seguridad.VerficarPermiso(iden.U, 103008);
+                int Verificacion = Seguridad.VerficarPermiso(iden.U, Parametros.O103008_RANGO_HABITACIONES);
                 int Actualizacion = -2147483647;
                 if (Verificacion == 1)
                 {
@@ -824,7 +824,7 @@ namespace Seven.Front.Settings.Data
 
                             // The log uses the returned id rather than elemento.id_rango, so a
                             // create is logged with the new id instead of 0.
-                            External.PutSevenManLogSheet(103008, Accion + " Rangos de Habitaciones [" + Actualizacion + " - " + elemento.codigo_rango + " - " + elemento.desc_rango + "]", SqlConexion, Transaccion, iden);
+                            External.PutSevenManLogSheet(Parametros.O103008_RANGO_HABITACIONES, Accion + " Rangos de Habitaciones [" + Actualizacion + " - " + elemento.codigo_rango + " - " + elemento.desc_rango + "]", SqlConexion, Transaccion, iden);
 
                             Transaccion.Commit();
                             SqlConexion.Close();
@@ -862,7 +862,7 @@ namespace Seven.Front.Settings.Data
         {
             try
             {
-                int Verificacion = Seguridad.VerficarPermiso(iden.U, 103008);
+                int Verificacion = Seguridad.VerficarPermiso(iden.U, Parametros.O103008_RANGO_HABITACIONES);
                 int Actualizacion = -2147483647;
                 if (Verificacion == 1)
                 {
@@ -901,7 +901,7 @@ namespace Seven.Front.Settings.Data
                             // logging.
                             string codigo_rango = dt.Rows[0]["codigo_rango"].ToString().TrimEnd();
                                     
-                            External.PutSevenManLogSheet(103008, "Cambios en el detalle del Rango [" + id_rango + " - " + codigo_rango + "]", SqlConexion, Transaccion, iden);
+                            External.PutSevenManLogSheet(Parametros.O103008_RANGO_HABITACIONES, "Cambios en el detalle del Rango [" + id_rango + " - " + codigo_rango + "]", SqlConexion, Transaccion, iden);
 
                             Transaccion.Commit();
                             SqlConexion.Close();
@@ -939,7 +939,7 @@ namespace Seven.Front.Settings.Data
         {
             try
             {
-                int Verificacion = Seguridad.VerficarPermiso(iden.U, 103008);
+                int Verificacion = Seguridad.VerficarPermiso(iden.U, Parametros.O103008_RANGO_HABITACIONES);
                 int Actualizacion = -2147483647;
                 if (Verificacion == 1)
                 {
@@ -979,7 +979,7 @@ namespace Seven.Front.Settings.Data
                            
                             // The action text is fixed because this method cannot tell a delete
                             // from a restore.
-                            External.PutSevenManLogSheet(103008, "Eliminar / Recuperar Rango de Habitaciones [" + id_rango + " - " + codigo_rango + "]", SqlConexion, Transaccion, iden);
+                            External.PutSevenManLogSheet(Parametros.O103008_RANGO_HABITACIONES, "Eliminar / Recuperar Rango de Habitaciones [" + id_rango + " - " + codigo_rango + "]", SqlConexion, Transaccion, iden);
                             
                             Transaccion.Commit();
                             SqlConexion.Close();

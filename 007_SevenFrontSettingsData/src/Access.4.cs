@@ -22,7 +22,7 @@ namespace Seven.Front.Settings.Data
             {
                 // Only a result of exactly 1 allows the change. Any other value falls through to
                 // the -2147483647 return.
-                int Permiso = Seguridad.VerficarPermiso(iden.U, 106004);
+                int Permiso = Seguridad.VerficarPermiso(iden.U, Parametros.O106004_CONFIG_AUDITORIA_NOCTURNA);
                 Int32 Id = -2147483647;
 
                 if (Permiso == 1)
@@ -77,7 +77,7 @@ namespace Seven.Front.Settings.Data
                             // The log is written before the commit and inside the same
                             // transaction. If logging fails, the saved process is rolled back as
                             // well.
-                            External.PutSevenManLogSheet(106004, (Operacion + " Procesos de Auditoría Nocturna [" + Id + " - " + elemento.desc_opc + "]"), cnx, SqlTran, iden);
+                            External.PutSevenManLogSheet(Parametros.O106004_CONFIG_AUDITORIA_NOCTURNA, (Operacion + " Procesos de Auditoría Nocturna [" + Id + " - " + elemento.desc_opc + "]"), cnx, SqlTran, iden);
 
                             // The connection is closed only after the commit. Closing it first
                             // would discard the uncommitted work.
@@ -123,7 +123,7 @@ namespace Seven.Front.Settings.Data
 
             try
             {
-                int Permiso = Seguridad.VerficarPermiso(iden.U, 106004);
+                int Permiso = Seguridad.VerficarPermiso(iden.U, Parametros.O106004_CONFIG_AUDITORIA_NOCTURNA);
                 Int32 Id = -2147483647;
 
                 if (Permiso == 1)
@@ -163,7 +163,7 @@ namespace Seven.Front.Settings.Data
                             // TrimEnd removes the trailing spaces a fixed-length Char value
                             // carries, so the log reads "[12 - ABC]" rather than "[12 - ABC
                             // ]".
-                            External.PutSevenManLogSheet(106004, "Borrar Proceso de Auditoría Nocturna [" + id_zcfg + " - " + Desc_Opc.TrimEnd() + "]", cnx, SqlTran, iden);
+                            External.PutSevenManLogSheet(Parametros.O106004_CONFIG_AUDITORIA_NOCTURNA, "Borrar Proceso de Auditoría Nocturna [" + id_zcfg + " - " + Desc_Opc.TrimEnd() + "]", cnx, SqlTran, iden);
 
                             SqlTran.Commit();
                             cnx.Close();
@@ -202,7 +202,7 @@ namespace Seven.Front.Settings.Data
         public static int PutListadosFoliosAbiertos(int id_zcfg, String configuracion, Identidad iden) {
             try
             {
-                int Permiso = Seguridad.VerficarPermiso(iden.U, 106004);
+                int Permiso = Seguridad.VerficarPermiso(iden.U, Parametros.O106004_CONFIG_AUDITORIA_NOCTURNA);
                 Int32 Id = -2147483647;
 
                 if (Permiso == 1)
@@ -239,7 +239,7 @@ namespace Seven.Front.Settings.Data
                             sqlCommand.Transaction = SqlTran;
                             sqlCommand.ExecuteNonQuery();
 
-                            External.PutSevenManLogSheet(106004, "Cambio en la configuración de informes [" + id_zcfg + " - " + Desc_Opc.TrimEnd() + "]", cnx, SqlTran, iden);
+                            External.PutSevenManLogSheet(Parametros.O106004_CONFIG_AUDITORIA_NOCTURNA, "Cambio en la configuración de informes [" + id_zcfg + " - " + Desc_Opc.TrimEnd() + "]", cnx, SqlTran, iden);
 
                             SqlTran.Commit();
                             cnx.Close();
@@ -341,7 +341,7 @@ namespace Seven.Front.Settings.Data
 
             try
             {
-                int Permiso = Seguridad.VerficarPermiso(iden.U, 101021);
+                int Permiso = Seguridad.VerficarPermiso(iden.U, Parametros.O101021_TEMPORADAS);
                 Int32 Id = -2147483647;
 
                 if (Permiso == 1)
@@ -372,7 +372,7 @@ namespace Seven.Front.Settings.Data
                             // A season with id_temp 0 is logged as "Crear", any other as "Editar".
                             // The log shows only the description, not the Id.
                             String Operacion = elemento.id_temp == 0 ? "Crear" : "Editar";
-                            External.PutSevenManLogSheet(101021, (Operacion + " Temporadas [" + elemento.desc_temp + "]"), cnx, SqlTran, iden);
+                            External.PutSevenManLogSheet(Parametros.O101021_TEMPORADAS, (Operacion + " Temporadas [" + elemento.desc_temp + "]"), cnx, SqlTran, iden);
 
                             SqlTran.Commit();
                             cnx.Close();
@@ -412,7 +412,7 @@ namespace Seven.Front.Settings.Data
 
             try
             {
-                int Permiso = Seguridad.VerficarPermiso(iden.U, 101021);
+                int Permiso = Seguridad.VerficarPermiso(iden.U, Parametros.O101021_TEMPORADAS);
                 Int32 Id = -2147483647;
 
                 if (Permiso == 1)
@@ -447,7 +447,7 @@ namespace Seven.Front.Settings.Data
 
                             // The log text names both removal and recovery. It is the same
                             // whatever the procedure does to the row.
-                            External.PutSevenManLogSheet(101021, ("Eliminar / Recuperar Temporadas [" + Desc_Temp + "]"), cnx, SqlTran, iden);
+                            External.PutSevenManLogSheet(Parametros.O101021_TEMPORADAS, ("Eliminar / Recuperar Temporadas [" + Desc_Temp + "]"), cnx, SqlTran, iden);
 
                             SqlTran.Commit();
                             cnx.Close();
@@ -545,7 +545,7 @@ namespace Seven.Front.Settings.Data
 
             try
             {
-                int Permiso = Seguridad.VerficarPermiso(iden.U, 101021);
+                int Permiso = Seguridad.VerficarPermiso(iden.U, Parametros.O101021_TEMPORADAS);
                 Int32 Id = -2147483647;
 
                 if (Permiso == 1)
@@ -601,7 +601,7 @@ namespace Seven.Front.Settings.Data
                             // Only the date part appears in the log. For example, a period from
                             // the 1st to the 15th of a month is logged as "[01/.. - 15/..]" with
                             // day, month and four-digit year.
-                            External.PutSevenManLogSheet(101021, (Operacion + " Periodos de la Temporada " + Desc_Temp + " [" + String.Format("{0:dd/MM/yyyy}", elemento.fecha_desde) + " - " + String.Format("{0:dd/MM/yyyy}", elemento.fecha_hasta) + "]"), cnx, SqlTran, iden);
+                            External.PutSevenManLogSheet(Parametros.O101021_TEMPORADAS, (Operacion + " Periodos de la Temporada " + Desc_Temp + " [" + String.Format("{0:dd/MM/yyyy}", elemento.fecha_desde) + " - " + String.Format("{0:dd/MM/yyyy}", elemento.fecha_hasta) + "]"), cnx, SqlTran, iden);
 
                             SqlTran.Commit();
                             cnx.Close();
@@ -641,7 +641,7 @@ namespace Seven.Front.Settings.Data
 
             try
             {
-                int Permiso = Seguridad.VerficarPermiso(iden.U, 101021);
+                int Permiso = Seguridad.VerficarPermiso(iden.U, Parametros.O101021_TEMPORADAS);
                 Int32 Id = -2147483647;
 
                 if (Permiso == 1)
@@ -690,7 +690,7 @@ namespace Seven.Front.Settings.Data
                             // and leaves no log entry.
                             sqlCommand.ExecuteNonQuery();
 
-                            External.PutSevenManLogSheet(101021, ("Eliminar / Recuperar Periodos de la Temporada " + Desc_Temp + " [" + String.Format("{0:dd/MM/yyyy}", fecha_desde) + " - " + String.Format("{0:dd/MM/yyyy}", fecha_hasta) + "]"), cnx, SqlTran, iden);
+                            External.PutSevenManLogSheet(Parametros.O101021_TEMPORADAS, ("Eliminar / Recuperar Periodos de la Temporada " + Desc_Temp + " [" + String.Format("{0:dd/MM/yyyy}", fecha_desde) + " - " + String.Format("{0:dd/MM/yyyy}", fecha_hasta) + "]"), cnx, SqlTran, iden);
 
                             SqlTran.Commit();
                             cnx.Close();
@@ -787,7 +787,7 @@ namespace Seven.Front.Settings.Data
 
             try
             {
-                int Permiso = Seguridad.VerficarPermiso(iden.U, 101021);
+                int Permiso = Seguridad.VerficarPermiso(iden.U, Parametros.O101021_TEMPORADAS);
                 Int32 Id = -2147483647;
 
                 if (Permiso == 1)
@@ -843,7 +843,7 @@ namespace Seven.Front.Settings.Data
                             // and anything else "Editar".
                             String Operacion = elemento.id_plazo == 0 ? "Crear" : "Editar";
                             // For 7 days at 50 percent, the entry ends with "[Días: 7 -> 50%]".
-                            External.PutSevenManLogSheet(101021, (Operacion + " Plazos del Periodo " + String.Format("{0:dd/MM/yyyy}", fecha_desde) + " - " + String.Format("{0:dd/MM/yyyy}", fecha_hasta) + " de la Temporada " + Desc_Temp +  " [Días: " + elemento.dias + " -> " + elemento.porciento + "%]"), cnx, SqlTran, iden);
+                            External.PutSevenManLogSheet(Parametros.O101021_TEMPORADAS, (Operacion + " Plazos del Periodo " + String.Format("{0:dd/MM/yyyy}", fecha_desde) + " - " + String.Format("{0:dd/MM/yyyy}", fecha_hasta) + " de la Temporada " + Desc_Temp +  " [Días: " + elemento.dias + " -> " + elemento.porciento + "%]"), cnx, SqlTran, iden);
 
                             SqlTran.Commit();
                             cnx.Close();
@@ -884,7 +884,7 @@ namespace Seven.Front.Settings.Data
 
             try
             {
-                int Permiso = Seguridad.VerficarPermiso(iden.U, 101021);
+                int Permiso = Seguridad.VerficarPermiso(iden.U, Parametros.O101021_TEMPORADAS);
                 Int32 Id = -2147483647;
 
                 if (Permiso == 1)
@@ -946,7 +946,7 @@ namespace Seven.Front.Settings.Data
                             // log text complete for any row that is actually removed.
                             sqlCommand.ExecuteNonQuery();
 
-                            External.PutSevenManLogSheet(101021, ("Eliminar / Recuperar Plazos del Periodo " + String.Format("{0:dd/MM/yyyy}", fecha_desde) + " - " + String.Format("{0:dd/MM/yyyy}", fecha_hasta) + " de la Temporada " + Desc_Temp + " [Días: " + dias + " -> " + porciento + "%]"), cnx, SqlTran, iden);
+                            External.PutSevenManLogSheet(Parametros.O101021_TEMPORADAS, ("Eliminar / Recuperar Plazos del Periodo " + String.Format("{0:dd/MM/yyyy}", fecha_desde) + " - " + String.Format("{0:dd/MM/yyyy}", fecha_hasta) + " de la Temporada " + Desc_Temp + " [Días: " + dias + " -> " + porciento + "%]"), cnx, SqlTran, iden);
 
                             SqlTran.Commit();
                             cnx.Close();

@@ -114,7 +114,7 @@ namespace Seven.Front.Settings.Data
             {
                 // Permission 101025 covers every write in this region. Any result other than 1
                 // refuses the change without opening a connection.
-                int Vtc = Seguridad.VerficarPermiso(iden.U, 101025);
+                int Vtc = Seguridad.VerficarPermiso(iden.U, Parametros.O101025_TARIFAS_CONTRATOS_EDICION);
                 // -2147483647 is int.MinValue + 1. Every Put/Del method here uses it to mean "not
                 // permitted" or "not saved", so callers must test for this exact value rather than
                 // for a negative number.
@@ -151,7 +151,7 @@ namespace Seven.Front.Settings.Data
                             // check.
                             if (elemento.id_cont != 0 && float.Parse(dt.Rows[0]["tasa_fija"].ToString()) != elemento.tasa_fija)
                             {
-                                if (Seguridad.VerficarPermiso(iden.U, 101038) != 1)
+                                if (Seguridad.VerficarPermiso(iden.U, Parametros.O101038_TARIFAS_CONTRATOS_CAMBIO_TASA) != 1)
                                 {
                                     tran.Commit();
                                     conn.Close();
@@ -204,7 +204,7 @@ namespace Seven.Front.Settings.Data
                             // The log is written with the same connection and transaction, so a
                             // rollback also discards the log entry. It is never recorded for a
                             // change that did not happen.
-                            External.PutSevenManLogSheet(101025, strEditar + " Contratos [" + elemento.contrato + "]", conn, tran, iden);
+                            External.PutSevenManLogSheet(Parametros.O101025_TARIFAS_CONTRATOS_EDICION, strEditar + " Contratos [" + elemento.contrato + "]", conn, tran, iden);
 
                             tran.Commit();
                             conn.Close();
@@ -243,7 +243,7 @@ namespace Seven.Front.Settings.Data
         {
             try
             {
-                int Vtc = Seguridad.VerficarPermiso(iden.U, 101025);
+                int Vtc = Seguridad.VerficarPermiso(iden.U, Parametros.O101025_TARIFAS_CONTRATOS_EDICION);
                 int result = -2147483647;
 
                 if (Vtc == 1)
@@ -282,7 +282,7 @@ namespace Seven.Front.Settings.Data
                             comand.Transaction = tran;
                             comand.ExecuteNonQuery();
 
-                            External.PutSevenManLogSheet(101025, "Eliminar / Recuperar Contratos [" + strContrato + "]", conn, tran, iden);
+                            External.PutSevenManLogSheet(Parametros.O101025_TARIFAS_CONTRATOS_EDICION, "Eliminar / Recuperar Contratos [" + strContrato + "]", conn, tran, iden);
 
                             tran.Commit();
                             conn.Close();
@@ -378,7 +378,7 @@ namespace Seven.Front.Settings.Data
         {
             try
             {
-                int Vtc = Seguridad.VerficarPermiso(iden.U, 101025);
+                int Vtc = Seguridad.VerficarPermiso(iden.U, Parametros.O101025_TARIFAS_CONTRATOS_EDICION);
                 int result = -2147483647;
 
                 if (Vtc == 1)
@@ -437,7 +437,7 @@ namespace Seven.Front.Settings.Data
                             da.SelectCommand = comand;
                             da.Fill(dt);
 
-                            External.PutSevenManLogSheet(101025, "Edición de Precios de Agencia del Contrato [" + strContrato + " -> " + strAgencia + "]", conn, tran, iden);
+                            External.PutSevenManLogSheet(Parametros.O101025_TARIFAS_CONTRATOS_EDICION, "Edición de Precios de Agencia del Contrato [" + strContrato + " -> " + strAgencia + "]", conn, tran, iden);
                             // The header id returned by the procedure is the parent id for every
                             // detail row written below, so the header must be saved first.
                             result = int.Parse(dt.Rows[0]["id_ccon"].ToString());
@@ -490,7 +490,7 @@ namespace Seven.Front.Settings.Data
         {
             try
             {
-                int Vtc = Seguridad.VerficarPermiso(iden.U, 101025);
+                int Vtc = Seguridad.VerficarPermiso(iden.U, Parametros.O101025_TARIFAS_CONTRATOS_EDICION);
                 int result = -2147483647;
 
                 if (Vtc == 1)
@@ -564,7 +564,7 @@ namespace Seven.Front.Settings.Data
 
                             // The log text covers both deleting and recovering, matching the
                             // contract delete above.
-                            External.PutSevenManLogSheet(101025, "Eliminar / Recuperar Precios de Agencia del Contrato [" + strContrato + " -> " + strAgencia + "]", conn, tran, iden);
+                            External.PutSevenManLogSheet(Parametros.O101025_TARIFAS_CONTRATOS_EDICION, "Eliminar / Recuperar Precios de Agencia del Contrato [" + strContrato + " -> " + strAgencia + "]", conn, tran, iden);
 
                             tran.Commit();
                             conn.Close();
@@ -636,7 +636,7 @@ namespace Seven.Front.Settings.Data
         {
             try
             {
-                int Vtc = Seguridad.VerficarPermiso(iden.U, 101025);
+                int Vtc = Seguridad.VerficarPermiso(iden.U, Parametros.O101025_TARIFAS_CONTRATOS_EDICION);
                 int result = -2147483647;
 
                 if (Vtc == 1)
@@ -714,7 +714,7 @@ namespace Seven.Front.Settings.Data
         {
             try
             {
-                int Vtc = Seguridad.VerficarPermiso(iden.U, 101025);
+                int Vtc = Seguridad.VerficarPermiso(iden.U, Parametros.O101025_TARIFAS_CONTRATOS_EDICION);
                 int result = -2147483647;
 
                 if (Vtc == 1)
@@ -772,7 +772,7 @@ namespace Seven.Front.Settings.Data
                             da.SelectCommand = comand;
                             da.Fill(dt);
 
-                            External.PutSevenManLogSheet(101025, "Edición de Precios de Directos del Contrato [" + strContrato + " -> " + strHabitac + "]", conn, tran, iden);
+                            External.PutSevenManLogSheet(Parametros.O101025_TARIFAS_CONTRATOS_EDICION, "Edición de Precios de Directos del Contrato [" + strContrato + " -> " + strHabitac + "]", conn, tran, iden);
                             // The new or existing header id is the parent for the detail rows
                             // below.
                             result = int.Parse(dt.Rows[0]["id_conh"].ToString());

@@ -22,7 +22,7 @@ namespace Seven.Front.Settings.Data
             {
                 // Only a result of exactly 1 allows the work. Any other value skips it, and only 0
                 // also sets a message.
-                int AutPermiso = Seguridad.VerficarPermiso(iden.U, 101025);
+                int AutPermiso = Seguridad.VerficarPermiso(iden.U, Parametros.O101025_TARIFAS_CONTRATOS_EDICION);
                 int retorno = -2147483647;
                 if (AutPermiso == 1)
                 {
@@ -58,7 +58,7 @@ namespace Seven.Front.Settings.Data
                             cmd.ExecuteNonQuery();
                             // The log write runs on the same connection and transaction, so a
                             // failed log write also undoes the generation.
-                            External.PutSevenManLogSheet(101025, "Generar Encabezados de Precios sobre Usos de Habitaciones Automáticamente [" + contrato + "]", conn, tran, iden);
+                            External.PutSevenManLogSheet(Parametros.O101025_TARIFAS_CONTRATOS_EDICION, "Generar Encabezados de Precios sobre Usos de Habitaciones Automáticamente [" + contrato + "]", conn, tran, iden);
                             tran.Commit();
                             conn.Close();
                             retorno = 1;
@@ -178,7 +178,7 @@ namespace Seven.Front.Settings.Data
         {
             try
             {
-                int AutPermiso = Seguridad.VerficarPermiso(iden.U, 101046);
+                int AutPermiso = Seguridad.VerficarPermiso(iden.U, Parametros.O101046_PLANTILLAS_EDICION);
                 int retorno = -2147483647;
                 if (AutPermiso == 1)
                 {
@@ -220,7 +220,7 @@ namespace Seven.Front.Settings.Data
 
                             // The log names the code from the input object, not a value re-read
                             // from the database.
-                            External.PutSevenManLogSheet(101046, tipo + " Plantillas [" + elemento.cod_plnt + "]", conn, tran, iden);
+                            External.PutSevenManLogSheet(Parametros.O101046_PLANTILLAS_EDICION, tipo + " Plantillas [" + elemento.cod_plnt + "]", conn, tran, iden);
                             tran.Commit();
                             conn.Close();
                         }
@@ -255,7 +255,7 @@ namespace Seven.Front.Settings.Data
         {
             try
             {
-                int AutPermiso = Seguridad.VerficarPermiso(iden.U, 101025);
+                int AutPermiso = Seguridad.VerficarPermiso(iden.U, Parametros.O101025_TARIFAS_CONTRATOS_EDICION);
                 int retorno = -2147483647;
                 if (AutPermiso == 1)
                 {
@@ -288,7 +288,7 @@ namespace Seven.Front.Settings.Data
                             cmd.Connection = conn;
                             cmd.Transaction = tran;
                             cmd.ExecuteNonQuery();
-                            External.PutSevenManLogSheet(101025, "Eliminar / Recuperar Plantillas [" + cod_plnt + "]", conn, tran, iden);
+                            External.PutSevenManLogSheet(Parametros.O101025_TARIFAS_CONTRATOS_EDICION, "Eliminar / Recuperar Plantillas [" + cod_plnt + "]", conn, tran, iden);
                             tran.Commit();
                             conn.Close();
                             retorno = 1;
@@ -381,7 +381,7 @@ namespace Seven.Front.Settings.Data
         {
             try
             {
-                int AutPermiso = Seguridad.VerficarPermiso(iden.U, 101025);
+                int AutPermiso = Seguridad.VerficarPermiso(iden.U, Parametros.O101025_TARIFAS_CONTRATOS_EDICION);
                 int retorno = -2147483647;
                 if (AutPermiso == 1)
                 {
@@ -440,7 +440,7 @@ namespace Seven.Front.Settings.Data
                                 // The log entry is written before the details. A later failure in
                                 // a detail still rolls back the log entry along with everything
                                 // else.
-                                External.PutSevenManLogSheet(101025, "Edición de Precios de Agencia del Plantilla [" + plantilla + " -> " + agencia + "]", conn, tran, iden);
+                                External.PutSevenManLogSheet(Parametros.O101025_TARIFAS_CONTRATOS_EDICION, "Edición de Precios de Agencia del Plantilla [" + plantilla + " -> " + agencia + "]", conn, tran, iden);
                          
                             retorno = Int32.Parse(dt.Rows[0]["id_pcon"].ToString());
 
@@ -489,7 +489,7 @@ namespace Seven.Front.Settings.Data
         {
             try
             {
-                int AutPermiso = Seguridad.VerficarPermiso(iden.U, 101025);
+                int AutPermiso = Seguridad.VerficarPermiso(iden.U, Parametros.O101025_TARIFAS_CONTRATOS_EDICION);
                 int retorno = -2147483647;
                 if (AutPermiso == 1)
                 {
@@ -543,7 +543,7 @@ namespace Seven.Front.Settings.Data
                             cmd.Transaction = tran;
                             cmd.ExecuteNonQuery();
 
-                                External.PutSevenManLogSheet(101025, "Eliminar / Recuperar Precios de Agencia del Plantilla [" + plantilla + " -> " + agencia + "]", conn, tran, iden);
+                                External.PutSevenManLogSheet(Parametros.O101025_TARIFAS_CONTRATOS_EDICION, "Eliminar / Recuperar Precios de Agencia del Plantilla [" + plantilla + " -> " + agencia + "]", conn, tran, iden);
                             
                             tran.Commit();
                             conn.Close();
@@ -612,7 +612,7 @@ namespace Seven.Front.Settings.Data
         {
             try
             {
-                int AutPermiso = Seguridad.VerficarPermiso(iden.U, 101025);
+                int AutPermiso = Seguridad.VerficarPermiso(iden.U, Parametros.O101025_TARIFAS_CONTRATOS_EDICION);
                 int retorno = -2147483647;
                 if (AutPermiso == 1)
                 {
@@ -692,7 +692,7 @@ namespace Seven.Front.Settings.Data
         {
             try
             {
-                int AutPermiso = Seguridad.VerficarPermiso(iden.U, 101025);
+                int AutPermiso = Seguridad.VerficarPermiso(iden.U, Parametros.O101025_TARIFAS_CONTRATOS_EDICION);
                 int retorno = -2147483647;
                 if (AutPermiso == 1)
                 {
@@ -743,7 +743,7 @@ namespace Seven.Front.Settings.Data
                             // must come before the loop.
                             da3.Fill(dt);
 
-                                External.PutSevenManLogSheet(101025, "Edición de Precios de Directos de la Plantilla [" + plantilla + " -> " + uso + "]", conn, tran, iden);
+                                External.PutSevenManLogSheet(Parametros.O101025_TARIFAS_CONTRATOS_EDICION, "Edición de Precios de Directos de la Plantilla [" + plantilla + " -> " + uso + "]", conn, tran, iden);
                            
                             retorno = Int32.Parse(dt.Rows[0]["id_ponh"].ToString());
 
@@ -790,7 +790,7 @@ namespace Seven.Front.Settings.Data
         {
             try
             {
-                int AutPermiso = Seguridad.VerficarPermiso(iden.U, 101025);
+                int AutPermiso = Seguridad.VerficarPermiso(iden.U, Parametros.O101025_TARIFAS_CONTRATOS_EDICION);
                 int retorno = -2147483647;
                 if (AutPermiso == 1)
                 {
@@ -844,7 +844,7 @@ namespace Seven.Front.Settings.Data
                             cmd.Transaction = tran;
                             cmd.ExecuteNonQuery();
 
-                                External.PutSevenManLogSheet(101025, "Eliminar / Recuperar Precios de Directos de la Plantilla [" + plantilla + " -> " + uso + "]", conn, tran, iden);
+                                External.PutSevenManLogSheet(Parametros.O101025_TARIFAS_CONTRATOS_EDICION, "Eliminar / Recuperar Precios de Directos de la Plantilla [" + plantilla + " -> " + uso + "]", conn, tran, iden);
                            
                             tran.Commit();
                             conn.Close();

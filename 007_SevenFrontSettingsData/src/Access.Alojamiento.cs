@@ -88,7 +88,7 @@ namespace Seven.Front.Settings.Data
         {
             try
             {
-                int Verificacion = Seguridad.VerficarPermiso(iden.U, 101008);
+                int Verificacion = Seguridad.VerficarPermiso(iden.U, Parametros.O101008_NACIONALIDADES);
                 int Actualizacion = -2147483647;
                 if (Verificacion == 1)
                 {
@@ -121,7 +121,7 @@ namespace Seven.Front.Settings.Data
 
                             string Accion = elemento.eliminado ? "Eliminar / Recuperar" : elemento.id_naci == 0 ? "Crear" : "Editar";
 
-                            External.PutSevenManLogSheet(101008, Accion + " Nacionalidades [" + Actualizacion + " - " + elemento.nacionalidad + " - " + elemento.desc_nac + "]", SqlConexion, Transaccion, iden);
+                            External.PutSevenManLogSheet(Parametros.O101008_NACIONALIDADES, Accion + " Nacionalidades [" + Actualizacion + " - " + elemento.nacionalidad + " - " + elemento.desc_nac + "]", SqlConexion, Transaccion, iden);
 
                             Transaccion.Commit();
                             SqlConexion.Close();
@@ -202,7 +202,7 @@ namespace Seven.Front.Settings.Data
         {
             try
             {
-                int Verificacion = Seguridad.VerficarPermiso(iden.U, 101011);
+                int Verificacion = Seguridad.VerficarPermiso(iden.U, Parametros.O101011_HABITACIONES);
                 int Actualizacion = -2147483647;
                 if (Verificacion == 1)
                 {
@@ -240,7 +240,7 @@ namespace Seven.Front.Settings.Data
 
                             string Accion = elemento.eliminado ? "Eliminar / Recuperar" : elemento.id_uhab == 0 ? "Crear" : "Editar";
 
-                            External.PutSevenManLogSheet(101011, Accion + " Usos de Habitación [" + Actualizacion + " - " + elemento.uso_hab + " - " + elemento.desc_uso_hab + "]", SqlConexion, Transaccion, iden);
+                            External.PutSevenManLogSheet(Parametros.O101011_HABITACIONES, Accion + " Usos de Habitación [" + Actualizacion + " - " + elemento.uso_hab + " - " + elemento.desc_uso_hab + "]", SqlConexion, Transaccion, iden);
 
                             Transaccion.Commit();
                             SqlConexion.Close();
@@ -378,7 +378,7 @@ namespace Seven.Front.Settings.Data
         {
             try
             {
-                int Verificacion = Seguridad.VerficarPermiso(iden.U, 101002);
+                int Verificacion = Seguridad.VerficarPermiso(iden.U, Parametros.O101002_IMPUESTOS);
                 int Actualizacion = -2147483647;
                 if (Verificacion == 1)
                 {
@@ -416,7 +416,7 @@ namespace Seven.Front.Settings.Data
 
                             string Accion = elemento.eliminado ? "Eliminar / Recuperar" : elemento.id_impu == 0 ? "Crear" : "Editar";
 
-                            External.PutSevenManLogSheet(101002, Accion + " Impuestos [" + Actualizacion + " - " + elemento.desc_impu + " - " + elemento.porc_impu + "]", SqlConexion, Transaccion, iden);
+                            External.PutSevenManLogSheet(Parametros.O101002_IMPUESTOS, Accion + " Impuestos [" + Actualizacion + " - " + elemento.desc_impu + " - " + elemento.porc_impu + "]", SqlConexion, Transaccion, iden);
 
                             Transaccion.Commit();
                             SqlConexion.Close();
@@ -450,7 +450,7 @@ namespace Seven.Front.Settings.Data
         {
             try
             {
-                int Verificacion = Seguridad.VerficarPermiso(iden.U, 101002);
+                int Verificacion = Seguridad.VerficarPermiso(iden.U, Parametros.O101002_IMPUESTOS);
                 int Actualizacion = -2147483647;
                 if (Verificacion == 1)
                 {
@@ -476,7 +476,7 @@ namespace Seven.Front.Settings.Data
 
                             string Accion = elemento.eliminado ? "Eliminar" : "Agregar / Editar";
 
-                            External.PutSevenManLogSheet(101002, Accion + " Impuestos por Moneda [" + elemento.id_impu + " - " + elemento.id_mone + " -> " + elemento.id_cuenta + "]", SqlConexion, Transaccion, iden);
+                            External.PutSevenManLogSheet(Parametros.O101002_IMPUESTOS, Accion + " Impuestos por Moneda [" + elemento.id_impu + " - " + elemento.id_mone + " -> " + elemento.id_cuenta + "]", SqlConexion, Transaccion, iden);
 
                             Transaccion.Commit();
                             SqlConexion.Close();
@@ -516,7 +516,7 @@ namespace Seven.Front.Settings.Data
         {
             try
             {
-                int Verificacion = Seguridad.VerficarPermiso(iden.U, 101011);
+                int Verificacion = Seguridad.VerficarPermiso(iden.U, Parametros.O101011_HABITACIONES);
                 int Actualizacion = -2147483647;
                 if (Verificacion == 1)
                 {
@@ -544,8 +544,8 @@ namespace Seven.Front.Settings.Data
                                     string tipo_hab_original = dt.Rows[0]["tipo_hab"].ToString().TrimEnd();
                                     if (!tipo_hab_original.Equals((elemento.tipo_hab ?? "").TrimEnd()))
                                     {
-                                        if (Seguridad.VerficarPermiso(iden.U, 101041) != 1) elemento.tipo_hab = tipo_hab_original;
-                                        else External.PutSevenManLogSheet(101041, "[" + elemento.id_thab + ": " + tipo_hab_original + " -> " + elemento.tipo_hab + "]", SqlConexion, Transaccion, iden);
+                                        if (Seguridad.VerficarPermiso(iden.U, Parametros.O101041_HABI_MODIF_CODIGO_TIPO_HAB) != 1) elemento.tipo_hab = tipo_hab_original;
+                                        else External.PutSevenManLogSheet(Parametros.O101041_HABI_MODIF_CODIGO_TIPO_HAB, "[" + elemento.id_thab + ": " + tipo_hab_original + " -> " + elemento.tipo_hab + "]", SqlConexion, Transaccion, iden);
                                     }
                                 }
                             }
@@ -576,7 +576,7 @@ namespace Seven.Front.Settings.Data
 
                             string Accion = elemento.eliminado ? "Eliminar / Recuperar" : elemento.id_thab == 0 ? "Crear" : "Editar";
 
-                            External.PutSevenManLogSheet(101011, Accion + " Tipos de Habitación [" + Actualizacion + " - " + elemento.tipo_hab + " - " + elemento.desc_t_hab + "]", SqlConexion, Transaccion, iden);
+                            External.PutSevenManLogSheet(Parametros.O101011_HABITACIONES, Accion + " Tipos de Habitación [" + Actualizacion + " - " + elemento.tipo_hab + " - " + elemento.desc_t_hab + "]", SqlConexion, Transaccion, iden);
 
                             Transaccion.Commit();
                             SqlConexion.Close();
@@ -661,7 +661,7 @@ namespace Seven.Front.Settings.Data
         {
             try
             {
-                int Verificacion = Seguridad.VerficarPermiso(iden.U, 101011);
+                int Verificacion = Seguridad.VerficarPermiso(iden.U, Parametros.O101011_HABITACIONES);
                 int Actualizacion = -2147483647;
                 if (Verificacion == 1)
                 {
@@ -693,7 +693,7 @@ namespace Seven.Front.Settings.Data
 
                             string Accion = elemento.eliminado ? "Eliminar / Recuperar" : elemento.id_caha == 0 ? "Crear" : "Editar";
 
-                            External.PutSevenManLogSheet(101011, Accion + " Características [" + Actualizacion + " - " + elemento.desc_c_hab + "]", SqlConexion, Transaccion, iden);
+                            External.PutSevenManLogSheet(Parametros.O101011_HABITACIONES, Accion + " Características [" + Actualizacion + " - " + elemento.desc_c_hab + "]", SqlConexion, Transaccion, iden);
 
                             Transaccion.Commit();
                             SqlConexion.Close();
@@ -809,7 +809,7 @@ namespace Seven.Front.Settings.Data
         {
             try
             {
-                int Verificacion = Seguridad.VerficarPermiso(iden.U, 101042);
+                int Verificacion = Seguridad.VerficarPermiso(iden.U, Parametros.O101042_GRUPOS_DISPONIBILIDADES);
                 int Actualizacion = -2147483647;
                 if (Verificacion == 1)
                 {
@@ -840,7 +840,7 @@ namespace Seven.Front.Settings.Data
 
                             string Accion = elemento.id_disp == 0 ? "Crear" : "Editar";
 
-                            External.PutSevenManLogSheet(101042, Accion + " Grupos de Disponibilidad [" + Actualizacion + " - " + elemento.desc_disp + "]", SqlConexion, Transaccion, iden);
+                            External.PutSevenManLogSheet(Parametros.O101042_GRUPOS_DISPONIBILIDADES, Accion + " Grupos de Disponibilidad [" + Actualizacion + " - " + elemento.desc_disp + "]", SqlConexion, Transaccion, iden);
 
                             Transaccion.Commit();
                             SqlConexion.Close();
@@ -874,7 +874,7 @@ namespace Seven.Front.Settings.Data
         {
             try
             {
-                int Verificacion = Seguridad.VerficarPermiso(iden.U, 101042);
+                int Verificacion = Seguridad.VerficarPermiso(iden.U, Parametros.O101042_GRUPOS_DISPONIBILIDADES);
                 int Actualizacion = -2147483647;
                 if (Verificacion == 1)
                 {
@@ -904,7 +904,7 @@ namespace Seven.Front.Settings.Data
                                 SqlComando.ExecuteNonQuery();
                             }
 
-                            External.PutSevenManLogSheet(101042, "Tipos de Habitación del Grupo de Disponibilidad [" + IdDisp + ": " + Elementos + "]", SqlConexion, Transaccion, iden);
+                            External.PutSevenManLogSheet(Parametros.O101042_GRUPOS_DISPONIBILIDADES, "Tipos de Habitación del Grupo de Disponibilidad [" + IdDisp + ": " + Elementos + "]", SqlConexion, Transaccion, iden);
 
                             Transaccion.Commit();
                             SqlConexion.Close();
@@ -1053,7 +1053,7 @@ namespace Seven.Front.Settings.Data
         {
             try
             {
-                int Verificacion = Seguridad.VerficarPermiso(iden.U, 101010);
+                int Verificacion = Seguridad.VerficarPermiso(iden.U, Parametros.O101010_REGIMENES_ALOJAMIENTO);
                 int Actualizacion = -2147483647;
                 if (Verificacion == 1)
                 {
@@ -1084,7 +1084,7 @@ namespace Seven.Front.Settings.Data
 
                             string Accion = elemento.id_ralo == 0 ? "Crear" : "Editar";
 
-                            External.PutSevenManLogSheet(101010, Accion + " Regímenes de Alojamiento [" + Actualizacion + " - " + elemento.cod_ralo + " - " + elemento.desc_ralo + "]", SqlConexion, Transaccion, iden);
+                            External.PutSevenManLogSheet(Parametros.O101010_REGIMENES_ALOJAMIENTO, Accion + " Regímenes de Alojamiento [" + Actualizacion + " - " + elemento.cod_ralo + " - " + elemento.desc_ralo + "]", SqlConexion, Transaccion, iden);
 
                             Transaccion.Commit();
                             SqlConexion.Close();
@@ -1118,7 +1118,7 @@ namespace Seven.Front.Settings.Data
         {
             try
             {
-                int Verificacion = Seguridad.VerficarPermiso(iden.U, 101010);
+                int Verificacion = Seguridad.VerficarPermiso(iden.U, Parametros.O101010_REGIMENES_ALOJAMIENTO);
                 int Actualizacion = -2147483647;
                 if (Verificacion == 1)
                 {
@@ -1146,7 +1146,7 @@ namespace Seven.Front.Settings.Data
                             SqlComando.Transaction = Transaccion;
                             SqlComando.ExecuteNonQuery();
 
-                            External.PutSevenManLogSheet(101010, "Eliminar / Recuperar Regímenes de Alojamiento [" + id_ralo + " - " + cod_ralo + "]", SqlConexion, Transaccion, iden);
+                            External.PutSevenManLogSheet(Parametros.O101010_REGIMENES_ALOJAMIENTO, "Eliminar / Recuperar Regímenes de Alojamiento [" + id_ralo + " - " + cod_ralo + "]", SqlConexion, Transaccion, iden);
 
                             Transaccion.Commit();
                             SqlConexion.Close();
@@ -1229,7 +1229,7 @@ namespace Seven.Front.Settings.Data
         {
             try
             {
-                int Verificacion = Seguridad.VerficarPermiso(iden.U, 101010);
+                int Verificacion = Seguridad.VerficarPermiso(iden.U, Parametros.O101010_REGIMENES_ALOJAMIENTO);
                 int Actualizacion = -2147483647;
                 if (Verificacion == 1)
                 {
@@ -1261,7 +1261,7 @@ namespace Seven.Front.Settings.Data
 
                             string Accion = elemento.id_rali == 0 ? "Crear" : "Editar";
 
-                            External.PutSevenManLogSheet(101010, Accion + " Conceptos del Régimen de Alojamiento [" + elemento.id_ralo + " - " + Actualizacion + " - " + elemento.id_con0 + "]", SqlConexion, Transaccion, iden);
+                            External.PutSevenManLogSheet(Parametros.O101010_REGIMENES_ALOJAMIENTO, Accion + " Conceptos del Régimen de Alojamiento [" + elemento.id_ralo + " - " + Actualizacion + " - " + elemento.id_con0 + "]", SqlConexion, Transaccion, iden);
 
                             Transaccion.Commit();
                             SqlConexion.Close();
@@ -1295,7 +1295,7 @@ namespace Seven.Front.Settings.Data
         {
             try
             {
-                int Verificacion = Seguridad.VerficarPermiso(iden.U, 101010);
+                int Verificacion = Seguridad.VerficarPermiso(iden.U, Parametros.O101010_REGIMENES_ALOJAMIENTO);
                 int Actualizacion = -2147483647;
                 if (Verificacion == 1)
                 {
@@ -1319,7 +1319,7 @@ namespace Seven.Front.Settings.Data
                             SqlComando.Transaction = Transaccion;
                             SqlComando.ExecuteNonQuery();
 
-                            External.PutSevenManLogSheet(101010, "Eliminar Conceptos del Régimen de Alojamiento [" + id_rali + "]", SqlConexion, Transaccion, iden);
+                            External.PutSevenManLogSheet(Parametros.O101010_REGIMENES_ALOJAMIENTO, "Eliminar Conceptos del Régimen de Alojamiento [" + id_rali + "]", SqlConexion, Transaccion, iden);
 
                             Transaccion.Commit();
                             SqlConexion.Close();
@@ -1379,7 +1379,7 @@ namespace Seven.Front.Settings.Data
         {
             try
             {
-                int Verificacion = Seguridad.VerficarPermiso(iden.U, 101010);
+                int Verificacion = Seguridad.VerficarPermiso(iden.U, Parametros.O101010_REGIMENES_ALOJAMIENTO);
                 int Actualizacion = -2147483647;
                 if (Verificacion == 1)
                 {
@@ -1410,7 +1410,7 @@ namespace Seven.Front.Settings.Data
 
                             string Accion = elemento.id_rald == 0 ? "Crear" : "Editar";
 
-                            External.PutSevenManLogSheet(101010, Accion + " Precios del Régimen de Alojamiento [" + elemento.id_rali + " - " + elemento.id_pre0 + " - " + elemento.precio + "]", SqlConexion, Transaccion, iden);
+                            External.PutSevenManLogSheet(Parametros.O101010_REGIMENES_ALOJAMIENTO, Accion + " Precios del Régimen de Alojamiento [" + elemento.id_rali + " - " + elemento.id_pre0 + " - " + elemento.precio + "]", SqlConexion, Transaccion, iden);
 
                             Transaccion.Commit();
                             SqlConexion.Close();
@@ -1441,7 +1441,7 @@ namespace Seven.Front.Settings.Data
         {
             try
             {
-                int Verificacion = Seguridad.VerficarPermiso(iden.U, 101010);
+                int Verificacion = Seguridad.VerficarPermiso(iden.U, Parametros.O101010_REGIMENES_ALOJAMIENTO);
                 int Actualizacion = -2147483647;
                 if (Verificacion == 1)
                 {
@@ -1459,7 +1459,7 @@ namespace Seven.Front.Settings.Data
                             SqlComando.Transaction = Transaccion;
                             SqlComando.ExecuteNonQuery();
 
-                            External.PutSevenManLogSheet(101010, "Eliminar Precios del Régimen de Alojamiento [" + id_rald + "]", SqlConexion, Transaccion, iden);
+                            External.PutSevenManLogSheet(Parametros.O101010_REGIMENES_ALOJAMIENTO, "Eliminar Precios del Régimen de Alojamiento [" + id_rald + "]", SqlConexion, Transaccion, iden);
 
                             Transaccion.Commit();
                             SqlConexion.Close();
@@ -1568,7 +1568,7 @@ namespace Seven.Front.Settings.Data
         {
             try
             {
-                int Verificacion = Seguridad.VerficarPermiso(iden.U, 101900);
+                int Verificacion = Seguridad.VerficarPermiso(iden.U, Parametros.O101900_NACIONALIDADES_IDIOMAS);
                 int Actualizacion = -2147483647;
                 if (Verificacion == 1)
                 {
@@ -1599,7 +1599,7 @@ namespace Seven.Front.Settings.Data
 
                             string Accion = elemento.eliminado ? "Eliminar" : elemento.id_naid == 0 ? "Crear" : "Editar";
 
-                            External.PutSevenManLogSheet(101900, Accion + " Idiomas de Nacionalidades [" + Actualizacion + " - " + elemento.id_naci + " - " + elemento.id_lang + "]", SqlConexion, Transaccion, iden);
+                            External.PutSevenManLogSheet(Parametros.O101900_NACIONALIDADES_IDIOMAS, Accion + " Idiomas de Nacionalidades [" + Actualizacion + " - " + elemento.id_naci + " - " + elemento.id_lang + "]", SqlConexion, Transaccion, iden);
 
                             Transaccion.Commit();
                             SqlConexion.Close();

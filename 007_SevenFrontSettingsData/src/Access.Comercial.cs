@@ -104,7 +104,7 @@ namespace Seven.Front.Settings.Data
         {
             try
             {
-                int Permiso = Seguridad.VerficarPermiso(iden.U, 101013);
+                int Permiso = Seguridad.VerficarPermiso(iden.U, Parametros.O101013_ENLACE_SERV_CUENTAS);
                 int Id = -2147483647;
                 if (Permiso == 1)
                 {
@@ -129,7 +129,7 @@ namespace Seven.Front.Settings.Data
                         Id = elemento.id_con1 == 0 ? IdInsertado(Db, Transaccion) : elemento.id_con1;
 
                         string Accion = elemento.eliminado ? "Eliminar / Recuperar" : elemento.id_con1 == 0 ? "Crear" : "Editar";
-                        External.PutSevenManLogSheet(101013, Accion + " Conceptos de Producción [" + Id + " - " + elemento.desc_con1 + "]", Db, Transaccion, iden);
+                        External.PutSevenManLogSheet(Parametros.O101013_ENLACE_SERV_CUENTAS, Accion + " Conceptos de Producción [" + Id + " - " + elemento.desc_con1 + "]", Db, Transaccion, iden);
 
                         Transaccion.Commit();
                         Db.Close();
@@ -161,7 +161,7 @@ namespace Seven.Front.Settings.Data
         {
             try
             {
-                int Permiso = Seguridad.VerficarPermiso(iden.U, 101013);
+                int Permiso = Seguridad.VerficarPermiso(iden.U, Parametros.O101013_ENLACE_SERV_CUENTAS);
                 int Id = -2147483647;
                 if (Permiso == 1)
                 {
@@ -196,7 +196,7 @@ namespace Seven.Front.Settings.Data
                         Q.ExecuteNonQuery();
 
                         string Accion = elemento.eliminado ? "Eliminar / Recuperar" : "Agregar / Editar";
-                        External.PutSevenManLogSheet(101013, Accion + " Monedas del Concepto de Producción [" + desc_con1 + " -> " + cod_mone + "]", Db, Transaccion, iden);
+                        External.PutSevenManLogSheet(Parametros.O101013_ENLACE_SERV_CUENTAS, Accion + " Monedas del Concepto de Producción [" + desc_con1 + " -> " + cod_mone + "]", Db, Transaccion, iden);
 
                         Transaccion.Commit();
                         Db.Close();
@@ -301,7 +301,7 @@ namespace Seven.Front.Settings.Data
         {
             try
             {
-                int Permiso = Seguridad.VerficarPermiso(iden.U, 101044);
+                int Permiso = Seguridad.VerficarPermiso(iden.U, Parametros.O101044_CONCEPTOS_AGRUPAR_LISTADOS);
                 int Id = -2147483647;
                 if (Permiso == 1)
                 {
@@ -324,7 +324,7 @@ namespace Seven.Front.Settings.Data
                         Id = elemento.id_cagr == 0 ? IdInsertado(Db, Transaccion) : elemento.id_cagr;
 
                         string Accion = elemento.eliminado ? "Eliminar / Recuperar" : elemento.id_cagr == 0 ? "Crear" : "Editar";
-                        External.PutSevenManLogSheet(101044, Accion + " Grupos de Producción [" + Id + " - " + elemento.descrip_cagr + "]", Db, Transaccion, iden);
+                        External.PutSevenManLogSheet(Parametros.O101044_CONCEPTOS_AGRUPAR_LISTADOS, Accion + " Grupos de Producción [" + Id + " - " + elemento.descrip_cagr + "]", Db, Transaccion, iden);
 
                         Transaccion.Commit();
                         Db.Close();
@@ -403,7 +403,7 @@ namespace Seven.Front.Settings.Data
         {
             try
             {
-                int Permiso = Seguridad.VerficarPermiso(iden.U, 101022);
+                int Permiso = Seguridad.VerficarPermiso(iden.U, Parametros.O101022_EMPRESAS);
                 int Id = -2147483647;
                 if (Permiso == 1)
                 {
@@ -428,7 +428,7 @@ namespace Seven.Front.Settings.Data
                         Id = elemento.id_agen == 0 ? IdInsertado(Db, Transaccion) : elemento.id_agen;
 
                         string Accion = elemento.eliminado ? "Eliminar / Recuperar" : elemento.id_agen == 0 ? "Crear" : "Editar";
-                        External.PutSevenManLogSheet(101022, Accion + " Empresas [" + Id + " - " + elemento.agencia + "]", Db, Transaccion, iden);
+                        External.PutSevenManLogSheet(Parametros.O101022_EMPRESAS, Accion + " Empresas [" + Id + " - " + elemento.agencia + "]", Db, Transaccion, iden);
 
                         Transaccion.Commit();
                         Db.Close();
@@ -510,7 +510,7 @@ namespace Seven.Front.Settings.Data
         {
             try
             {
-                int Permiso = Seguridad.VerficarPermiso(iden.U, 101024);
+                int Permiso = Seguridad.VerficarPermiso(iden.U, Parametros.O101024_MERCADOS);
                 int Id = -2147483647;
                 if (Permiso == 1)
                 {
@@ -533,7 +533,7 @@ namespace Seven.Front.Settings.Data
                         Id = elemento.id_merc == 0 ? IdInsertado(Db, Transaccion) : elemento.id_merc;
 
                         string Accion = elemento.eliminado ? "Eliminar / Recuperar" : elemento.id_merc == 0 ? "Crear" : "Editar";
-                        External.PutSevenManLogSheet(101024, Accion + " Mercados [" + Id + " - " + elemento.desc_merc + "]", Db, Transaccion, iden);
+                        External.PutSevenManLogSheet(Parametros.O101024_MERCADOS, Accion + " Mercados [" + Id + " - " + elemento.desc_merc + "]", Db, Transaccion, iden);
 
                         Transaccion.Commit();
                         Db.Close();
@@ -729,7 +729,7 @@ namespace Seven.Front.Settings.Data
         {
             try
             {
-                int Permiso = Seguridad.VerficarPermiso(iden.U, 101003);
+                int Permiso = Seguridad.VerficarPermiso(iden.U, Parametros.O101003_DESCUENTOS);
                 int Id = -2147483647;
                 if (Permiso == 1)
                 {
@@ -756,7 +756,7 @@ namespace Seven.Front.Settings.Data
                         Id = elemento.id_dcto == 0 ? IdInsertado(Db, Transaccion) : elemento.id_dcto;
 
                         string Accion = elemento.eliminado ? "Eliminar / Recuperar" : elemento.id_dcto == 0 ? "Crear" : "Editar";
-                        External.PutSevenManLogSheet(101003, Accion + " Descuentos [" + Id + " - " + elemento.desc_dcto + " - " + elemento.porc_dcto + "%]", Db, Transaccion, iden);
+                        External.PutSevenManLogSheet(Parametros.O101003_DESCUENTOS, Accion + " Descuentos [" + Id + " - " + elemento.desc_dcto + " - " + elemento.porc_dcto + "%]", Db, Transaccion, iden);
 
                         Transaccion.Commit();
                         Db.Close();
@@ -788,7 +788,7 @@ namespace Seven.Front.Settings.Data
         {
             try
             {
-                int Permiso = Seguridad.VerficarPermiso(iden.U, 101003);
+                int Permiso = Seguridad.VerficarPermiso(iden.U, Parametros.O101003_DESCUENTOS);
                 int Id = -2147483647;
                 if (Permiso == 1)
                 {
@@ -822,7 +822,7 @@ namespace Seven.Front.Settings.Data
                         Q.ExecuteNonQuery();
 
                         string Accion = elemento.eliminado ? "Eliminar / Recuperar" : "Agregar / Editar";
-                        External.PutSevenManLogSheet(101003, Accion + " Monedas del Descuento [" + desc_dcto + " -> " + cod_mone + "]", Db, Transaccion, iden);
+                        External.PutSevenManLogSheet(Parametros.O101003_DESCUENTOS, Accion + " Monedas del Descuento [" + desc_dcto + " -> " + cod_mone + "]", Db, Transaccion, iden);
 
                         Transaccion.Commit();
                         Db.Close();
@@ -958,7 +958,7 @@ namespace Seven.Front.Settings.Data
         {
             try
             {
-                int Permiso = Seguridad.VerficarPermiso(iden.U, 101043);
+                int Permiso = Seguridad.VerficarPermiso(iden.U, Parametros.O101043_AGENTES_VENTAS);
                 int Id = -2147483647;
                 if (Permiso == 1)
                 {
@@ -984,7 +984,7 @@ namespace Seven.Front.Settings.Data
                         Id = elemento.id_venta == 0 ? IdInsertado(Db, Transaccion) : elemento.id_venta;
 
                         string Accion = elemento.eliminado ? "Eliminar / Recuperar" : elemento.id_venta == 0 ? "Crear" : "Editar";
-                        External.PutSevenManLogSheet(101043, Accion + " Agentes de Ventas [" + Id + " - " + elemento.Nombre + "]", Db, Transaccion, iden);
+                        External.PutSevenManLogSheet(Parametros.O101043_AGENTES_VENTAS, Accion + " Agentes de Ventas [" + Id + " - " + elemento.Nombre + "]", Db, Transaccion, iden);
 
                         Transaccion.Commit();
                         Db.Close();
@@ -1064,7 +1064,7 @@ namespace Seven.Front.Settings.Data
         {
             try
             {
-                int Permiso = Seguridad.VerficarPermiso(iden.U, 101014);
+                int Permiso = Seguridad.VerficarPermiso(iden.U, Parametros.O101014_SERV_SIMPLES_AGENCIAS);
                 int Id = -2147483647;
                 if (Permiso == 1)
                 {
@@ -1095,7 +1095,7 @@ namespace Seven.Front.Settings.Data
                         Id = elemento.id_csim == 0 ? IdInsertado(Db, Transaccion) : elemento.id_csim;
 
                         string Accion = elemento.eliminado ? "Eliminar / Recuperar" : elemento.id_csim == 0 ? "Crear" : "Editar";
-                        External.PutSevenManLogSheet(101014, Accion + " Servicios Simples de Agencias [" + elemento.cod_csim + " - " + elemento.desc_csim + "]", Db, Transaccion, iden);
+                        External.PutSevenManLogSheet(Parametros.O101014_SERV_SIMPLES_AGENCIAS, Accion + " Servicios Simples de Agencias [" + elemento.cod_csim + " - " + elemento.desc_csim + "]", Db, Transaccion, iden);
 
                         Transaccion.Commit();
                         Db.Close();
@@ -1176,7 +1176,7 @@ namespace Seven.Front.Settings.Data
         {
             try
             {
-                int Permiso = Seguridad.VerficarPermiso(iden.U, 101015);
+                int Permiso = Seguridad.VerficarPermiso(iden.U, Parametros.O101015_SERVICIOS_AGENCIAS);
                 int Id = -2147483647;
                 if (Permiso == 1)
                 {
@@ -1209,7 +1209,7 @@ namespace Seven.Front.Settings.Data
                         Id = elemento.id_cfag == 0 ? IdInsertado(Db, Transaccion) : elemento.id_cfag;
 
                         string Accion = elemento.eliminado ? "Eliminar / Recuperar" : elemento.id_cfag == 0 ? "Crear" : "Editar";
-                        External.PutSevenManLogSheet(101015, Accion + " Servicios de Agencias [" + elemento.cod_cfag + " - " + elemento.desc_cfag + "]", Db, Transaccion, iden);
+                        External.PutSevenManLogSheet(Parametros.O101015_SERVICIOS_AGENCIAS, Accion + " Servicios de Agencias [" + elemento.cod_cfag + " - " + elemento.desc_cfag + "]", Db, Transaccion, iden);
 
                         Transaccion.Commit();
                         Db.Close();
@@ -1361,7 +1361,7 @@ namespace Seven.Front.Settings.Data
         {
             try
             {
-                int Permiso = Seguridad.VerficarPermiso(iden.U, 101015);
+                int Permiso = Seguridad.VerficarPermiso(iden.U, Parametros.O101015_SERVICIOS_AGENCIAS);
                 int Id = -2147483647;
                 if (Permiso == 1)
                 {
@@ -1402,7 +1402,7 @@ namespace Seven.Front.Settings.Data
                         Id = int.Parse(Datos.Rows[0]["Id"].ToString());
 
                         string Accion = elemento.Activo ? "Agregar / Editar" : "Desactivar";
-                        External.PutSevenManLogSheet(101015, Accion + " Impuestos del Servicio de Agencia [" + cod_cfag + " -> " + desc_impu + "]", Db, Transaccion, iden);
+                        External.PutSevenManLogSheet(Parametros.O101015_SERVICIOS_AGENCIAS, Accion + " Impuestos del Servicio de Agencia [" + cod_cfag + " -> " + desc_impu + "]", Db, Transaccion, iden);
 
                         Transaccion.Commit();
                         Db.Close();
@@ -1461,7 +1461,7 @@ namespace Seven.Front.Settings.Data
         {
             try
             {
-                int Permiso = Seguridad.VerficarPermiso(iden.U, 101015);
+                int Permiso = Seguridad.VerficarPermiso(iden.U, Parametros.O101015_SERVICIOS_AGENCIAS);
                 int Id = -2147483647;
                 if (Permiso == 1)
                 {
@@ -1495,7 +1495,7 @@ namespace Seven.Front.Settings.Data
                         Q.ExecuteNonQuery();
 
                         string Accion = elemento.eliminado ? "Eliminar / Recuperar" : "Agregar / Editar";
-                        External.PutSevenManLogSheet(101015, Accion + " Servicios Simples del Servicio de Agencia [" + cod_cfag + " -> " + cod_csim + "]", Db, Transaccion, iden);
+                        External.PutSevenManLogSheet(Parametros.O101015_SERVICIOS_AGENCIAS, Accion + " Servicios Simples del Servicio de Agencia [" + cod_cfag + " -> " + cod_csim + "]", Db, Transaccion, iden);
 
                         Transaccion.Commit();
                         Db.Close();
@@ -1529,7 +1529,7 @@ namespace Seven.Front.Settings.Data
         {
             try
             {
-                int Permiso = Seguridad.VerficarPermiso(iden.U, 101015);
+                int Permiso = Seguridad.VerficarPermiso(iden.U, Parametros.O101015_SERVICIOS_AGENCIAS);
                 int Id = -2147483647;
                 if (Permiso == 1)
                 {
@@ -1551,7 +1551,7 @@ namespace Seven.Front.Settings.Data
                         Q.Transaction = Transaccion;
                         Q.ExecuteNonQuery();
 
-                        External.PutSevenManLogSheet(101015, "Generar Impuestos de los Servicios de Agencias [" + id_con1 + " -> " + Impuestos + "]", Db, Transaccion, iden);
+                        External.PutSevenManLogSheet(Parametros.O101015_SERVICIOS_AGENCIAS, "Generar Impuestos de los Servicios de Agencias [" + id_con1 + " -> " + Impuestos + "]", Db, Transaccion, iden);
 
                         Transaccion.Commit();
                         Db.Close();
@@ -1611,7 +1611,7 @@ namespace Seven.Front.Settings.Data
         {
             try
             {
-                int Permiso = Seguridad.VerficarPermiso(iden.U, 101016);
+                int Permiso = Seguridad.VerficarPermiso(iden.U, Parametros.O101016_ENLACES_PREPAGOS);
                 int Id = -2147483647;
                 if (Permiso == 1)
                 {
@@ -1643,7 +1643,7 @@ namespace Seven.Front.Settings.Data
                         Id = elemento.id_endg == 0 ? IdInsertado(Db, Transaccion) : elemento.id_endg;
 
                         string Accion = elemento.eliminado ? "Eliminar / Recuperar" : elemento.id_endg == 0 ? "Crear" : "Editar";
-                        External.PutSevenManLogSheet(101016, Accion + " Enlaces de Prepagos [" + Id + " - " + elemento.cod_endg + "]", Db, Transaccion, iden);
+                        External.PutSevenManLogSheet(Parametros.O101016_ENLACES_PREPAGOS, Accion + " Enlaces de Prepagos [" + Id + " - " + elemento.cod_endg + "]", Db, Transaccion, iden);
 
                         Transaccion.Commit();
                         Db.Close();
@@ -1751,7 +1751,7 @@ namespace Seven.Front.Settings.Data
         {
             try
             {
-                int Permiso = Seguridad.VerficarPermiso(iden.U, 109017);
+                int Permiso = Seguridad.VerficarPermiso(iden.U, Parametros.O109017_CONFIGURACION_EMPRESAS);
                 int Id = -2147483647;
                 if (Permiso == 1)
                 {
@@ -1788,7 +1788,7 @@ namespace Seven.Front.Settings.Data
                         Id = elemento.IdEmpresa == 0 ? IdInsertado(Db, Transaccion) : elemento.IdEmpresa;
 
                         string Accion = elemento.IdEmpresa == 0 ? "Crear" : "Editar";
-                        External.PutSevenManLogSheet(109017, Accion + " Configuración de Empresas [" + Id + " - " + elemento.Empresa + " - " + elemento.Nombre_Hotel + "]", Db, Transaccion, iden);
+                        External.PutSevenManLogSheet(Parametros.O109017_CONFIGURACION_EMPRESAS, Accion + " Configuración de Empresas [" + Id + " - " + elemento.Empresa + " - " + elemento.Nombre_Hotel + "]", Db, Transaccion, iden);
 
                         Transaccion.Commit();
                         Db.Close();
@@ -1820,7 +1820,7 @@ namespace Seven.Front.Settings.Data
         {
             try
             {
-                int Permiso = Seguridad.VerficarPermiso(iden.U, 109017);
+                int Permiso = Seguridad.VerficarPermiso(iden.U, Parametros.O109017_CONFIGURACION_EMPRESAS);
                 int Id = -2147483647;
                 if (Permiso == 1)
                 {
@@ -1846,7 +1846,7 @@ namespace Seven.Front.Settings.Data
                         Q.Transaction = Transaccion;
                         Q.ExecuteNonQuery();
 
-                        External.PutSevenManLogSheet(109017, "Eliminar / Recuperar Configuración de Empresas [" + IdEmpresa + " - " + Empresa + " - " + Nombre_Hotel + "]", Db, Transaccion, iden);
+                        External.PutSevenManLogSheet(Parametros.O109017_CONFIGURACION_EMPRESAS, "Eliminar / Recuperar Configuración de Empresas [" + IdEmpresa + " - " + Empresa + " - " + Nombre_Hotel + "]", Db, Transaccion, iden);
 
                         Transaccion.Commit();
                         Db.Close();
@@ -1959,7 +1959,7 @@ namespace Seven.Front.Settings.Data
         {
             try
             {
-                int Permiso = Seguridad.VerficarPermiso(iden.U, 101006);
+                int Permiso = Seguridad.VerficarPermiso(iden.U, Parametros.O101006_TIPO_COBROS);
                 int Id = -2147483647;
                 if (Permiso == 1)
                 {
@@ -1993,7 +1993,7 @@ namespace Seven.Front.Settings.Data
                         Id = elemento.id_tcob == 0 ? IdInsertado(Db, Transaccion) : elemento.id_tcob;
 
                         string Accion = elemento.eliminado ? "Eliminar / Recuperar" : elemento.id_tcob == 0 ? "Crear" : "Editar";
-                        External.PutSevenManLogSheet(101006, Accion + " Tipos de Cobros [" + elemento.cod_tcob + " - " + elemento.desc_tcob + "]", Db, Transaccion, iden);
+                        External.PutSevenManLogSheet(Parametros.O101006_TIPO_COBROS, Accion + " Tipos de Cobros [" + elemento.cod_tcob + " - " + elemento.desc_tcob + "]", Db, Transaccion, iden);
 
                         Transaccion.Commit();
                         Db.Close();
@@ -2025,7 +2025,7 @@ namespace Seven.Front.Settings.Data
         {
             try
             {
-                int Permiso = Seguridad.VerficarPermiso(iden.U, 101006);
+                int Permiso = Seguridad.VerficarPermiso(iden.U, Parametros.O101006_TIPO_COBROS);
                 int Id = -2147483647;
                 if (Permiso == 1)
                 {
@@ -2051,7 +2051,7 @@ namespace Seven.Front.Settings.Data
                         Q.Transaction = Transaccion;
                         Q.ExecuteNonQuery();
 
-                        External.PutSevenManLogSheet(101006, "Eliminar / Recuperar Tipos de Cobros [" + cod_tcob + " - " + desc_tcob + "]", Db, Transaccion, iden);
+                        External.PutSevenManLogSheet(Parametros.O101006_TIPO_COBROS, "Eliminar / Recuperar Tipos de Cobros [" + cod_tcob + " - " + desc_tcob + "]", Db, Transaccion, iden);
 
                         Transaccion.Commit();
                         Db.Close();
@@ -2184,7 +2184,7 @@ namespace Seven.Front.Settings.Data
         {
             try
             {
-                int Permiso = Seguridad.VerficarPermiso(iden.U, 101004);
+                int Permiso = Seguridad.VerficarPermiso(iden.U, Parametros.O101004_TIPO_FOLIOS);
                 int Id = -2147483647;
                 if (Permiso == 1)
                 {
@@ -2216,7 +2216,7 @@ namespace Seven.Front.Settings.Data
                         Id = elemento.id_tipo == 0 ? IdInsertado(Db, Transaccion) : elemento.id_tipo;
 
                         string Accion = elemento.eliminado ? "Eliminar / Recuperar" : elemento.id_tipo == 0 ? "Crear" : "Editar";
-                        External.PutSevenManLogSheet(101004, Accion + " Tipos de Folios [" + elemento.cod_tipo + " - " + elemento.desc_tipo + "]", Db, Transaccion, iden);
+                        External.PutSevenManLogSheet(Parametros.O101004_TIPO_FOLIOS, Accion + " Tipos de Folios [" + elemento.cod_tipo + " - " + elemento.desc_tipo + "]", Db, Transaccion, iden);
 
                         Transaccion.Commit();
                         Db.Close();
@@ -2248,7 +2248,7 @@ namespace Seven.Front.Settings.Data
         {
             try
             {
-                int Permiso = Seguridad.VerficarPermiso(iden.U, 101004);
+                int Permiso = Seguridad.VerficarPermiso(iden.U, Parametros.O101004_TIPO_FOLIOS);
                 int Id = -2147483647;
                 if (Permiso == 1)
                 {
@@ -2274,7 +2274,7 @@ namespace Seven.Front.Settings.Data
                         Q.Transaction = Transaccion;
                         Q.ExecuteNonQuery();
 
-                        External.PutSevenManLogSheet(101004, "Eliminar / Recuperar Tipos de Folios [" + cod_tipo + " - " + desc_tipo + "]", Db, Transaccion, iden);
+                        External.PutSevenManLogSheet(Parametros.O101004_TIPO_FOLIOS, "Eliminar / Recuperar Tipos de Folios [" + cod_tipo + " - " + desc_tipo + "]", Db, Transaccion, iden);
 
                         Transaccion.Commit();
                         Db.Close();
@@ -2357,7 +2357,7 @@ namespace Seven.Front.Settings.Data
         {
             try
             {
-                int Permiso = Seguridad.VerficarPermiso(iden.U, 101004);
+                int Permiso = Seguridad.VerficarPermiso(iden.U, Parametros.O101004_TIPO_FOLIOS);
                 int Id = -2147483647;
                 if (Permiso == 1)
                 {
@@ -2390,7 +2390,7 @@ namespace Seven.Front.Settings.Data
                         Q.ExecuteNonQuery();
 
                         string Accion = elemento.eliminado ? "Eliminar / Recuperar" : "Agregar / Editar";
-                        External.PutSevenManLogSheet(101004, Accion + " Impuestos del Tipo de Folio [" + cod_tipo + " -> " + desc_impu + "]", Db, Transaccion, iden);
+                        External.PutSevenManLogSheet(Parametros.O101004_TIPO_FOLIOS, Accion + " Impuestos del Tipo de Folio [" + cod_tipo + " -> " + desc_impu + "]", Db, Transaccion, iden);
 
                         Transaccion.Commit();
                         Db.Close();
@@ -2423,7 +2423,7 @@ namespace Seven.Front.Settings.Data
         {
             try
             {
-                int Permiso = Seguridad.VerficarPermiso(iden.U, 101004);
+                int Permiso = Seguridad.VerficarPermiso(iden.U, Parametros.O101004_TIPO_FOLIOS);
                 int Id = -2147483647;
                 if (Permiso == 1)
                 {
@@ -2452,7 +2452,7 @@ namespace Seven.Front.Settings.Data
                         Q.Transaction = Transaccion;
                         Q.ExecuteNonQuery();
 
-                        External.PutSevenManLogSheet(101004, "Eliminar / Recuperar Impuestos del Tipo de Folio [" + cod_tipo + " -> " + desc_impu + "]", Db, Transaccion, iden);
+                        External.PutSevenManLogSheet(Parametros.O101004_TIPO_FOLIOS, "Eliminar / Recuperar Impuestos del Tipo de Folio [" + cod_tipo + " -> " + desc_impu + "]", Db, Transaccion, iden);
 
                         Transaccion.Commit();
                         Db.Close();
@@ -2616,7 +2616,7 @@ namespace Seven.Front.Settings.Data
         {
             try
             {
-                int Permiso = Seguridad.VerficarPermiso(iden.U, 104002);
+                int Permiso = Seguridad.VerficarPermiso(iden.U, Parametros.O104002_PERFILES);
                 int Id = -2147483647;
                 if (Permiso == 1)
                 {
@@ -2683,7 +2683,7 @@ namespace Seven.Front.Settings.Data
                         Id = elemento.id_cardex == 0 ? IdInsertado(Db, Transaccion) : elemento.id_cardex;
 
                         string Accion = elemento.eliminado ? "Eliminar / Recuperar" : elemento.id_cardex == 0 ? "Crear" : "Editar";
-                        External.PutSevenManLogSheet(104002, Accion + " Perfiles [" + Id + " - " + elemento.clave_cardex + " - " + elemento.nombre + "]", Db, Transaccion, iden);
+                        External.PutSevenManLogSheet(Parametros.O104002_PERFILES, Accion + " Perfiles [" + Id + " - " + elemento.clave_cardex + " - " + elemento.nombre + "]", Db, Transaccion, iden);
 
                         Transaccion.Commit();
                         Db.Close();

@@ -216,7 +216,7 @@ namespace Seven.Front.Settings.Data
         {
             try
             {
-                int Permiso = Seguridad.VerficarPermiso(iden.U, 106004);
+                int Permiso = Seguridad.VerficarPermiso(iden.U, Parametros.O106004_CONFIG_AUDITORIA_NOCTURNA);
                 Int32 Id = -2147483647;
 
                 if (Permiso == 1)
@@ -232,7 +232,7 @@ namespace Seven.Front.Settings.Data
                         sqlCommand.Transaction = SqlTran;
                         sqlCommand.ExecuteNonQuery();
 
-                        External.PutSevenManLogSheet(106004, "Reiniciar Auditoría Nocturna", cnx, SqlTran, iden);
+                        External.PutSevenManLogSheet(Parametros.O106004_CONFIG_AUDITORIA_NOCTURNA, "Reiniciar Auditoría Nocturna", cnx, SqlTran, iden);
 
                         SqlTran.Commit();
                         cnx.Close();
@@ -282,7 +282,7 @@ namespace Seven.Front.Settings.Data
         {
             try
             {
-                int Permiso = Seguridad.VerficarPermiso(iden.U, 106004);
+                int Permiso = Seguridad.VerficarPermiso(iden.U, Parametros.O106004_CONFIG_AUDITORIA_NOCTURNA);
                 Int32 Id = -2147483647;
 
                 if (Permiso == 1)
@@ -303,7 +303,7 @@ namespace Seven.Front.Settings.Data
                         sqlCommand.Transaction = SqlTran;
                         sqlCommand.ExecuteNonQuery();
 
-                        External.PutSevenManLogSheet(106004, "Editar Configuración del Cierre [" + elemento.id_tabl + "]", cnx, SqlTran, iden);
+                        External.PutSevenManLogSheet(Parametros.O106004_CONFIG_AUDITORIA_NOCTURNA, "Editar Configuración del Cierre [" + elemento.id_tabl + "]", cnx, SqlTran, iden);
 
                         SqlTran.Commit();
                         cnx.Close();

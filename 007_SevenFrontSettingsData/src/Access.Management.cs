@@ -62,7 +62,7 @@ namespace Seven.Front.Settings.Data
         {
             try
             {
-                int drivePerm = Seguridad.VerficarPermiso(iden.U, 101037);
+                int drivePerm = Seguridad.VerficarPermiso(iden.U, Parametros.O101037_MODIF_PARAM_GENERALES);
                 int drivePut = -2147483647;
                 if (drivePerm == 1)
                 {
@@ -87,7 +87,7 @@ namespace Seven.Front.Settings.Data
                         QWeb.ExecuteNonQuery();
                         drivePut = 1;
 
-                        External.PutSevenManLogSheet(101037, "Editar Parametros Generales [" + Cambios.TrimEnd(' ', ';') + "]", Db, Transaccion, iden);
+                        External.PutSevenManLogSheet(Parametros.O101037_MODIF_PARAM_GENERALES, "Editar Parametros Generales [" + Cambios.TrimEnd(' ', ';') + "]", Db, Transaccion, iden);
 
                         Transaccion.Commit();
                         Db.Close();
@@ -120,7 +120,7 @@ namespace Seven.Front.Settings.Data
         {
             try
             {
-                int drivePerm = Seguridad.VerficarPermiso(iden.U, 101037);
+                int drivePerm = Seguridad.VerficarPermiso(iden.U, Parametros.O101037_MODIF_PARAM_GENERALES);
                 int drivePut = -2147483647;
                 if (drivePerm == 1)
                 {
@@ -138,7 +138,7 @@ namespace Seven.Front.Settings.Data
                         Q.ExecuteNonQuery();
                         drivePut = 1;
 
-                        External.PutSevenManLogSheet(101037, "Cambio de Fecha Hotelera [" + original.fecha_hotelera.ToShortDateString() + " -> " + elemento.fecha_hotelera.ToShortDateString() +
+                        External.PutSevenManLogSheet(Parametros.O101037_MODIF_PARAM_GENERALES, "Cambio de Fecha Hotelera [" + original.fecha_hotelera.ToShortDateString() + " -> " + elemento.fecha_hotelera.ToShortDateString() +
                             ", Ultimo Cierre " + original.fecha_ult_cierre.ToShortDateString() + " -> " + elemento.fecha_ult_cierre.ToShortDateString() + "]", Db, Transaccion, iden);
 
                         Transaccion.Commit();
@@ -261,7 +261,7 @@ namespace Seven.Front.Settings.Data
         {
             try
             {
-                int drivePerm = Seguridad.VerficarPermiso(iden.U, 101037);
+                int drivePerm = Seguridad.VerficarPermiso(iden.U, Parametros.O101037_MODIF_PARAM_GENERALES);
                 int drivePut = -2147483647;
                 if (drivePerm == 1)
                 {
@@ -289,7 +289,7 @@ namespace Seven.Front.Settings.Data
                         drivePut = elemento.id_repo;
 
                         string task = elemento.eliminado ? "Eliminar / Recuperar" : "Editar";
-                        External.PutSevenManLogSheet(101037, task + " Impresoras [" + elemento.id_repo + " - " + elemento.descripcion + " - " + elemento.tipo_impresora + " - " + elemento.id_papel + "]", Db, Transaccion, iden);
+                        External.PutSevenManLogSheet(Parametros.O101037_MODIF_PARAM_GENERALES, task + " Impresoras [" + elemento.id_repo + " - " + elemento.descripcion + " - " + elemento.tipo_impresora + " - " + elemento.id_papel + "]", Db, Transaccion, iden);
 
                         Transaccion.Commit();
                         Db.Close();

@@ -17,7 +17,7 @@ namespace Seven.Front.Settings.Data
         {
             try
             {
-                int AutPermiso = Seguridad.VerficarPermiso(iden.U, 101046);
+                int AutPermiso = Seguridad.VerficarPermiso(iden.U, Parametros.O101046_PLANTILLAS_EDICION);
                 int retorno = -2147483647;
                 if (AutPermiso == 1)
                 {
@@ -54,7 +54,7 @@ namespace Seven.Front.Settings.Data
                             da2.Fill(dt);
                             retorno = int.Parse(dt.Rows[0]["id_plnt"].ToString());
 
-                            External.PutSevenManLogSheet(101046, "Duplicar Plantillas [" + cod_plnt + " -> " + cod_plnt_dest + "]", conn, tran, iden);
+                            External.PutSevenManLogSheet(Parametros.O101046_PLANTILLAS_EDICION, "Duplicar Plantillas [" + cod_plnt + " -> " + cod_plnt_dest + "]", conn, tran, iden);
 
                             tran.Commit();
                             conn.Close();
@@ -93,7 +93,7 @@ namespace Seven.Front.Settings.Data
         {
             try
             {
-                int AutPermiso = Seguridad.VerficarPermiso(iden.U, 101025);
+                int AutPermiso = Seguridad.VerficarPermiso(iden.U, Parametros.O101025_TARIFAS_CONTRATOS_EDICION);
                 int retorno = -2147483647;
                 if (AutPermiso == 1)
                 {
@@ -123,7 +123,7 @@ namespace Seven.Front.Settings.Data
                             cmd.Transaction = tran;
                             cmd.ExecuteNonQuery();
 
-                            External.PutSevenManLogSheet(101025, "Generar Encabezados de Precios sobre Usos de Habitaciones Automáticamente de la Plantilla [" + cod_plnt + "]", conn, tran, iden);
+                            External.PutSevenManLogSheet(Parametros.O101025_TARIFAS_CONTRATOS_EDICION, "Generar Encabezados de Precios sobre Usos de Habitaciones Automáticamente de la Plantilla [" + cod_plnt + "]", conn, tran, iden);
                             tran.Commit();
                             conn.Close();
                             retorno = 1;
@@ -166,7 +166,7 @@ namespace Seven.Front.Settings.Data
         {
             try
             {
-                int AutPermiso = Seguridad.VerficarPermiso(iden.U, 101025);
+                int AutPermiso = Seguridad.VerficarPermiso(iden.U, Parametros.O101025_TARIFAS_CONTRATOS_EDICION);
                 int retorno = -2147483647;
                 if (AutPermiso == 1)
                 {
@@ -239,7 +239,7 @@ namespace Seven.Front.Settings.Data
                             cmd.Transaction = tran;
                             cmd.ExecuteNonQuery();
 
-                            External.PutSevenManLogSheet(101025, "Generar Precios " + (Modo ? "de Directos" : "de Agencia") + " de la Plantilla [" + cod_plnt + "]", conn, tran, iden);
+                            External.PutSevenManLogSheet(Parametros.O101025_TARIFAS_CONTRATOS_EDICION, "Generar Precios " + (Modo ? "de Directos" : "de Agencia") + " de la Plantilla [" + cod_plnt + "]", conn, tran, iden);
                             tran.Commit();
                             conn.Close();
                             retorno = 1;
@@ -280,7 +280,7 @@ namespace Seven.Front.Settings.Data
         {
             try
             {
-                int AutPermiso = Seguridad.VerficarPermiso(iden.U, 101025);
+                int AutPermiso = Seguridad.VerficarPermiso(iden.U, Parametros.O101025_TARIFAS_CONTRATOS_EDICION);
                 int retorno = -2147483647;
                 if (AutPermiso == 1)
                 {
@@ -353,7 +353,7 @@ namespace Seven.Front.Settings.Data
                             cmd.Transaction = tran;
                             cmd.ExecuteNonQuery();
 
-                            External.PutSevenManLogSheet(101025, "Actualizar Precios desde la Plantilla [" + cod_plnt + " -> " + contrato + "]", conn, tran, iden);
+                            External.PutSevenManLogSheet(Parametros.O101025_TARIFAS_CONTRATOS_EDICION, "Actualizar Precios desde la Plantilla [" + cod_plnt + " -> " + contrato + "]", conn, tran, iden);
                             tran.Commit();
                             conn.Close();
                             retorno = 1;
@@ -427,7 +427,7 @@ namespace Seven.Front.Settings.Data
         {
             try
             {
-                int AutPermiso = Seguridad.VerficarPermiso(iden.U, 101025);
+                int AutPermiso = Seguridad.VerficarPermiso(iden.U, Parametros.O101025_TARIFAS_CONTRATOS_EDICION);
                 int retorno = -2147483647;
                 if (AutPermiso == 1)
                 {

@@ -102,7 +102,7 @@ namespace Seven.Front.Settings.Data
         {
             try
             {
-                int drivePerm = Seguridad.VerficarPermiso(iden.U, 101037);
+                int drivePerm = Seguridad.VerficarPermiso(iden.U, Parametros.O101037_MODIF_PARAM_GENERALES);
                 int drivePut = -2147483647;
                 if (drivePerm == 1)
                 {
@@ -199,7 +199,7 @@ namespace Seven.Front.Settings.Data
         {
             try
             {
-                int PermisoDeGrabar = Seguridad.VerficarPermiso(iden.U, 109007);
+                int PermisoDeGrabar = Seguridad.VerficarPermiso(iden.U, Parametros.O109007_CONFIGURACION_USUARIO);
                 int Devolver = -1;
 
                 if (PermisoDeGrabar == 1)
@@ -231,7 +231,7 @@ namespace Seven.Front.Settings.Data
                             // The procedure must return at least one row with an Id column. With
                             // none, Rows[0] throws and everything rolls back.
                             Devolver = int.Parse(Datos.Rows[0]["Id"].ToString());
-                            External.PutSevenManLogSheet(109007, "Cambiar la Configuracion del Usuario", Db, Transaccion, iden);
+                            External.PutSevenManLogSheet(Parametros.O109007_CONFIGURACION_USUARIO, "Cambiar la Configuracion del Usuario", Db, Transaccion, iden);
                             Transaccion.Commit();
                             Db.Close();
                         }
@@ -461,7 +461,7 @@ namespace Seven.Front.Settings.Data
         {
             try
             {
-                int drivePerm = Seguridad.VerficarPermiso(iden.U, 101035);
+                int drivePerm = Seguridad.VerficarPermiso(iden.U, Parametros.O101035_MONEDAS_ADICION_MODIF);
                 bool updated = false;
                 float OldTasa = 0.0f;
                 // The old rate is only looked up for existing currencies that are not being
@@ -488,7 +488,7 @@ namespace Seven.Front.Settings.Data
                             // SE EDITO LA TASA
                             updated = true;
                             // When the 101035 check passed, a rate change also needs 101005.
-                            drivePerm = drivePerm == 1 ? Seguridad.VerficarPermiso(iden.U, 101005) : drivePerm;
+                            drivePerm = drivePerm == 1 ? Seguridad.VerficarPermiso(iden.U, Parametros.O101005_MONEDAS_CAMBIO_TASA) : drivePerm;
                         }
                     }
                     catch
@@ -563,14 +563,14 @@ namespace Seven.Front.Settings.Data
                             // The log rows are written inside the same transaction, so a failed
                             // log rolls back the currency change and the audit trail never
                             // disagrees with the data.
-                            External.PutSevenManLogSheet(101035, task + " Monedas [" + drivePut + " - " + elemento.cod_mone + " - " + elemento.desc_mone + " - " + elemento.tasa + "]", Db, Transaccion, iden);
+                            External.PutSevenManLogSheet(Parametros.O101035_MONEDAS_ADICION_MODIF, task + " Monedas [" + drivePut + " - " + elemento.cod_mone + " - " + elemento.desc_mone + " - " + elemento.tasa + "]", Db, Transaccion, iden);
 
                             // The rate change gets a second log entry under option 101005, holding
                             // both old and new values, e.g. "1.5 -> 1.6".
                             if (updated)
                             {
                                 // SE EDITO LA TASA
-                                External.PutSevenManLogSheet(101005, "Cambio de la Tasa [" + drivePut + " - " + elemento.cod_mone + "' - '" + elemento.desc_mone + ": "
+                                External.PutSevenManLogSheet(Parametros.O101005_MONEDAS_CAMBIO_TASA, "Cambio de la Tasa [" + drivePut + " - " + elemento.cod_mone + "' - '" + elemento.desc_mone + ": "
                                 + OldTasa + " -> " + elemento.tasa + "]", Db, Transaccion, iden);
                             }
 

@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.Data.SqlClient;
+using Seven.Front.Settings.Globals;
 using Seven.Front.Settings.Objects;
 
 namespace Seven.Front.Settings.Data
@@ -17,7 +18,7 @@ namespace Seven.Front.Settings.Data
             try
             {
                 //Operadores Permitidos
-                int permiso = Seguridad.VerficarPermiso(iden.U, 101025);
+                int permiso = Seguridad.VerficarPermiso(iden.U, Parametros.O101025_TARIFAS_CONTRATOS_EDICION);
                 // -2147483647 is the value returned when access is denied. It is kept until
                 // success sets 1.
                 int result_final = -2147483647;
@@ -82,7 +83,7 @@ namespace Seven.Front.Settings.Data
 
                             // The audit entry uses the same connection and transaction, so it is
                             // undone if Commit is not reached.
-                            External.PutSevenManLogSheet(101025, "Eliminar / Recuperar" + " Precios de Directos del Contrato" + " [" + contrato + " -> " + uso_hab + "]", conn, tran, iden);
+                            External.PutSevenManLogSheet(Parametros.O101025_TARIFAS_CONTRATOS_EDICION, "Eliminar / Recuperar" + " Precios de Directos del Contrato" + " [" + contrato + " -> " + uso_hab + "]", conn, tran, iden);
 
                             tran.Commit();
                             conn.Close();
@@ -154,7 +155,7 @@ namespace Seven.Front.Settings.Data
             try
             {
                 //Operadores Permitidos
-                int permiso = Seguridad.VerficarPermiso(iden.U, 101025);
+                int permiso = Seguridad.VerficarPermiso(iden.U, Parametros.O101025_TARIFAS_CONTRATOS_EDICION);
                 int result_final = -2147483647;
                 
                 if (permiso == 1)
@@ -243,7 +244,7 @@ namespace Seven.Front.Settings.Data
             try
             {
                 //Operadores Permitidos
-                int permiso = Seguridad.VerficarPermiso(iden.U, 101025);
+                int permiso = Seguridad.VerficarPermiso(iden.U, Parametros.O101025_TARIFAS_CONTRATOS_EDICION);
                 int result_final = -2147483647;
 
                 if (permiso == 1)
@@ -293,7 +294,7 @@ namespace Seven.Front.Settings.Data
                             command.Transaction = tran;
                             command.ExecuteNonQuery();
 
-                            External.PutSevenManLogSheet(101025, "Configuración de Release" + " ["+contrato+" -> "+String.Format("{0:dd/MM/yyyy}", fecha_desde) + " - " + String.Format("{0:dd/MM/yyyy}", fecha_hasta) + " Release: " + elemento.release + "]", conn, tran, iden);
+                            External.PutSevenManLogSheet(Parametros.O101025_TARIFAS_CONTRATOS_EDICION, "Configuración de Release" + " ["+contrato+" -> "+String.Format("{0:dd/MM/yyyy}", fecha_desde) + " - " + String.Format("{0:dd/MM/yyyy}", fecha_hasta) + " Release: " + elemento.release + "]", conn, tran, iden);
 
                             tran.Commit();
                             conn.Close();
@@ -333,7 +334,7 @@ namespace Seven.Front.Settings.Data
             try
             {
                 //Operadores Permitidos
-                int permiso = Seguridad.VerficarPermiso(iden.U, 101025);
+                int permiso = Seguridad.VerficarPermiso(iden.U, Parametros.O101025_TARIFAS_CONTRATOS_EDICION);
                 int result_final = -2147483647;
 
                 if (permiso == 1)
@@ -367,7 +368,7 @@ namespace Seven.Front.Settings.Data
                             command.Transaction = tran;
                             command.ExecuteNonQuery();
 
-                            External.PutSevenManLogSheet(101025, "Eliminar Configuración de Release" + " [" + contrato + " -> " + String.Format("{0:dd/MM/yyyy}", fecha_desde) + " - " + String.Format("{0:dd/MM/yyyy}", fecha_hasta) + "]", conn, tran, iden);
+                            External.PutSevenManLogSheet(Parametros.O101025_TARIFAS_CONTRATOS_EDICION, "Eliminar Configuración de Release" + " [" + contrato + " -> " + String.Format("{0:dd/MM/yyyy}", fecha_desde) + " - " + String.Format("{0:dd/MM/yyyy}", fecha_hasta) + "]", conn, tran, iden);
 
                             tran.Commit();
                             conn.Close();
@@ -433,7 +434,7 @@ namespace Seven.Front.Settings.Data
             try
             {
                 //Operadores Permitidos
-                int permiso = Seguridad.VerficarPermiso(iden.U, 101025);
+                int permiso = Seguridad.VerficarPermiso(iden.U, Parametros.O101025_TARIFAS_CONTRATOS_EDICION);
                 int result_final = -2147483647;
 
                 if (permiso == 1)
@@ -480,7 +481,7 @@ namespace Seven.Front.Settings.Data
                             command.Transaction = tran;
                             command.ExecuteNonQuery();
 
-                            External.PutSevenManLogSheet(101025, "Configuración de Impuestos" + " [" + contrato + " -> " + impuesto + "]", conn, tran, iden);
+                            External.PutSevenManLogSheet(Parametros.O101025_TARIFAS_CONTRATOS_EDICION, "Configuración de Impuestos" + " [" + contrato + " -> " + impuesto + "]", conn, tran, iden);
                                                         
                             tran.Commit();
                             conn.Close();
@@ -520,7 +521,7 @@ namespace Seven.Front.Settings.Data
             try
             {
                 //Operadores Permitidos
-                int permiso = Seguridad.VerficarPermiso(iden.U, 101025);
+                int permiso = Seguridad.VerficarPermiso(iden.U, Parametros.O101025_TARIFAS_CONTRATOS_EDICION);
                 int result_final = -2147483647;
 
                 if (permiso == 1)
@@ -561,7 +562,7 @@ namespace Seven.Front.Settings.Data
                             command.Transaction = tran;
                             command.ExecuteNonQuery();
 
-                            External.PutSevenManLogSheet(101025, "Eliminar / Recuperar" + " Configuración de Impuestos" + " [" + contrato + " -> " + impuesto + "]", conn, tran, iden);
+                            External.PutSevenManLogSheet(Parametros.O101025_TARIFAS_CONTRATOS_EDICION, "Eliminar / Recuperar" + " Configuración de Impuestos" + " [" + contrato + " -> " + impuesto + "]", conn, tran, iden);
 
                             tran.Commit();
                             conn.Close();
@@ -627,7 +628,7 @@ namespace Seven.Front.Settings.Data
             try
             {
                 //Operadores Permitidos
-                int permiso = Seguridad.VerficarPermiso(iden.U, 101025);
+                int permiso = Seguridad.VerficarPermiso(iden.U, Parametros.O101025_TARIFAS_CONTRATOS_EDICION);
                 int result_final = -2147483647;
 
                 if (permiso == 1)
@@ -696,7 +697,7 @@ namespace Seven.Front.Settings.Data
                             command.Transaction = tran;
                             command.ExecuteNonQuery();
 
-                            External.PutSevenManLogSheet(101025, "Configuración de Compartir Cupos" + " [" + contrato + " -> " + uso_hab + " -> " + elemento.descripcion + "]", conn, tran, iden);
+                            External.PutSevenManLogSheet(Parametros.O101025_TARIFAS_CONTRATOS_EDICION, "Configuración de Compartir Cupos" + " [" + contrato + " -> " + uso_hab + " -> " + elemento.descripcion + "]", conn, tran, iden);
 
                             tran.Commit();
                             conn.Close();
@@ -736,7 +737,7 @@ namespace Seven.Front.Settings.Data
             try
             {
                 //Operadores Permitidos
-                int permiso = Seguridad.VerficarPermiso(iden.U, 101025);
+                int permiso = Seguridad.VerficarPermiso(iden.U, Parametros.O101025_TARIFAS_CONTRATOS_EDICION);
                 int result_final = -2147483647;
 
                 if (permiso == 1)
@@ -805,7 +806,7 @@ namespace Seven.Front.Settings.Data
                             command.Transaction = tran;
                             command.ExecuteNonQuery();
 
-                            External.PutSevenManLogSheet(101025, "Eliminar / Recuperar" + " Configuración de Compartir Cupos" + " [" + contrato + " -> " + uso_hab + " -> " + descripcion + "]", conn, tran, iden);
+                            External.PutSevenManLogSheet(Parametros.O101025_TARIFAS_CONTRATOS_EDICION, "Eliminar / Recuperar" + " Configuración de Compartir Cupos" + " [" + contrato + " -> " + uso_hab + " -> " + descripcion + "]", conn, tran, iden);
 
                             tran.Commit();
                             conn.Close();
@@ -847,7 +848,7 @@ namespace Seven.Front.Settings.Data
             try
             {
                 //Operadores Permitidos
-                int permiso = Seguridad.VerficarPermiso(iden.U, 101025);
+                int permiso = Seguridad.VerficarPermiso(iden.U, Parametros.O101025_TARIFAS_CONTRATOS_EDICION);
                 int result_final = -2147483647;
 
                 if (permiso == 1)
@@ -898,7 +899,7 @@ namespace Seven.Front.Settings.Data
                             // The audit text pairs the source contract code with the new
                             // description. It is written before Commit so it shares the
                             // transaction.
-                            External.PutSevenManLogSheet(101025, "[" + contrato + " -> " + desc_cont_dest + "]", conn, tran, iden);
+                            External.PutSevenManLogSheet(Parametros.O101025_TARIFAS_CONTRATOS_EDICION, "[" + contrato + " -> " + desc_cont_dest + "]", conn, tran, iden);
 
                             tran.Commit();
                             conn.Close();                            
@@ -967,7 +968,7 @@ namespace Seven.Front.Settings.Data
             try
             {
                 //Operadores Permitidos
-                int permiso = Seguridad.VerficarPermiso(iden.U, 101038);
+                int permiso = Seguridad.VerficarPermiso(iden.U, Parametros.O101038_TARIFAS_CONTRATOS_CAMBIO_TASA);
                 int result_final = -2147483647;
 
                 if (permiso == 1)
@@ -1027,7 +1028,7 @@ namespace Seven.Front.Settings.Data
                                 // One audit entry is written per currency, inside the same
                                 // transaction, so the log and the rate change commit or roll back
                                 // together.
-                                External.PutSevenManLogSheet(101038, "[" + tasa.cod_mone + ": " + tasa.tasa + " -> " + tasa.tasa_old + "]", conn, tran, iden);
+                                External.PutSevenManLogSheet(Parametros.O101038_TARIFAS_CONTRATOS_CAMBIO_TASA, "[" + tasa.cod_mone + ": " + tasa.tasa + " -> " + tasa.tasa_old + "]", conn, tran, iden);
                             }
                             tran.Commit();
                             conn.Close();
