@@ -8,8 +8,9 @@ namespace Seven.Front.Settings.Data
 {
     /// <summary>
     /// Catalogs of the lodging side (tables in database/hotel_1_S1_alojamiento.sql). The lists that
-    /// take Modo, elemento and Elementos read them as the procedures of Access.2/Access.3 do: Modo 1
-    /// keeps the ids listed in Elementos ("3,5,8"), any other Modo all of them, and elemento.eliminado
+    /// take Modo, elemento and Elementos read them as the procedures of Access.ServFactHabitaciones
+    /// and Access.ExpresionesCamarerasRangos do: Modo 1 keeps the ids listed in Elementos ("3,5,8"),
+    /// any other Modo all of them, and elemento.eliminado
     /// false gives the live rows, true every row. The saves of those lists take eliminado true as the
     /// delete / restore action, which flips the row's flag.
     /// </summary>
