@@ -1,0 +1,6 @@
+namespace Seven.Front.Printing
+{
+    public class Report
+    {
+    }
+}
