@@ -1,6 +1,6 @@
 // Stand-in for the Windows event log (System.Diagnostics.EventLog), which this machine lacks: .NET's
 // EventLog.WriteEntry throws PlatformNotSupportedException off Windows. Only the member LogGenie calls
-// is here. Compiled as source into 008_SevenFrontSettingsGlobals, so it takes the place of the
+// is here. Compiled as source into Seven.Front.Settings.Globals, so it takes the place of the
 // framework's type there. Each entry is appended as one line to EventLog.log beside the program.
 #pragma warning disable CS0436 // this file replaces the framework's EventLog on purpose
 using System;
