@@ -9,7 +9,7 @@ namespace Seven.Front.Data
 {
     // Preauditoría (HOTEZPRE), auditoría nocturna y su historia (HOTEZEJE, HOTEZEJD), estado de las
     // habitaciones (HOTEHABI.limpia), discrepancias de ama de llaves (HOTEDISC) y distribución de
-    // camareras (HOTERACA). Tablas en database/hotel_2_F7_auditoria.sql, que describe también lo que
+    // camareras (HOTERACA). Tablas en database/hotel_2_7_auditoria.sql, que describe también lo que
     // hace el cierre de un día y las cifras que escribe en ESTADIAR.
     // Opciones: 107001 auditoría nocturna, 107002 preauditoría, 107003 estado de las habitaciones,
     // 107004 discrepancias, 107005 distribución de camareras.
@@ -390,7 +390,7 @@ namespace Seven.Front.Data
         }
 
         /// <summary>
-        /// El cierre de la fecha hotelera en curso D (database/hotel_2_F7_auditoria.sql lo
+        /// El cierre de la fecha hotelera en curso D (database/hotel_2_7_auditoria.sql lo
         /// describe); devuelve D + 1.
         /// </summary>
         private static DateTime CIERCerrarDiaF7(Cierre elemento, SqlConnection MainLink, SqlTransaction trans, Identidad iden)

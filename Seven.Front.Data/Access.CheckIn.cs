@@ -930,7 +930,7 @@ namespace Seven.Front.Data
 
         /// <summary>
         /// Saves a folio of stay elemento.id_face under permission 1010: id_fact 0 adds folio
-        /// orden_fact (the next one when 0; an existing one is taken) as F5 makes them; then its
+        /// orden_fact (the next one when 0; an existing one is taken) as the folios make them; then its
         /// currency, profile, invoice kind, company, KActivo and eliminado are written. Returns
         /// id_fact, or -2147483647 when permission is refused.
         /// </summary>

@@ -11,7 +11,7 @@ namespace Seven.Front.Data
     // (HOTEFACE, HOTEFACN), reservas (HOTERESE, HOTELRES), listas de rooming (HOTEROOM, HOTEROOL,
     // HOTEROON), folios (HOTEFACT, HOTELINE, HOTETARJ), contratos y cupos (HOTECONT, HOTEPERI,
     // HOTECONH, HOTECONH_DET, HOTECREL) y la estadística diaria (ESTADIAR). Tablas propias en
-    // database/hotel_2_F8_estadisticas.sql: ESTALIST y ESTALIDE (estadísticas de categorías),
+    // database/hotel_2_8_estadisticas.sql: ESTALIST y ESTALIDE (estadísticas de categorías),
     // ESTACLIS (estadísticas de composiciones).
     // Opciones: 108001 estadísticas de categorías, 108002 estadísticas de composiciones.
     //
@@ -25,7 +25,7 @@ namespace Seven.Front.Data
     // otro entre las dos fechas).
     public partial class Access
     {
-        #region Consultas comunes (F8)
+        #region Consultas comunes
         // Las fechas de @FecIni a @FecFin, ambas incluidas (hasta diez años), por recursión: la
         // sentencia que la usa termina en OPTION (MAXRECURSION 0): un periodo puede pasar de 100 días.
         private const string FechasF8 =

@@ -10,7 +10,7 @@ namespace Seven.Front.Data
     // HOTEFAPP), conceptos porcentuales (HOTEFACS, HOTEFASP), no alojados (HOTEFAGH, HOTEFAGN) y
     // cargos (HOTELINA); las habitaciones son las estancias (HOTEFACE) con su id_faca. Profesionales
     // autorizados desde rooming (HOTEFAPR) y el emisor de notas (HOTENOTA, HOTELNOT, HOTENOCO) sobre
-    // los folios cerrados (HOTEHFAC). Tablas en database/hotel_2_F6_facturacion.sql.
+    // los folios cerrados (HOTEHFAC). Tablas en database/hotel_2_6_facturacion.sql.
     // Opción de las escrituras: 1010 (operativo), como las demás páginas de operación del Front.
     public partial class Access
     {
@@ -439,7 +439,7 @@ namespace Seven.Front.Data
 
         #region Detalle de cargos de Contable
         /// <summary>
-        /// Detalle de un cargo para 005 Print.FACargoDetalle (tabla 0).
+        /// Detalle de un cargo para Print.FACargoDetalle (tabla 0).
         /// </summary>
         public static DataSet GetFACargoDetalle(int id_lina, Identidad iden)
         {

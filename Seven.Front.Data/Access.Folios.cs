@@ -10,7 +10,7 @@ namespace Seven.Front.Data
     // Folios de estancias (HOTEFACE) y folios externos (HOTETARJ): cargos y abonos (HOTELINE),
     // cobros (HOTEFCOB), folios cerrados (HOTEHFAC, HOTEHFCO), correcciones (HOTECORR), depósitos
     // adelantados (HOTEDAPT), canjes de divisas (HOTECDIV), liquidación del cajero (HOTELICA) y
-    // prepagos (HOTEDEGA, HOTEFDEG). Tablas en database/hotel_2_F5_folios.sql.
+    // prepagos (HOTEDEGA, HOTEFDEG). Tablas en database/hotel_2_5_folios.sql.
     // Opciones: 105001 facturación de folios, 105002 depósitos adelantados, 105003 canje de divisas,
     // 105004 liquidación del cajero, 105005 correcciones por folio, 105006 cuenta a clientes,
     // 105007 caja general, 105008 folios externos, 105009 prepagos.
@@ -113,7 +113,7 @@ namespace Seven.Front.Data
         }
 
         /// <summary>
-        /// Detalle de una línea para 005 Print.OFCargoDetalle: 0 la línea, 1 la llamada, 2 su último
+        /// Detalle de una línea para Print.OFCargoDetalle: 0 la línea, 1 la llamada, 2 su último
         /// traslado, 3 y 4 los cheques de punto de venta, 5 y 6 sus artículos. Con folio, la línea
         /// ha de estar abierta; sin él, ya facturada. Las llamadas y los puntos de venta no tienen
         /// tablas en este proyecto: sus tablas salen vacías.
@@ -886,7 +886,7 @@ namespace Seven.Front.Data
         /// Folios cerrados entre las fechas hoteleras, de la empresa (vacío: todas). modo 2 da una
         /// fila por cobro; los demás, una por folio. Con id_mone los importes se dan también en esa
         /// moneda (a la tasa dada o, con 0, a la suya). La tabla 1 da los totales, por moneda del
-        /// folio con agrup_mone. El filtro de notas no se aplica (las notas son de F6).
+        /// folio con agrup_mone. El filtro de notas no se aplica (las notas son de la facturación de empresas).
         /// </summary>
         public static DataSet RepHistoricoFolios(int modo, DateTime fec_ini, DateTime fec_fin, string empresa, HistoricoFoliosFiltro elemento2, int id_mone, float tasa, bool agrup_mone, Identidad iden)
         {
@@ -1116,7 +1116,7 @@ namespace Seven.Front.Data
         #endregion
 
         /// <summary>
-        /// Piezas comunes de los folios (F5).
+        /// Piezas comunes de los folios.
         /// </summary>
         private static class FoliosBD
         {

@@ -7,7 +7,7 @@ using Seven.Front.Settings.Objects;
 namespace Seven.Front.Settings.Data
 {
     /// <summary>
-    /// Catalogs of the lodging side (tables in database/hotel_1_S1_alojamiento.sql). The lists that
+    /// Catalogs of the lodging side (tables in database/hotel_1_1_alojamiento.sql). The lists that
     /// take Modo, elemento and Elementos read them as the procedures of Access.ServFactHabitaciones
     /// and Access.ExpresionesCamarerasRangos do: Modo 1 keeps the ids listed in Elementos ("3,5,8"),
     /// any other Modo all of them, and elemento.eliminado

@@ -17,7 +17,7 @@ INSERT INTO Datos (id_datos, id_juego, id_modulo, descripcion, servidor, base_da
 
 INSERT INTO Acceso (id_oper, id_datos) VALUES (1, 1), (2, 1);
 
--- Every option id: the constants of 008 Parametros.cs and the ids passed to VerficarPermiso.
+-- Every option id: the constants of Seven.Front.Settings.Globals' Parametros.cs and the ids passed to VerficarPermiso.
 INSERT INTO Acceso_Opc (id_oper, id_opc)
 SELECT 1, id FROM (
     SELECT 1 AS id UNION ALL SELECT 101 UNION ALL SELECT 1010 UNION ALL SELECT 1020 UNION ALL SELECT 1030
@@ -35,14 +35,14 @@ SELECT 1, id FROM (
     UNION ALL SELECT 109007 UNION ALL SELECT 109008 UNION ALL SELECT 109017
 ) opciones;
 
--- F5 (003 Access.Folios.cs): folio billing, advance deposits, currency exchange, cashier's count,
+-- Folios (Seven.Front.Data's Access.Folios.cs): folio billing, advance deposits, currency exchange, cashier's count,
 -- folio corrections, client accounts, general cashier, external folios, prepayments.
 INSERT INTO Acceso_Opc (id_oper, id_opc) VALUES
     (1, 105001), (1, 105002), (1, 105003), (1, 105004), (1, 105005), (1, 105006), (1, 105007), (1, 105008), (1, 105009);
 
--- F7 (003 Access.Auditoria.cs): night audit, pre-audit, room status, discrepancies, maids' distribution.
+-- Night audit (Seven.Front.Data's Access.Auditoria.cs): night audit, pre-audit, room status, discrepancies, maids' distribution.
 INSERT INTO Acceso_Opc (id_oper, id_opc) VALUES (1, 107001), (1, 107002), (1, 107003), (1, 107004), (1, 107005);
--- F8 (003 Access.Estadisticas.cs): category statistics, composition statistics.
+-- Statistics (Seven.Front.Data's Access.Estadisticas.cs): category statistics, composition statistics.
 INSERT INTO Acceso_Opc (id_oper, id_opc) VALUES (1, 108001), (1, 108002);
 
 INSERT INTO WebConfig (IdConfigWeb, Captcha) VALUES (1, FALSE);

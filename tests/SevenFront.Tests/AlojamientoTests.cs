@@ -9,7 +9,7 @@ using static SevenFront.Tests.Sesion;
 namespace SevenFront.Tests
 {
     /// <summary>
-    /// S1: the lodging catalogs of the Settings side, through Logica, HTMLSelects and Tablas.
+    /// The lodging catalogs of the Settings side, through Logica, HTMLSelects and Tablas.
     /// Every test makes its own rows with fresh codes.
     /// </summary>
     public class AlojamientoTests

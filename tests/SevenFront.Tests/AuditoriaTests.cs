@@ -11,7 +11,7 @@ using static SevenFront.Tests.Sesion;
 namespace SevenFront.Tests
 {
     /// <summary>
-    /// F7: room status, discrepancies, maids' distribution, pre-audit, night audit and its history,
+    /// Room status, discrepancies, maids' distribution, pre-audit, night audit and its history,
     /// reservations that do not match. Data comes from the Settings and Front Puts; no Put writes a
     /// check-out, so Salir marks it through Logica.GetInfo. The closing tests put the hotel date back.
     /// </summary>

@@ -10,7 +10,7 @@ using static SevenFront.Tests.Sesion;
 namespace SevenFront.Tests
 {
     /// <summary>
-    /// F1: the Front's catalog drop-downs, flights and rate look-ups, as a page shows them
+    /// The Front's catalog drop-downs, flights and rate look-ups, as a page shows them
     /// (HTMLSelects, Hiddens). The catalogs are made on the Settings side with fresh codes.
     /// </summary>
     public class CatalogosTests
@@ -102,7 +102,7 @@ namespace SevenFront.Tests
             Assert.Null(Fila(F.Logica.GetVuelos(new FO.Vuelo(), true, Fr), "vuelo", v.vuelo));
         }
 
-        // ---------------------------------------------------------------- lodging catalogs (S1)
+        // ---------------------------------------------------------------- lodging catalogs
         [Fact]
         public void ManHab_LosCatalogosDeAlojamientoSalenEnSusCombosYHiddensSinLosInactivos()
         {
@@ -186,7 +186,7 @@ namespace SevenFront.Tests
             Assert.Equal("", F.HTMLSelects.DynamicCombo(987654, Fr));
         }
 
-        // ---------------------------------------------------------------- commercial catalogs (S2)
+        // ---------------------------------------------------------------- commercial catalogs
         [Fact]
         public void EmpresasMercadosAgentesYDescuentos_SalenEnSusCombosYLosEliminadosSoloEnAll()
         {
@@ -261,7 +261,7 @@ namespace SevenFront.Tests
             Assert.Contains("id=\"HID_TFE_id_mone_" + tipo + "\" value=\"" + m2 + "\"", F.Hiddens.TipoFolios(Fr));
         }
 
-        // ---------------------------------------------------------------- contracts (S2 + S3)
+        // ---------------------------------------------------------------- contracts
         [Fact]
         public void Tarifas_ComboBusquedaDeRoomingYTasaPorMoneda()
         {
@@ -290,7 +290,7 @@ namespace SevenFront.Tests
             Assert.Contains("id=\"HID_TariXMone_" + cd + "_tasa\" value=\"" + String.Format("{0:N8}", 40f) + "\"", hid);
         }
 
-        // ---------------------------------------------------------------- groups (F2), external folios (F5 + S2)
+        // ---------------------------------------------------------------- groups, external folios
         [Fact]
         public void Grupos_SalenEnSuComboMientrasNoSeEliminan()
         {

@@ -12,7 +12,7 @@ using static SevenFront.Tests.Sesion;
 namespace SevenFront.Tests
 {
     /// <summary>
-    /// F4: check-in and the hotel operation, as the pages call them. Data comes from the other areas'
+    /// Check-in and the hotel operation, as the pages call them. Data comes from the other areas'
     /// Put methods (catalogs and contracts through the Settings side, reservations and groups the Front's).
     /// </summary>
     public class CheckInTests

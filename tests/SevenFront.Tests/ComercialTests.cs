@@ -10,13 +10,13 @@ using static SevenFront.Tests.Sesion;
 namespace SevenFront.Tests
 {
     /// <summary>
-    /// Area S2 (Settings): the commercial catalogs through Logica, HTMLSelects and Hiddens.
+    /// The Settings side's commercial catalogs through Logica, HTMLSelects and Hiddens.
     /// </summary>
     public class ComercialTests
     {
         static int Id(DataTable dt) { return int.Parse(dt.Rows[0][0].ToString()); }
 
-        // Currencies and taxes through S1's Puts; the accounting catalogs have none: direct rows.
+        // Currencies and taxes through the lodging catalogs' Puts; the accounting catalogs have none: direct rows.
         static int Moneda(Identidad iden)
         {
             return Logica.PutMonedas(new Moneda(0, Cod(3), "Moneda prueba", 1f, 0f, 2, DateTime.Now, false, true, false, false), "", 0, 0, iden);

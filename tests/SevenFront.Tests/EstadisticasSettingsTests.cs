@@ -12,7 +12,7 @@ using static SevenFront.Tests.Sesion;
 namespace SevenFront.Tests
 {
     /// <summary>
-    /// S4 on the Settings side: statistics expressions and compositions, their computation over
+    /// The Settings side's statistics expressions and compositions, their computation over
     /// dates and printed trees, external statistical values, card terminals, night-audit processes
     /// and the closing configuration.
     /// </summary>

@@ -11,9 +11,9 @@ using static SevenFront.Tests.Sesion;
 namespace SevenFront.Tests
 {
     /// <summary>
-    /// F8: daily analysis and forecasts, statistics and listings, on data made through the other
-    /// areas' Put methods: rooming lists (F3), reservations and messages (F2), stays (F4), folios
-    /// (F5), contracts (S3), Settings catalogs. ESTADIAR is the night audit's (F7): not here yet.
+    /// Daily analysis and forecasts, statistics and listings, on data made through the other
+    /// areas' Put methods: rooming lists, reservations and messages, stays, folios,
+    /// contracts, Settings catalogs. ESTADIAR is written by the night audit.
     /// </summary>
     static class FilasF8
     {
@@ -237,7 +237,7 @@ namespace SevenFront.Tests
             Assert.Empty(Logica.GetEstadisticasComposiciones(new EstadisticaComposicion { id_clist = id }, false, Iden).Rows);
             Assert.True(Logica.GetEstadisticasComposiciones(id, true, Iden).eliminado);
 
-            // A composition over a fixed external value (S4) is worth that value on any dates.
+            // A composition over a fixed external value is worth that value on any dates.
             string desc = Unico("Valor");
             SL.PutValoresEstadisticosExternos(new SO.ValorEstadisticoExterno(0, desc, true, 12.5f, false), s);
             int noex = (int)Fila(SL.GetValoresEstadisticosExternos(0, new SO.ValorEstadisticoExterno(), "", s), "desc_noex", desc)["id_noex"];
@@ -277,7 +277,7 @@ namespace SevenFront.Tests
             Assert.True(lista.Rows.Count > 1);
             Assert.DoesNotContain("1", Textos(Logica.GetEstadisticasCategoriaPais(id, Iden), "seleccionado"));
 
-            // ESTADIAR (F7) has no Put here: an empty sum by date, regime, currency.
+            // The sum of ESTADIAR (which the night audit writes) by date, regime and currency.
             DataSet w = Logica.EstadisticasCategoriasWrapper(id, DateTime.Today, DateTime.Today, true, Iden);
             Assert.Equal(new[] { "fecha", "id_ralo", "cod_ralo", "desc_ralo", "id_mone", "cod_mone", "desc_mone", "valor" }, w.Tables[0].Columns.Cast<DataColumn>().Select(c => c.ColumnName));
             Assert.Equal(e.titulo, w.Tables[1].Rows[0]["titulo"]);

@@ -12,7 +12,7 @@ using static SevenFront.Tests.Sesion;
 namespace SevenFront.Tests
 {
     /// <summary>
-    /// F6: company invoices (concepts, prices, rooms, non-lodged guests, charges, totals, close), the
+    /// Company invoices (concepts, prices, rooms, non-lodged guests, charges, totals, close), the
     /// agency service combos, authorized professionals of rooming lists and the notes issuer. The
     /// catalogs, contracts, stays, rooming lists and closed folios come from their owners' Put methods.
     /// </summary>

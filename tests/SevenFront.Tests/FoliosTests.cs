@@ -12,7 +12,7 @@ using static SevenFront.Tests.Sesion;
 namespace SevenFront.Tests
 {
     /// <summary>
-    /// F5: folios (on external folios, whose stays need no check-in), cashier, exchanges, deposits,
+    /// Folios (on external folios, whose stays need no check-in), cashier, exchanges, deposits,
     /// corrections, client and house accounts, prepayments.
     /// </summary>
     public class FoliosTests

@@ -12,7 +12,7 @@ using static SevenFront.Tests.Sesion;
 namespace SevenFront.Tests
 {
     /// <summary>
-    /// F2 through the Front's Logica; the catalogs through the Settings side's, fresh per test.
+    /// Reservations through the Front's Logica; the catalogs through the Settings side's, fresh per test.
     /// </summary>
     public class ReservasTests
     {

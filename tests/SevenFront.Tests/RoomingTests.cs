@@ -11,7 +11,7 @@ using static SevenFront.Tests.Sesion;
 namespace SevenFront.Tests
 {
     /// <summary>
-    /// Area F3: guest and company profiles, rooming lists, client search, registrations without a
+    /// Guest and company profiles, rooming lists, client search, registrations without a
     /// profile and the histories, through the Front's Business layer as the pages call it.
     /// </summary>
     public class RoomingTests
@@ -352,7 +352,7 @@ namespace SevenFront.Tests
         [Fact]
         public void Historicos_EstanciasFoliosYPrepagosCorrenSobreSusTablas()
         {
-            // Stays, folios and prepayments are written by F4 and F5: the queries run on their tables
+            // Stays, folios and prepayments are written by the check-in and the folios: the queries run on their tables
             // and a name no one has finds nothing.
             var iden = Sesion.Front;
             string nadie = Unico("Nadie");

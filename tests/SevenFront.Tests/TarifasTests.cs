@@ -10,7 +10,7 @@ using static SevenFront.Tests.Sesion;
 namespace SevenFront.Tests
 {
     /// <summary>
-    /// S3: season types, seasons, periods and terms, contracts and their prices, price templates,
+    /// Season types, seasons, periods and terms, contracts and their prices, price templates,
     /// price generation and rate adjustment, through the Settings Business layer.
     /// </summary>
     public class TarifasTests

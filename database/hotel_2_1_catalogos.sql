@@ -1,5 +1,5 @@
--- Hotel database (seven_hotel), area F1: the Front's catalog drop-downs, flights and rate look-ups
--- (003 Access.cs and Access.Catalogos.cs).
+-- Hotel database (seven_hotel): the Front's catalog drop-downs, flights and rate look-ups
+-- (Seven.Front.Data's Access.cs and Access.Catalogos.cs).
 --   HOTEVUEL   flights (Vuelo): llegada TRUE for an arrival, FALSE for a departure; hora 'HH:MM',
 --              dia_sem the weekday it flies ('LUN'...). Deleted flights stay with eliminado = TRUE.
 --   HOTECOMB   the dynamic comboboxes (HTMLSelects.DynamicCombo): the SELECT text of each id_combo,

@@ -1,4 +1,4 @@
--- Hotel database (seven_hotel), area F3: guest and company profiles (cardex), rooming lists.
+-- Hotel database (seven_hotel): guest and company profiles (cardex), rooming lists.
 --   HOTEROOM    rooming list header (Rooming); nro_rooming comes from HOTETABL.consec_rooming.
 --   HOTEROOL    rooming list lines, one room each (RoomingDetalle). id_estado, shared with the
 --               reservations: 1 solicitada, 2 confirmada, 3 lista de espera, 4 anulada, 5 check-in,

@@ -1,6 +1,6 @@
--- F5: folios of the stays and of the external folios, their charges and payments, closed folios
+-- Folios of the stays and of the external folios, their charges and payments, closed folios
 -- and their corrections, advance deposits, currency exchanges, the cashier's count and prepayments
--- (003 Access.Folios.cs). Amounts are DECIMAL(19,4), rates DECIMAL(19,6); a currency's amount in
+-- (Seven.Front.Data's Access.Folios.cs). Amounts are DECIMAL(19,4), rates DECIMAL(19,6); a currency's amount in
 -- the base currency is importe * tasa (SICLAMON.tasa, the base currency has tasa 1).
 
 -- External folios (FolioExterno). A folio whose type (HOTETIPO) has cuenta_casa is a house account
@@ -45,7 +45,7 @@ CREATE TABLE HOTEFACT (
 -- Folio lines: charges (positive) and credits, deposits and corrections (negative), in the folio's
 -- currency id_mone at rate tasa. id_hfac is 0 while the line is open and the closed folio's id
 -- once invoiced. corrige_a is the line a correction reverses; a card deposit keeps
--- "card\u00FFyyyy-MM-dd" in motivo (005 Print.OFCargoDetalle).
+-- "card\u00FFyyyy-MM-dd" in motivo (Seven.Front.Printing's Print.OFCargoDetalle).
 CREATE TABLE HOTELINE (
     id_line        INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
     id_fact        INT NOT NULL,

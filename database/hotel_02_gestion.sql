@@ -1,4 +1,4 @@
--- Hotel database (seven_hotel), area M: user configuration, front configuration, front accounts,
+-- Hotel database (seven_hotel), management: user configuration, front configuration, front accounts,
 -- the menus and the report printers.
 -- The menu procedures read the menu tree and the operators' rights from the management database,
 -- which database/start.sh always creates as seven_man.

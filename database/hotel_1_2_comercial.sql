@@ -1,5 +1,5 @@
--- Hotel database (seven_hotel), area S2: the commercial catalogs of the Settings side and the
--- procedures of 007 that run on them.
+-- Hotel database (seven_hotel): the commercial catalogs of the Settings side and the
+-- procedures of Seven.Front.Settings.Data that run on them.
 --   HOTEAGEN        companies (agencies and direct clients)            Empresa
 --   HOTEMERC        markets                                            Mercado
 --   HOTEVENTA       sales agents                                       AgenteVentas
@@ -25,7 +25,7 @@
 --   HOTETCOB        collection types                                   TipoCobro
 --   HOTETIPO        folio types                                        TipoFolio
 --   HOTETIPO_IMPU   a folio type's taxes                               TipoFolioImpuesto
--- Deleted rows stay with eliminado = TRUE. Codes are unique. As in S1, the Put of a catalog with no
+-- Deleted rows stay with eliminado = TRUE. Codes are unique. As for the lodging catalogs, the Put of a catalog with no
 -- Del member takes eliminado = TRUE on an existing row as the delete / restore action (it flips the
 -- flag) and FALSE as a save that leaves the row live; collection types, folio types and company
 -- settings are deleted / restored by their Del member; the per-currency, tax and discount links
@@ -310,11 +310,11 @@ CREATE TABLE HOTETIPO_IMPU (
     PRIMARY KEY (id_tipo, id_impu)
 );
 
--- Currencies (SICLAMON) and taxes (SICLAIMP) are S1's (hotel_1_S1_alojamiento.sql, loaded before).
+-- Currencies (SICLAMON) and taxes (SICLAIMP) are the lodging catalogs' (hotel_1_1_alojamiento.sql, loaded before).
 
 DELIMITER //
 
--- Billing services (007 Access.2.cs). Each procedure keeps the parameter order of its EXEC line.
+-- Billing services (Seven.Front.Settings.Data's Access.ServFactHabitaciones.cs). Each procedure keeps the parameter order of its EXEC line.
 
 -- The taxes of one service price (id_pre0), deleted links included.
 CREATE PROCEDURE WFDKS_Get_ServFactMonedasImpuestos(IN p_IdPre0 INT)

@@ -1,7 +1,7 @@
--- Hotel database (seven_hotel), area F2: reservations, their room lines, charges and payment terms,
+-- Hotel database (seven_hotel): reservations, their room lines, charges and payment terms,
 -- groups, guest messages and room pre-assignments.
 --   HOTERESE  reservation header (Reserva); nro_reserva comes from HOTETABL.consec_reserva.
---             id_estado, shared with the rooming lines (HOTEROOL, F3): 1 solicitada, 2 confirmada,
+--             id_estado, shared with the rooming lines (HOTEROOL): 1 solicitada, 2 confirmada,
 --             3 lista de espera, 4 anulada, 5 check-in, 6 pasada a rooming, 7 traslado, 8 no show.
 --             fecha_anulada / oper_anulada are set when it is cancelled, motivo is the reason of the
 --             last change; id_room is the rooming list made from it (Reserva2Rooming).
@@ -16,10 +16,10 @@
 --   HOTEENVI  the e-mails sent (SendReservas tipo 1 id_elem = id_rese, SendRoomings tipo 0 id_room).
 -- Deleted rows stay with eliminado = TRUE; the lists show them only when asked to (Eliminado TRUE
 -- gives every row).
--- Read from other areas, not repeated here: the catalogs of S1-S3 (HOTEUHAB, HOTETHAB, HOTEHABI,
+-- Read from other areas, not repeated here: the Settings catalogs, seasons and contracts (HOTEUHAB, HOTETHAB, HOTEHABI,
 -- HOTERALO, HOTECARDEX, HOTECON0, HOTEPRE0, HOTECFAG, HOTECONT, HOTEPERI, HOTEPERI_PLAZO, HOTECONH,
--- HOTECONH_DET, HOTECCON, HOTECCON_DET, HOTECREL, HOTECUAL), M's ConfiguracionUsuario, F3's rooming
--- tables (HOTEROOM, HOTEROOL, HOTEROON, HOTERLAU, HOTERLAG, HOTEROGA) and F4's origins (HOTEORIGEN).
+-- HOTECONH_DET, HOTECCON, HOTECCON_DET, HOTECREL, HOTECUAL), the management's ConfiguracionUsuario, the rooming
+-- tables (HOTEROOM, HOTEROOL, HOTEROON, HOTERLAU, HOTERLAG, HOTEROGA) and the check-in's origins (HOTEORIGEN).
 
 CREATE TABLE HOTERESE (
     id_rese        INT NOT NULL AUTO_INCREMENT PRIMARY KEY,

@@ -1,4 +1,4 @@
--- Management database (seven_man), area M: the catalogs External reads on both sides (currencies and
+-- Management database (seven_man): the catalogs External reads on both sides (currencies and
 -- their rates, languages, data-set groups, the entity, modules, applications, options, papers) and
 -- the menu tree the accordions show (FrontAccordion / FrontSettingsAccordion in the hotel database
 -- read Menu, Menu_Usuario, Opciones_Idiomas and Acceso_Opc from here).

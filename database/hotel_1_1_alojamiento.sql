@@ -1,6 +1,6 @@
--- Hotel database (seven_hotel), area S1: currencies, taxes, nationalities and languages, lodging
+-- Hotel database (seven_hotel): currencies, taxes, nationalities and languages, lodging
 -- regimes, room types and uses, rooms and their characteristics, availability groups, room ranges
--- and maids. Names as the existing SQL text of 003/007 and the objects of 009 give them.
+-- and maids. Names as the existing SQL text of both Data projects and the Settings objects give them.
 --
 --   SICLAMON   currencies (Moneda). id_mone is the hotel's own id; the management database's
 --              currency list (External.GetSevenManMonedas) is a separate list that matches by cod_mone.

@@ -1,4 +1,4 @@
--- Hotel database (seven_hotel), area S4: statistics expressions and compositions, external
+-- Hotel database (seven_hotel): statistics expressions and compositions, external
 -- statistical values, card terminals, night-audit processes and the closing configuration.
 --
 --   ESTANOEX   external statistical values (ValorEstadisticoExterno): a fixed value, or one the

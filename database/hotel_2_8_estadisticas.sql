@@ -1,4 +1,4 @@
--- Hotel database (seven_hotel), area F8: the Front's statistics and listings (003 Access.Estadisticas.cs).
+-- Hotel database (seven_hotel): the Front's statistics and listings (Seven.Front.Data's Access.Estadisticas.cs).
 -- Every listing is plain SQL text in the C#, computed from the rows the other areas store; this file
 -- holds the two statistics layouts the Front saves.
 --   ESTALIST  category statistics (EstadisticaCategoria): the category of ESTADIAR it sums (tipo)

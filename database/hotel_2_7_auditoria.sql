@@ -1,5 +1,5 @@
--- Hotel database (seven_hotel), area F7: the pre-audit, the night audit (closing) and its history,
--- room status, housekeeping discrepancies and the maids' distribution (003 Access.Auditoria.cs).
+-- Hotel database (seven_hotel): the pre-audit, the night audit (closing) and its history,
+-- room status, housekeeping discrepancies and the maids' distribution (Seven.Front.Data's Access.Auditoria.cs).
 -- Every query is plain SQL text in the C#; no procedure is needed.
 --
 --   HOTEZPRE   pre-audits run (Preauditoria): the hotel date, when, who, the sections asked for

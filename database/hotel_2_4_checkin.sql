@@ -1,5 +1,5 @@
--- Hotel database (seven_hotel), area F4: check-ins (stays) and the hotel operation on them
--- (003 Access.CheckIn.cs). Every query is plain SQL text in the C#; no procedure is needed.
+-- Hotel database (seven_hotel): check-ins (stays) and the hotel operation on them
+-- (Seven.Front.Data's Access.CheckIn.cs). Every query is plain SQL text in the C#; no procedure is needed.
 --   HOTEFACE    stays (OHCheckIn). A stay is in the house while eliminado = FALSE (a cancelled
 --               check-in is eliminado) and check_out = FALSE; check_out turns TRUE when the guest
 --               leaves. id_rese / id_room are the reservation / rooming list it came from (the

@@ -1,4 +1,4 @@
--- Hotel database (seven_hotel), area S3: seasons, periods, contracts, their prices and price templates.
+-- Hotel database (seven_hotel): seasons, periods, contracts, their prices and price templates.
 --
 --   HOTETTEM        season types (TipoTemporada)
 --   HOTETEMP        seasons (Temporada)

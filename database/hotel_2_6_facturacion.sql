@@ -1,5 +1,5 @@
--- Hotel database (seven_hotel), area F6: company invoicing ("Contable" / Ficha Adelantada), the
--- authorized professionals of rooming lists and the notes issuer (003 Access.FacturacionEmpresas.cs).
+-- Hotel database (seven_hotel): company invoicing ("Contable" / Ficha Adelantada), the
+-- authorized professionals of rooming lists and the notes issuer (Seven.Front.Data's Access.FacturacionEmpresas.cs).
 -- Every query is plain SQL text in the C#; no procedure is needed.
 --   HOTEFACA  company invoices (FacturaEmpresa): a company's account for a contract and dates.
 --             nro_cheque from HOTETABL.consec_cheque; once closed (FACerrar) id_hfac is its closed
@@ -18,10 +18,10 @@
 --             HOTETABL.consec_nota; automatica marks an automatic cancellation (whole folio).
 --   HOTELNOT  note lines (NotaDetalle) and HOTENOCO note payments (NotaCobro): id_nota 0 while the
 --             note is being prepared, the issued note's id afterwards.
--- The rooms of an invoice are the stays (HOTEFACE, F4) whose id_faca is the invoice. Tables read
--- here and owned by other areas: S2 HOTECARDEX, HOTEDESC, HOTECON0, HOTEPRE0, HOTECSIM, HOTECFAG,
--- HOTECFAG_CSIM, HOTETCOB; S3 HOTECONT, HOTEPERI, HOTECCON, HOTECCON_DET; F3 HOTEROOM, HOTEROOL,
--- HOTEROON; F4 HOTEFACE, HOTEFACN; F5 HOTEFACT, HOTELINE, HOTEHFAC, HOTEHFCO, HOTEDEGA.
+-- The rooms of an invoice are the stays (HOTEFACE) whose id_faca is the invoice. Tables read
+-- here and owned by other areas: commercial HOTECARDEX, HOTEDESC, HOTECON0, HOTEPRE0, HOTECSIM, HOTECFAG,
+-- HOTECFAG_CSIM, HOTETCOB; rates HOTECONT, HOTEPERI, HOTECCON, HOTECCON_DET; rooming HOTEROOM, HOTEROOL,
+-- HOTEROON; check-in HOTEFACE, HOTEFACN; folios HOTEFACT, HOTELINE, HOTEHFAC, HOTEHFCO, HOTEDEGA.
 -- Deleted rows stay with eliminado = TRUE.
 
 CREATE TABLE HOTEFACA (
