@@ -16,16 +16,16 @@ namespace Seven.Front.Data
     public partial class Access
     {
         // Una estancia está en la casa la noche @D si vive, no salió y entró ese día o antes.
-        private const string EnCasaF7 = FoliosBD.EnCasa + "AND CAST(e.fecha_ent AS DATE) <= @D ";
+        private const string EnCasaNocheD = FoliosBD.EnCasa + "AND CAST(e.fecha_ent AS DATE) <= @D ";
 
         // @D es la fecha hotelera en curso.
-        private static SqlCommand ComandoF7(string sql)
+        private static SqlCommand ComandoDiaHotelero(string sql)
         {
             return new SqlCommand(sql.Replace("@D ", FoliosBD.DiaHotelero + " "));
         }
 
         // Los procesos de la auditoría con la configuración de su reporte; para completar con WHERE.
-        private const string ProcesosF7 = "SELECT z.id_zcfg, z.activa, z.desc_opc, z.orden_ejec, z.sistema, z.obligatoria, z.reporte, z.codigo_opc, z.imprime, z.copias, z.config_form, " +
+        private const string ProcesosAuditoria = "SELECT z.id_zcfg, z.activa, z.desc_opc, z.orden_ejec, z.sistema, z.obligatoria, z.reporte, z.codigo_opc, z.imprime, z.copias, z.config_form, " +
                                           " ISNULL(r.configuracion, '') AS configuracion, ISNULL(z.command_line, '') AS command_line " +
                                           "FROM HOTEZCFG z LEFT JOIN HOTEZREP r ON r.id_zcfg = z.id_zcfg ";
 
@@ -37,7 +37,7 @@ namespace Seven.Front.Data
         /// </summary>
         public static DataTable GetConfigAuditoria(ConfigAuditoria elemento, bool Eliminado, Identidad iden)
         {
-            SqlCommand cmd = new SqlCommand(ProcesosF7 + "WHERE (@id_zcfg = 0 OR z.id_zcfg = @id_zcfg) ORDER BY z.orden_ejec, z.id_zcfg");
+            SqlCommand cmd = new SqlCommand(ProcesosAuditoria + "WHERE (@id_zcfg = 0 OR z.id_zcfg = @id_zcfg) ORDER BY z.orden_ejec, z.id_zcfg");
             cmd.Parameters.Add("@id_zcfg", SqlDbType.Int).Value = elemento.id_zcfg;
             return FoliosBD.Consulta(cmd, iden);
         }
@@ -52,7 +52,7 @@ namespace Seven.Front.Data
         /// </summary>
         public static DataTable GetEstadoHabitaciones(int Modo, int FilEstado, bool Agrup, Identidad iden)
         {
-            SqlCommand cmd = ComandoF7(
+            SqlCommand cmd = ComandoDiaHotelero(
                 "SELECT s.*, CASE WHEN s.ocupada = 0 AND s.bloqueada = 1 THEN 5 WHEN s.ocupada = 1 THEN CASE WHEN s.limpia = 1 THEN 3 ELSE 4 END WHEN s.limpia = 1 THEN 1 ELSE 2 END AS estado, " +
                 " CASE WHEN s.ocupada = 0 AND s.bloqueada = 1 THEN 'Bloqueada' ELSE CONCAT(CASE WHEN s.ocupada = 1 THEN 'Ocupada' ELSE 'Libre' END, CASE WHEN s.limpia = 1 THEN ' limpia' ELSE ' sucia' END) END AS desc_estado " +
                 "FROM (SELECT h.id_habi, h.habitacion, h.grupo, h.id_thab, ISNULL(t.tipo_hab, '') AS tipo_hab, ISNULL(t.desc_t_hab, '') AS desc_t_hab, h.limpia, " +
@@ -60,7 +60,7 @@ namespace Seven.Front.Data
                 "  CASE WHEN EXISTS (SELECT 1 FROM HOTEFORD b WHERE b.id_habi = h.id_habi AND b.eliminado = 0 AND CAST(b.fecha_desde AS DATE) <= @D AND CAST(b.fecha_hasta AS DATE) >= @D ) THEN 1 ELSE 0 END AS bloqueada, " +
                 "  ISNULL(e.id_face, 0) AS id_face, CASE WHEN e.id_face IS NULL THEN '' ELSE " + FoliosBD.PrimerHuesped + " END AS huesped, e.fecha_ent, e.fecha_sal " +
                 " FROM HOTEHABI h LEFT JOIN HOTETHAB t ON t.id_thab = h.id_thab " +
-                "  LEFT JOIN HOTEFACE e ON e.id_face = (SELECT MIN(e.id_face) FROM HOTEFACE e WHERE e.id_habi = h.id_habi AND " + EnCasaF7 + ") " +
+                "  LEFT JOIN HOTEFACE e ON e.id_face = (SELECT MIN(e.id_face) FROM HOTEFACE e WHERE e.id_habi = h.id_habi AND " + EnCasaNocheD + ") " +
                 " WHERE h.eliminado = 0) s " +
                 "WHERE (@Modo = 0 OR (@Modo = 1 AND s.ocupada = 1) OR (@Modo = 2 AND s.ocupada = 0 AND s.bloqueada = 0) OR (@Modo = 3 AND s.bloqueada = 1)) " +
                 " AND (@FilEstado = 0 OR (@FilEstado = 1 AND s.limpia = 1) OR (@FilEstado = 2 AND s.limpia = 0)) " +
@@ -113,10 +113,10 @@ namespace Seven.Front.Data
         /// </summary>
         public static DataTable GetDiscrepancias(int id_oper, Identidad iden)
         {
-            SqlCommand cmd = ComandoF7(
+            SqlCommand cmd = ComandoDiaHotelero(
                 "SELECT s.*, CASE WHEN s.estado <> s.estado_front OR s.limpia <> s.limpia_front THEN 1 ELSE 0 END AS discrepancia " +
                 "FROM (SELECT d.id_oper, d.id_habi, h.habitacion, d.estado, d.limpia, d.fecha, " +
-                "  CASE WHEN EXISTS (SELECT 1 FROM HOTEFACE e WHERE e.id_habi = d.id_habi AND " + EnCasaF7 + ") THEN 1 ELSE 0 END AS estado_front, h.limpia AS limpia_front " +
+                "  CASE WHEN EXISTS (SELECT 1 FROM HOTEFACE e WHERE e.id_habi = d.id_habi AND " + EnCasaNocheD + ") THEN 1 ELSE 0 END AS estado_front, h.limpia AS limpia_front " +
                 " FROM HOTEDISC d INNER JOIN HOTEHABI h ON h.id_habi = d.id_habi WHERE (@id_oper = 0 OR d.id_oper = @id_oper)) s " +
                 "ORDER BY s.habitacion, s.id_oper");
             cmd.Parameters.Add("@id_oper", SqlDbType.Int).Value = id_oper;
@@ -190,9 +190,9 @@ namespace Seven.Front.Data
         /// </summary>
         public static DataTable RepDistribucionCamareras(Identidad iden)
         {
-            SqlCommand cmd = ComandoF7(
+            SqlCommand cmd = ComandoDiaHotelero(
                 "SELECT c.id_cama, c.nombre_cama, r.id_rango, r.codigo_rango, r.desc_rango, h.id_habi, h.habitacion, h.grupo, ISNULL(t.tipo_hab, '') AS tipo_hab, h.limpia, " +
-                " CASE WHEN EXISTS (SELECT 1 FROM HOTEFACE e WHERE e.id_habi = h.id_habi AND " + EnCasaF7 + ") THEN 1 ELSE 0 END AS ocupada " +
+                " CASE WHEN EXISTS (SELECT 1 FROM HOTEFACE e WHERE e.id_habi = h.id_habi AND " + EnCasaNocheD + ") THEN 1 ELSE 0 END AS ocupada " +
                 "FROM HOTERACA a INNER JOIN HOTECAMA c ON c.id_cama = a.id_cama AND c.eliminado = 0 " +
                 " INNER JOIN HOTERANG r ON r.id_rango = a.id_rango AND r.eliminado = 0 INNER JOIN HOTERANGD d ON d.id_rango = r.id_rango " +
                 " INNER JOIN HOTEHABI h ON h.id_habi = d.id_habi AND h.eliminado = 0 LEFT JOIN HOTETHAB t ON t.id_thab = h.id_thab " +
@@ -251,17 +251,17 @@ namespace Seven.Front.Data
             DataSet ds = null;
             FoliosBD.Escribir(107002, iden, (MainLink, trans) =>
             {
-                SqlCommand cmd = ComandoF7(
+                SqlCommand cmd = ComandoDiaHotelero(
                     "SELECT f.id_faca, f.referencia, ISNULL(COALESCE(NULLIF(k.nombre_empresa, ''), k.nombre), '') AS cliente, f.fecha_desde, f.fecha_hasta, f.fecha_faca " +
                     "FROM HOTEFACA f LEFT JOIN HOTECARDEX k ON k.id_cardex = f.id_cardex WHERE @faca = 1 AND f.eliminado = 0 AND CAST(f.fecha_faca AS DATE) = @D ORDER BY f.id_faca; " +
                     "SELECT e.id_face, ISNULL(h.habitacion, '') AS habitacion, " + FoliosBD.PrimerHuesped + " AS huesped, e.fecha_ent, e.fecha_sal, e.precio, ISNULL(m.cod_mone, '') AS cod_mone, " +
                     " ISNULL((SELECT ROUND(SUM(l.importe * l.tasa), 2) FROM HOTEFACT x INNER JOIN HOTELINE l ON l.id_fact = x.id_fact AND l.id_hfac = 0 AND l.eliminado = 0 " +
                     "   WHERE x.id_face = e.id_face AND x.folio_ext = 0 AND x.eliminado = 0), 0) AS saldo " +
-                    "FROM HOTEFACE e LEFT JOIN HOTEHABI h ON h.id_habi = e.id_habi LEFT JOIN SICLAMON m ON m.id_mone = e.id_mone WHERE @aloj = 1 AND " + EnCasaF7 + "ORDER BY h.habitacion, e.id_face; " +
+                    "FROM HOTEFACE e LEFT JOIN HOTEHABI h ON h.id_habi = e.id_habi LEFT JOIN SICLAMON m ON m.id_mone = e.id_mone WHERE @aloj = 1 AND " + EnCasaNocheD + "ORDER BY h.habitacion, e.id_face; " +
                     "SELECT e.id_face, ISNULL(h.habitacion, '') AS habitacion, " + FoliosBD.PrimerHuesped + " AS huesped, e.fecha_ent, e.fecha_sal " +
-                    "FROM HOTEFACE e LEFT JOIN HOTEHABI h ON h.id_habi = e.id_habi WHERE @pror = 1 AND " + EnCasaF7 + "AND CAST(e.fecha_sal AS DATE) <= @D ORDER BY h.habitacion, e.id_face; " +
+                    "FROM HOTEFACE e LEFT JOIN HOTEHABI h ON h.id_habi = e.id_habi WHERE @pror = 1 AND " + EnCasaNocheD + "AND CAST(e.fecha_sal AS DATE) <= @D ORDER BY h.habitacion, e.id_face; " +
                     "SELECT b.id_ford, ISNULL(h.habitacion, '') AS habitacion, b.fecha_desde, b.fecha_hasta, b.observaciones, " +
-                    " CASE WHEN EXISTS (SELECT 1 FROM HOTEFACE e WHERE e.id_habi = b.id_habi AND " + EnCasaF7 + ") THEN 1 ELSE 0 END AS ocupada " +
+                    " CASE WHEN EXISTS (SELECT 1 FROM HOTEFACE e WHERE e.id_habi = b.id_habi AND " + EnCasaNocheD + ") THEN 1 ELSE 0 END AS ocupada " +
                     "FROM HOTEFORD b LEFT JOIN HOTEHABI h ON h.id_habi = b.id_habi WHERE @ford = 1 AND b.eliminado = 0 AND CAST(b.fecha_desde AS DATE) <= @D AND CAST(b.fecha_hasta AS DATE) >= @D ORDER BY h.habitacion; " +
                     "SELECT '' AS cod_pvta, 0 AS nro_cheque, '' AS nota, 0 AS importe FROM HOTETABL WHERE 1 = 0; " +
                     "SELECT x.id_tarj, x.num_tarj AS tarjeta, x.nombre_titular AS nombre, f.id_fact, ISNULL(m.cod_mone, '') AS cod_mone, SUM(l.importe) AS saldo " +
@@ -282,7 +282,7 @@ namespace Seven.Front.Data
                 da.SelectCommand = cmd;
                 da.Fill(secciones);
 
-                cmd = ComandoF7("INSERT INTO HOTEZPRE (fecha_hotelera, fecha, id_oper, faca, aloj, pror, ford, spos, casa, n_faca, n_aloj, n_pror, n_ford, n_spos, n_casa) " +
+                cmd = ComandoDiaHotelero("INSERT INTO HOTEZPRE (fecha_hotelera, fecha, id_oper, faca, aloj, pror, ford, spos, casa, n_faca, n_aloj, n_pror, n_ford, n_spos, n_casa) " +
                                 "VALUES (@D , GETDATE(), @id_oper, @faca, @aloj, @pror, @ford, @spos, @casa, @n0, @n1, @n2, @n3, @n4, @n5); " +
                                 "SELECT * FROM HOTEZPRE WHERE id_zpre = SCOPE_IDENTITY()");
                 cmd.Parameters.Add("@id_oper", SqlDbType.Int).Value = elemento.id_oper;
@@ -358,7 +358,7 @@ namespace Seven.Front.Data
                     try
                     {
                         for (int i = 0; i < Math.Max(s, 1); i++)
-                            ret = CIERCerrarDiaF7(elemento, MainLink, trans, iden);
+                            ret = CIERCerrarDia(elemento, MainLink, trans, iden);
                         // Con debug se deshace el cierre y cerrando vuelve a 0 fuera de la transacción.
                         if (elemento.debug)
                             trans.Rollback();
@@ -393,7 +393,7 @@ namespace Seven.Front.Data
         /// El cierre de la fecha hotelera en curso D (database/hotel_2_7_auditoria.sql lo
         /// describe); devuelve D + 1.
         /// </summary>
-        private static DateTime CIERCerrarDiaF7(Cierre elemento, SqlConnection MainLink, SqlTransaction trans, Identidad iden)
+        private static DateTime CIERCerrarDia(Cierre elemento, SqlConnection MainLink, SqlTransaction trans, Identidad iden)
         {
             DataRow cfg = FoliosBD.Tabla(new SqlCommand("SELECT CAST(fecha_hotelera AS DATE) AS fecha_hotelera, consec_cierre, auto_prorroga, limpia_sucia FROM HOTETABL WHERE id_tabl = 1"), MainLink, trans).Rows[0];
             DateTime D = DateTime.Parse(cfg["fecha_hotelera"].ToString()).Date;
@@ -404,8 +404,8 @@ namespace Seven.Front.Data
                 "UPDATE HOTERESE SET id_estado = 8, motivo = 'No show' WHERE eliminado = 0 AND id_estado IN (1, 2) AND CAST(fecha_ent AS DATE) <= @D " +
                 " AND NOT EXISTS (SELECT 1 FROM HOTEFACE e WHERE e.id_rese = HOTERESE.id_rese AND e.eliminado = 0); " +
                 "UPDATE HOTEFACN SET fecha_sal = @D1 WHERE @prorroga = 1 AND eliminado = 0 AND CAST(fecha_sal AS DATE) <= @D " +
-                " AND EXISTS (SELECT 1 FROM HOTEFACE e WHERE e.id_face = HOTEFACN.id_face AND " + EnCasaF7 + "AND CAST(e.fecha_sal AS DATE) <= @D); " +
-                "UPDATE HOTEFACE SET fecha_sal = @D1 WHERE @prorroga = 1 AND id_face IN (SELECT e.id_face FROM HOTEFACE e WHERE " + EnCasaF7 + "AND CAST(e.fecha_sal AS DATE) <= @D)");
+                " AND EXISTS (SELECT 1 FROM HOTEFACE e WHERE e.id_face = HOTEFACN.id_face AND " + EnCasaNocheD + "AND CAST(e.fecha_sal AS DATE) <= @D); " +
+                "UPDATE HOTEFACE SET fecha_sal = @D1 WHERE @prorroga = 1 AND id_face IN (SELECT e.id_face FROM HOTEFACE e WHERE " + EnCasaNocheD + "AND CAST(e.fecha_sal AS DATE) <= @D)");
             cmd.Parameters.Add("@D", SqlDbType.DateTime).Value = D;
             cmd.Parameters.Add("@D1", SqlDbType.DateTime).Value = D.AddDays(1);
             cmd.Parameters.Add("@prorroga", SqlDbType.Bit).Value = bool.Parse(cfg["auto_prorroga"].ToString());
@@ -421,14 +421,14 @@ namespace Seven.Front.Data
             cmd = new SqlCommand("SELECT e.id_face, e.id_habi, e.id_mone, e.precio, ISNULL(t.id_con0, 0) AS id_con0, ISNULL(d.porc_dcto, 0) AS porc_dcto " +
                                  "FROM HOTEFACE e LEFT JOIN HOTEHABI h ON h.id_habi = e.id_habi LEFT JOIN HOTETHAB t ON t.id_thab = h.id_thab " +
                                  " LEFT JOIN HOTEDESC d ON d.id_dcto = e.id_dcto AND d.eliminado = 0 AND d.activo = 1 " +
-                                 "WHERE " + EnCasaF7 + "AND e.precio <> 0 ORDER BY e.id_face");
+                                 "WHERE " + EnCasaNocheD + "AND e.precio <> 0 ORDER BY e.id_face");
             cmd.Parameters.Add("@D", SqlDbType.DateTime).Value = D;
             foreach (DataRow e in FoliosBD.Tabla(cmd, MainLink, trans).Rows)
             {
                 int id_face = int.Parse(e["id_face"].ToString());
                 int id_mone = int.Parse(e["id_mone"].ToString());
                 double precio = double.Parse(e["precio"].ToString());
-                int id_pre0 = CIERPrecioF7(int.Parse(e["id_con0"].ToString()), id_mone, MainLink, trans);
+                int id_pre0 = CIERPrecio(int.Parse(e["id_con0"].ToString()), id_mone, MainLink, trans);
 
                 cmd = new SqlCommand("SELECT ISNULL((SELECT r.id_fact FROM HOTEREDI r INNER JOIN HOTEFACT f ON f.id_fact = r.id_fact AND f.eliminado = 0 " +
                                      " WHERE r.id_face = @id_face AND r.id_pre0 = @id_pre0 AND r.id_pre0 <> 0 AND r.eliminado = 0), 0) AS Id");
@@ -447,22 +447,22 @@ namespace Seven.Front.Data
                     descuento = precio * double.Parse(e["porc_dcto"].ToString()) / 100;
                 descuento = Math.Round(descuento, 2);
                 if (descuento > 0)
-                    FoliosBD.InsertarLinea(id_fact, CIERPrecioF7(elemento.abon_id_con0, id_mone, MainLink, trans), elemento.abon_id_con0, 0,
+                    FoliosBD.InsertarLinea(id_fact, CIERPrecio(elemento.abon_id_con0, id_mone, MainLink, trans), elemento.abon_id_con0, 0,
                                            -FoliosBD.Convertir(descuento, id_mone, id_fact, MainLink, trans), "Descuento de cierre", 0, false, false, D, elemento.id_oper, MainLink, trans);
             }
 
             // Cargos automáticos, estado de las habitaciones, cifras del día.
             string estancias = "SELECT e.id_face, e.id_habi, e.adosada_a, e.id_ralo, e.id_mone, e.id_uhab, e.id_cont, e.fecha_ent, e.precio, ISNULL(m.tasa, 1) AS tasa, " +
                                " ISNULL((SELECT TOP 1 n.id_naci" + FoliosBD.HuespedesEstancia + "), 0) AS id_naci " +
-                               "FROM HOTEFACE e LEFT JOIN SICLAMON m ON m.id_mone = e.id_mone WHERE " + EnCasaF7;
+                               "FROM HOTEFACE e LEFT JOIN SICLAMON m ON m.id_mone = e.id_mone WHERE " + EnCasaNocheD;
             string ejes = "s.id_ralo, s.id_mone, s.id_uhab, s.id_cont, s.id_naci";
             cmd = new SqlCommand(
                 "INSERT INTO HOTELINE (id_fact, id_pre0, id_con0, id_tcob, id_mone, importe, tasa, fecha_cargo, fecha_hotelera, manual, id_oper, id_terminal, corrige_a, motivo, DepAdelTarj) " +
                 "SELECT a.id_fact, a.id_pre0, ISNULL(p.id_con0, 0), 0, f.id_mone, a.cantidad_linc * a.precio_linc, ISNULL(m.tasa, 1), GETDATE(), @D, 0, @id_oper, COALESCE(" + FoliosBD.SqlTerminal + ", 0), 0, 'Cargo automático', 0 " +
                 "FROM HOTELINC a INNER JOIN HOTEFACT f ON f.id_fact = a.id_fact AND f.folio_ext = 0 AND f.eliminado = 0 INNER JOIN HOTEFACE e ON e.id_face = f.id_face " +
                 " LEFT JOIN HOTEPRE0 p ON p.id_pre0 = a.id_pre0 LEFT JOIN SICLAMON m ON m.id_mone = f.id_mone " +
-                "WHERE a.eliminado = 0 AND CAST(a.fecha_desde AS DATE) <= @D AND CAST(a.fecha_hasta AS DATE) >= @D AND " + EnCasaF7 + "ORDER BY a.id_linc; " +
-                "UPDATE HOTEHABI SET limpia = 0 WHERE @limpia_sucia = 1 AND EXISTS (SELECT 1 FROM HOTEFACE e WHERE e.id_habi = HOTEHABI.id_habi AND " + EnCasaF7 + "); " +
+                "WHERE a.eliminado = 0 AND CAST(a.fecha_desde AS DATE) <= @D AND CAST(a.fecha_hasta AS DATE) >= @D AND " + EnCasaNocheD + "ORDER BY a.id_linc; " +
+                "UPDATE HOTEHABI SET limpia = 0 WHERE @limpia_sucia = 1 AND EXISTS (SELECT 1 FROM HOTEFACE e WHERE e.id_habi = HOTEHABI.id_habi AND " + EnCasaNocheD + "); " +
                 "DELETE FROM ESTADIAR WHERE CAST(fecha AS DATE) = @D; " +
                 "INSERT INTO ESTADIAR (fecha, ktegoria, id_ralo, id_mone, id_uhab, id_cont, id_naci, valor) " +
                 "SELECT @D, 1, " + ejes + ", COUNT(*) FROM (" + estancias + ") s WHERE s.adosada_a = 0 GROUP BY " + ejes + " " +
@@ -501,7 +501,7 @@ namespace Seven.Front.Data
         }
 
         // El precio (id_pre0) vivo del servicio id_con0 en la moneda id_mone, o 0.
-        private static int CIERPrecioF7(int id_con0, int id_mone, SqlConnection MainLink, SqlTransaction trans)
+        private static int CIERPrecio(int id_con0, int id_mone, SqlConnection MainLink, SqlTransaction trans)
         {
             SqlCommand cmd = new SqlCommand("SELECT ISNULL((SELECT MIN(id_pre0) FROM HOTEPRE0 WHERE id_con0 = @id_con0 AND id_mone = @id_mone AND eliminado = 0), 0) AS Id");
             cmd.Parameters.Add("@id_con0", SqlDbType.Int).Value = id_con0;
@@ -538,7 +538,7 @@ namespace Seven.Front.Data
         /// </summary>
         public static DataTable GetCIEROpcionesCierre(Identidad iden)
         {
-            return FoliosBD.Consulta(new SqlCommand(ProcesosF7 + "WHERE z.activa = 1 ORDER BY z.orden_ejec, z.id_zcfg"), iden);
+            return FoliosBD.Consulta(new SqlCommand(ProcesosAuditoria + "WHERE z.activa = 1 ORDER BY z.orden_ejec, z.id_zcfg"), iden);
         }
 
         /// <summary>
@@ -547,7 +547,7 @@ namespace Seven.Front.Data
         /// </summary>
         public static DateTime GetCIERUltimaPreauditoria(Identidad iden)
         {
-            DataTable t = FoliosBD.Consulta(ComandoF7("SELECT MAX(fecha) AS fecha FROM HOTEZPRE WHERE CAST(fecha_hotelera AS DATE) = @D "), iden);
+            DataTable t = FoliosBD.Consulta(ComandoDiaHotelero("SELECT MAX(fecha) AS fecha FROM HOTEZPRE WHERE CAST(fecha_hotelera AS DATE) = @D "), iden);
             return t.Rows[0]["fecha"] == DBNull.Value ? DateTime.MinValue : DateTime.Parse(t.Rows[0]["fecha"].ToString());
         }
 
@@ -557,12 +557,12 @@ namespace Seven.Front.Data
         /// </summary>
         public static DataTable GetCIERDescuentoHabitaciones(Identidad iden)
         {
-            return FoliosBD.Consulta(ComandoF7(
+            return FoliosBD.Consulta(ComandoDiaHotelero(
                 "SELECT e.id_face, e.id_habi, ISNULL(h.habitacion, '') AS habitacion, " + FoliosBD.PrimerHuesped + " AS huesped, e.precio, e.id_mone, ISNULL(m.cod_mone, '') AS cod_mone, " +
                 " e.id_dcto, ISNULL(d.desc_dcto, '') AS desc_dcto, ISNULL(d.porc_dcto, 0) AS porc_dcto " +
                 "FROM HOTEFACE e LEFT JOIN HOTEHABI h ON h.id_habi = e.id_habi LEFT JOIN SICLAMON m ON m.id_mone = e.id_mone " +
                 " LEFT JOIN HOTEDESC d ON d.id_dcto = e.id_dcto AND d.eliminado = 0 " +
-                "WHERE " + EnCasaF7 + "ORDER BY h.habitacion, e.id_face"), iden);
+                "WHERE " + EnCasaNocheD + "ORDER BY h.habitacion, e.id_face"), iden);
         }
 
         /// <summary>

@@ -28,11 +28,11 @@ namespace Seven.Front.Data
         #region Consultas comunes
         // Las fechas de @FecIni a @FecFin, ambas incluidas (hasta diez años), por recursión: la
         // sentencia que la usa termina en OPTION (MAXRECURSION 0): un periodo puede pasar de 100 días.
-        private const string FechasF8 =
+        private const string Fechas =
             "fechas (fecha) AS (SELECT CAST(@FecIni AS DATE) WHERE DATEDIFF(day, @FecIni, @FecFin) >= 0 " +
             " UNION ALL SELECT DATEADD(day, 1, f.fecha) FROM fechas f WHERE DATEDIFF(day, @FecIni, f.fecha) < DATEDIFF(day, @FecIni, @FecFin) AND DATEDIFF(day, @FecIni, f.fecha) < 3660)";
 
-        private const string UnidadesF8 =
+        private const string Unidades =
             "unidades AS (SELECT x.*, COALESCE(hx.id_thab, ux.id_thab, 0) AS id_thab FROM (" +
             " SELECT 1 AS origen, e.id_face AS id_elem, 5 AS id_estado, CAST(e.fecha_ent AS DATE) AS fecha_ent, CAST(e.fecha_sal AS DATE) AS fecha_sal, 1 AS cant, " +
             "  e.id_habi, e.id_uhab, e.id_ralo, e.id_cont, e.precio, e.id_mone, " +
@@ -47,7 +47,7 @@ namespace Seven.Front.Data
             " UNION ALL " +
             " SELECT 3, l.id_rool, l.id_estado, CAST(l.fecha_ent AS DATE), CAST(l.fecha_sal AS DATE), 1, l.id_habi, l.id_uhab, l.id_ralo, o.id_cont, l.precio, COALESCE(c.id_mone, 0), " +
             "  (SELECT COUNT(*) FROM HOTEROON n WHERE n.id_rool = l.id_rool AND n.eliminado = 0), CAST(o.nro_rooming AS VARCHAR(20)), " +
-            "  " + HuespedRoolF8 + " " +
+            "  " + HuespedRool + " " +
             " FROM HOTEROOM o JOIN HOTEROOL l ON l.id_room = o.id_room LEFT JOIN HOTECONT c ON c.id_cont = o.id_cont " +
             " WHERE o.eliminado = 0 AND l.eliminado = 0 AND l.id_estado IN (1, 2, 3)" +
             ") x LEFT JOIN HOTEHABI hx ON hx.id_habi = x.id_habi AND x.id_habi <> 0 LEFT JOIN HOTEUHAB ux ON ux.id_uhab = x.id_uhab)";
@@ -55,7 +55,7 @@ namespace Seven.Front.Data
         // Cupos de los contratos por fecha y uso de habitación (el periodo de su temporada que
         // contiene la fecha): las habitaciones del cupo, las que ya ocupan sus unidades y si la
         // fecha está dentro de los días de release contados desde la fecha hotelera.
-        private const string CuposF8 =
+        private const string Cupos =
             "cupos AS (SELECT f.fecha, c.id_cont, ch.id_uhab, COALESCE(u.id_thab, 0) AS id_thab, d.cant_hab, d.precio_hab, " +
             " COALESCE((SELECT SUM(x.cant) FROM unidades x WHERE x.id_cont = c.id_cont AND x.id_uhab = ch.id_uhab AND x.id_estado <> 3 " +
             "  AND x.fecha_ent <= f.fecha AND x.fecha_sal > f.fecha), 0) AS vendidas, " +
@@ -66,23 +66,23 @@ namespace Seven.Front.Data
             " LEFT JOIN HOTECREL cr ON cr.id_cont = c.id_cont AND cr.id_peri = p.id_peri LEFT JOIN HOTEUHAB u ON u.id_uhab = ch.id_uhab)";
 
         // La fecha de una auditoría (HOTEZEJE) o, sin ella, la fecha hotelera.
-        private const string DiaF8 =
+        private const string Dia =
             "dia AS (SELECT CAST(COALESCE((SELECT z.fecha_hotelera FROM HOTEZEJE z WHERE z.id_zeje = @id_zeje), " + FoliosBD.FechaHotelera + ") AS DATE) AS d)";
 
         // Cargos, abonos y saldo de las líneas abiertas de cada folio (saldo_base en la moneda base).
-        private const string SumasFolioF8 =
+        private const string SumasFolio =
             "(SELECT l.id_fact, SUM(CASE WHEN l.importe > 0 THEN l.importe ELSE 0 END) AS cargos, SUM(CASE WHEN l.importe < 0 THEN -l.importe ELSE 0 END) AS abonos, " +
             " SUM(l.importe) AS saldo, SUM(l.importe * l.tasa) AS saldo_base FROM HOTELINE l WHERE l.id_hfac = 0 AND l.eliminado = 0 GROUP BY l.id_fact)";
 
         // Primer huésped de la línea de rooming l o, sin huéspedes, la referencia de su lista o.
-        private const string HuespedRoolF8 = "COALESCE((SELECT TOP 1 n.nombre FROM HOTEROON n WHERE n.id_rool = l.id_rool AND n.eliminado = 0 ORDER BY n.id_roon), o.referencia)";
+        private const string HuespedRool = "COALESCE((SELECT TOP 1 n.nombre FROM HOTEROON n WHERE n.id_rool = l.id_rool AND n.eliminado = 0 ORDER BY n.id_roon), o.referencia)";
 
         // Vuelo de salida de la estancia e: el de su línea de rooming o el de su reserva.
-        private const string VueloSalidaF8 =
+        private const string VueloSalida =
             "COALESCE((SELECT TOP 1 rl.id_vuelsal FROM HOTEROOL rl WHERE rl.id_face = e.id_face AND rl.eliminado = 0), " +
             " (SELECT r.id_vuelsal FROM HOTERESE r WHERE r.id_rese = e.id_rese AND e.id_rese <> 0), 0)";
 
-        private static string OperadorF8(int op)
+        private static string Operador(int op)
         {
             switch (op)
             {
@@ -100,7 +100,7 @@ namespace Seven.Front.Data
         /// dueño (totalDueno, en moneda base); comparado (op 0 =, 1 &gt;, 2 &lt;, 3 &gt;=, 4 &lt;=,
         /// 5 &lt;&gt;) en la moneda mone (0: la del folio, o la base para el total del dueño).
         /// </summary>
-        private static string SaldoF8(SqlCommand cmd, bool activo, int modo, int op, int mone, float valor, string totalDueno)
+        private static string Saldo(SqlCommand cmd, bool activo, int modo, int op, int mone, float valor, string totalDueno)
         {
             cmd.Parameters.Add("@Fil_saldo", SqlDbType.Bit).Value = activo;
             cmd.Parameters.Add("@Fil_saldo_modo", SqlDbType.Int).Value = modo;
@@ -108,14 +108,14 @@ namespace Seven.Front.Data
             cmd.Parameters.Add("@vFil_saldo", SqlDbType.Float).Value = valor;
             string tasa = "COALESCE((SELECT ms.tasa FROM SICLAMON ms WHERE ms.id_mone = @Fil_saldo_mone), 1)";
             return " AND (@Fil_saldo = 0 OR ROUND(CASE WHEN @Fil_saldo_modo = 1 THEN COALESCE(" + totalDueno + ", 0) / " + tasa +
-                   " WHEN @Fil_saldo_mone = 0 THEN COALESCE(s.saldo, 0) ELSE COALESCE(s.saldo_base, 0) / " + tasa + " END, 2) " + OperadorF8(op) + " ROUND(@vFil_saldo, 2)) ";
+                   " WHEN @Fil_saldo_mone = 0 THEN COALESCE(s.saldo, 0) ELSE COALESCE(s.saldo_base, 0) / " + tasa + " END, 2) " + Operador(op) + " ROUND(@vFil_saldo, 2)) ";
         }
 
         /// <summary>
         /// La configuración del usuario para un listado: los nombres de las columnas que quiere ver,
         /// separados por comas. Sin ningún nombre de columna del listado, se dejan todas.
         /// </summary>
-        private static void ColumnasF8(DataTable t, string config)
+        private static void Columnas(DataTable t, string config)
         {
             List<string> pedidas = new List<string>();
             foreach (string c in (config ?? "").Split(new char[] { ',', ';' }, StringSplitOptions.RemoveEmptyEntries))
@@ -128,14 +128,14 @@ namespace Seven.Front.Data
                     t.Columns.RemoveAt(i);
         }
 
-        private static void QuitarColumnasF8(DataTable t, params string[] columnas)
+        private static void QuitarColumnas(DataTable t, params string[] columnas)
         {
             foreach (string c in columnas)
                 if (t.Columns.Contains(c))
                     t.Columns.Remove(c);
         }
 
-        private static double NumF8(object v)
+        private static double Num(object v)
         {
             return v == null || v == DBNull.Value ? 0 : Convert.ToDouble(v);
         }
@@ -152,7 +152,7 @@ namespace Seven.Front.Data
         {
             try
             {
-                SqlCommand cmd = new SqlCommand("WITH " + FechasF8 + ", " + UnidadesF8 + ", " + CuposF8 + " " +
+                SqlCommand cmd = new SqlCommand("WITH " + Fechas + ", " + Unidades + ", " + Cupos + " " +
                     "SELECT t.*, t.total - CASE WHEN @Row = 1 THEN t.bloqueadas ELSE 0 END - t.ocupadas - t.reservadas - t.rooming - t.cupos AS disponibles, " +
                     " CASE WHEN t.total = 0 THEN 0 ELSE ROUND((t.ocupadas + t.reservadas + t.rooming) * 100.0 / t.total, 2) END AS porc_ocupacion " +
                     "FROM (SELECT f.fecha, (SELECT COUNT(*) FROM HOTEHABI h WHERE h.eliminado = 0) AS total, " +
@@ -189,7 +189,7 @@ namespace Seven.Front.Data
             try
             {
                 string fecha = Modo == 1 ? "" : "f.fecha, ";
-                SqlCommand cmd = new SqlCommand("WITH " + FechasF8 + ", " + UnidadesF8 + " " +
+                SqlCommand cmd = new SqlCommand("WITH " + Fechas + ", " + Unidades + " " +
                     "SELECT " + fecha + "x.id_ralo, COALESCE(r.cod_ralo, '') AS cod_ralo, COALESCE(r.desc_ralo, '') AS desc_ralo, " +
                     " SUM(x.cant) AS habitaciones, SUM(x.pax) AS personas " +
                     "FROM fechas f JOIN unidades x ON x.fecha_ent <= f.fecha AND x.fecha_sal > f.fecha AND x.id_estado <> 3 " +
@@ -214,7 +214,7 @@ namespace Seven.Front.Data
         {
             try
             {
-                SqlCommand cmd = new SqlCommand("WITH " + FechasF8 + ", " + UnidadesF8 + ", " +
+                SqlCommand cmd = new SqlCommand("WITH " + Fechas + ", " + Unidades + ", " +
                     "moneda AS (SELECT COALESCE(NULLIF(@tasa, 0), (SELECT m.tasa FROM SICLAMON m WHERE m.id_mone = @id_mone), 1) AS tasa) " +
                     "SELECT t.fecha, t.habitaciones, ROUND(t.alojamiento, 2) AS alojamiento, " +
                     " CASE WHEN t.habitaciones = 0 THEN 0 ELSE ROUND(t.alojamiento / t.habitaciones, 2) END AS precio_medio, ROUND(t.cargos, 2) AS cargos " +
@@ -244,7 +244,7 @@ namespace Seven.Front.Data
         {
             try
             {
-                SqlCommand cmd = new SqlCommand("WITH " + FechasF8 + ", " + UnidadesF8 + ", " + CuposF8 + " " +
+                SqlCommand cmd = new SqlCommand("WITH " + Fechas + ", " + Unidades + ", " + Cupos + " " +
                     "SELECT c.fecha, c.id_cont, ct.contrato, ct.desc_cont, c.id_uhab, COALESCE(u.uso_hab, '') AS uso_hab, COALESCE(u.desc_uso_hab, '') AS desc_uso_hab, " +
                     " c.precio_hab, COALESCE(m.cod_mone, '') AS cod_mone, c.cant_hab AS cupo, c.vendidas, c.liberado, " +
                     " CASE WHEN @Release = 1 AND c.liberado = 1 THEN 0 ELSE GREATEST(c.cant_hab - c.vendidas, 0) END AS disponibles " +
@@ -276,7 +276,7 @@ namespace Seven.Front.Data
             try
             {
                 string en = " x.id_thab = t.id_thab AND x.fecha_ent <= f.fecha AND x.fecha_sal > f.fecha AND (@contrato = 0 OR x.id_cont = @id_cont) ";
-                SqlCommand cmd = new SqlCommand("WITH " + FechasF8 + ", " + UnidadesF8 + ", " + CuposF8 + ", " +
+                SqlCommand cmd = new SqlCommand("WITH " + Fechas + ", " + Unidades + ", " + Cupos + ", " +
                     "tipos AS (SELECT t.id_thab, t.tipo_hab, t.desc_t_hab, t.orden_visual FROM HOTETHAB t WHERE t.eliminado = 0 " +
                     " AND (@id_disp = 0 OR EXISTS (SELECT 1 FROM HOTEDITH d WHERE d.id_disp = @id_disp AND d.id_thab = t.id_thab))) " +
                     "SELECT q.fecha, q.id_thab, q.tipo_hab, q.desc_t_hab, q.total, q.bloqueadas, q.ocupadas, q.solicitadas, q.confirmadas, q.lista_esp, q.cupos, " +
@@ -327,7 +327,7 @@ namespace Seven.Front.Data
                         porFecha[f] = g;
                     }
                     foreach (string c in cifras)
-                        g[c] = NumF8(g[c]) + NumF8(dr[c]);
+                        g[c] = Num(g[c]) + Num(dr[c]);
                 }
                 ds.Tables.Add(global);
                 return ds;
@@ -478,7 +478,7 @@ namespace Seven.Front.Data
             {
                 string clave = Modo == 1 ? "MONTH(d.fecha)" : "d.fecha";
                 string cuenta = "(f.fecha < @FechaPronost AND x.origen = 1) OR (f.fecha >= @FechaPronost AND x.id_estado <> 3)";
-                SqlCommand cmd = new SqlCommand("WITH " + FechasF8 + ", " + UnidadesF8 + ", " +
+                SqlCommand cmd = new SqlCommand("WITH " + Fechas + ", " + Unidades + ", " +
                     "moneda AS (SELECT COALESCE((SELECT m.tasa FROM SICLAMON m WHERE m.id_mone = @Moneda), 1) AS tasa), " +
                     "dias AS (SELECT f.fecha, CASE WHEN f.fecha < @FechaPronost THEN 0 ELSE 1 END AS pronostico, " +
                     " (SELECT COUNT(*) FROM HOTEHABI h WHERE h.eliminado = 0) AS habitaciones, " +
@@ -507,7 +507,7 @@ namespace Seven.Front.Data
         #endregion
 
         #region Estadísticas Categorias
-        private const string ColumnasCategoriaF8 = "id_list, titulo, tipo, usauhab, uhabnot, usacont, contnot, usanaci, nacinot, usaralo, ralonot, usamone, monenot, " +
+        private const string ColumnasCategoria = "id_list, titulo, tipo, usauhab, uhabnot, usacont, contnot, usanaci, nacinot, usaralo, ralonot, usamone, monenot, " +
                                                    "usamerc, usaagen, usapais, orden_uhab, orden_naci, orden_cont, orden_ralo, orden_mone, cierre, bmulti, eliminado";
 
         /// <summary>
@@ -518,7 +518,7 @@ namespace Seven.Front.Data
         {
             try
             {
-                SqlCommand cmd = new SqlCommand("SELECT " + ColumnasCategoriaF8 + " FROM ESTALIST " +
+                SqlCommand cmd = new SqlCommand("SELECT " + ColumnasCategoria + " FROM ESTALIST " +
                                                 "WHERE (@id_list = 0 OR id_list = @id_list) AND (@Eliminado = 1 OR eliminado = 0) ORDER BY titulo, id_list");
                 cmd.Parameters.Add("@id_list", SqlDbType.Int).Value = elemento.id_list;
                 cmd.Parameters.Add("@Eliminado", SqlDbType.Bit).Value = Eliminado;
@@ -554,7 +554,7 @@ namespace Seven.Front.Data
                         string valores = "@titulo, @tipo, @usauhab, @uhabnot, @usacont, @contnot, @usanaci, @nacinot, @usaralo, @ralonot, @usamone, @monenot, " +
                                          "@usamerc, @usaagen, @usapais, @orden_uhab, @orden_naci, @orden_cont, @orden_ralo, @orden_mone, @cierre, @bmulti, @eliminado";
                         SqlCommand cmd = new SqlCommand(elemento.id_list == 0
-                            ? "INSERT INTO ESTALIST (" + ColumnasCategoriaF8.Substring("id_list, ".Length) + ") VALUES (" + valores + "); SELECT SCOPE_IDENTITY() AS Id"
+                            ? "INSERT INTO ESTALIST (" + ColumnasCategoria.Substring("id_list, ".Length) + ") VALUES (" + valores + "); SELECT SCOPE_IDENTITY() AS Id"
                             : "UPDATE ESTALIST SET titulo = @titulo, tipo = @tipo, usauhab = @usauhab, uhabnot = @uhabnot, usacont = @usacont, contnot = @contnot, " +
                               " usanaci = @usanaci, nacinot = @nacinot, usaralo = @usaralo, ralonot = @ralonot, usamone = @usamone, monenot = @monenot, usamerc = @usamerc, " +
                               " usaagen = @usaagen, usapais = @usapais, orden_uhab = @orden_uhab, orden_naci = @orden_naci, orden_cont = @orden_cont, orden_ralo = @orden_ralo, " +
@@ -627,7 +627,7 @@ namespace Seven.Front.Data
         /// Un catálogo para la lista de una estadística: sus filas vivas y las elegidas aunque estén
         /// eliminadas, con seleccionado 1 las que la lista guarda.
         /// </summary>
-        private static DataTable ListaCategoriaF8(string lista, string tabla, string id, string columnas, string orden, int id_list, Identidad iden)
+        private static DataTable ListaCategoria(string lista, string tabla, string id, string columnas, string orden, int id_list, Identidad iden)
         {
             SqlCommand cmd = new SqlCommand("SELECT " + columnas + ", CASE WHEN l.id_elem IS NULL THEN 0 ELSE 1 END AS seleccionado FROM " + tabla + " c " +
                                             "LEFT JOIN ESTALIDE l ON l.id_list = @id_list AND l.lista = '" + lista + "' AND l.id_elem = c." + id + " " +
@@ -640,7 +640,7 @@ namespace Seven.Front.Data
         {
             try
             {
-                return ListaCategoriaF8("RALO", "HOTERALO", "id_ralo", "c.id_ralo, c.cod_ralo, c.desc_ralo", "c.cod_ralo", id_list, iden);
+                return ListaCategoria("RALO", "HOTERALO", "id_ralo", "c.id_ralo, c.cod_ralo, c.desc_ralo", "c.cod_ralo", id_list, iden);
             }
             catch
             {
@@ -652,7 +652,7 @@ namespace Seven.Front.Data
         {
             try
             {
-                return ListaCategoriaF8("MONE", "SICLAMON", "id_mone", "c.id_mone, c.cod_mone, c.desc_mone", "c.cod_mone", id_list, iden);
+                return ListaCategoria("MONE", "SICLAMON", "id_mone", "c.id_mone, c.cod_mone, c.desc_mone", "c.cod_mone", id_list, iden);
             }
             catch
             {
@@ -664,7 +664,7 @@ namespace Seven.Front.Data
         {
             try
             {
-                return ListaCategoriaF8("UHAB", "HOTEUHAB", "id_uhab", "c.id_uhab, c.uso_hab, c.desc_uso_hab", "c.uso_hab", id_list, iden);
+                return ListaCategoria("UHAB", "HOTEUHAB", "id_uhab", "c.id_uhab, c.uso_hab, c.desc_uso_hab", "c.uso_hab", id_list, iden);
             }
             catch
             {
@@ -676,7 +676,7 @@ namespace Seven.Front.Data
         {
             try
             {
-                return ListaCategoriaF8("CONT", "HOTECONT", "id_cont", "c.id_cont, c.contrato, c.desc_cont", "c.contrato", id_list, iden);
+                return ListaCategoria("CONT", "HOTECONT", "id_cont", "c.id_cont, c.contrato, c.desc_cont", "c.contrato", id_list, iden);
             }
             catch
             {
@@ -688,7 +688,7 @@ namespace Seven.Front.Data
         {
             try
             {
-                return ListaCategoriaF8("NACI", "HOTENACI", "id_naci", "c.id_naci, c.nacionalidad, c.desc_nac", "c.desc_nac", id_list, iden);
+                return ListaCategoria("NACI", "HOTENACI", "id_naci", "c.id_naci, c.nacionalidad, c.desc_nac", "c.desc_nac", id_list, iden);
             }
             catch
             {
@@ -700,7 +700,7 @@ namespace Seven.Front.Data
         {
             try
             {
-                return ListaCategoriaF8("MERC", "HOTEMERC", "id_merc", "c.id_merc, c.desc_merc", "c.desc_merc", id_list, iden);
+                return ListaCategoria("MERC", "HOTEMERC", "id_merc", "c.id_merc, c.desc_merc", "c.desc_merc", id_list, iden);
             }
             catch
             {
@@ -712,7 +712,7 @@ namespace Seven.Front.Data
         {
             try
             {
-                return ListaCategoriaF8("AGEN", "HOTEAGEN", "id_agen", "c.id_agen, c.agencia", "c.agencia", id_list, iden);
+                return ListaCategoria("AGEN", "HOTEAGEN", "id_agen", "c.id_agen, c.agencia", "c.agencia", id_list, iden);
             }
             catch
             {
@@ -728,7 +728,7 @@ namespace Seven.Front.Data
         {
             try
             {
-                return ListaCategoriaF8("PAIS", "HOTENACI", "id_naci", "c.id_naci, c.nacionalidad, c.desc_nac", "c.desc_nac", id_list, iden);
+                return ListaCategoria("PAIS", "HOTENACI", "id_naci", "c.id_naci, c.nacionalidad, c.desc_nac", "c.desc_nac", id_list, iden);
             }
             catch
             {
@@ -832,7 +832,7 @@ namespace Seven.Front.Data
         {
             try
             {
-                SqlCommand cmd = new SqlCommand("WITH " + UnidadesF8 + " " +
+                SqlCommand cmd = new SqlCommand("WITH " + Unidades + " " +
                     "SELECT x.origen, x.id_elem, x.numero, x.nombre, COALESCE(h.habitacion, '') AS habitacion, COALESCE(u.uso_hab, '') AS uso_hab, " +
                     " COALESCE(r.cod_ralo, '') AS cod_ralo, x.cant, x.pax, x.fecha_ent, x.fecha_sal, x.id_estado, COALESCE(c.contrato, '') AS contrato " +
                     "FROM unidades x LEFT JOIN HOTEHABI h ON h.id_habi = x.id_habi AND x.id_habi <> 0 LEFT JOIN HOTEUHAB u ON u.id_uhab = x.id_uhab " +
@@ -885,12 +885,12 @@ namespace Seven.Front.Data
                     "FROM HOTEREAG a JOIN HOTELRES l ON l.id_lres = a.id_lres AND l.eliminado = 0 JOIN HOTERESE r ON r.id_rese = l.id_rese AND r.eliminado = 0 AND r.id_estado IN (1, 2) " +
                     " LEFT JOIN HOTECONT ct ON ct.id_cont = r.id_cont LEFT JOIN HOTECFAG cf ON cf.id_cfag = a.id_cfag WHERE a.eliminado = 0 AND @sinreserva = 0 " +
                     "UNION ALL " +
-                    "SELECT 3, CAST(o.nro_rooming AS VARCHAR(20)), " + HuespedRoolF8 + ", CAST(a.fecha_desde AS DATE), CAST(a.fecha_hasta AS DATE), a.id_con0, 0, COALESCE(c0.id_con1, 0), " +
+                    "SELECT 3, CAST(o.nro_rooming AS VARCHAR(20)), " + HuespedRool + ", CAST(a.fecha_desde AS DATE), CAST(a.fecha_hasta AS DATE), a.id_con0, 0, COALESCE(c0.id_con1, 0), " +
                     " COALESCE(c0.cod_con0, ''), COALESCE(c0.desc_con0, ''), COALESCE(ct.id_mone, 0), a.cantidad, a.precio " +
                     "FROM HOTERLAU a JOIN HOTEROOL l ON l.id_rool = a.id_rool AND l.eliminado = 0 AND l.id_estado IN (1, 2) JOIN HOTEROOM o ON o.id_room = l.id_room AND o.eliminado = 0 " +
                     " LEFT JOIN HOTECONT ct ON ct.id_cont = o.id_cont LEFT JOIN HOTECON0 c0 ON c0.id_con0 = a.id_con0 WHERE a.eliminado = 0 AND @sinreserva = 0 " +
                     "UNION ALL " +
-                    "SELECT 3, CAST(o.nro_rooming AS VARCHAR(20)), " + HuespedRoolF8 + ", CAST(a.fecha_desde AS DATE), CAST(a.fecha_hasta AS DATE), 0, a.id_cfag, COALESCE(cf.id_con1, 0), " +
+                    "SELECT 3, CAST(o.nro_rooming AS VARCHAR(20)), " + HuespedRool + ", CAST(a.fecha_desde AS DATE), CAST(a.fecha_hasta AS DATE), 0, a.id_cfag, COALESCE(cf.id_con1, 0), " +
                     " COALESCE(cf.cod_cfag, ''), COALESCE(cf.desc_cfag, ''), COALESCE(ct.id_mone, 0), a.cantidad, a.precio " +
                     "FROM HOTERLAG a JOIN HOTEROOL l ON l.id_rool = a.id_rool AND l.eliminado = 0 AND l.id_estado IN (1, 2) JOIN HOTEROOM o ON o.id_room = l.id_room AND o.eliminado = 0 " +
                     " LEFT JOIN HOTECONT ct ON ct.id_cont = o.id_cont LEFT JOIN HOTECFAG cf ON cf.id_cfag = a.id_cfag WHERE a.eliminado = 0 AND @sinreserva = 0";
@@ -997,14 +997,14 @@ namespace Seven.Front.Data
 
         #region Listado de Ocupacion
         // Estancias en casa el día de la auditoría id_zeje (0: las que no han salido).
-        private const string EnCasaF8 = " e.eliminado = 0 AND CAST(e.fecha_ent AS DATE) <= dia.d AND ((@id_zeje = 0 AND e.check_out = 0) OR (@id_zeje <> 0 AND CAST(e.fecha_sal AS DATE) > dia.d)) ";
+        private const string EnCasaDia = " e.eliminado = 0 AND CAST(e.fecha_ent AS DATE) <= dia.d AND ((@id_zeje = 0 AND e.check_out = 0) OR (@id_zeje <> 0 AND CAST(e.fecha_sal AS DATE) > dia.d)) ";
 
         /// <summary>
         /// Las condiciones de ListOcupFiltro sobre la estancia e (y su habitación h con piso). Las de
         /// huésped (nacimiento, nacionalidad, nombre) van sobre la fila de huésped huesped o, sin
         /// ella, piden algún huésped de la estancia que las cumpla.
         /// </summary>
-        private static string FiltroOcupF8(SqlCommand cmd, ListOcupFiltro p, string huesped, bool piso)
+        private static string FiltroOcup(SqlCommand cmd, ListOcupFiltro p, string huesped, bool piso)
         {
             FoliosBD.FiltroFecha(cmd, "fecha_entrada", p.Fil_fecha_entrada, p.Fil_fecha_entrada_modo, p.vFil_fecha_entrada, p.vFil_fecha_entrada2);
             FoliosBD.FiltroFecha(cmd, "fecha_salida", p.Fil_fecha_salida, p.Fil_fecha_salida_modo, p.vFil_fecha_salida, p.vFil_fecha_salida2);
@@ -1052,7 +1052,7 @@ namespace Seven.Front.Data
             return s;
         }
 
-        private static string AdultosF8(string estancia, bool adulto)
+        private static string Adultos(string estancia, bool adulto)
         {
             return "(SELECT COUNT(*) FROM HOTEFACN n WHERE n.id_face = " + estancia + " AND n.eliminado = 0 AND n.adulto = " + (adulto ? "1" : "0") + ")";
         }
@@ -1069,12 +1069,12 @@ namespace Seven.Front.Data
             try
             {
                 SqlCommand cmd = new SqlCommand("");
-                string filtro = FiltroOcupF8(cmd, elemento2, null, false);
+                string filtro = FiltroOcup(cmd, elemento2, null, false);
                 string orden = (AgrupadoPisos == 1 ? "piso, " : "") + (Orden == 1 ? "nombre, " : Orden == 2 ? "s.fecha_ent, " : Orden == 3 ? "s.fecha_sal, " : "") + "h.habitacion";
-                cmd.CommandText = "WITH " + DiaF8 + ", est AS (SELECT e.* FROM HOTEFACE e CROSS JOIN dia WHERE " + EnCasaF8 + filtro + ") " +
+                cmd.CommandText = "WITH " + Dia + ", est AS (SELECT e.* FROM HOTEFACE e CROSS JOIN dia WHERE " + EnCasaDia + filtro + ") " +
                     "SELECT h.grupo AS piso, h.habitacion, COALESCE(t.tipo_hab, '') AS tipo_hab, COALESCE(s.id_face, 0) AS id_face, " +
                     " COALESCE((SELECT STRING_AGG(n.nombre, ', ') WITHIN GROUP (ORDER BY n.id_facn) FROM HOTEFACN n WHERE n.id_face = s.id_face AND n.eliminado = 0), '') AS nombre, " +
-                    AdultosF8("s.id_face", true) + " AS adultos, " + AdultosF8("s.id_face", false) + " AS ninos, s.fecha_ent, s.fecha_sal, COALESCE(c.contrato, '') AS contrato, " +
+                    Adultos("s.id_face", true) + " AS adultos, " + Adultos("s.id_face", false) + " AS ninos, s.fecha_ent, s.fecha_sal, COALESCE(c.contrato, '') AS contrato, " +
                     " COALESCE(r.cod_ralo, '') AS cod_ralo, COALESCE(u.uso_hab, '') AS uso_hab, s.vip, s.credito, COALESCE(s.referencia, '') AS referencia, s.precio, COALESCE(m.cod_mone, '') AS cod_mone " +
                     "FROM HOTEHABI h LEFT JOIN HOTETHAB t ON t.id_thab = h.id_thab LEFT JOIN est s ON s.id_habi = h.id_habi LEFT JOIN HOTECONT c ON c.id_cont = s.id_cont " +
                     " LEFT JOIN HOTERALO r ON r.id_ralo = s.id_ralo LEFT JOIN HOTEUHAB u ON u.id_uhab = s.id_uhab LEFT JOIN SICLAMON m ON m.id_mone = s.id_mone " +
@@ -1084,7 +1084,7 @@ namespace Seven.Front.Data
                 cmd.Parameters.Add("@IncluirTodasHab", SqlDbType.Int).Value = IncluirTodasHab;
                 DataTable t0 = FoliosBD.Consulta(cmd, iden);
                 if (InclPrecioMonAloj != 1)
-                    QuitarColumnasF8(t0, "precio", "cod_mone");
+                    QuitarColumnas(t0, "precio", "cod_mone");
 
                 DataTable tot = new DataTable();
                 foreach (string c in new[] { "ocupadas", "libres", "adultos", "ninos" })
@@ -1123,19 +1123,19 @@ namespace Seven.Front.Data
             try
             {
                 SqlCommand cmd = new SqlCommand("");
-                string filtro = FiltroOcupF8(cmd, elemento2, "n", true);
+                string filtro = FiltroOcup(cmd, elemento2, "n", true);
                 string orden = Orden == 1 ? "habitacion, n.nombre" : Orden == 2 ? "nacionalidad, n.nombre" : "n.nombre, habitacion";
-                cmd.CommandText = "WITH " + DiaF8 + " " +
+                cmd.CommandText = "WITH " + Dia + " " +
                     "SELECT n.id_facn, n.nombre, COALESCE(h.habitacion, '') AS habitacion, COALESCE(h.grupo, '') AS piso, COALESCE(na.desc_nac, '') AS nacionalidad, n.fecha_nac, n.adulto, " +
                     " e.id_face, e.fecha_ent, e.fecha_sal, COALESCE(c.contrato, '') AS contrato, COALESCE(r.cod_ralo, '') AS cod_ralo, e.vip, e.precio, COALESCE(m.cod_mone, '') AS cod_mone " +
                     "FROM HOTEFACE e CROSS JOIN dia JOIN HOTEFACN n ON n.id_face = e.id_face AND n.eliminado = 0 LEFT JOIN HOTEHABI h ON h.id_habi = e.id_habi " +
                     " LEFT JOIN HOTENACI na ON na.id_naci = n.id_naci LEFT JOIN HOTECONT c ON c.id_cont = e.id_cont LEFT JOIN HOTERALO r ON r.id_ralo = e.id_ralo " +
                     " LEFT JOIN SICLAMON m ON m.id_mone = e.id_mone " +
-                    "WHERE " + EnCasaF8 + filtro + "ORDER BY " + orden;
+                    "WHERE " + EnCasaDia + filtro + "ORDER BY " + orden;
                 cmd.Parameters.Add("@id_zeje", SqlDbType.Int).Value = id_zeje;
                 DataTable t0 = FoliosBD.Consulta(cmd, iden);
                 if (InclPrecioMonAloj != 1)
-                    QuitarColumnasF8(t0, "precio", "cod_mone");
+                    QuitarColumnas(t0, "precio", "cod_mone");
 
                 DataTable tot = new DataTable();
                 foreach (string c in new[] { "huespedes", "adultos", "ninos", "habitaciones" })
@@ -1172,10 +1172,10 @@ namespace Seven.Front.Data
             try
             {
                 SqlCommand cmd = new SqlCommand("");
-                string filtro = FiltroOcupF8(cmd, elemento2, "n", true);
+                string filtro = FiltroOcup(cmd, elemento2, "n", true);
                 string desde = "FROM HOTEFACE e CROSS JOIN dia JOIN HOTEFACN n ON n.id_face = e.id_face AND n.eliminado = 0 LEFT JOIN HOTEHABI h ON h.id_habi = e.id_habi " +
-                               " LEFT JOIN HOTENACI na ON na.id_naci = n.id_naci WHERE " + EnCasaF8 + filtro;
-                cmd.CommandText = "WITH " + DiaF8 + " " + (Totalizar == 1
+                               " LEFT JOIN HOTENACI na ON na.id_naci = n.id_naci WHERE " + EnCasaDia + filtro;
+                cmd.CommandText = "WITH " + Dia + " " + (Totalizar == 1
                     ? "SELECT n.id_naci, COALESCE(na.nacionalidad, '') AS nacionalidad, COALESCE(na.desc_nac, '') AS desc_nac, COUNT(DISTINCT e.id_face) AS habitaciones, " +
                       " COUNT(*) AS huespedes, SUM(CASE WHEN n.adulto = 1 THEN 1 ELSE 0 END) AS adultos, SUM(CASE WHEN n.adulto = 1 THEN 0 ELSE 1 END) AS ninos " + desde +
                       "GROUP BY n.id_naci, na.nacionalidad, na.desc_nac ORDER BY " + (Orden == 1 ? "huespedes DESC, desc_nac" : "desc_nac")
@@ -1200,10 +1200,10 @@ namespace Seven.Front.Data
             try
             {
                 SqlCommand cmd = new SqlCommand("");
-                string filtro = FiltroOcupF8(cmd, elemento2, null, true);
-                string dia = Tipo == 1 ? " e.eliminado = 0 AND CAST(e.fecha_ent AS DATE) = dia.d " : Tipo == 2 ? " e.eliminado = 0 AND CAST(e.fecha_sal AS DATE) = dia.d " : EnCasaF8;
-                cmd.CommandText = "WITH " + DiaF8 + ", est AS (SELECT e.id_face, e.id_habi, e.id_ralo, e.fecha_ent, e.fecha_sal, e.precio, e.id_mone, " + FoliosBD.PrimerHuesped + " AS nombre, " +
-                    AdultosF8("e.id_face", true) + " AS adultos, " + AdultosF8("e.id_face", false) + " AS ninos " +
+                string filtro = FiltroOcup(cmd, elemento2, null, true);
+                string dia = Tipo == 1 ? " e.eliminado = 0 AND CAST(e.fecha_ent AS DATE) = dia.d " : Tipo == 2 ? " e.eliminado = 0 AND CAST(e.fecha_sal AS DATE) = dia.d " : EnCasaDia;
+                cmd.CommandText = "WITH " + Dia + ", est AS (SELECT e.id_face, e.id_habi, e.id_ralo, e.fecha_ent, e.fecha_sal, e.precio, e.id_mone, " + FoliosBD.PrimerHuesped + " AS nombre, " +
+                    Adultos("e.id_face", true) + " AS adultos, " + Adultos("e.id_face", false) + " AS ninos " +
                     " FROM HOTEFACE e CROSS JOIN dia LEFT JOIN HOTEHABI h ON h.id_habi = e.id_habi WHERE " + dia + filtro + ") " + (Totalizado == 1
                     ? "SELECT s.id_ralo, COALESCE(r.cod_ralo, '') AS cod_ralo, COALESCE(r.desc_ralo, '') AS desc_ralo, COUNT(*) AS habitaciones, SUM(s.adultos) AS adultos, SUM(s.ninos) AS ninos " +
                       "FROM est s LEFT JOIN HOTERALO r ON r.id_ralo = s.id_ralo GROUP BY s.id_ralo, r.cod_ralo, r.desc_ralo ORDER BY cod_ralo"
@@ -1214,7 +1214,7 @@ namespace Seven.Front.Data
                 cmd.Parameters.Add("@id_zeje", SqlDbType.Int).Value = id_zeje;
                 DataSet ds = FoliosBD.ConsultaDS(cmd, iden);
                 if (InclPrecioMonAloj != 1)
-                    QuitarColumnasF8(ds.Tables[0], "precio", "cod_mone");
+                    QuitarColumnas(ds.Tables[0], "precio", "cod_mone");
                 return ds;
             }
             catch
@@ -1238,7 +1238,7 @@ namespace Seven.Front.Data
             try
             {
                 bool todos = elemento.todos_nombres;
-                string rool = todos ? "COALESCE(n.nombre, o.referencia)" : HuespedRoolF8;
+                string rool = todos ? "COALESCE(n.nombre, o.referencia)" : HuespedRool;
                 string roolNaci = todos ? "COALESCE(n.id_naci, 0)" : "COALESCE((SELECT TOP 1 n.id_naci FROM HOTEROON n WHERE n.id_rool = l.id_rool AND n.eliminado = 0 ORDER BY n.id_roon), 0)";
                 string roolCardex = todos ? "COALESCE(n.id_cardex, 0)" : "COALESCE((SELECT TOP 1 n.id_cardex FROM HOTEROON n WHERE n.id_rool = l.id_rool AND n.eliminado = 0 ORDER BY n.id_roon), 0)";
                 string face = todos ? "COALESCE(n.nombre, '')" : FoliosBD.PrimerHuesped;
@@ -1307,9 +1307,9 @@ namespace Seven.Front.Data
                 SqlCommand cmd = new SqlCommand("SELECT e.id_face, COALESCE(h.habitacion, '') AS habitacion, COALESCE(h.grupo, '') AS piso, " + FoliosBD.PrimerHuesped + " AS nombre, " +
                     " (SELECT COUNT(*) FROM HOTEFACN n WHERE n.id_face = e.id_face AND n.eliminado = 0) AS personas, e.fecha_ent, e.fecha_sal, e.check_out, " +
                     " COALESCE(c.contrato, '') AS contrato, COALESCE(r.cod_ralo, '') AS cod_ralo, COALESCE(v.vuelo, '') AS vuelo, COALESCE(v.hora, '') AS hora, e.referencia, " +
-                    " ROUND(COALESCE(" + SaldoEstanciaF8 + ", 0), 2) AS saldo, " +
+                    " ROUND(COALESCE(" + SaldoEstancia + ", 0), 2) AS saldo, " +
                     " COALESCE(rs.nro_reserva, 0) AS nro_reserva, COALESCE(rs.nomb_reserv, '') AS nomb_reserv, COALESCE(ro.nro_rooming, 0) AS nro_rooming, e.observaciones " +
-                    "FROM (SELECT e.*, " + VueloSalidaF8 + " AS id_vuelsal FROM HOTEFACE e WHERE e.eliminado = 0 AND CAST(e.fecha_sal AS DATE) >= @fecha_ent AND CAST(e.fecha_sal AS DATE) <= @fecha_sal) e " +
+                    "FROM (SELECT e.*, " + VueloSalida + " AS id_vuelsal FROM HOTEFACE e WHERE e.eliminado = 0 AND CAST(e.fecha_sal AS DATE) >= @fecha_ent AND CAST(e.fecha_sal AS DATE) <= @fecha_sal) e " +
                     " LEFT JOIN HOTEHABI h ON h.id_habi = e.id_habi LEFT JOIN HOTECONT c ON c.id_cont = e.id_cont LEFT JOIN HOTERALO r ON r.id_ralo = e.id_ralo " +
                     " LEFT JOIN HOTEVUEL v ON v.id_vuel = e.id_vuelsal AND e.id_vuelsal <> 0 LEFT JOIN HOTERESE rs ON rs.id_rese = e.id_rese AND e.id_rese <> 0 " +
                     " LEFT JOIN HOTEROOM ro ON ro.id_room = e.id_room AND e.id_room <> 0 " +
@@ -1332,7 +1332,7 @@ namespace Seven.Front.Data
                 cmd.Parameters.Add("@cardex", SqlDbType.Bit).Value = elemento.cardex;
                 DataSet ds = FoliosBD.ConsultaDS(cmd, iden);
                 if (!elemento.incl_info_rese)
-                    QuitarColumnasF8(ds.Tables[0], "nro_reserva", "nomb_reserv", "nro_rooming", "observaciones");
+                    QuitarColumnas(ds.Tables[0], "nro_reserva", "nomb_reserv", "nro_rooming", "observaciones");
                 return ds;
             }
             catch
@@ -1350,7 +1350,7 @@ namespace Seven.Front.Data
             try
             {
                 SqlCommand cmd = new SqlCommand("SELECT COALESCE(h.habitacion, '') AS habitacion, n.nombre, e.fecha_sal, COALESCE(v.vuelo, '') AS vuelo, COALESCE(v.hora, '') AS hora " +
-                    "FROM (SELECT e.*, " + VueloSalidaF8 + " AS id_vuelsal FROM HOTEFACE e WHERE" + FoliosBD.EnCasa +
+                    "FROM (SELECT e.*, " + VueloSalida + " AS id_vuelsal FROM HOTEFACE e WHERE" + FoliosBD.EnCasa +
                     " AND CAST(e.fecha_sal AS DATE) >= @fecha_ent AND CAST(e.fecha_sal AS DATE) <= @fecha_sal) e " +
                     " JOIN HOTEFACN n ON n.id_face = e.id_face AND n.eliminado = 0 LEFT JOIN HOTEHABI h ON h.id_habi = e.id_habi " +
                     " LEFT JOIN HOTEVUEL v ON v.id_vuel = e.id_vuelsal AND e.id_vuelsal <> 0 " +
@@ -1388,7 +1388,7 @@ namespace Seven.Front.Data
                     case 4: g = new[] { "e.id_uhab", "COALESCE(u.uso_hab, '')", "COALESCE(u.desc_uso_hab, '')" }; break;
                     default: g = new[] { "COALESCE(c.id_agen, 0)", "COALESCE(a.agencia, '')", "COALESCE(a.agencia, '')" }; break;
                 }
-                SqlCommand cmd = new SqlCommand("WITH " + FechasF8 + ", " +
+                SqlCommand cmd = new SqlCommand("WITH " + Fechas + ", " +
                     "moneda AS (SELECT COALESCE(NULLIF(@tasa, 0), (SELECT m.tasa FROM SICLAMON m WHERE m.id_mone = @id_mone), 1) AS tasa), " +
                     "noches AS (SELECT f.fecha, e.id_face, CAST(e.fecha_ent AS DATE) AS fecha_ent, " + g[0] + " AS id, " + g[1] + " AS codigo, " + g[2] + " AS descripcion, " +
                     " e.precio * COALESCE(m.tasa, 1) AS precio_base, (SELECT COUNT(*) FROM HOTEFACN n WHERE n.id_face = e.id_face AND n.eliminado = 0) AS pax " +
@@ -1426,10 +1426,10 @@ namespace Seven.Front.Data
                 double noches = 0, personas = 0, llegadas = 0, ingresos = 0;
                 foreach (DataRow dr in t0.Rows)
                 {
-                    noches += NumF8(dr["noches"]);
-                    personas += NumF8(dr["personas"]);
-                    llegadas += NumF8(dr["llegadas"]);
-                    ingresos += NumF8(dr["ingresos"]);
+                    noches += Num(dr["noches"]);
+                    personas += Num(dr["personas"]);
+                    llegadas += Num(dr["llegadas"]);
+                    ingresos += Num(dr["ingresos"]);
                 }
                 tot.Rows.Add(noches, personas, llegadas, Math.Round(ingresos, 2), noches == 0 ? 0 : Math.Round(ingresos / noches, 2));
 
@@ -1465,20 +1465,20 @@ namespace Seven.Front.Data
 
         // Folios de estancias (folio_ext = 0) de f con su estancia e, abiertos: los de estancias en
         // casa y, en el cierre, también los de estancias que salieron con líneas sin facturar.
-        private const string FoliosEstanciaF8 =
+        private const string FoliosEstancia =
             "FROM HOTEFACT f JOIN HOTEFACE e ON e.id_face = f.id_face LEFT JOIN HOTEHABI h ON h.id_habi = e.id_habi LEFT JOIN HOTECONT c ON c.id_cont = e.id_cont " +
-            " LEFT JOIN SICLAMON m ON m.id_mone = f.id_mone LEFT JOIN " + SumasFolioF8 + " s ON s.id_fact = f.id_fact " +
+            " LEFT JOIN SICLAMON m ON m.id_mone = f.id_mone LEFT JOIN " + SumasFolio + " s ON s.id_fact = f.id_fact " +
             "WHERE f.folio_ext = 0 AND f.eliminado = 0 AND e.eliminado = 0 AND (e.check_out = 0 OR (@cierre = 1 AND s.id_fact IS NOT NULL)) ";
 
-        private const string SaldoEstanciaF8 =
+        private const string SaldoEstancia =
             "(SELECT SUM(l2.importe * l2.tasa) FROM HOTELINE l2 JOIN HOTEFACT f2 ON f2.id_fact = l2.id_fact WHERE f2.folio_ext = 0 AND f2.id_face = e.id_face " +
             " AND f2.eliminado = 0 AND l2.id_hfac = 0 AND l2.eliminado = 0)";
 
         /// <summary>
-        /// Folios abiertos de las estancias (ver FoliosEstanciaF8) con cargos, abonos y saldo de sus
+        /// Folios abiertos de las estancias (ver FoliosEstancia) con cargos, abonos y saldo de sus
         /// líneas sin facturar, filtrados por LFAFiltro: habitación (id de a id), entrada, salida,
         /// contrato, grupo, vuelo de salida, saldo, crédito, sin equipaje, vip, de reserva, de
-        /// rooming, adosada a. config: las columnas que el usuario quiere (ColumnasF8).
+        /// rooming, adosada a. config: las columnas que el usuario quiere (Columnas).
         /// </summary>
         public static DataSet GetLFA(bool cierre, string config, LFAFiltro elemento2, Identidad iden)
         {
@@ -1486,16 +1486,16 @@ namespace Seven.Front.Data
             {
                 LFAFiltro p = elemento2;
                 SqlCommand cmd = new SqlCommand("");
-                string saldo = SaldoF8(cmd, p.Fil_saldo, p.Fil_saldo_modo, p.Fil_saldo_op, p.Fil_saldo_mone, p.vFil_saldo, SaldoEstanciaF8);
+                string saldo = Saldo(cmd, p.Fil_saldo, p.Fil_saldo_modo, p.Fil_saldo_op, p.Fil_saldo_mone, p.vFil_saldo, SaldoEstancia);
                 FoliosBD.FiltroFecha(cmd, "fecha_ent", p.Fil_fecha_ent, 3, p.vFil_fecha_ent, p.vFil_fecha_ent2);
                 FoliosBD.FiltroFecha(cmd, "fecha_sal", p.Fil_fecha_sal, 3, p.vFil_fecha_sal, p.vFil_fecha_sal2);
                 cmd.CommandText = "SELECT f.id_fact, f.orden_fact, f.nro_cheque, e.id_face, COALESCE(h.habitacion, '') AS habitacion, " + FoliosBD.PrimerHuesped + " AS nombre, " +
                     " e.fecha_ent, e.fecha_sal, COALESCE(c.contrato, '') AS contrato, COALESCE(g.desc_grup, '') AS grupo, e.credito, e.sin_equip, e.vip, e.check_out, " +
                     " COALESCE(m.cod_mone, '') AS cod_mone, COALESCE(s.cargos, 0) AS cargos, COALESCE(s.abonos, 0) AS abonos, COALESCE(s.saldo, 0) AS saldo " +
-                    FoliosEstanciaF8.Replace("LEFT JOIN SICLAMON", "LEFT JOIN HOTEGRUP g ON g.id_grup = e.id_grup LEFT JOIN SICLAMON") +
+                    FoliosEstancia.Replace("LEFT JOIN SICLAMON", "LEFT JOIN HOTEGRUP g ON g.id_grup = e.id_grup LEFT JOIN SICLAMON") +
                     " AND (@Fil_id_habi = 0 OR e.id_habi BETWEEN @vFil_id_habi AND @vFil_id_habi2) " +
                     " AND (@Fil_fecha_ent = 0 OR (e.fecha_ent >= @d_fecha_ent AND e.fecha_ent < @h_fecha_ent)) AND (@Fil_fecha_sal = 0 OR (e.fecha_sal >= @d_fecha_sal AND e.fecha_sal < @h_fecha_sal)) " +
-                    " AND (@Fil_id_cont = 0 OR e.id_cont = @vFil_id_cont) AND (@Fil_id_grup = 0 OR e.id_grup = @vFil_id_grup) AND (@Fil_id_vuelsal = 0 OR " + VueloSalidaF8 + " = @vFil_id_vuelsal) " +
+                    " AND (@Fil_id_cont = 0 OR e.id_cont = @vFil_id_cont) AND (@Fil_id_grup = 0 OR e.id_grup = @vFil_id_grup) AND (@Fil_id_vuelsal = 0 OR " + VueloSalida + " = @vFil_id_vuelsal) " +
                     " AND (@Fil_credito = 0 OR e.credito = @vFil_credito) AND (@Fil_sin_equip = 0 OR e.sin_equip = @vFil_sin_equip) AND (@Fil_vip = 0 OR e.vip = @vFil_vip) " +
                     " AND (@Fil_reserva = 0 OR CASE WHEN e.id_rese <> 0 THEN 1 ELSE 0 END = @vFil_reserva) AND (@Fil_rooming = 0 OR CASE WHEN e.id_room <> 0 THEN 1 ELSE 0 END = @vFil_rooming) " +
                     " AND (@Fil_adosada_a = 0 OR e.adosada_a = @vFil_adosada_a) " + saldo +
@@ -1523,7 +1523,7 @@ namespace Seven.Front.Data
                 cmd.Parameters.Add("@Fil_adosada_a", SqlDbType.Bit).Value = p.Fil_adosada_a;
                 cmd.Parameters.Add("@vFil_adosada_a", SqlDbType.Int).Value = p.vFil_adosada_a;
                 DataSet ds = FoliosBD.ConsultaDS(cmd, iden);
-                ColumnasF8(ds.Tables[0], config);
+                Columnas(ds.Tables[0], config);
                 return ds;
             }
             catch
@@ -1552,7 +1552,7 @@ namespace Seven.Front.Data
                 string det = "SELECT c.id_agen, COALESCE(a.agencia, '') AS agencia, f.id_fact, f.orden_fact, e.id_face, COALESCE(h.habitacion, '') AS habitacion, " + FoliosBD.PrimerHuesped + " AS nombre, " +
                     " e.fecha_ent, e.fecha_sal, " + conf + " AS fecha_conf, c.contrato, f.id_mone, COALESCE(m.cod_mone, '') AS cod_mone, " +
                     " COALESCE(s.cargos, 0) AS cargos, COALESCE(s.abonos, 0) AS abonos, COALESCE(s.saldo, 0) AS saldo " +
-                    FoliosEstanciaF8.Replace("LEFT JOIN SICLAMON", "LEFT JOIN HOTEAGEN a ON a.id_agen = c.id_agen LEFT JOIN SICLAMON") + " AND c.id_agen <> 0 " +
+                    FoliosEstancia.Replace("LEFT JOIN SICLAMON", "LEFT JOIN HOTEAGEN a ON a.id_agen = c.id_agen LEFT JOIN SICLAMON") + " AND c.id_agen <> 0 " +
                     " AND (@Fil_fecha_ent = 0 OR (e.fecha_ent >= @d_fecha_ent AND e.fecha_ent < @h_fecha_ent)) AND (@Fil_fecha_sal = 0 OR (e.fecha_sal >= @d_fecha_sal AND e.fecha_sal < @h_fecha_sal)) " +
                     " AND (@Fil_fecha_conf = 0 OR (" + conf + " >= @d_fecha_conf AND " + conf + " < @h_fecha_conf)) " +
                     " AND (@Fil_id_cont = 0 OR e.id_cont = @vFil_id_cont) AND (@Fil_id_agen = 0 OR c.id_agen = @vFil_id_agen) AND (@Fil_id_mone = 0 OR f.id_mone = @vFil_id_mone)";
@@ -1567,7 +1567,7 @@ namespace Seven.Front.Data
                 cmd.Parameters.Add("@Fil_id_mone", SqlDbType.Bit).Value = p.Fil_id_mone;
                 cmd.Parameters.Add("@vFil_id_mone", SqlDbType.Int).Value = p.vFil_id_mone;
                 DataSet ds = FoliosBD.ConsultaDS(cmd, iden);
-                ColumnasF8(ds.Tables[1], config);
+                Columnas(ds.Tables[1], config);
                 return ds;
             }
             catch
@@ -1588,7 +1588,7 @@ namespace Seven.Front.Data
             {
                 LFATFiltro p = elemento2;
                 SqlCommand cmd = new SqlCommand("");
-                string saldo = SaldoF8(cmd, p.Fil_saldo, p.Fil_saldo_modo, p.Fil_saldo_op, p.Fil_saldo_mone, p.vFil_saldo,
+                string saldo = Saldo(cmd, p.Fil_saldo, p.Fil_saldo_modo, p.Fil_saldo_op, p.Fil_saldo_mone, p.vFil_saldo,
                     "(SELECT SUM(l2.importe * l2.tasa) FROM HOTELINE l2 JOIN HOTEFACT f2 ON f2.id_fact = l2.id_fact WHERE f2.folio_ext = 1 AND f2.id_face = t.id_tarj " +
                     " AND f2.eliminado = 0 AND l2.id_hfac = 0 AND l2.eliminado = 0)");
                 FoliosBD.FiltroFecha(cmd, "fecha_venc", p.Fil_fecha_venc, 3, p.vFil_fecha_venc, p.vFil_fecha_venc2);
@@ -1596,7 +1596,7 @@ namespace Seven.Front.Data
                     " COALESCE(tp.cuenta_casa, 0) AS cuenta_casa, t.fecha_vencim, t.limite_cred, t.credito, COALESCE(m.cod_mone, '') AS cod_mone, " +
                     " COALESCE(s.cargos, 0) AS cargos, COALESCE(s.abonos, 0) AS abonos, COALESCE(s.saldo, 0) AS saldo " +
                     "FROM HOTEFACT f JOIN HOTETARJ t ON t.id_tarj = f.id_face LEFT JOIN HOTETIPO tp ON tp.id_tipo = t.id_tipo LEFT JOIN SICLAMON m ON m.id_mone = f.id_mone " +
-                    " LEFT JOIN " + SumasFolioF8 + " s ON s.id_fact = f.id_fact " +
+                    " LEFT JOIN " + SumasFolio + " s ON s.id_fact = f.id_fact " +
                     "WHERE f.folio_ext = 1 AND f.eliminado = 0 AND (t.eliminado = 0 OR (@cierre = 1 AND s.id_fact IS NOT NULL)) AND (@incluir_cc = 1 OR COALESCE(tp.cuenta_casa, 0) = 0) " +
                     " AND (@Fil_id_tarj = 0 OR t.id_tarj BETWEEN @vFil_id_tarj AND @vFil_id_tarj2) " +
                     " AND (@Fil_fecha_venc = 0 OR (t.fecha_vencim >= @d_fecha_venc AND t.fecha_vencim < @h_fecha_venc)) " +
@@ -1611,7 +1611,7 @@ namespace Seven.Front.Data
                 cmd.Parameters.Add("@Fil_id_tipo_modo", SqlDbType.Int).Value = p.Fil_id_tipo_modo;
                 cmd.Parameters.Add("@vFil_id_tipo", SqlDbType.Int).Value = p.vFil_id_tipo;
                 DataSet ds = FoliosBD.ConsultaDS(cmd, iden);
-                ColumnasF8(ds.Tables[0], config);
+                Columnas(ds.Tables[0], config);
                 return ds;
             }
             catch

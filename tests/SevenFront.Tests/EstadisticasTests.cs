@@ -15,7 +15,7 @@ namespace SevenFront.Tests
     /// areas' Put methods: rooming lists, reservations and messages, stays, folios,
     /// contracts, Settings catalogs. ESTADIAR is written by the night audit.
     /// </summary>
-    static class FilasF8
+    static class TablaFilas
     {
         public static System.Collections.Generic.IEnumerable<DataRow> Filas(this DataTable t) { return t.Rows.Cast<DataRow>(); }
     }
