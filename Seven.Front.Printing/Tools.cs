@@ -1,10 +1,7 @@
-using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Net;
-using Seven.Front.Business;
 using System.Data;
-using Seven.Front.Objects;
 
 namespace Seven.Front.Printing
 {

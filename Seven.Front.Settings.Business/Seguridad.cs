@@ -1,7 +1,4 @@
 using System;
-using System.Data;
-using System.Net;
-using Seven.Front.Settings.Data;
 using Seven.Front.Settings.Objects;
 
 namespace Seven.Front.Settings.Business
